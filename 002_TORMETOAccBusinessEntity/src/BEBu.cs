@@ -296,7 +296,7 @@ namespace TORMETO.Acc.BusinessEntity
             get { return this.m_TaxCategory; }
             set { this.m_TaxCategory = value; }
         }
-        private TaxCategory m_TaxCategory = TaxCategory.First;
+        private TaxCategory m_TaxCategory = TaxCategory.Category1;
 
         /// <summary>
         /// 更新日付時間項目を取得/設定します。

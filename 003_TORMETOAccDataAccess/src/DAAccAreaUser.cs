@@ -124,7 +124,7 @@ namespace TORMETO.Acc.DataAccess
             // set, every row of the user is wanted and no extra condition is added. With none set
             // the group is "AND ()", which is not valid SQL, so callers must pass at least one
             // kind.
-            if (((type & (MasterLockItemType.Kmk | MasterLockItemType.Mgr | MasterLockItemType.Bmn)) != (MasterLockItemType.Kmk | MasterLockItemType.Mgr | MasterLockItemType.Bmn)))
+            if (((type & (MasterLockItemType.Kmk | MasterLockItemType.Mgr | MasterLockItemType.Bu)) != (MasterLockItemType.Kmk | MasterLockItemType.Mgr | MasterLockItemType.Bu)))
             {
                 // Tracks whether a condition was already written so " OR " goes only between
                 // conditions. Kmk and Mgr set it; Bmn is last and never needs to.
@@ -151,7 +151,7 @@ namespace TORMETO.Acc.DataAccess
                     query.Append("(LockMgrId IS NOT NULL)");
                 }
 
-                if ((MasterLockItemType.Bmn == (type & MasterLockItemType.Bmn)))
+                if ((MasterLockItemType.Bu == (type & MasterLockItemType.Bu)))
                 {
                     if (or)
                     {

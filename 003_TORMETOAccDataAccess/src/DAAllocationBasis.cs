@@ -983,7 +983,7 @@ namespace TORMETO.Acc.DataAccess
             switch (entryItemType)
             {
                 // Departments appear only on entry rows, so one count is enough.
-                case EntryItemType.MgrItem:
+                case EntryItemType.Mgr:
                     // Entryレコードに管理部署が存在するかどうかチェック
                     queryString.AppendFormat("SELECT COUNT(*) FROM {0}", "AllocationBasisEntry");
                     whereQueryBuilder.Append(WhereQueryOperator.Equal, "MgrId", id, null);
@@ -993,7 +993,7 @@ namespace TORMETO.Acc.DataAccess
                     result = ((int)database.ExecuteScalar(queryString.ToString(), whereQueryBuilder.Parameters.ToArray()) > 0);
                     break;
 
-                case EntryItemType.BuItem:
+                case EntryItemType.Bu:
                     // Entryレコードに内訳部署が存在するかどうかチェック
                     queryString.AppendFormat("SELECT COUNT(*) FROM {0}", "AllocationBasisEntry");
                     whereQueryBuilder.Append(WhereQueryOperator.Equal, "BuId", id, null);
@@ -1002,7 +1002,7 @@ namespace TORMETO.Acc.DataAccess
 
                 // The header Calc column is checked first. The entry table is queried only when
                 // the header table has no match.
-                case EntryItemType.CalcKmkItem:
+                case EntryItemType.Kmk:
                     // 配賦基準に計算科目が存在するかどうかチェック
                     queryString.AppendFormat("SELECT COUNT(*) FROM {0}", "AllocationBasis");
                     whereQueryBuilder.Append(WhereQueryOperator.Equal, "CalcKmkId", id, null);
@@ -1028,10 +1028,10 @@ namespace TORMETO.Acc.DataAccess
 
                 // CalcHojoItem and HojoItem share one check, which covers both the header and the
                 // entry columns.
-                case EntryItemType.CalcHojoItem:
+                case EntryItemType.Hojo:
                 // The Kmk and Sho cases have no plain item label of their own, so only their Calc
                 // labels reach the combined check.
-                case EntryItemType.HojoItem:
+                case EntryItemType.Cyu:
                     // 配賦基準に計算補助科目が存在するかどうかチェック
                     queryString.AppendFormat("SELECT COUNT(*) FROM {0}", "AllocationBasis");
                     whereQueryBuilder.Append(WhereQueryOperator.Equal, "CalcHojoId", id, null);
@@ -1055,7 +1055,7 @@ namespace TORMETO.Acc.DataAccess
                     result = ((int)database.ExecuteScalar(queryString.ToString(), whereQueryBuilder.Parameters.ToArray()) > 0);
                     break;
 
-                case EntryItemType.CalcShoItem:
+                case EntryItemType.Sho:
                     // 配賦基準に計算用の Sho が存在するかどうかチェック
                     queryString.AppendFormat("SELECT COUNT(*) FROM {0}", "AllocationBasis");
                     whereQueryBuilder.Append(WhereQueryOperator.Equal, "CalcShoId", id, null);

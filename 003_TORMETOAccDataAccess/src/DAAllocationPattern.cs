@@ -630,7 +630,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 // KamokuType checks MgrId and BuType checks BuId. Each looks only at that one
                 // column in each table.
-                case EntryItemType.KamokuType:
+                case EntryItemType.Mgr:
                     // When isOnlySource is true, the destination table is skipped and only the
                     // source columns are checked.
                     if (!isOnlySource)
@@ -656,7 +656,7 @@ namespace TORMETO.Acc.DataAccess
 
                     return isExists;
 
-                case EntryItemType.BuType:
+                case EntryItemType.Bu:
                     if (!isOnlySource)
                     {
                         queryString.AppendFormat("SELECT COUNT(*) FROM {0}", AllocationDestinationGateway.TableName);
@@ -680,7 +680,7 @@ namespace TORMETO.Acc.DataAccess
 
                 // For an account, the source table is checked through KmkId, then BaseKmkId, then
                 // CalcKmkId. The destination table is checked only through KmkId.
-                case EntryItemType.Kamoku:
+                case EntryItemType.Kmk:
                     if (!isOnlySource)
                     {
                         queryString.AppendFormat("SELECT COUNT(*) FROM {0}", AllocationDestinationGateway.TableName);
@@ -729,7 +729,7 @@ namespace TORMETO.Acc.DataAccess
                 // Hojo and HojoTekiyo share the same checks, over HojoId, BaseHojoId and
                 // CalcHojoId.
                 case EntryItemType.Hojo:
-                case EntryItemType.HojoTekiyo:
+                case EntryItemType.Cyu:
                     if (!isOnlySource)
                     {
                         queryString.AppendFormat("SELECT COUNT(*) FROM {0}", AllocationDestinationGateway.TableName);
@@ -1858,7 +1858,7 @@ namespace TORMETO.Acc.DataAccess
             this.UpdateRefKmkAllocationSource(kmkIdList);
 
             // 配賦元レコードの元科目、元補助、元諸口の参照を削除
-            this.UpdateBaseKmkAllocationSource(EntryItemType.Kamoku, kmkIdList);
+            this.UpdateBaseKmkAllocationSource(EntryItemType.Kmk, kmkIdList);
         }
 
         /// <summary>
@@ -2111,7 +2111,7 @@ namespace TORMETO.Acc.DataAccess
             queryStringBase.Append(AllocationSourceGateway.Columns.CalcKmkId + " = " + "NULL" + ", ");
             queryStringBase.Append(AllocationSourceGateway.Columns.CalcHojoId + " = " + "NULL" + ", ");
             queryStringBase.Append(AllocationSourceGateway.Columns.CalcShoId + " = " + "NULL" + ", ");
-            queryStringBase.Append(AllocationSourceGateway.Columns.AllocationBasis + " = " + ((short)AllocationBasis.none).ToString());
+            queryStringBase.Append(AllocationSourceGateway.Columns.AllocationBasis + " = " + ((short)AllocationBasis.Manual).ToString());
             queryStringBase.Append(" WHERE " + AllocationSourceGateway.Columns.CalcKmkId + " IN({0})");
 
             int paramNumber = 0;
@@ -2173,7 +2173,7 @@ namespace TORMETO.Acc.DataAccess
             this.UpdateRefHojoAllocationSource(hojoIdList);
 
             // 配賦元レコードの元科目、元補助、元諸口の参照を削除
-            this.UpdateBaseKmkAllocationSource(EntryItemType.HojoTekiyo, hojoIdList);
+            this.UpdateBaseKmkAllocationSource(EntryItemType.Cyu, hojoIdList);
         }
 
         /// <summary>
@@ -2416,7 +2416,7 @@ namespace TORMETO.Acc.DataAccess
             queryStringBase.Append(AllocationSourceGateway.Columns.CalcKmkId + " = " + "NULL" + ", ");
             queryStringBase.Append(AllocationSourceGateway.Columns.CalcHojoId + " = " + "NULL" + ", ");
             queryStringBase.Append(AllocationSourceGateway.Columns.CalcShoId + " = " + "NULL" + ", ");
-            queryStringBase.Append(AllocationSourceGateway.Columns.AllocationBasis + " = " + ((short)AllocationBasis.none).ToString());
+            queryStringBase.Append(AllocationSourceGateway.Columns.AllocationBasis + " = " + ((short)AllocationBasis.Manual).ToString());
             // Only sources whose CalcHojoId is a removed sub-account are reset, but all three Calc
             // columns and AllocationBasis are cleared on those rows.
             queryStringBase.Append(" WHERE " + AllocationSourceGateway.Columns.CalcHojoId + " IN({0})");
@@ -2707,7 +2707,7 @@ namespace TORMETO.Acc.DataAccess
             queryStringBase.Append(AllocationSourceGateway.Columns.CalcKmkId + " = " + "NULL" + ", ");
             queryStringBase.Append(AllocationSourceGateway.Columns.CalcHojoId + " = " + "NULL" + ", ");
             queryStringBase.Append(AllocationSourceGateway.Columns.CalcShoId + " = " + "NULL" + ", ");
-            queryStringBase.Append(AllocationSourceGateway.Columns.AllocationBasis + " = " + ((short)AllocationBasis.none).ToString());
+            queryStringBase.Append(AllocationSourceGateway.Columns.AllocationBasis + " = " + ((short)AllocationBasis.Manual).ToString());
             // Only sources whose CalcShoId matches are reset, and all three Calc columns are
             // cleared together.
             queryStringBase.Append(" WHERE " + AllocationSourceGateway.Columns.CalcShoId + " IN({0})");
@@ -3510,10 +3510,10 @@ namespace TORMETO.Acc.DataAccess
             // before a query is built.
             switch (entryItemType)
             {
-                case EntryItemType.Kamoku:
+                case EntryItemType.Kmk:
                     queryStringBase.Append(" " + AllocationSourceGateway.Columns.BaseKmkId + " ");
                     break;
-                case EntryItemType.HojoTekiyo:
+                case EntryItemType.Cyu:
                     queryStringBase.Append(" " + AllocationSourceGateway.Columns.BaseHojoId + " ");
                     break;
                 case EntryItemType.Sho:

@@ -93,7 +93,7 @@ namespace TORMETO.Acc.DataAccess
                 case EntryItemType.Hojo:
                 // Sub-accounts and sub-accounts within a section both use the same sub-account
                 // columns.
-                case EntryItemType.HojoInBu:
+                case EntryItemType.Cyu:
                     //配賦元補助
                     query.AppendFormat("SELECT COUNT(*) FROM {0}", "AllocationTempKmk");
                     whereQuery.Append(WhereQueryOperator.Equal, "FromHojoId", id);
@@ -109,7 +109,7 @@ namespace TORMETO.Acc.DataAccess
                     whereQuery.Append(WhereQueryOperator.Equal, "ToHojoId", id);
                     result = (int)database.ExecuteScalar(query.ToString(), whereQuery.Parameters.ToArray()) > 0;
                     return result;
-                case EntryItemType.SyuHojo:
+                case EntryItemType.Sho:
                     //配賦元集計補助
                     query.AppendFormat("SELECT COUNT(*) FROM {0}", "AllocationTempKmk");
                     whereQuery.Append(WhereQueryOperator.Equal, "FromShoId", id);
@@ -532,11 +532,11 @@ namespace TORMETO.Acc.DataAccess
                     toColumn = AllocationTempKmkGateway.Column.ToKmkId;
                     break;
                 case EntryItemType.Hojo:
-                case EntryItemType.HojoInBu:
+                case EntryItemType.Cyu:
                     fromColumn = AllocationTempKmkGateway.Column.FromHojoId;
                     toColumn = AllocationTempKmkGateway.Column.ToHojoId;
                     break;
-                case EntryItemType.SyuHojo:
+                case EntryItemType.Sho:
                     fromColumn = AllocationTempKmkGateway.Column.FromShoId;
                     toColumn = AllocationTempKmkGateway.Column.ToShoId;
                     break;
@@ -627,8 +627,8 @@ namespace TORMETO.Acc.DataAccess
                     break;
                 case EntryItemType.Kmk:
                 case EntryItemType.Hojo:
-                case EntryItemType.HojoInBu:
-                case EntryItemType.SyuHojo:
+                case EntryItemType.Cyu:
+                case EntryItemType.Sho:
                     UpdateRefKmkAllocationTempKmk(entryItemType, idList);
                     break;
                 default:

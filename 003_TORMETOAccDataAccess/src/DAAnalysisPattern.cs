@@ -231,7 +231,7 @@ namespace TORMETO.Acc.DataAccess
       var orderColumnList = new List<string>();
       // With no condition the order falls back to ProgramId then Name, ascending; any other
       // OrderBy value adds no columns, so no ORDER BY is appended.
-      if ((beCondition == null ? (int)BEAnalysisPatternCondition.OrderByType.ProgramId : (int)beCondition.OrderBy) == (int)BEAnalysisPatternCondition.OrderByType.ProgramId)
+      if ((beCondition == null ? (int)BEAnalysisPatternCondition.OrderByType.ProgramIdName : (int)beCondition.OrderBy) == (int)BEAnalysisPatternCondition.OrderByType.ProgramIdName)
       {
         orderColumnList.AddRange(new string[] { "ProgramId", "Name" });
       }

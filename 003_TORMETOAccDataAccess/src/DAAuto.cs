@@ -377,7 +377,7 @@ namespace TORMETO.Acc.DataAccess
         {
             // Manager codes sit on the header, while every other item type is stored on the lines.
             // This is why two different tables get counted.
-            if (entryItemType == EntryItemType.MgrCode)
+            if (entryItemType == EntryItemType.Mgr)
             {
                 return this.SelectContainMasterHeaderCount(entryItemType, id);
             }
@@ -402,7 +402,7 @@ namespace TORMETO.Acc.DataAccess
 
             switch (entryItemType)
             {
-                case EntryItemType.MgrCode:
+                case EntryItemType.Mgr:
                     query_where.AppendQuery("WHERE MgrId = @MgrId");
                     query_where.Parameters.Add(DatabaseFactory.CreateParameter("@MgrId", DbType.Int32, id));
                     break;
@@ -431,26 +431,26 @@ namespace TORMETO.Acc.DataAccess
 
             switch (entryItemType)
             {
-                case EntryItemType.KmkCode:
+                case EntryItemType.Kmk:
                     // A line counts once if it uses the id on either the debit or the credit side.
                     // A result above zero means the master id is still referenced.
                     query_where.AppendQuery("WHERE DrKmkId = @DrKmkId OR CrKmkId = @CrKmkId");
                     query_where.Parameters.Add(DatabaseFactory.CreateParameter("@DrKmkId", DbType.Int32, id));
                     query_where.Parameters.Add(DatabaseFactory.CreateParameter("@CrKmkId", DbType.Int32, id));
                     break;
-                case EntryItemType.HojoKmkCode:
+                case EntryItemType.Hojo:
                 // Both sub-account kinds are matched against the same Dr/CrHojoId columns.
-                case EntryItemType.MgrHojoKmkCode:
+                case EntryItemType.Cyu:
                     query_where.AppendQuery("WHERE DrHojoId = @DrHojoId OR CrHojoId = @CrHojoId");
                     query_where.Parameters.Add(DatabaseFactory.CreateParameter("@DrHojoId", DbType.Int32, id));
                     query_where.Parameters.Add(DatabaseFactory.CreateParameter("@CrHojoId", DbType.Int32, id));
                     break;
-                case EntryItemType.TekiyouCode:
+                case EntryItemType.Sho:
                     query_where.AppendQuery("WHERE DrShoId = @DrShoId OR CrShoId = @CrShoId");
                     query_where.Parameters.Add(DatabaseFactory.CreateParameter("@DrShoId", DbType.Int32, id));
                     query_where.Parameters.Add(DatabaseFactory.CreateParameter("@CrShoId", DbType.Int32, id));
                     break;
-                case EntryItemType.BuCode:
+                case EntryItemType.Bu:
                     query_where.AppendQuery("WHERE DrBuId = @DrBuId OR CrBuId = @CrBuId");
                     query_where.Parameters.Add(DatabaseFactory.CreateParameter("@DrBuId", DbType.Int32, id));
                     query_where.Parameters.Add(DatabaseFactory.CreateParameter("@CrBuId", DbType.Int32, id));

@@ -100,7 +100,7 @@ namespace TORMETO.Acc.DataAccess
             List<string> orderList = new List<string>();
             // A null condition sorts by code. Any OrderBy other than CODE leaves the list empty,
             // so no ORDER BY is added and the row order is not defined.
-            if ((beCondition != null ? beCondition.OrderBy : BEAutoCondition.OrderByType.CODE) == BEAutoCondition.OrderByType.CODE)
+            if ((beCondition != null ? beCondition.OrderBy : BEAutoCondition.OrderByType.Code) == BEAutoCondition.OrderByType.Code)
             {
                 orderList.AddRange(new string[] { AutoGateway.CodeName });
             }

@@ -218,7 +218,7 @@ namespace TORMETO.Acc.DataAccess
             //並び順の指定
             List<String> strOrderByColumns = new List<String>();
             // With no condition, the rows are ordered by Code in ascending order.
-            if ((beCondition != null ? beCondition.OrderBy : BEBankCondition.OrderByType.Equal) == BEBankCondition.OrderByType.Equal)
+            if ((beCondition != null ? beCondition.OrderBy : BEBankCondition.OrderByType.Code) == BEBankCondition.OrderByType.Code)
             {
                 strOrderByColumns.AddRange(new string[] { "Code" });
             }

@@ -223,7 +223,7 @@ namespace TORMETO.Acc.DataAccess
             // Only reached on the batched path, where beCondition is known to be non-null.
             switch (beCondition.OrderBy)
             {
-                case BEBankAccountCondition.OrderByType.NoSort:
+                case BEBankAccountCondition.OrderByType.None:
                     return null;
 
                 case BEBankAccountCondition.OrderByType.Code:

@@ -219,9 +219,9 @@ namespace TORMETO.Acc.DataAccess
             List<string> orderbyParamList = new List<string>();
             // A null condition behaves like OrderByType.Id ascending. None adds no ORDER BY
             // clause.
-            switch (beCondition == null ? BEBankAccountConnectionKmkCondition.OrderByType.Id : beCondition.OrderBy)
+            switch (beCondition == null ? BEBankAccountConnectionKmkCondition.OrderByType.BankAccountId : beCondition.OrderBy)
             {
-                case BEBankAccountConnectionKmkCondition.OrderByType.Id:
+                case BEBankAccountConnectionKmkCondition.OrderByType.BankAccountId:
                     orderbyParamList.AddRange(new string[] { ColumnName.BankAccountId });
                     break;
             }
@@ -265,7 +265,7 @@ namespace TORMETO.Acc.DataAccess
                 case BEBankAccountConnectionKmkCondition.OrderByType.None:
                     return null;
 
-                case BEBankAccountConnectionKmkCondition.OrderByType.Id:
+                case BEBankAccountConnectionKmkCondition.OrderByType.BankAccountId:
                     return new BankAccountIdComparer(beCondition.OrderByDirection);
 
                 default:
@@ -384,7 +384,7 @@ namespace TORMETO.Acc.DataAccess
             string[] columnNameArray = this.m_KmkColumnNameArray;
             switch (isKmk)
             {
-                case EntryItemType.Account:
+                case EntryItemType.Kmk:
                     // The placeholders {0} to {3} are column names and {4} is the parameter list,
                     // all filled per batch below. The pattern stays unformatted until then.
                     queryBase.Append(" WHERE {0} IN({4}) OR {1} IN({4}) OR {2} IN({4}) OR {3} IN({4});");
@@ -426,7 +426,7 @@ namespace TORMETO.Acc.DataAccess
                     StringBuilder selectQuery = new StringBuilder();
                     switch (isKmk)
                     {
-                        case EntryItemType.Account:
+                        case EntryItemType.Kmk:
                             selectQuery.AppendFormat(queryString, columnNameArray[0], columnNameArray[1], columnNameArray[2], columnNameArray[3], inParameter);
                             break;
 
@@ -501,7 +501,7 @@ namespace TORMETO.Acc.DataAccess
                     string updateQuery = string.Empty;
                     switch (isKmk)
                     {
-                        case EntryItemType.Account:
+                        case EntryItemType.Kmk:
                             updateQuery = this.CreateKmkUpdateQuery(queryString, inParameter.ToString());
                             break;
 

@@ -221,7 +221,7 @@ namespace TORMETO.Acc.DataAccess
             List<string> orderBycolumnList = new List<string>();
 
             // 「デフォルトの並び順」を指定された場合には、「第1キーフィールドによる並び」となる（指定が空の場合も、同じ動作とする）
-            if (beCondition == null || beCondition.OrderBy == BEBankBranchCondition.OrderByType.DefaultOrder)
+            if (beCondition == null || beCondition.OrderBy == BEBankBranchCondition.OrderByType.Code)
             {
                 // With a null condition or DefaultOrder, rows are sorted by Code. Any other
                 // OrderBy value leaves the list empty, so no ORDER BY is emitted.

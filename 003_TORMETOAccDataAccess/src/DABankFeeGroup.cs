@@ -139,7 +139,7 @@ namespace TORMETO.Acc.DataAccess
             List<string> orderBycolumnList = new List<string>();
 
             // 「デフォルトの並び順」を指定された場合には、「第1キーフィールドによる並び」となる（指定が空の場合も、同じ動作とする）
-            if (beCondition == null || beCondition.OrderBy == BEBankFeeGroupCondition.OrderByType.DefaultOrder)
+            if (beCondition == null || beCondition.OrderBy == BEBankFeeGroupCondition.OrderByType.Code)
             {
                 // The default order is by both key columns, FeeGroupCode first and BankCode
                 // second. With that ordering, rows sharing a fee group appear together.

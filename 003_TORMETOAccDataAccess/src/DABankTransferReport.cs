@@ -461,7 +461,7 @@ namespace TORMETO.Acc.DataAccess
                 new BERangeCondition<int>(intFromDate, true, intToDate, true));
 
             // 承認済み
-            whereQuery.Append<JournalState>("JH.State", JournalState.APPROVE);
+            whereQuery.Append<JournalState>("JH.State", JournalState.Registered);
 
             // The manager filter applies only when no department is given and MgrId is non-zero.
             // If departments are present, MgrId is ignored.

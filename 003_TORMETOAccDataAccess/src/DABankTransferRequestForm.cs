@@ -623,10 +623,10 @@ namespace TORMETO.Acc.DataAccess
         {	
             // Both range ends are inclusive.
             whereQuery.AppendRange("JH.Date", new BERangeCondition<int>((int)beCondition.CalcDateFrom, true, (int)beCondition.CalcDateTo, true));
-            whereQuery.Append("JH.State", JournalState.Fixed);
+            whereQuery.Append("JH.State", JournalState.Registered);
 
             //@BankTransferStateは常に検索条件とする
-            whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@BankTransferState", BankTransferState.Yet));
+            whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@BankTransferState", BankTransferState.NotCalc));
 
             //今回エリアの場合
             if (beCondition.PreviousArea == false)
@@ -933,7 +933,7 @@ namespace TORMETO.Acc.DataAccess
         private static void AppendWherePhrase(WhereQueryBuilder whereQuery, BEBankTransferRequestFormCondition beCondition, IEnumerable<BEMgr> beMgrCollection, IEnumerable<BEBu> beBuCollection)
         {
             whereQuery.AppendRange("JH.Date", new BERangeCondition<int>((int)beCondition.CalcDateFrom, true, (int)beCondition.CalcDateTo, true));
-            whereQuery.Append("JH.State", JournalState.Fixed);
+            whereQuery.Append("JH.State", JournalState.Registered);
 
             //今回エリアの場合
             if (beCondition.PreviousArea == false)

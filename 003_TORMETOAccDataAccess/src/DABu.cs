@@ -86,7 +86,7 @@ namespace TORMETO.Acc.DataAccess
                     list2.AddRange(new string[] { "Code" });
                     break;
 
-                case BEBuCondition.OrderByType.Name:
+                case BEBuCondition.OrderByType.Kana:
                     list2.AddRange(new string[] { "Kana" });
                     break;
             }

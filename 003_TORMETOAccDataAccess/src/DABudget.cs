@@ -62,8 +62,8 @@ namespace TORMETO.Acc.DataAccess
                 "GROUP BY BD.Month",
                 "BudgetData",
                 "BudgetHeader",
-                (int)BudgetDataType.InputData,
-                (int)BudgetDataType.Distribution,
+                (int)BudgetDataType.DetailsMoney,
+                (int)BudgetDataType.MonthBudget,
                 (int)NpcBudgetType.Request);
 
             using (var rd = new Database().ExecuteReader(sql.ToString(), CommandBehavior.Default))

@@ -468,7 +468,7 @@ namespace TORMETO.Acc.DataAccess
         this.WhereKmkPart(qb, "CyuId");
         
         // Only normal budget data rows are totalled.
-        qb.Append<BudgetDataType>("BudgetDataType", BudgetDataType.Normal, false);
+        qb.Append<BudgetDataType>("BudgetDataType", BudgetDataType.MonthBudget, false);
         
 
         Params.AddRange(qb.Parameters);
@@ -492,7 +492,7 @@ namespace TORMETO.Acc.DataAccess
         // Unapproved budgets are dropped unless the condition asks for them.
         if (!Condition.ContainsNoApproval)
         {
-          qb.Append<BudgetRegisterState>("BudgetRegisterState", BudgetRegisterState.Approval, false);
+          qb.Append<BudgetRegisterState>("BudgetRegisterState", BudgetRegisterState.Registered, false);
         }
          
         Params.AddRange(qb.Parameters);

@@ -58,7 +58,7 @@ namespace TORMETO.Acc.DataAccess
 
             int index = 0;
 
-            be.BudgetCheckListHeaderDataType = BudgetCheckListHeaderDataType.DBData;
+            be.BudgetCheckListHeaderDataType = BudgetCheckListHeaderDataType.Individual;
 
             // The entity's own Id is left unset; the header's database key goes into BudgetHederId
             // instead.
@@ -180,7 +180,7 @@ namespace TORMETO.Acc.DataAccess
             }
 
             // 事業部／部門戻り条件
-            else if (beCondition.MgrBu.Type == MgrBuConditionType.AllBu)
+            else if (beCondition.MgrBu.Type == MgrBuConditionType.None)
             {
                 // An empty department list adds no BuId filter rather than matching nothing.
                 if (BuIdList.Count > 0)
@@ -192,7 +192,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 // With BuManageMode.NONE, neither the manager nor the department filter is
                 // applied.
-                if (buManageMode != BuManageMode.NONE)
+                if (buManageMode != BuManageMode.NotManage)
                 {
                     whereQuery.Append<int>("BH.MgrId", mgrId);
 
@@ -210,22 +210,22 @@ namespace TORMETO.Acc.DataAccess
             // 承認区分 
             switch (beCondition.ApprovedRank)
             {
-                case ApprovalClass.Approval1:
+                case ApprovalClass.Rank1:
                     whereQuery.AppendNull("BH.ApprovalAreaUserId1", false);
                     break;
-                case ApprovalClass.Approval2:
+                case ApprovalClass.Rank2:
                     whereQuery.AppendNull("BH.ApprovalAreaUserId2", false);
                     break;
-                case ApprovalClass.Approval3:
+                case ApprovalClass.Rank3:
                     whereQuery.AppendNull("BH.ApprovalAreaUserId3", false);
                     break;
-                case ApprovalClass.Approval4:
+                case ApprovalClass.Rank4:
                     whereQuery.AppendNull("BH.ApprovalAreaUserId4", false);
                     break;
-                case ApprovalClass.Approval5:
+                case ApprovalClass.Rank5:
                     whereQuery.AppendNull("BH.ApprovalAreaUserId5", false);
                     break;
-                case ApprovalClass.All:
+                case ApprovalClass.AllRank:
                     break;
                 case ApprovalClass.InputDate:
                     break;
@@ -240,25 +240,25 @@ namespace TORMETO.Acc.DataAccess
             // combine with the approved filter above.
             switch (beCondition.UnapprovedRank)
             {
-                case ApprovalClass.Approval1:
+                case ApprovalClass.Rank1:
                     whereQuery.AppendNull("BH.ApprovalAreaUserId1", true);
                     break;
-                case ApprovalClass.Approval2:
+                case ApprovalClass.Rank2:
                     whereQuery.AppendNull("BH.ApprovalAreaUserId2", true);
                     break;
-                case ApprovalClass.Approval3:
+                case ApprovalClass.Rank3:
                     whereQuery.AppendNull("BH.ApprovalAreaUserId3", true);
                     break;
-                case ApprovalClass.Approval4:
+                case ApprovalClass.Rank4:
                     whereQuery.AppendNull("BH.ApprovalAreaUserId4", true);
                     break;
-                case ApprovalClass.Approval5:
+                case ApprovalClass.Rank5:
                     whereQuery.AppendNull("BH.ApprovalAreaUserId5", true);
                     break;
                 case ApprovalClass.ProcessFlag:
-                    whereQuery.Append<Acc.BusinessEntity.ApprovalRank>("BH.ApprovalRank", Acc.BusinessEntity.ApprovalRank.Process);
+                    whereQuery.Append<Acc.BusinessEntity.ApprovalRank>("BH.ApprovalRank", Acc.BusinessEntity.ApprovalRank.None);
                     break;
-                case ApprovalClass.All:
+                case ApprovalClass.AllRank:
                     break;
             }
 
@@ -319,7 +319,7 @@ namespace TORMETO.Acc.DataAccess
                     {
                         beCheckListHeader.BuGroupId = beCondition.MgrBu.Id;
                     }
-                    if (beCondition.MgrBu.Type == MgrBuConditionType.AllBu)
+                    if (beCondition.MgrBu.Type == MgrBuConditionType.None)
                     {
                         beCheckListHeader.MgrGroupId = beCondition.MgrBu.Id;
                     }
@@ -339,7 +339,7 @@ namespace TORMETO.Acc.DataAccess
             // filter will actually be used. That needs mgrId nonzero and a mode other than NONE,
             // which are the same conditions SelectCheckListCore checks. For example, 4500 Ids run
             // as 2000, 2000 and 500.
-            if (mgrId != 0 && buManageMode != BuManageMode.NONE && buIdList.Count > 2000)
+            if (mgrId != 0 && buManageMode != BuManageMode.NotManage && buIdList.Count > 2000)
             {
                 for (int iCount = 0; iCount < buIdList.Count; iCount += 2000)
                 {
@@ -387,7 +387,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 whereQuery.Append<int>("BH.MgrId", mgrId);
 
-                if (buManageMode != BuManageMode.NONE)
+                if (buManageMode != BuManageMode.NotManage)
                 {
                     if (buIdList.Count > 0)
                     {
@@ -410,7 +410,7 @@ namespace TORMETO.Acc.DataAccess
                     {
                         beCheckListHeader.BuGroupId = beCondition.MgrBu.Id;
                     }
-                    if (beCondition.MgrBu.Type == MgrBuConditionType.AllBu)
+                    if (beCondition.MgrBu.Type == MgrBuConditionType.None)
                     {
                         beCheckListHeader.MgrGroupId = beCondition.MgrBu.Id;
                     }

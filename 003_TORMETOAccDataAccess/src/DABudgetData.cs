@@ -135,7 +135,7 @@ namespace TORMETO.Acc.DataAccess
             if (type == 0)
             {
                 //仕訳チェックリストなどでは使っていないので、常に0を返すようにしておく。大量データの呼び出し時に時間がかかったので　予算振分　修正　Add 2012/06/13
-                budgetData.DistributionMode = DistributionMode.Monthly;
+                budgetData.DistributionMode = DistributionMode.Average;
                 // The column is still read so that columnIndex moves past it; without this every
                 // later column would be read one position off.
                 reader.GetInt16(columnIndex++);
@@ -284,8 +284,8 @@ namespace TORMETO.Acc.DataAccess
             var headerIdList = new List<int>();
             headerIdList.Add(beBudgetHeader.Id);
 
-            GetBudgetKmkDataList(beBudgetKmkDataList, headerIdList, BudgetDataType.Monthly);
-            GetBudgetKmkDataList(beBudgetKmkDataList, headerIdList, BudgetDataType.Itemize);
+            GetBudgetKmkDataList(beBudgetKmkDataList, headerIdList, BudgetDataType.MonthBudget);
+            GetBudgetKmkDataList(beBudgetKmkDataList, headerIdList, BudgetDataType.DetailsMoney);
 
             return CreateBudgetData(beBudgetKmkDataList);
         }
@@ -336,10 +336,10 @@ namespace TORMETO.Acc.DataAccess
             }
             // [OneProject] 会計_Server_01519_　対応 ここまで
 
-            GetBudgetKmkDataList(beBudgetKmkDataList, headerIdList, BudgetDataType.Monthly);
+            GetBudgetKmkDataList(beBudgetKmkDataList, headerIdList, BudgetDataType.MonthBudget);
             if (getItemflag)
             {
-                GetBudgetKmkDataList(beBudgetKmkDataList, headerIdList, BudgetDataType.Itemize);
+                GetBudgetKmkDataList(beBudgetKmkDataList, headerIdList, BudgetDataType.DetailsMoney);
             }
 
             return CreateBudgetData(beBudgetKmkDataList);
@@ -384,10 +384,10 @@ namespace TORMETO.Acc.DataAccess
             }
             // [OneProject] 会計_Server_01519_　対応 ここまで
 
-            GetBudgetKmkDataList(beBudgetKmkDataList, headerIdList, BudgetDataType.Monthly);
+            GetBudgetKmkDataList(beBudgetKmkDataList, headerIdList, BudgetDataType.MonthBudget);
             if (getItemflag)
             {
-                GetBudgetKmkDataList(beBudgetKmkDataList, headerIdList, BudgetDataType.Itemize);
+                GetBudgetKmkDataList(beBudgetKmkDataList, headerIdList, BudgetDataType.DetailsMoney);
             }
 
             // condition is passed so that ExistMonthResult gets computed. SelectItem leaves it
@@ -405,7 +405,7 @@ namespace TORMETO.Acc.DataAccess
 
             var headerIdList = checkListHeaderList.Select(target => target.BudgetHederId).ToList();
 
-            GetBudgetKmkDataList(beBudgetKmkDataList, headerIdList, BudgetDataType.Itemize);
+            GetBudgetKmkDataList(beBudgetKmkDataList, headerIdList, BudgetDataType.DetailsMoney);
 
             // No condition is passed, so ExistMonthResult is left untouched, and only itemised
             // rows are read.
@@ -584,7 +584,7 @@ namespace TORMETO.Acc.DataAccess
             // Both branches fill the same template, with {0} later replaced by the header-ID
             // placeholder list through AppendFormat. Any literal braces added to this SQL would
             // break that formatting.
-            if (budgetDataType == BudgetDataType.Monthly)
+            if (budgetDataType == BudgetDataType.MonthBudget)
             {
                 string sqlMonth = SelectSqlMonth.ToString();
                 queryStringBase.Append(sqlMonth);
@@ -671,7 +671,7 @@ namespace TORMETO.Acc.DataAccess
                 int index = budgetDataList.FindIndex(target => target.KmkId == data.KmkId && target.CyuId == data.CyuId && target.ShoId == data.ShoId);
                 if (index >= 0)
                 {
-                    if (data.budgetDataType == BudgetDataType.Monthly)
+                    if (data.budgetDataType == BudgetDataType.MonthBudget)
                     {
                         int indexDb = budgetDataList[index].BudgetMonthlyItemList.FindIndex(target => target.Month == data.Month);
                         if (indexDb >= 0)
@@ -725,7 +725,7 @@ namespace TORMETO.Acc.DataAccess
                 var index = budgetCheckListDataCoreList.FindIndex(target => target.beBudgetData.KmkId == data.KmkId && target.beBudgetData.CyuId == data.CyuId && target.beBudgetData.ShoId == data.ShoId);
                 if (index >= 0)
                 {
-                    if (data.budgetDataType == BudgetDataType.Monthly)
+                    if (data.budgetDataType == BudgetDataType.MonthBudget)
                     {
                         // This is checked before the money is merged, row by row. It stays false
                         // when non-zero rows for the same month cancel out.
@@ -842,14 +842,14 @@ namespace TORMETO.Acc.DataAccess
             beBudgetData.DistributionMode = beBudgetKmkData.DistributionMode;
 
             // A row that is neither Monthly nor Itemize leaves both lists null.
-            if (beBudgetKmkData.budgetDataType == BudgetDataType.Monthly)
+            if (beBudgetKmkData.budgetDataType == BudgetDataType.MonthBudget)
             {
                 beBudgetData.BudgetMonthlyItemList = new List<BEBudgetMonthlyItem>()
                 {
                     CreateMonthlyItem(beBudgetKmkData)
                 };
             }
-            if (beBudgetKmkData.budgetDataType == BudgetDataType.Itemize)
+            if (beBudgetKmkData.budgetDataType == BudgetDataType.DetailsMoney)
             {
                 // An empty monthly list is created so later monthly rows and the Count checks have
                 // a list to use.
@@ -1288,7 +1288,7 @@ namespace TORMETO.Acc.DataAccess
 
                 // OnlyMonthly limits each group to monthly rows; any other erase type also deletes
                 // itemised rows.
-                if (budgetEraseType == BudgetEraseType.OnlyMonthly)
+                if (budgetEraseType == BudgetEraseType.BudgetOnly)
                 {
                     queryString2.Append(" AND BudgetDataType = 0");
                 }
@@ -1341,7 +1341,7 @@ namespace TORMETO.Acc.DataAccess
         {
             // The monthly part is always deleted; the erase type only decides whether itemised
             // rows go too.
-            if (budgetEraseType == BudgetEraseType.OnlyMonthly)
+            if (budgetEraseType == BudgetEraseType.BudgetOnly)
             {
                 Delete(budgetHeaderId, true, false, kmkIdList);
             }

@@ -141,7 +141,7 @@ namespace TORMETO.Acc.DataAccess
             // Rows are sorted only when there is no condition or the condition asks for budget
             // line order; any other OrderBy value returns rows in whatever order the database
             // gives.
-            if (beCondition == null || beCondition.OrderBy == BEBudgetHeaderCondition.OrderByType.BudgetLineOrder)
+            if (beCondition == null || beCondition.OrderBy == BEBudgetHeaderCondition.OrderByType.UniqueKey)
             {
                 columnList.AddRange(new string[] { "MgrId", "BuId", "NpcBudgetType", "BudgetNumber" });
             }
@@ -675,7 +675,7 @@ namespace TORMETO.Acc.DataAccess
                     }
                     else
                     {
-                        approvalLevel.ApprovalLevel1 = ApprovalLevel.YosanNone;
+                        approvalLevel.ApprovalLevel1 = ApprovalLevel.None;
                     }
                 }
             }
@@ -691,7 +691,7 @@ namespace TORMETO.Acc.DataAccess
                     }
                     else
                     {
-                        approvalLevel.ApprovalLevel2 = ApprovalLevel.YosanNone;
+                        approvalLevel.ApprovalLevel2 = ApprovalLevel.None;
                     }
                 }
             }
@@ -707,7 +707,7 @@ namespace TORMETO.Acc.DataAccess
                     }
                     else
                     {
-                        approvalLevel.ApprovalLevel3 = ApprovalLevel.YosanNone;
+                        approvalLevel.ApprovalLevel3 = ApprovalLevel.None;
                     }
                 }
             }
@@ -723,7 +723,7 @@ namespace TORMETO.Acc.DataAccess
                     }
                     else
                     {
-                        approvalLevel.ApprovalLevel4 = ApprovalLevel.YosanNone;
+                        approvalLevel.ApprovalLevel4 = ApprovalLevel.None;
                     }
                 }
             }
@@ -739,7 +739,7 @@ namespace TORMETO.Acc.DataAccess
                     }
                     else
                     {
-                        approvalLevel.ApprovalLevel5 = ApprovalLevel.YosanNone;
+                        approvalLevel.ApprovalLevel5 = ApprovalLevel.None;
                     }
                 }
             }

@@ -241,7 +241,7 @@ namespace TORMETO.Acc.DataAccess
 			List<string> orderByColumns = new List<string>();
 			// Only the Default order adds columns. Any other OrderBy value leaves orderByColumns
 			// empty, so no ORDER BY is emitted and the row order is whatever the database returns.
-			if (beCondition == null || beCondition.OrderBy == BEBusinessAnalysisItemCondition.OrderByType.Default)
+			if (beCondition == null || beCondition.OrderBy == BEBusinessAnalysisItemCondition.OrderByType.InstitutionCode)
 			{
 				orderByColumns.Add("Institution");
 				orderByColumns.Add("Code");

@@ -233,13 +233,13 @@ namespace TORMETO.Acc.DataAccess
             string col = string.Empty;
             switch (entryItemType)
             {
-                case EntryItemType.Kamoku:
+                case EntryItemType.Kmk:
                     col = "KmkId";
                     break;
-                case EntryItemType.SubAccount:
+                case EntryItemType.Hojo:
                     col = "CyuId";
                     break;
-                case EntryItemType.Section:
+                case EntryItemType.Bu:
                     col = "ShoId";
                     break;
                 default:

@@ -93,7 +93,7 @@ namespace TORMETO.Acc.DataAccess
 
             // Unspecified acts as a wildcard here, so the institution filter is added only for a
             // concrete institution.
-            if (institution != InstitutionType.Unspecified)
+            if (institution != InstitutionType.None)
             {
                 whereQuery.Append<InstitutionType>("Institution", institution, true);
             }
@@ -178,7 +178,7 @@ namespace TORMETO.Acc.DataAccess
 
 			// A null condition falls back to the clustered-index ordering. Any other OrderBy value
 			// adds no ORDER BY, so row order is then undefined.
-			if ((beCondition != null ? beCondition.OrderBy : BEBusinessAnalysisTargetCondition.OrderByType.OrderByClustered) == BEBusinessAnalysisTargetCondition.OrderByType.OrderByClustered)
+			if ((beCondition != null ? beCondition.OrderBy : BEBusinessAnalysisTargetCondition.OrderByType.AnalysisPatternIdInstitutionBusinessAnalysisExpressionId) == BEBusinessAnalysisTargetCondition.OrderByType.AnalysisPatternIdInstitutionBusinessAnalysisExpressionId)
 			{
 				// クラスタ化インデックスを使用したソート指示
 				orderbyColumnNameList.AddRange(new String[]

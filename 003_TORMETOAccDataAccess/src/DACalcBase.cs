@@ -268,11 +268,11 @@ namespace TORMETO.Acc.DataAccess
                         // a Limit hojo's own id lands in the third slot that sho lookups use.
                         switch (hojo.HojoType)
                         {
-                            case HojoType.None:
-                            case HojoType.Free:
+                            case HojoType.Hojo:
+                            case HojoType.Cyu:
                                 this.m_DrCrModeDict.Add(PTuple.Create(hojo.KmkId, hojo.Id, 0), hojo.DrCrMode);
                                 break;
-                            case HojoType.Limit:
+                            case HojoType.Sho:
                                 this.m_DrCrModeDict.Add(PTuple.Create(hojo.KmkId, hojo.CyuId, hojo.Id), hojo.DrCrMode);
                                 break;
                             default:
@@ -414,8 +414,8 @@ namespace TORMETO.Acc.DataAccess
                         case KmkRank.Kmk:
                             idHashSet.UnionWith(ExistsKmkZanCore());
                             break;
-                        case KmkRank.KmkSub:
-                        case KmkRank.KmkSubSub:
+                        case KmkRank.Hojo:
+                        case KmkRank.Cyu:
                             idHashSet.UnionWith(ExistsHojoZanCore());
                             break;
                         case KmkRank.Sho:
@@ -517,13 +517,13 @@ namespace TORMETO.Acc.DataAccess
             protected bool MethodWrapper(Func<bool> func)
             {
                 if (this.Condition.MgrBuCondition.Id == 0
-                    || this.Condition.MgrBuCondition.Type == MgrBuConditionType.MGR
-                    || this.Condition.MgrBuCondition.Type == MgrBuConditionType.BU)
+                    || this.Condition.MgrBuCondition.Type == MgrBuConditionType.Mgr
+                    || this.Condition.MgrBuCondition.Type == MgrBuConditionType.Bu)
                 {
                     return func.Invoke();
                 }
 
-                var ids = (this.Condition.MgrBuCondition.Type == MgrBuConditionType.MGRGroup
+                var ids = (this.Condition.MgrBuCondition.Type == MgrBuConditionType.MgrGroup
                            ? this.Condition.MgrBuCondition.MgrGroup.ExpandIdList
                            : this.Condition.MgrBuCondition.BuGroup.ExpandIdList);
 
@@ -589,14 +589,14 @@ namespace TORMETO.Acc.DataAccess
                 {
                     switch (this.Condition.MgrBuCondition.Type)
                     {
-                        case MgrBuConditionType.MGRGroup:
-                        case MgrBuConditionType.BUGroup:
+                        case MgrBuConditionType.MgrGroup:
+                        case MgrBuConditionType.BuGroup:
                             builder.AppendCollection("BuId", this.BuIds);
                             break;
-                        case MgrBuConditionType.MGR:
+                        case MgrBuConditionType.Mgr:
                             builder.Append("MgrId", this.Condition.MgrBuCondition.Id);
                             break;
-                        case MgrBuConditionType.BU:
+                        case MgrBuConditionType.Bu:
                             builder.Append("BuId", this.Condition.MgrBuCondition.Id);
                             break;
                         default:

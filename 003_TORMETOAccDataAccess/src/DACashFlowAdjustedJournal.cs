@@ -714,7 +714,7 @@ namespace TORMETO.Acc.DataAccess
 				case BECashFlowAdjustedSlipCondition.OrderByType.Id:
 					orderIdList.Add( "HeaderId");
 					break;
-				case BECashFlowAdjustedSlipCondition.OrderByType.DateAndNumber:
+				case BECashFlowAdjustedSlipCondition.OrderByType.Journal:
 					orderIdList.Add( "Date");
 					orderIdList.Add( "Number");
 					orderIdList.Add( "HeaderId");
@@ -1025,7 +1025,7 @@ namespace TORMETO.Acc.DataAccess
 				case BECashFlowAdjustedJournalHeaderCondition.OrderByType.Id:
 					orderIdList.Add("Id");
 					break;
-				case BECashFlowAdjustedJournalHeaderCondition.OrderByType.DateAndNumber:
+				case BECashFlowAdjustedJournalHeaderCondition.OrderByType.Date:
 					orderIdList.Add("Date");
 					orderIdList.Add("Number");
 					orderIdList.Add("Id");
@@ -1165,7 +1165,7 @@ namespace TORMETO.Acc.DataAccess
 			StringBuilder dataOrderByQuery = new StringBuilder();
 			// A newly built condition takes its default OrderBy. When that is Id, lines come back
 			// grouped by header and ordered by line number, then debit/credit.
-			if (dataBeCondition.OrderBy == BECashFlowAdjustedJournalDataCondition.OrderByType.Id)
+			if (dataBeCondition.OrderBy == BECashFlowAdjustedJournalDataCondition.OrderByType.Journal)
 			{
 				dataOrderByQuery.Append(" ORDER BY HeaderId, LineNumber, DrCrMode");
 			}
@@ -1441,7 +1441,7 @@ namespace TORMETO.Acc.DataAccess
 			StringBuilder orderByQuery = new StringBuilder();
 			// With no condition the lines are sorted by HeaderId, LineNumber and DrCrMode
 			// ascending.
-			if ((beCondition != null ? beCondition.OrderBy : BECashFlowAdjustedJournalDataCondition.OrderByType.Id) == BECashFlowAdjustedJournalDataCondition.OrderByType.Id)
+			if ((beCondition != null ? beCondition.OrderBy : BECashFlowAdjustedJournalDataCondition.OrderByType.Journal) == BECashFlowAdjustedJournalDataCondition.OrderByType.Journal)
 			{
 				orderByQuery.Append(" ORDER BY HeaderId, LineNumber, DrCrMode");
 			}
@@ -1696,7 +1696,7 @@ namespace TORMETO.Acc.DataAccess
 					// NoLevel.
 					if (reader == null || reader.IsDBNull(0))
 					{
-						beApprovalLevel.ApprovalLevel1 = ApprovalLevel.NoLevel;
+						beApprovalLevel.ApprovalLevel1 = ApprovalLevel.None;
 					}
 					else
 					{
@@ -1712,7 +1712,7 @@ namespace TORMETO.Acc.DataAccess
 				{
 					if (reader == null || reader.IsDBNull(0))
 					{
-						beApprovalLevel.ApprovalLevel2 = ApprovalLevel.NoLevel;
+						beApprovalLevel.ApprovalLevel2 = ApprovalLevel.None;
 					}
 					else
 					{
@@ -1728,7 +1728,7 @@ namespace TORMETO.Acc.DataAccess
 				{
 					if (reader == null || reader.IsDBNull(0))
 					{
-						beApprovalLevel.ApprovalLevel3 = ApprovalLevel.NoLevel;
+						beApprovalLevel.ApprovalLevel3 = ApprovalLevel.None;
 					}
 					else
 					{
@@ -1744,7 +1744,7 @@ namespace TORMETO.Acc.DataAccess
 				{
 					if (reader == null || reader.IsDBNull(0))
 					{
-						beApprovalLevel.ApprovalLevel4 = ApprovalLevel.NoLevel;
+						beApprovalLevel.ApprovalLevel4 = ApprovalLevel.None;
 					}
 					else
 					{
@@ -1760,7 +1760,7 @@ namespace TORMETO.Acc.DataAccess
 				{
 					if (reader == null || reader.IsDBNull(0))
 					{
-						beApprovalLevel.ApprovalLevel5 = ApprovalLevel.NoLevel;
+						beApprovalLevel.ApprovalLevel5 = ApprovalLevel.None;
 					}
 					else
 					{
@@ -1857,10 +1857,10 @@ namespace TORMETO.Acc.DataAccess
 			queryBuilder.AppendFormat("SELECT COUNT(*), SUM(LineTotalCount) FROM {0}", CashFlowAdjustedJournalHeaderGateway.CashFlowAdjustedJournalHeader);
 
 			// 削除済み伝票指定
-			WhereQueryBuilderHelper.Append(whereQueryBuilder, WhereQueryOperator.In, "State", JournalState.Normal,
+			WhereQueryBuilderHelper.Append(whereQueryBuilder, WhereQueryOperator.In, "State", JournalState.Registered,
 										new List<JournalState>(){	
 																	JournalState.Deleted, 
-																	JournalState.DeletedUnconfirmed
+																	JournalState.TemporaryDeleted
 																});
 
 			// クエリ

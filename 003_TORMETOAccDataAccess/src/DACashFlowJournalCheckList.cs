@@ -117,12 +117,12 @@ namespace TORMETO.Acc.DataAccess
             switch (cfCalcType)
             {
                 // 直接法のとき
-                case CFCalcType.DirectCalc:
+                case CFCalcType.Direct:
                     // Direct-method cash-flow columns, debit side then credit side, nine each.
                     sql.Append("JSDR.CfDirectKmkId, JSDR.CfDirectCyuId, JSDR.CfDirectShoId, JSDR.CfDirectTaxKmkId, JSDR.CfDirectTaxCyuId, JSDR.CfDirectTaxShoId, JSDR.CfAdjustmentKmkId, JSDR.CfAdjustmentCyuId, JSDR.CfAdjustmentShoId, JSCR.CfDirectKmkId, JSCR.CfDirectCyuId, JSCR.CfDirectShoId, JSCR.CfDirectTaxKmkId, JSCR.CfDirectTaxCyuId, JSCR.CfDirectTaxShoId, JSCR.CfAdjustmentKmkId, JSCR.CfAdjustmentCyuId, JSCR.CfAdjustmentShoId, ");
                     break;
                 // 間接法のとき
-                case CFCalcType.IndirectCalc:
+                case CFCalcType.InDirect:
                     // Indirect-method columns in the same positions as the direct ones, so the
                     // detail reader does not branch.
                     sql.Append("JSDR.CfIndirectKmkId, JSDR.CfIndirectCyuId, JSDR.CfIndirectShoId, JSDR.CfIndirectTaxKmkId, JSDR.CfIndirectTaxCyuId, JSDR.CfIndirectTaxShoId, JSDR.CfAdjustmentKmkId, JSDR.CfAdjustmentCyuId, JSDR.CfAdjustmentShoId, JSCR.CfIndirectKmkId, JSCR.CfIndirectCyuId, JSCR.CfIndirectShoId, JSCR.CfIndirectTaxKmkId, JSCR.CfIndirectTaxCyuId, JSCR.CfIndirectTaxShoId, JSCR.CfAdjustmentKmkId, JSCR.CfAdjustmentCyuId, JSCR.CfAdjustmentShoId, ");
@@ -364,7 +364,7 @@ namespace TORMETO.Acc.DataAccess
             // Triggers only for group conditions with strictly more than MaxBuCount IDs. Exactly
             // 2000 IDs still go through the SQL path.
             return (beCondition.MgrBu != null)
-                && (beCondition.MgrBu.Type == MgrBuConditionType.Group)
+                && (beCondition.MgrBu.Type == MgrBuConditionType.MgrGroup)
                 && (MaxBuCount < beCondition.MgrBu.MgrGroup.ExpandIdList.Count);
         }
 
@@ -465,7 +465,7 @@ namespace TORMETO.Acc.DataAccess
             whereQuery.AppendRange("JH.InputDateTime", new BERangeCondition<DateTime>(start, end));
 
             //状態
-            whereQuery.Append("JDDR.State", JournalState.Approval);
+            whereQuery.Append("JDDR.State", JournalState.Registered);
 
             //日付区分
             int firstDateClass = BEJournalTool.GetDateClass(beCondition.CalcDateFrom, beCondition.JournalClassFrom);
@@ -480,12 +480,12 @@ namespace TORMETO.Acc.DataAccess
             if (beCondition.MgrBu != null)
             {
                 // A normal department condition with ID 0 also adds no filter.
-                if (beCondition.MgrBu.Type == MgrBuConditionType.Normal && beCondition.MgrBu.Id != 0)
+                if (beCondition.MgrBu.Type == MgrBuConditionType.Mgr && beCondition.MgrBu.Id != 0)
                 {
                     // The normal department is matched against JDDR.MgrId only.
                     whereQuery.Append("JDDR.MgrId", beCondition.MgrBu.Id);
                 }
-                else if (beCondition.MgrBu.Type == MgrBuConditionType.Group && 0 < beCondition.MgrBu.MgrGroup.ExpandIdList.Count)
+                else if (beCondition.MgrBu.Type == MgrBuConditionType.MgrGroup && 0 < beCondition.MgrBu.MgrGroup.ExpandIdList.Count)
                 {
                     // JournalDataとJournalHeaderの二重のテーブルを見ているためその分条件が追加されている事に注意
                     // 2000件を超える場合は部門と部門を比較するように分岐している
@@ -513,7 +513,7 @@ namespace TORMETO.Acc.DataAccess
 
             // Which cash-flow flags count depends on both the calculation method and whether tax
             // is included. Any other CFCalcType adds no flag condition here.
-            if (beCondition.CFCalcType == CFCalcType.DirectCalc)
+            if (beCondition.CFCalcType == CFCalcType.Direct)
             {
                 // 直接法のとき
                 if (beCondition.OtherCondition.IsInTax)
@@ -527,7 +527,7 @@ namespace TORMETO.Acc.DataAccess
                     whereQuery.AppendQuery("AND ((JSDR.CfReplaceClass = 1 OR JSCR.CfReplaceClass = 1) OR (JSDR.CfAutoCalcTaxMode = 1 OR JSCR.CfAutoCalcTaxMode = 1)) ");
                 }
             }
-            else if (beCondition.CFCalcType == CFCalcType.IndirectCalc)
+            else if (beCondition.CFCalcType == CFCalcType.InDirect)
             {
                 // 間接法のとき
                 if (beCondition.OtherCondition.IsInTax)

@@ -508,9 +508,9 @@ namespace TORMETO.Acc.DataAccess
             List<string> orderByQuery = new List<string>(); // オーダー句
             BECashFlowLayoutAndEditCondition.OrderByType orderby = beCondition != null
                                                                    ? beCondition.OrderBy
-                                                                   : BECashFlowLayoutAndEditCondition.OrderByType.ExecOrderNo;
+                                                                   : BECashFlowLayoutAndEditCondition.OrderByType.OrderNumber;
 
-            if (orderby == BECashFlowLayoutAndEditCondition.OrderByType.ExecOrderNo)
+            if (orderby == BECashFlowLayoutAndEditCondition.OrderByType.OrderNumber)
             {
                 orderByQuery.Add("OrderNumber");
                 orderByQuery.Add("Id");
@@ -808,9 +808,9 @@ namespace TORMETO.Acc.DataAccess
             List<string> orderByQuery = new List<string>(); // オーダー句
             BECashFlowLayoutAndEditCondition.OrderByType orderby = beCondition != null
                                                                    ? beCondition.OrderBy
-                                                                   : BECashFlowLayoutAndEditCondition.OrderByType.ExecOrderNo;
+                                                                   : BECashFlowLayoutAndEditCondition.OrderByType.OrderNumber;
 
-            if (orderby == BECashFlowLayoutAndEditCondition.OrderByType.ExecOrderNo)
+            if (orderby == BECashFlowLayoutAndEditCondition.OrderByType.OrderNumber)
             {
                 orderByQuery.Add("OrderNumber");
                 orderByQuery.Add("Id");
@@ -1120,12 +1120,12 @@ namespace TORMETO.Acc.DataAccess
             string colName;
             switch (entryItemType)
             {
-                case EntryItemType.Kamoku:
+                case EntryItemType.Kmk:
                     colName = "InsertPositionKmkId";
                     break;
 
-                case EntryItemType.Hojyo:
-                case EntryItemType.Bumon:
+                case EntryItemType.Hojo:
+                case EntryItemType.Bu:
                     colName = "InsertPositionHojoId";
                     break;
 

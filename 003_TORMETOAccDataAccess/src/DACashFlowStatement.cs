@@ -29,11 +29,11 @@ namespace TORMETO.Acc.DataAccess
         {
             // Blocking is used only when the group type matches and the expanded id list exceeds
             // MaxConditionItemCount. A list of exactly 2000 goes through the single query.
-            if (condition.MgrBu.Type == MgrBuConditionType.GroupMgrId && this.IsMgrGroupAndOverParameterCount(condition.MgrBu))
+            if (condition.MgrBu.Type == MgrBuConditionType.MgrGroup && this.IsMgrGroupAndOverParameterCount(condition.MgrBu))
             {
                 return (this.SelectJournalCalculationDataByBlock_MgrGroup(condition));
             }
-            else if (condition.MgrBu.Type == MgrBuConditionType.GroupBuId && this.IsBuGroupAndOverParameterCount(condition.MgrBu))
+            else if (condition.MgrBu.Type == MgrBuConditionType.BuGroup && this.IsBuGroupAndOverParameterCount(condition.MgrBu))
             {
                 return (this.SelectJournalCalculationDataByBlock_BuGroup(condition));
             }
@@ -171,7 +171,7 @@ namespace TORMETO.Acc.DataAccess
 
         private void AppendWherePhraseJournalCalculationData_JournalData(WhereQueryBuilder whereQuery, BEAccCondition condition)
         {
-            WhereQueryBuilderHelper.Append(whereQuery, WhereQueryOperator.Equal, "JournalData.State", JournalState.Normal, null);
+            WhereQueryBuilderHelper.Append(whereQuery, WhereQueryOperator.Equal, "JournalData.State", JournalState.Registered, null);
 
             // The date range is compared on DateClass, which combines the date with the journal
             // class, so the journal classes at each end bound the range as well as the dates. The
@@ -192,13 +192,13 @@ namespace TORMETO.Acc.DataAccess
             }
             else
             {
-                if (condition.MgrBu.Type == MgrBuConditionType.GroupMgrId)
+                if (condition.MgrBu.Type == MgrBuConditionType.MgrGroup)
                 {
                     // The manager-group list is also matched against BuId, not MgrId, just as the
                     // business-unit group is.
                     WhereQueryBuilderHelper.Append(whereQuery, WhereQueryOperator.In, "JournalData.BuId", 0, condition.MgrBu.MgrGroup.ExpandIdList);
                 }
-                else if (condition.MgrBu.Type == MgrBuConditionType.GroupBuId)
+                else if (condition.MgrBu.Type == MgrBuConditionType.BuGroup)
                 {
                     WhereQueryBuilderHelper.Append(whereQuery, WhereQueryOperator.In, "JournalData.BuId", 0, condition.MgrBu.BuGroup.ExpandIdList);
                 }
@@ -299,11 +299,11 @@ namespace TORMETO.Acc.DataAccess
         [TransactionSupport(TransactionMode.Supported)]
         public List<CalculationDataFromCashFlowAdjustedJournalData> SelectCalculationDataFromCashFlowAdjustedJournalData(BEAccCondition condition)
         {
-            if (condition.MgrBu.Type == MgrBuConditionType.GroupMgrId && this.IsMgrGroupAndOverParameterCount(condition.MgrBu))
+            if (condition.MgrBu.Type == MgrBuConditionType.MgrGroup && this.IsMgrGroupAndOverParameterCount(condition.MgrBu))
             {
                 return (this.SelectCashFlowAdjustedJournalDataCalculationDataByBlock_MgrGroup(condition));
             }
-            else if (condition.MgrBu.Type == MgrBuConditionType.GroupBuId && this.IsBuGroupAndOverParameterCount(condition.MgrBu))
+            else if (condition.MgrBu.Type == MgrBuConditionType.BuGroup && this.IsBuGroupAndOverParameterCount(condition.MgrBu))
             {
                 return (this.SelectCashFlowAdjustedJournalDataCalculationDataByBlock_BuGroup(condition));
             }
@@ -381,7 +381,7 @@ namespace TORMETO.Acc.DataAccess
 
         private void AppendWherePhraseCashFlowAdjustedJournalData(WhereQueryBuilder whereQuery, BEAccCondition condition)
         {
-            WhereQueryBuilderHelper.Append(whereQuery, WhereQueryOperator.Equal, "CashFlowAdjustedJournalData.State", JournalState.Normal, null);
+            WhereQueryBuilderHelper.Append(whereQuery, WhereQueryOperator.Equal, "CashFlowAdjustedJournalData.State", JournalState.Registered, null);
             // CalcDateFrom and CalcDateTo are cast to int and compared directly with the Date
             // column, inclusive at both ends.
             WhereQueryBuilderHelper.Append(whereQuery, WhereQueryOperator.Between, "CashFlowAdjustedJournalData.Date", 0, new List<int>() { (int)condition.CalcDateFrom, (int)condition.CalcDateTo });
@@ -395,11 +395,11 @@ namespace TORMETO.Acc.DataAccess
             }
             else
             {
-                if (condition.MgrBu.Type == MgrBuConditionType.GroupMgrId)
+                if (condition.MgrBu.Type == MgrBuConditionType.MgrGroup)
                 {
                     WhereQueryBuilderHelper.Append(whereQuery, WhereQueryOperator.In, "CashFlowAdjustedJournalData.BuId", 0, condition.MgrBu.MgrGroup.ExpandIdList);
                 }
-                else if (condition.MgrBu.Type == MgrBuConditionType.GroupBuId)
+                else if (condition.MgrBu.Type == MgrBuConditionType.BuGroup)
                 {
                     WhereQueryBuilderHelper.Append(whereQuery, WhereQueryOperator.In, "CashFlowAdjustedJournalData.BuId", 0, condition.MgrBu.BuGroup.ExpandIdList);
                 }
@@ -495,7 +495,7 @@ namespace TORMETO.Acc.DataAccess
 
         private void AppendWherePhraseJournalCalculationData_JournalData_AnnualUpdate(WhereQueryBuilder whereQuery)
         {
-            WhereQueryBuilderHelper.Append(whereQuery, WhereQueryOperator.Equal, "JournalData.State", JournalState.Normal, null);
+            WhereQueryBuilderHelper.Append(whereQuery, WhereQueryOperator.Equal, "JournalData.State", JournalState.Registered, null);
         }
 
         private List<CalculationDataFromJournal_AnnualUpdate> ReadJournalCalculationData_AnnualUpdate(WhereQueryBuilder whereQuery)
@@ -584,7 +584,7 @@ namespace TORMETO.Acc.DataAccess
         {
             // Only the normal state filter is applied, so adjusted entries for every period and
             // manager are returned.
-            WhereQueryBuilderHelper.Append(whereQuery, WhereQueryOperator.Equal, "CashFlowAdjustedJournalData.State", JournalState.Normal, null);
+            WhereQueryBuilderHelper.Append(whereQuery, WhereQueryOperator.Equal, "CashFlowAdjustedJournalData.State", JournalState.Registered, null);
         }
 
         private List<CalculationDataFromCashFlowAdjustedJournalData_AnnualUpdate> ReadCashFlowAdjustedJournalDataCalculationData_AnnualUpdate(WhereQueryBuilder whereQuery)

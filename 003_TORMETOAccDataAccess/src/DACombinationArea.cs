@@ -70,7 +70,7 @@ namespace TORMETO.Acc.DataAccess
             query = new StringBuilder();
             // Removes every by-item budget row regardless of header state, so it runs even when
             // there are no provisional headers; its count is added to the total.
-            query.AppendFormat("DELETE FROM {0} WHERE (BudgetDataType = {1}) ", "BudgetData", (int)BudgetDataType.BudgetByItem);
+            query.AppendFormat("DELETE FROM {0} WHERE (BudgetDataType = {1}) ", "BudgetData", (int)BudgetDataType.DetailsMoney);
             Database futyDB = new Database();
             deleteCnt += futyDB.ExecuteCommand(query.ToString());
 
@@ -109,7 +109,7 @@ namespace TORMETO.Acc.DataAccess
 
             // Selects headers whose register state is the provisional value; their data rows are
             // deleted by the caller.
-            query.AppendFormat("SELECt BH.Id FROM {0} AS BH WHERE BH.BudgetRegisterState = {1}", "BudgetHeader", (int)BudgetRegisterState.TemporaryRegister);
+            query.AppendFormat("SELECt BH.Id FROM {0} AS BH WHERE BH.BudgetRegisterState = {1}", "BudgetHeader", (int)BudgetRegisterState.Temporary);
 
             // クエリ実行
             Database db = new Database();

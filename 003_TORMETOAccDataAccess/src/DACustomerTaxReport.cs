@@ -91,7 +91,7 @@ namespace TORMETO.Acc.DataAccess
             whereQueryBuilder.Parameters.Add(DatabaseFactory.CreateParameter("@DateClassTo", DbType.Int32, dateClassTo));
 
             // 確定伝票
-            whereQueryBuilder.Append<JournalState>("JournalData.State", JournalState.Kakutei);
+            whereQueryBuilder.Append<JournalState>("JournalData.State", JournalState.Registered);
 
             // 表示科目のみ
             if (beCondition.Hojo > 0)
@@ -103,7 +103,7 @@ namespace TORMETO.Acc.DataAccess
             // 消込仕訳は出力しない
             whereQueryBuilder.AppendQuery("AND HojoUnion.InvoiceIssuerType != @InvoiceIssuerType");
             // Rows whose union has InvoiceMatch as the issuer type are always excluded.
-            whereQueryBuilder.Parameters.Add(DatabaseFactory.CreateParameter("@InvoiceIssuerType", DbType.Int16, InvoiceIssuerType.InvoiceMatch));
+            whereQueryBuilder.Parameters.Add(DatabaseFactory.CreateParameter("@InvoiceIssuerType", DbType.Int16, InvoiceIssuerType.Eligible));
 
             // 管理単位が絞り込まれている場合
             if (beCondition.MgrBu.Id > 0)
@@ -115,7 +115,7 @@ namespace TORMETO.Acc.DataAccess
                 //予算管理の場合、「勘定科目」テーブルを付属。
                 if (beCondition.MgrBu.Type == MgrBuConditionType.Bu || beCondition.MgrBu.Type == MgrBuConditionType.BuGroup)
                 {
-                    if (buManageMode == BuManageMode.YosanOnly)
+                    if (buManageMode == BuManageMode.PLKmk)
                     {
                         // Kmk is joined only when the BS range filter below needs it. The two
                         // conditions must stay identical or the filter will reference a missing
@@ -143,7 +143,7 @@ namespace TORMETO.Acc.DataAccess
 
                 if (beCondition.MgrBu.Type == MgrBuConditionType.Bu || beCondition.MgrBu.Type == MgrBuConditionType.BuGroup)
                 {
-                    if (buManageMode == BuManageMode.YosanOnly)
+                    if (buManageMode == BuManageMode.PLKmk)
                     {
                         // 検索対象を「BSコード」以外へ絞り込む
                         queryBuilder.Append(" AND Kmk.KmkAttributeLinkNumber NOT BETWEEN @BS_FROM AND @BS_TO");

@@ -219,7 +219,7 @@ namespace TORMETO.Acc.DataAccess
             // A null condition is treated as the default order type, so an unconditioned search
             // still sorts by kmk, hojo, sho, mgr and bu.
             if ((beCondition != null ? beCondition.OrderBy : default(BEDateZanCondition.OrderByType))
-                == BEDateZanCondition.OrderByType.Default)
+                == BEDateZanCondition.OrderByType.KmkHojoShoMgrBu)
             {
                 // デフォルトの並び順
                 orderbyColumnNameList.AddRange(new string[]
@@ -361,7 +361,7 @@ namespace TORMETO.Acc.DataAccess
 
         private static List<BEDateZan> OrederBy(List<BEDateZan> collection, BEDateZanCondition.OrderByType orderByType, bool ascending)
         {
-            if (orderByType == BEDateZanCondition.OrderByType.Default)
+            if (orderByType == BEDateZanCondition.OrderByType.KmkHojoShoMgrBu)
             {
                 if (ascending)
                 {
@@ -780,7 +780,7 @@ namespace TORMETO.Acc.DataAccess
             // combination modes are kept.
             whereQuery.Append<CombinationMode>(WhereQueryOperator.Equal,
                 DateZanGateway.Define.COLUMN_NAME_CombinationMode,
-                CombinationMode.Active);
+                CombinationMode.Normal);
 
             //クエリの実行
             Database db = new Database();
@@ -897,9 +897,9 @@ namespace TORMETO.Acc.DataAccess
             int to = (int)toDate;
             // These values are inlined as literals, because a view definition cannot take
             // parameters.
-            int state_0 = (int)JournalState.Imporoper;
-            int drCrMode_1 = (int)DrCrMode.PositiveMode;
-            int drCrMode_2 = (int)DrCrMode.NegativeMode;
+            int state_0 = (int)JournalState.Registered;
+            int drCrMode_1 = (int)DrCrMode.Dr;
+            int drCrMode_2 = (int)DrCrMode.Cr;
 
             ////////////////// 本則科目対象 ////////////////
 
@@ -1225,7 +1225,7 @@ namespace TORMETO.Acc.DataAccess
             string manageTable = string.Empty;
             bool appendWhereAttribute = false;
             // 部課ごとに管理している場合は科目の属性で絞り込む
-            if (beComp.BuManageMode == BuManageMode.EachOfTheDepartments)
+            if (beComp.BuManageMode == BuManageMode.PLKmk)
             {
                 manageTable = "INNER JOIN Kmk ON DateZan.KmkId = Kmk.Id ";
                 appendWhereAttribute = true;
@@ -1235,7 +1235,7 @@ namespace TORMETO.Acc.DataAccess
             // mode.
             string queryString2 = string.Format("DateZan.JournalClass = {0} AND DateZan.CombinationMode = {1} ",
                 (short)JournalClass.Normal,
-                (short)CombinationMode.Deteled);
+                (short)CombinationMode.Normal);
 
             // 条件0
             beforeMoneyQuery.AppendFormat("SELECT DateZan.Date, DateZan.JournalClass, DateZan.DateClass, DateZan.MgrId, DateZan.BuId, DateZan.KmkId, DateZan.HojoId, 0 AS DrMoney, 0 AS CrMoney, 0 AS DrTaxMoney, 0 AS CrTaxMoney, DateZan.CombinationMode FROM DateZan {0}WHERE {1}AND DateZan.HojoId IS NULL",
@@ -1309,7 +1309,7 @@ namespace TORMETO.Acc.DataAccess
 
             string queryString2 = string.Format("DateZan.JournalClass = {0} AND DateZan.CombinationMode = {1} ",
                 (short)JournalClass.Normal,
-                (short)CombinationMode.Deteled);
+                (short)CombinationMode.Normal);
 
             // 条件0
             beforeMoneyQuery.AppendFormat("SELECT DateZan.Date, DateZan.JournalClass, DateZan.DateClass, DateZan.MgrId, DateZan.BuId, DateZan.KmkId, DateZan.HojoId, 0 AS DrMoney, 0 AS CrMoney, 0 AS DrTaxMoney, 0 AS CrTaxMoney, DateZan.CombinationMode FROM DateZan {0}WHERE {1}AND DateZan.HojoId IS NULL",
@@ -1356,7 +1356,7 @@ namespace TORMETO.Acc.DataAccess
         {
             if (appendWhereAttribute)
             {
-                if (beComp.BuManageMode == BuManageMode.EachOfTheDepartments)
+                if (beComp.BuManageMode == BuManageMode.PLKmk)
                 {
                     if (beCondition.MgrBuCondition.Type == MgrBuConditionType.Mgr)
                     {
@@ -1451,9 +1451,9 @@ namespace TORMETO.Acc.DataAccess
             queryString.AppendFormat("DELETE FROM {0} WHERE JournalClass = {1} AND CombinationMode = {2} AND HojoId IS NULL",
                 gateway.TableName,
                 (short)JournalClass.Normal,
-                (short)CombinationMode.Deteled);
+                (short)CombinationMode.Normal);
 
-            if (beComp.BuManageMode == BuManageMode.EachOfTheDepartments)
+            if (beComp.BuManageMode == BuManageMode.PLKmk)
             {
                 //　名寄がチェックされている事の安全対診
                 if (beCondition.MgrBuCondition.Type == MgrBuConditionType.Mgr)
@@ -1512,7 +1512,7 @@ namespace TORMETO.Acc.DataAccess
             queryString.AppendFormat("DELETE FROM {0} WHERE JournalClass = {1} AND CombinationMode = {2} AND HojoId IS NULL",
                 gateway.TableName,
                 (short)JournalClass.Normal,
-                (short)CombinationMode.Deteled);
+                (short)CombinationMode.Normal);
 
             whereQuery.AppendCollection<int>("KmkId", kmkList);
 

@@ -460,7 +460,7 @@ namespace TORMETO.Acc.DataAccess
             // The range is given as a Between on the two dates, with both ends included.
             WhereQueryBuilderHelper.Append(whereQuery, WhereQueryOperator.Between, "Date", IntDate.Empty, new List<IntDate>() { fromDate, toDate });
 
-            WhereQueryBuilderHelper.Append<CombinationMode>(whereQuery, WhereQueryOperator.NotEqual, "CombinationMode", CombinationMode.New, (List<CombinationMode>)null);
+            WhereQueryBuilderHelper.Append<CombinationMode>(whereQuery, WhereQueryOperator.NotEqual, "CombinationMode", CombinationMode.Combination, (List<CombinationMode>)null);
 
             Database database = new Database();
             return database.ExecuteCommand(sql.ToString(), whereQuery.Parameters.ToArray());

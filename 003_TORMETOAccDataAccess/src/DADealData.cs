@@ -184,13 +184,13 @@ namespace TORMETO.Acc.DataAccess
                     whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@State" + i.ToString(), DbType.Int16, TransferState.Receipted));
                     i++;
                 }
-                if ((condition.StateType & TransferStateTypeFlags.Transferred) > 0)
+                if ((condition.StateType & TransferStateTypeFlags.Finish) > 0)
                 {
                     sql.Add("@State" + i.ToString());
                     whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@State" + i.ToString(), DbType.Int16, TransferState.Checking));
                     i++;
                 }
-                if ((condition.StateType & TransferStateTypeFlags.Transferring) > 0)
+                if ((condition.StateType & TransferStateTypeFlags.Transfer) > 0)
                 {
                     sql.Add("@State" + i.ToString());
                     // There is no increment after the last flag because no later parameter uses i.
@@ -278,7 +278,7 @@ namespace TORMETO.Acc.DataAccess
 
             if (flags > 0)
             {
-                if ((flags & SortOrderTypeFlags.Date) > 0)
+                if ((flags & SortOrderTypeFlags.DealDate) > 0)
                 {
                     if ((flags & SortOrderTypeFlags.Asc) > 0)
                     {
@@ -293,7 +293,7 @@ namespace TORMETO.Acc.DataAccess
                         query.Append("DD.Id Desc ");
                     }
                 }
-                if ((flags & SortOrderTypeFlags.DateTime) > 0)
+                if ((flags & SortOrderTypeFlags.ImportDate) > 0)
                 {
                     if ((flags & SortOrderTypeFlags.Asc) > 0)
                     {
@@ -564,7 +564,7 @@ namespace TORMETO.Acc.DataAccess
 
             // Department locks apply to both sides of the line only in this mode. The last branch
             // ignores department locks altogether.
-            if (buManageMode == BuManageMode.DontManage)
+            if (buManageMode == BuManageMode.NotManage)
             {
                 result.Append(" LEFT JOIN MasterLock ML1 ON ML1.LockBuId = DR.DrBuId AND ML1.AreaUserId = @AreaUserId");
                 result.Append(" LEFT JOIN MasterLock ML2 ON ML2.LockBuId = DR.CrBuId AND ML2.AreaUserId = @AreaUserId");
@@ -573,7 +573,7 @@ namespace TORMETO.Acc.DataAccess
                 // the exclusion list to the rows that could be candidates.
                 result.Append(" WHERE (DD1.State = @DD_State) AND (DD1.IncomeExpenditureType = @DD_IncomeExpenditureType) AND (ML1.LockType > 0 OR ML2.LockType > 0 OR ML3.LockType > 0 OR ML4.LockType > 0 OR ML5.LockType > 0)");
             }
-            else if (buManageMode == BuManageMode.OnlySubjectToBs)
+            else if (buManageMode == BuManageMode.PLKmk)
             {
                 result.Append(" LEFT JOIN MasterLock ML1 ON ML1.LockBuId = DR.DrBuId AND ML1.AreaUserId = @AreaUserId");
                 result.Append(" LEFT JOIN MasterLock ML2 ON ML2.LockBuId = DR.CrBuId AND ML2.AreaUserId = @AreaUserId");
@@ -749,7 +749,7 @@ namespace TORMETO.Acc.DataAccess
                             "Id"
                         });
                     break;
-                case BEDealDataCondition.OrderByType.DateAndImportDateTime:
+                case BEDealDataCondition.OrderByType.Date:
                     arrayList.AddRange(new string[]
                         {
                             "Date",

@@ -37,7 +37,7 @@ namespace TORMETO.Acc.DataAccess
                 MgrId = reader.GetInt32(reader.GetOrdinal("MgrId")),
                 InputUserMgrId = DB.TableGateway.FromDBInt(reader, reader.GetOrdinal("InputUserMgrId")),
                 InputUserBuGroupId = DB.TableGateway.FromDBInt(reader, reader.GetOrdinal("InputUserBuGroupId")),
-                MainElements = new Acc.BEDealJournalElements(Acc.BEDealJournalElements.JournalElementType.Debit)
+                MainElements = new Acc.BEDealJournalElements(Acc.BEDealJournalElements.JournalElementType.Main)
                 {
                     KmkId = DB.TableGateway.FromDBInt(reader, reader.GetOrdinal("DrKmkId")),
                     HojoId = DB.TableGateway.FromDBInt(reader, reader.GetOrdinal("DrHojoId")),
@@ -48,7 +48,7 @@ namespace TORMETO.Acc.DataAccess
                     Money = reader.GetDecimal(reader.GetOrdinal("DrMoney")),
                     TaxMoney = reader.GetDecimal(reader.GetOrdinal("DrTaxMoney"))
                 },
-                MatchElements = new Acc.BEDealJournalElements(Acc.BEDealJournalElements.JournalElementType.Credit)
+                MatchElements = new Acc.BEDealJournalElements(Acc.BEDealJournalElements.JournalElementType.Match)
                 {
                     KmkId = DB.TableGateway.FromDBInt(reader, reader.GetOrdinal("CrKmkId")),
                     HojoId = DB.TableGateway.FromDBInt(reader, reader.GetOrdinal("CrHojoId")),

@@ -100,13 +100,13 @@ namespace TORMETO.Acc.DataAccess
 			// stays empty and the NOT EXISTS subquery below has no table name.
 			switch (linkType)
 			{
-				case EDocLinkType.配賦:
+				case EDocLinkType.Hojo:
 					joinTableName = "Hojo";
 					break;
-				case EDocLinkType.伝票:
+				case EDocLinkType.Journal:
 					joinTableName = new JournalHeaderGateway().TableName;
 					break;
-				case EDocLinkType.売掛買掛:
+				case EDocLinkType.Request:
 					joinTableName = new UkagaiHeaderGateway().TableName;
 					break;
 			}
@@ -173,7 +173,7 @@ namespace TORMETO.Acc.DataAccess
             // When there is no condition, or the LinkTypeLinkIdUrl ordering is requested, the sort
             // is by LinkType, LinkId and URL. Any other OrderBy value produces no ORDER BY clause
             // at all.
-            if (beCondition == null || beCondition.OrderBy == BEEDocLinkCondition.OrderByType.LinkTypeLinkIdUrl)
+            if (beCondition == null || beCondition.OrderBy == BEEDocLinkCondition.OrderByType.LinkType)
             {
                 sortKeyList.AddRange(new string[] { DB.EDocLink.LinkType, DB.EDocLink.LinkId, DB.EDocLink.URL });
             }

@@ -579,20 +579,20 @@ namespace TORMETO.Acc.DataAccess
             sql.AppendFormat("SELECT COUNT(*) FROM {0}", gateway.TableName);
             switch (entryItemType)
             {
-                case EntryItemType.Kngk:
+                case EntryItemType.Kmk:
                     // An account is counted as referenced on either the debit side or the credit
                     // side.
                     sql.Append(" WHERE (DrKmkId = @DrKmkId) OR (CrKmkId = @CrKmkId)");
                     where.Parameters.Add(DatabaseFactory.CreateParameter("@DrKmkId", DbType.Int32, masterId));
                     where.Parameters.Add(DatabaseFactory.CreateParameter("@CrKmkId", DbType.Int32, masterId));
                     break;
-                case EntryItemType.Hjkmk:
+                case EntryItemType.Hojo:
 
                     sql.Append(" WHERE (DrHojoId = @DrHojoId) OR (CrHojoId = @CrHojoId)");
                     where.Parameters.Add(DatabaseFactory.CreateParameter("@DrHojoId", DbType.Int32, masterId));
                     where.Parameters.Add(DatabaseFactory.CreateParameter("@CrHojoId", DbType.Int32, masterId));
                     break;
-                case EntryItemType.Bumon:
+                case EntryItemType.Bu:
 
                     sql.Append(" WHERE BuId = @BuId");
                     where.Parameters.Add(DatabaseFactory.CreateParameter("@BuId", DbType.Int32, masterId));
@@ -607,7 +607,7 @@ namespace TORMETO.Acc.DataAccess
             bool result = (int)gateway.ExecuteScalar(sql, where.Parameters) > 0;
 
             // Departments appear only on the header, so the entry table is not checked for Bumon.
-            if (result || entryItemType == EntryItemType.Bumon)
+            if (result || entryItemType == EntryItemType.Bu)
             {
                 return result;
             }
@@ -621,11 +621,11 @@ namespace TORMETO.Acc.DataAccess
                 // This switch has no default because only Kngk and Hjkmk can reach it.
                 switch (entryItemType)
                 {
-                    case EntryItemType.Kngk:
+                    case EntryItemType.Kmk:
                         entrySql.Append(" WHERE KmkId = @KmkId");
                         entryWhere.Parameters.Add(DatabaseFactory.CreateParameter("@KmkId", DbType.Int32, masterId));
                         break;
-                    case EntryItemType.Hjkmk:
+                    case EntryItemType.Hojo:
                         entrySql.Append(" WHERE HojoId = @HojoId");
                         entryWhere.Parameters.Add(DatabaseFactory.CreateParameter("@HojoId", DbType.Int32, masterId));
                         break;
@@ -647,14 +647,14 @@ namespace TORMETO.Acc.DataAccess
         {
             switch (entryItemType)
             {
-                case EntryItemType.Kngk:
-                case EntryItemType.Hjkmk:
+                case EntryItemType.Kmk:
+                case EntryItemType.Hojo:
                     // レコードの削除
                     this.DeleteRefMasterExchangePatternEntry(entryItemType, idList);
                     // 為替換算パターンのヘッダの更新
                     this.UpdateRefMasterExchangePatternHeader(entryItemType, idList);
                     break;
-                case EntryItemType.Bumon:
+                case EntryItemType.Bu:
                     // 為替換算パターンのヘッダ部門IDを初期化
                     this.UpdateBuExchangePatternHeader(idList[0], denial);
                     break;
@@ -689,13 +689,13 @@ namespace TORMETO.Acc.DataAccess
             queryStringBase.AppendFormat("DELETE FROM {0}", gateway.TableName);
             switch (entryItemType)
             {
-                case EntryItemType.Kngk:
+                case EntryItemType.Kmk:
                     // The {0} stays a placeholder and is filled in later by AppendFormat with the
                     // parameter names for each batch.
                     queryStringBase.Append(" WHERE KmkId IN({0})");
                     paramNameBase = "@KmkId{0}";
                     break;
-                case EntryItemType.Hjkmk:
+                case EntryItemType.Hojo:
                     queryStringBase.Append(" WHERE HojoId IN({0})");
                     paramNameBase = "@HojoId{0}";
                     break;
@@ -774,7 +774,7 @@ namespace TORMETO.Acc.DataAccess
 
             switch (entryItemType)
             {
-                case EntryItemType.Kngk:
+                case EntryItemType.Kmk:
 
                     // When an account is cleared, the sub-account on the same side is cleared too,
                     // since a sub-account has no meaning without its account.
@@ -789,7 +789,7 @@ namespace TORMETO.Acc.DataAccess
                     paramNameBase = "@KmkId{0}";
 
                     break;
-                case EntryItemType.Hjkmk:
+                case EntryItemType.Hojo:
             
                     // Clearing a sub-account leaves the account on that side unchanged.
                     queryStringBase.AppendFormat("UPDATE {0} SET DrHojoId = NULL, UpdateTime = @UpdateTime", "ExchangePattern");

@@ -508,8 +508,8 @@ namespace TORMETO.Acc.DataAccess
             // A null condition is treated as Default ordering, so only an explicit NoOrder drops
             // the ORDER BY.
             if ((beCondition != null ? beCondition.OrderBy :
-                    BEExternalMasterRelationalSettingCondition.OrderByType.Default)
-                == BEExternalMasterRelationalSettingCondition.OrderByType.NoOrder)
+                    BEExternalMasterRelationalSettingCondition.OrderByType.Id)
+                == BEExternalMasterRelationalSettingCondition.OrderByType.None)
             {
                 return string.Empty;
             }

@@ -453,14 +453,14 @@ namespace TORMETO.Acc.DataAccess
             switch (entryItemType)
             {
                 // Account items are matched on the account insert position column.
-                case EntryItemType.KamokuEntryItem:
+                case EntryItemType.Kmk:
                     columnName = "InsertPositionKmkId";
                     break;
                 // Sub-account, department and project items all share the sub-account insert
                 // position column.
-                case EntryItemType.HojoEntryItem:
-                case EntryItemType.BumonEntryItem:
-                case EntryItemType.ProjectEntryItem:
+                case EntryItemType.Hojo:
+                case EntryItemType.Bu:
+                case EntryItemType.Sho:
                     columnName = "InsertPositionHojoId";
                     break;
                 default:

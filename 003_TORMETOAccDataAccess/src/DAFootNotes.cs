@@ -281,7 +281,7 @@ namespace TORMETO.Acc.DataAccess
 			query.AppendFormat("SELECT * FROM {0} WHERE FootNotesProgramType = @FootNotesProgramType AND FootNotesType = @FootNotesType",
 				"FootNotes");
 			cmdParams.Add(DatabaseFactory.CreateParameter("@FootNotesProgramType", (int)FootNotesProgramType.Budget));
-			cmdParams.Add(DatabaseFactory.CreateParameter("@FootNotesType", DbType.Int16, (int)FootNotesType.TOP));
+			cmdParams.Add(DatabaseFactory.CreateParameter("@FootNotesType", DbType.Int16, (int)FootNotesType.Foot));
 
 			// コピー範囲による範囲のQueryを作成
 			int paramNumber = 0;
@@ -312,7 +312,7 @@ namespace TORMETO.Acc.DataAccess
 				// Each condition picks out rows where only its own level is set. With Is and Id 0,
 				// the row must have all four of MgrId, MgrGroupId, BuId and BuGroupId null, and no
 				// parameter is added.
-				if (mgrBu.Type == MgrBuConditionType.Is)
+				if (mgrBu.Type == MgrBuConditionType.Mgr)
 				{
 					if (mgrBu.Id == 0)
 					{
@@ -330,7 +330,7 @@ namespace TORMETO.Acc.DataAccess
 						cmdParams.Add(DatabaseFactory.CreateParameter("@MgrId" + paramNumber.ToString(), DbType.Int32, mgrBu.Id));
 					}
 				}
-				else if (mgrBu.Type == MgrBuConditionType.MgrCodeGroup)
+				else if (mgrBu.Type == MgrBuConditionType.MgrGroup)
 				{
 					whereText.AppendFormat(" MgrGroupId = @MgrGroupId{0}", paramNumber.ToString());
 					whereText.AppendFormat(" AND MgrId IS NULL", paramNumber.ToString());
@@ -338,7 +338,7 @@ namespace TORMETO.Acc.DataAccess
 					whereText.AppendFormat(" AND BuGroupId IS NULL", paramNumber.ToString());
 					cmdParams.Add(DatabaseFactory.CreateParameter("@MgrGroupId" + paramNumber.ToString(), DbType.Int32, mgrBu.Id));
 				}
-				else if (mgrBu.Type == MgrBuConditionType.BuDivisionCode)
+				else if (mgrBu.Type == MgrBuConditionType.Bu)
 				{
 					whereText.AppendFormat(" BuId = @BuId{0}", paramNumber.ToString());
 					whereText.AppendFormat(" AND MgrGroupId IS NULL", paramNumber.ToString());
@@ -387,8 +387,8 @@ namespace TORMETO.Acc.DataAccess
 			// adds one paper type: BS, PL or Seizogenkateikeisan. Matching several copy types of
 			// the same group still adds the value only once.
 			if (copyType.Exists(target =>
-					target == BudgetCopyToFinancialStatementsType.TaishakuBudget
-					|| target == BudgetCopyToFinancialStatementsType.TaishakuActual
+					target == BudgetCopyToFinancialStatementsType.FirstBudgetCopyToBNV
+					|| target == BudgetCopyToFinancialStatementsType.FirstBudgetCopyToIE
 			))
 			{
 				// paramNumber grows only for groups that are included, so the names run 1..n
@@ -400,8 +400,8 @@ namespace TORMETO.Acc.DataAccess
 				cmdParams.Add(DatabaseFactory.CreateParameter(paramName, DbType.Int16, NpcPaperType.BS));
 			}
 			if (copyType.Exists(target =>
-					target == BudgetCopyToFinancialStatementsType.KariireBudget
-					|| target == BudgetCopyToFinancialStatementsType.KariireActual
+					target == BudgetCopyToFinancialStatementsType.NextBudgetCopyToIB
+					|| target == BudgetCopyToFinancialStatementsType.NextBudgetCopyToIBI
 			))
 			{
 				paramNumber++;
@@ -415,8 +415,8 @@ namespace TORMETO.Acc.DataAccess
 				cmdParams.Add(DatabaseFactory.CreateParameter(paramName, DbType.Int16, NpcPaperType.PL));
 			}
 			if (copyType.Exists(target =>
-					target == BudgetCopyToFinancialStatementsType.SeizouBudget
-					|| target == BudgetCopyToFinancialStatementsType.SeizouActual
+					target == BudgetCopyToFinancialStatementsType.FirstBudgetCopyToFIE
+					|| target == BudgetCopyToFinancialStatementsType.NextBudgetCopyToFIB
 			))
 			{
 				paramNumber++;
@@ -444,9 +444,9 @@ namespace TORMETO.Acc.DataAccess
 			// Any *Budget copy type adds NpcBudgetType.Budget and any *Actual type adds Actual. A
 			// mix of both gives a two-value IN list.
 			if (copyType.Exists(target =>
-					target == BudgetCopyToFinancialStatementsType.KariireBudget
-					|| target == BudgetCopyToFinancialStatementsType.TaishakuBudget
-					|| target == BudgetCopyToFinancialStatementsType.SeizouBudget
+					target == BudgetCopyToFinancialStatementsType.NextBudgetCopyToIB
+					|| target == BudgetCopyToFinancialStatementsType.FirstBudgetCopyToBNV
+					|| target == BudgetCopyToFinancialStatementsType.FirstBudgetCopyToFIE
 			))
 			{
 				paramNumber++;
@@ -455,9 +455,9 @@ namespace TORMETO.Acc.DataAccess
 				cmdParams.Add(DatabaseFactory.CreateParameter(paramName, DbType.Int16, NpcBudgetType.Budget));
 			}
 			if (copyType.Exists(target =>
-					target == BudgetCopyToFinancialStatementsType.KariireActual
-					|| target == BudgetCopyToFinancialStatementsType.TaishakuActual
-					|| target == BudgetCopyToFinancialStatementsType.SeizouActual
+					target == BudgetCopyToFinancialStatementsType.NextBudgetCopyToIBI
+					|| target == BudgetCopyToFinancialStatementsType.FirstBudgetCopyToIE
+					|| target == BudgetCopyToFinancialStatementsType.NextBudgetCopyToFIB
 			))
 			{
 				paramNumber++;
@@ -760,7 +760,7 @@ namespace TORMETO.Acc.DataAccess
 					inParamString2.Append(" OR");
 				}
 
-				if (mgrBu.Type == MgrBuConditionType.Is)
+				if (mgrBu.Type == MgrBuConditionType.Mgr)
 				{
 					// With Id 0 the condition needs all four scope columns to be null and adds no
 					// parameter.
@@ -780,7 +780,7 @@ namespace TORMETO.Acc.DataAccess
 						inParamString2.Append(" AND BuGroupId IS NULL)");
 					}
 				}
-				else if (mgrBu.Type == MgrBuConditionType.MgrCodeGroup)
+				else if (mgrBu.Type == MgrBuConditionType.MgrGroup)
 				{
 					inParamString2.AppendFormat(" (MgrGroupId = @MgrGroupId{0}", paramNumber.ToString());
 					cmdParams.Add(DatabaseFactory.CreateParameter("@MgrGroupId" + paramNumber.ToString(), DbType.Int32, mgrBu.Id));
@@ -788,7 +788,7 @@ namespace TORMETO.Acc.DataAccess
 					inParamString2.Append(" AND BuId IS NULL");
 					inParamString2.Append(" AND BuGroupId IS NULL)");
 				}
-				else if (mgrBu.Type == MgrBuConditionType.BuDivisionCode)
+				else if (mgrBu.Type == MgrBuConditionType.Bu)
 				{
 					inParamString2.AppendFormat(" (BuId = @BuId{0}", paramNumber);
 					cmdParams.Add(DatabaseFactory.CreateParameter("@BuId" + paramNumber.ToString(), DbType.Int32, mgrBu.Id));
@@ -857,20 +857,20 @@ namespace TORMETO.Acc.DataAccess
 			{
 				switch (copyType)
 				{
-					case BudgetCopyToFinancialStatementsType.SeizouBudget:
+					case BudgetCopyToFinancialStatementsType.FirstBudgetCopyToFIE:
 						return NpcPaperType.Seizogenkateikeisan;
-					case BudgetCopyToFinancialStatementsType.KariireBudget:
+					case BudgetCopyToFinancialStatementsType.NextBudgetCopyToIB:
 						return NpcPaperType.PL;
-					case BudgetCopyToFinancialStatementsType.KariireActual:
+					case BudgetCopyToFinancialStatementsType.NextBudgetCopyToIBI:
 						return NpcPaperType.B44Second;
-					case BudgetCopyToFinancialStatementsType.TaishakuBudget:
-						return NpcPaperType.BalanceSheet;
-					case BudgetCopyToFinancialStatementsType.TaishakuActual:
+					case BudgetCopyToFinancialStatementsType.FirstBudgetCopyToBNV:
+						return NpcPaperType.BS;
+					case BudgetCopyToFinancialStatementsType.FirstBudgetCopyToIE:
 						return NpcPaperType.B44First;
-					case BudgetCopyToFinancialStatementsType.SeizouActual:
+					case BudgetCopyToFinancialStatementsType.NextBudgetCopyToFIB:
 						return NpcPaperType.B45First;
 					default:
-						return NpcPaperType.BalanceSheet;
+						return NpcPaperType.BS;
 				}
 			};
 
@@ -882,7 +882,7 @@ namespace TORMETO.Acc.DataAccess
 				cmdParam.Add(DatabaseFactory.CreateParameter("@FootNotesProgramType",
 					(int)FootNotesProgramType.FinancialStatements));
 				cmdParam.Add(DatabaseFactory.CreateParameter("@FootNotesType",
-					DbType.Int16, (int)FootNotesType.TOP));
+					DbType.Int16, (int)FootNotesType.Foot));
 
 				int number = 0;
 
@@ -929,7 +929,7 @@ namespace TORMETO.Acc.DataAccess
 					inParamString.Append(" OR");
 				}
 
-				if (mgrBu.Type == MgrBuConditionType.Is)
+				if (mgrBu.Type == MgrBuConditionType.Mgr)
 				{
 					if (mgrBu.Id == 0)
 					{
@@ -947,7 +947,7 @@ namespace TORMETO.Acc.DataAccess
 						cmdParams.Add(DatabaseFactory.CreateParameter("@MgrId" + paramNumber.ToString(), DbType.Int32, mgrBu.Id));
 					}
 				}
-				else if (mgrBu.Type == MgrBuConditionType.MgrCodeGroup)
+				else if (mgrBu.Type == MgrBuConditionType.MgrGroup)
 				{
 					inParamString.AppendFormat(" (MgrGroupId = @MgrGroupId{0}", paramNumber.ToString());
 					inParamString.Append(" AND MgrId IS NULL");
@@ -955,7 +955,7 @@ namespace TORMETO.Acc.DataAccess
 					inParamString.Append(" AND BuGroupId IS NULL)");
 					cmdParams.Add(DatabaseFactory.CreateParameter("@MgrGroupId" + paramNumber.ToString(), DbType.Int32, mgrBu.Id));
 				}
-				else if (mgrBu.Type == MgrBuConditionType.BuDivisionCode)
+				else if (mgrBu.Type == MgrBuConditionType.Bu)
 				{
 					inParamString.AppendFormat(" (BuId = @BuId{0}", paramNumber.ToString());
 					inParamString.Append(" AND MgrGroupId IS NULL");

@@ -457,7 +457,7 @@ namespace TORMETO.Acc.DataAccess
             cashFlowMonthlyFromQuery.Append("FROM (SELECT TEMPJD.DrCrMode, KmkId, HojoId, " + (addBuId ? "BuId, " : string.Empty));
             // Real mode always starts the first interval at the fiscal start date, which mutates
             // the caller's list.
-            if (calcType == CalcType.Real)
+            if (calcType == CalcType.Occur)
             {
                 IntervalList[0].DateFrom = startDate;
             }
@@ -593,7 +593,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 // The financing query filters by State, manage class and date only. No company
                 // condition is added here.
-                whereQuery.Append<JournalState>("State", JournalState.Slip);
+                whereQuery.Append<JournalState>("State", JournalState.Registered);
                 AppendWherePhraseForMonthly(whereQuery, condition, startDate);
             }
 
@@ -608,7 +608,7 @@ namespace TORMETO.Acc.DataAccess
                 // 第二条件のwhere追加
                 if (condition != null)
                 {
-                    whereQuery.Append<JournalState>("State", JournalState.Slip);
+                    whereQuery.Append<JournalState>("State", JournalState.Registered);
                     AppendWherePhraseForMonthly(whereQuery, condition, startDate);
                 }
             }
@@ -634,7 +634,7 @@ namespace TORMETO.Acc.DataAccess
             //(遷移財務情報)
             StringBuilder fnMonthlySelectQuery = new StringBuilder();
             fnMonthlySelectQuery.Append("SELECT DrCrMode, KmkId, ");
-            if (calcType == CalcType.Real)
+            if (calcType == CalcType.Occur)
             {
                 // As in FromMonthlyQuery, Real mode overwrites the caller's
                 // IntervalList[0].DateFrom.
@@ -784,7 +784,7 @@ namespace TORMETO.Acc.DataAccess
 
         private static void AppendCondition(WhereQueryBuilder whereQuery, BEAccCondition condition)
         {
-            whereQuery.Append<JournalState>("State", JournalState.Slip);
+            whereQuery.Append<JournalState>("State", JournalState.Registered);
 
             // A BuId of 0 means no company filter, even when IsGroup is set.
             if (condition.BuCondition.BuId == 0)
@@ -816,7 +816,7 @@ namespace TORMETO.Acc.DataAccess
             whereQuery.AppendCollection("ManageClass", DAReport.GetManageClassFlags(condition.ManageClassType));
 
             // 開始日
-            if (condition.CalcType == CalcType.Fiscal)
+            if (condition.CalcType == CalcType.Total)
             {
                 // Fiscal mode filters the date part and the journal class part of DateClass
                 // separately. For example, DateClass 2007040105 gives date 20070401 and class 5.
@@ -836,11 +836,11 @@ namespace TORMETO.Acc.DataAccess
                 whereQuery.AppendSubQueryFormat("DateClass % 100 BETWEEN {0} AND {1}", journalClassFrom, journalClassTo);
             }
             // 決算実績の場合
-            else if (condition.CalcType == CalcType.Real)
+            else if (condition.CalcType == CalcType.Occur)
             {
                 // Real mode starts from the start-balance class of the fiscal start date, so
                 // opening balances fall into the first interval.
-                var dateFrom = BEJournalTool.GetDateClass(startDate, JournalClass.StartBalance);
+                var dateFrom = BEJournalTool.GetDateClass(startDate, JournalClass.Zan);
                 var dateTo = BEJournalTool.GetDateClass(condition.IntervalList.Last().DateTo, condition.JournalClassTo);
 
                 whereQuery.AppendRange("DateClass", new BERangeCondition<int>(dateFrom, true, dateTo, true));

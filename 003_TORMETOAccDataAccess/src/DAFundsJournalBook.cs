@@ -235,7 +235,7 @@ namespace TORMETO.Acc.DataAccess
             protected virtual void AppendWherePhrase(WhereQueryBuilder whereQuery, BEFundsJournalBookIdListCondition beCondition, bool useFundsItemCondition)
             {
                 // 仕訳状態
-                whereQuery.Append("JH.State", JournalState.Inputed);
+                whereQuery.Append("JH.State", JournalState.Registered);
 
                 // 伝票日付出力区分範囲
                 int dateClassFrom = BEJournalTool.GetDateClass(beCondition.CalcDateFrom, beCondition.JournalClassFrom);
@@ -619,11 +619,11 @@ namespace TORMETO.Acc.DataAccess
                 journalDataIdList.ForEach(journalDataId =>
                 {
                     // Ids whose DrCrMode is neither Debit nor Credit are dropped without a query.
-                    if (journalDataId.DrCrMode == DrCrMode.Debit)
+                    if (journalDataId.DrCrMode == DrCrMode.Dr)
                     {
                         drIdList.Add(journalDataId.DataId);
                     }
-                    else if (journalDataId.DrCrMode == DrCrMode.Credit)
+                    else if (journalDataId.DrCrMode == DrCrMode.Cr)
                     {
                         crIdList.Add(journalDataId.DataId);
                     }
@@ -694,7 +694,7 @@ namespace TORMETO.Acc.DataAccess
                     sbSubQuery = new StringBuilder();
                     subWhereQuery = new WhereQueryBuilder(sbSubQuery);
 
-                    sbSubQuery.Append(this.GetSelectSubQueryForGetDetailList(DrCrMode.Debit));
+                    sbSubQuery.Append(this.GetSelectSubQueryForGetDetailList(DrCrMode.Dr));
                     sbSubQuery.Append(this.GetFromSubQueryForGetDetailList());
 
                     subWhereQuery.AppendCollection("JDDR.Id", drIdList);
@@ -720,7 +720,7 @@ namespace TORMETO.Acc.DataAccess
                     sbSubQuery = new StringBuilder();
                     subWhereQuery = new WhereQueryBuilder(sbSubQuery);
 
-                    sbSubQuery.Append(this.GetSelectSubQueryForGetDetailList(DrCrMode.Credit));
+                    sbSubQuery.Append(this.GetSelectSubQueryForGetDetailList(DrCrMode.Cr));
                     sbSubQuery.Append(this.GetFromSubQueryForGetDetailList());
 
                     subWhereQuery.AppendCollection("JDCR.Id", crIdList);
@@ -740,7 +740,7 @@ namespace TORMETO.Acc.DataAccess
                 // Both halves join the same debit row to the credit row of its line. Only the
                 // DrCrMode column differs, taken from the side the ids were selected on, so one
                 // line can come back once as debit and once as credit.
-                string drCrModeColumn = drCrMode == DrCrMode.Debit ? "JDDR.DrCrMode" : "JDCR.DrCrMode";
+                string drCrModeColumn = drCrMode == DrCrMode.Dr ? "JDDR.DrCrMode" : "JDCR.DrCrMode";
 
                 return string.Format("SELECT JH.Date AS Date, JH.Number AS Number, {0} AS DrCrMode, JDDR.CfFundTradeMode AS CfFundTradeMode, JDDR.CfPLTradeMode AS CfPLTradeMode, JDDR.FinancingTradeMode AS FinancingTradeMode, JDDR.JournalHeaderId AS JournalHeaderId, JDDR.LineNumber AS LineNumber, JDDR.Id AS DrId, JDDR.TaxCalcMode AS DrTaxCalcMode, JDDR.BuId AS DrBuId, JDDR.KmkId AS DrKmkId, JDDR.HojoId AS DrHojoId, JDDR.TaxClassId AS DrTaxClassId, JDDR.TaxKmkId AS DrTaxKmkId, JDDR.Money AS DrMoney, JDDR.TaxMoney AS DrTaxMoney, JDDR.TaxOrgMoney AS DrTaxOrgMoney, JDDR.Stamp AS DrStamp, JDDR.BankTransferState AS DrBankTransferState, JDDR.Reserve1 AS DrReserve1, JDDR.Reserve2 AS DrReserve2, JDDR.Reserve3 AS DrReserve3, JDCR.Id AS CrId, JDCR.TaxCalcMode AS CrTaxCalcMode, JDCR.BuId AS CrBuId, JDCR.KmkId AS CrKmkId, JDCR.HojoId AS CrHojoId, JDCR.TaxClassId AS CrTaxClassId, JDCR.TaxKmkId AS CrTaxKmkId, JDCR.Money AS CrMoney, JDCR.TaxMoney AS CrTaxMoney, JDCR.TaxOrgMoney AS CrTaxOrgMoney, JDCR.Stamp AS CrStamp, JDCR.BankTransferState AS CrBankTransferState, JDCR.Reserve1 AS CrReserve1, JDCR.Reserve2 AS CrReserve2, JDCR.Reserve3 AS CrReserve3, JR.Id AS RemId, JR.Number1 AS Number1, JR.Number2 AS Number2, JR.LabelId AS LabelId, JR.LabelString AS LabelString, JR.Summary AS Summary ", drCrModeColumn);
             }
@@ -938,7 +938,7 @@ namespace TORMETO.Acc.DataAccess
             private void AppendWherePhraseExistsJournal(WhereQueryBuilder whereQuery, BEFundsJournalBookIdListCondition beCondition, List<int> kmkIdList)
             {
                 // 仕訳状態
-                whereQuery.Append("JH.State", JournalState.Inputed);
+                whereQuery.Append("JH.State", JournalState.Registered);
 
                 // 伝票日付出力区分範囲
                 int dateClassFrom = BEJournalTool.GetDateClass(beCondition.CalcDateFrom, beCondition.JournalClassFrom);
@@ -1168,7 +1168,7 @@ namespace TORMETO.Acc.DataAccess
             protected override void AppendWherePhrase(WhereQueryBuilder whereQuery, BEFundsJournalBookIdListCondition beCondition, bool useFundsItemCondition)
             {
                 // 仕訳状態
-                whereQuery.Append("JH.State", JournalState.Inputed);
+                whereQuery.Append("JH.State", JournalState.Registered);
 
                 // 伝票日付出力区分範囲
                 int dateClassFrom = BEJournalTool.GetDateClass(beCondition.CalcDateFrom, beCondition.JournalClassFrom);
@@ -1214,7 +1214,7 @@ namespace TORMETO.Acc.DataAccess
                             sbDirect.Append(" OR (JD.DrCrMode = 1 AND TaxKmk.DrCfDirectId = @CashFlowItemId) OR (JD.DrCrMode = 2 AND TaxKmk.CrCfDirectId = @CashFlowItemId)");
                         }
                     }
-                    else if (beCondition.CalcType == CFCalcType.Indirect)
+                    else if (beCondition.CalcType == CFCalcType.InDirect)
                     {
                         // In the indirect method a line also matches through the profit-and-loss
                         // id (PlCfIndirectId), on either side.
@@ -1278,7 +1278,7 @@ namespace TORMETO.Acc.DataAccess
                         whereQuery.AppendQuery("AND (JD.CfFundTradeMode = 1 OR JD.CfAutoCalcTaxMode = 1) ");
                     }
                 }
-                else if (beCondition.CalcType == CFCalcType.Indirect)
+                else if (beCondition.CalcType == CFCalcType.InDirect)
                 {
                     if (beCondition.IsInTax)
                     {
@@ -1644,7 +1644,7 @@ namespace TORMETO.Acc.DataAccess
             private void AppendWherePhraseExistsJournal(WhereQueryBuilder whereQuery, BEFundsJournalBookIdListCondition beCondition, List<int> kmkIdList, List<int> hojoIdList)
             {
                 // 仕訳状態
-                whereQuery.Append("JH.State", JournalState.Inputed);
+                whereQuery.Append("JH.State", JournalState.Registered);
 
                 // 伝票日付出力区分範囲
                 int dateClassFrom = BEJournalTool.GetDateClass(beCondition.CalcDateFrom, beCondition.JournalClassFrom);
@@ -1740,7 +1740,7 @@ namespace TORMETO.Acc.DataAccess
                         whereQuery.AppendQuery("AND (JD.CfFundTradeMode = 1 OR JD.CfAutoCalcTaxMode = 1) ");
                     }
                 }
-                else if (beCondition.CalcType == CFCalcType.Indirect)
+                else if (beCondition.CalcType == CFCalcType.InDirect)
                 {
                     if (beCondition.IsInTax)
                     {

@@ -35,7 +35,7 @@ namespace TORMETO.Acc.DataAccess
             // line is queried once per source.
             sundryDataIdList.ForEach(target =>
             {
-                if (target.SourceType == GeneralLedgerSourceType.CashFlow)
+                if (target.SourceType == GeneralLedgerSourceType.CashFlowAdjustedJournal)
                 {
                     if (!cfIdList.Contains(target.JournalDataId))
                     {
@@ -53,7 +53,7 @@ namespace TORMETO.Acc.DataAccess
 
             if (idList.Count > 0)
             {
-                sb.Append(CreateSelectCFPartQueryBreakdownOfSundry(GeneralLedgerSourceType.GeneralLedger, cFCalcType));
+                sb.Append(CreateSelectCFPartQueryBreakdownOfSundry(GeneralLedgerSourceType.Journal, cFCalcType));
                 whereBuilder.AppendCollection("JD1.Id", idList);
                 // A counter line qualifies when its matched subject is the selected line's own
                 // subject, or the sundry subject.
@@ -76,7 +76,7 @@ namespace TORMETO.Acc.DataAccess
                     // once.
                     sb.Append("UNION ");
                 }
-                sb2.Append(CreateSelectCFPartQueryBreakdownOfSundry(GeneralLedgerSourceType.CashFlow, cFCalcType));
+                sb2.Append(CreateSelectCFPartQueryBreakdownOfSundry(GeneralLedgerSourceType.CashFlowAdjustedJournal, cFCalcType));
                 whereBuilder2.AppendCollection("CFD1.Id", cfIdList);
                 // This condition is written straight after the WHERE text from AppendCollection,
                 // so it must begin with AND.
@@ -133,8 +133,8 @@ namespace TORMETO.Acc.DataAccess
             // types must not expect them.
             switch (kmkType)
             {
-                case FindKmkType.Kmk:
-                case FindKmkType.Kou:
+                case FindKmkType.Normal:
+                case FindKmkType.All:
                     break;
                 default:
                     sb.Append(", JS2.HeaderId AS JSHeaderId, JS2.Id AS JournalShikinId, JS2.DrCrMode AS JSDrCrMode, JS2.LineNumber AS JSLineNumber, JS2.ShikinKmkId AS ShikinKmkId, JS2.ShikinCyuId AS ShikinCyuId, JS2.ShikinShoId AS ShikinShoId, JS1.ShikinKmkId AS MatchShikinKmkId, JS1.ShikinCyuId AS MatchShikinCyuId, JS1.ShikinShoId AS MatchShikinShoId, JS2.TaxShikinKmkId AS TaxShikinKmkId, JS2.TaxShikinCyuId AS TaxShikinCyuId, JS2.TaxShikinShoId AS TaxShikinShoId, JS1.ShomiId AS ShomiId, JS1.KikinId AS KikinId, JS1.SubKikinId AS SubKikinId");
@@ -175,7 +175,7 @@ namespace TORMETO.Acc.DataAccess
             var columnList = m_CfColumnNameDict[cFCalcType];
 
             // select指定
-            if (generalLedgerSourceType == GeneralLedgerSourceType.GeneralLedger)
+            if (generalLedgerSourceType == GeneralLedgerSourceType.Journal)
             {
                 sb.Append("SELECT ");
                 sb.Append("JD1.Id, JD2.HeaderId AS HeaderId, JD2.Id, JH2.Date AS HDate, JH2.MgrId, JD2.DrCrMode, JD2.LineNumber AS LineNumber, JD2.TaxCalcMode, JD2.BuId, JD2.KmkId, JD2.HojoId, JD2.ShoId, JD2.TaxClassId, JD2.TaxKmkId, ");
@@ -195,7 +195,7 @@ namespace TORMETO.Acc.DataAccess
                 sb.Append("LEFT OUTER JOIN JournalShikin AS JS1 ON (JD1.HeaderId = JS1.HeaderId AND JD1.LineNumber = JS1.LineNumber AND JD1.DrCrMode = JS1.DrCrMode) ");
                 sb.Append("LEFT OUTER JOIN JournalShikin AS JS2 ON (JD2.HeaderId = JS2.HeaderId AND JD2.LineNumber = JS2.LineNumber AND JD2.DrCrMode = JS2.DrCrMode) ");
             }
-            else if (generalLedgerSourceType == GeneralLedgerSourceType.CashFlow )
+            else if (generalLedgerSourceType == GeneralLedgerSourceType.CashFlowAdjustedJournal )
             {
                 sb.Append("SELECT ");
                 // The CASTs and literal zeros stand in for columns the cash-flow tables lack. Each

@@ -113,7 +113,7 @@ namespace TORMETO.Acc.DataAccess
             switch (kmkType)
             {
                 case FindKmkType.All:
-                case FindKmkType.CashPart:
+                case FindKmkType.Normal:
                     break;
 
                 default:
@@ -278,11 +278,11 @@ namespace TORMETO.Acc.DataAccess
             // budget query rather than from journal data.
             if (data.JournalDataId == 0)
             {
-                data.SourceType = GeneralLedgerSourceType.Cash;
+                data.SourceType = GeneralLedgerSourceType.Budget;
             }
             else
             {
-                data.SourceType = GeneralLedgerSourceType.Debit;
+                data.SourceType = GeneralLedgerSourceType.Journal;
             }
 
             // The header columns start right after Summary. Both the journal and the budget
@@ -313,12 +313,12 @@ namespace TORMETO.Acc.DataAccess
             // value. For those rows it is reset here to DateTime tick 0.
             if (data.JournalDataId == 0)
             {
-                data.Header.SourceType = GeneralLedgerSourceType.Cash;
+                data.Header.SourceType = GeneralLedgerSourceType.Budget;
                 data.Header.DeleteDateTime = new DateTime(0);
             }
             else
             {
-                data.Header.SourceType = GeneralLedgerSourceType.Debit;
+                data.Header.SourceType = GeneralLedgerSourceType.Journal;
             }
 
             data.Shikin = null;
@@ -328,7 +328,7 @@ namespace TORMETO.Acc.DataAccess
             switch (kmkType)
             {
                 case FindKmkType.All:
-                case FindKmkType.CashPart:
+                case FindKmkType.Normal:
                     break;
 
                 default:

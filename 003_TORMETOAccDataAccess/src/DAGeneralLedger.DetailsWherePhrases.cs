@@ -28,7 +28,7 @@ namespace TORMETO.Acc.DataAccess {
                 // 込み指定OFFの場合
                 if (beCondition.IsInTax == false) {
                     // 消費税科目指定ONの特殊な状態
-                    if (kmkType == FindKmkType.Ktr || kmkType == FindKmkType.Default) {
+                    if (kmkType == FindKmkType.Shikin || kmkType == FindKmkType.Normal) {
 						// With tax excluded, the account ids must match either the account column
 						// or its tax account column. The same parameter list is used on both sides
 						// of the OR so each value is bound once.
@@ -60,7 +60,7 @@ namespace TORMETO.Acc.DataAccess {
 				}
 
                 // 現金系振替出金行の比較用に消費税入出金文非表示印刷科目を追加
-                if (kmkType == FindKmkType.Ktr) {
+                if (kmkType == FindKmkType.Shikin) {
                     // With the Ktr kind, an account filter also requires the fund replace flag to
                     // be set.
                     whereQuery.Append("JS.ShikinReplaceClass", true);
@@ -68,7 +68,7 @@ namespace TORMETO.Acc.DataAccess {
 			}
             if (0 < beCondition.HojoId) {
                 // 込み指定OFFの場合
-                if (beCondition.IsInTax == false && kmkType == FindKmkType.Ktr) {
+                if (beCondition.IsInTax == false && kmkType == FindKmkType.Shikin) {
                     // 消費税科目指定ONの特殊な状態
                     whereQuery.AppendSubQuery(string.Format(" (JS.ShikinCyuId = ({0})) OR (JS.TaxShikinCyuId = ({0}))", beCondition.HojoId));
 
@@ -79,7 +79,7 @@ namespace TORMETO.Acc.DataAccess {
             }
             if (0 < beCondition.ShoId) {
                 // 込み指定OFFの場合
-                if (beCondition.IsInTax == false && kmkType == FindKmkType.Ktr) {
+                if (beCondition.IsInTax == false && kmkType == FindKmkType.Shikin) {
                     // 消費税科目指定ONの特殊な状態
                     whereQuery.AppendSubQuery(string.Format(" (JS.ShikinShoId  = ({0})) OR (JS.TaxShikinShoId = ({0}))", beCondition.ShoId));
 
@@ -225,10 +225,10 @@ namespace TORMETO.Acc.DataAccess {
             List<JournalState> stateList = new List<JournalState>();
             // Normal entries are always included; cancelled ones are added only on request, so the
             // state filter is never empty.
-            stateList.Add(JournalState.Safe);
+            stateList.Add(JournalState.Registered);
             if (beCondition.IsDelLine) {
                 // 取消含める
-                stateList.Add(JournalState.Canceled);
+                stateList.Add(JournalState.Deleted);
             }
 
             // 振替元入力区分（諸口仕訳指定）
@@ -280,7 +280,7 @@ namespace TORMETO.Acc.DataAccess {
             }
 
             // 状態取得
-			whereQuery.Append("BH.BudgetRegisterState", BudgetRegisterState.Approval);
+			whereQuery.Append("BH.BudgetRegisterState", BudgetRegisterState.Registered);
 
 			//借方貸方どちらかが0ではない
 			whereQuery.AppendQuery("AND ((BD.DrMoney != 0) OR (BD.CrMoney != 0))");
@@ -352,10 +352,10 @@ namespace TORMETO.Acc.DataAccess {
 
             // 状態取得
             List<JournalState> stateList = new List<JournalState>();
-            stateList.Add(JournalState.Safe);
+            stateList.Add(JournalState.Registered);
             if (beCondition.IsDelLine) {
                 // 取消含める
-                stateList.Add(JournalState.Canceled);
+                stateList.Add(JournalState.Deleted);
             }
             whereQuery.AppendCollection("JD.State", stateList);
 
@@ -388,7 +388,7 @@ namespace TORMETO.Acc.DataAccess {
             int tgtKmk;
             // tgtKmk picks the column set: 0 for the by-account mode and 1 for the breakdown mode.
             // The +2 and +3 offsets below depend on this order in the column-name arrays.
-            if (beCondition.CFCalcType == CFCalcType.ByKmkContact) {
+            if (beCondition.CFCalcType == CFCalcType.Direct) {
                 tgtKmk = 0;
             } else {
                 tgtKmk = 1;
@@ -538,15 +538,15 @@ namespace TORMETO.Acc.DataAccess {
 
             // 状態取得
             List<JournalState> stateList = new List<JournalState>();
-            stateList.Add(JournalState.Safe);
+            stateList.Add(JournalState.Registered);
             if (beCondition.IsDelLine) {
                 // 取消含める
-                stateList.Add(JournalState.Canceled);
+                stateList.Add(JournalState.Deleted);
             }
             whereQuery.AppendCollection("JD.State", stateList);
 
             // キャッシュフロー区分　消費税の扱い指定
-            if (beCondition.CFCalcType == CFCalcType.ByKmkContact) {
+            if (beCondition.CFCalcType == CFCalcType.Direct) {
                 // 科目
                 if (beCondition.IsInTax) {
                     //込み
@@ -643,10 +643,10 @@ namespace TORMETO.Acc.DataAccess {
 
             // 状態取得
             List<JournalState> stateList = new List<JournalState>();
-            stateList.Add(JournalState.Safe);
+            stateList.Add(JournalState.Registered);
             if (beCondition.IsDelLine) {
                 // 取消含める
-                stateList.Add(JournalState.Canceled);
+                stateList.Add(JournalState.Deleted);
             }
             whereQuery.AppendCollection("JD.State", stateList);
         }
@@ -679,7 +679,7 @@ namespace TORMETO.Acc.DataAccess {
             var item = new BEGeneralLedgerId();
             item.HeaderId = reader.GetInt32(col++);
             item.DataId = reader.GetInt32(col++);
-            if (kmkType != FindKmkType.Default) {
+            if (kmkType != FindKmkType.Normal) {
                 // The fund-line id column exists only when the kind is not Default, so the reader
                 // position depends on kmkType; the query that feeds this reader must select that
                 // column in the same place.
@@ -691,18 +691,18 @@ namespace TORMETO.Acc.DataAccess {
                 // is reset to 0. When kmkType is Default the id is never read and stays at the
                 // default of the new item.
                 if (item.ShikinId != -1) {
-                    item.SourceType = GeneralLedgerSourceType.JournalShikin;
+                    item.SourceType = GeneralLedgerSourceType.Journal;
                 } else {
-                    item.SourceType = GeneralLedgerSourceType.CFAdjustedJournalData;
+                    item.SourceType = GeneralLedgerSourceType.CashFlowAdjustedJournal;
                     item.ShikinId = 0;
                 }
             } else {
                 // Outside the cash-flow kind, a nonzero DataId decides that the row comes from a
                 // fund line; a DataId of 0 means a plain journal row.
                 if (item.DataId != 0) {
-                    item.SourceType = GeneralLedgerSourceType.JournalShikin;
+                    item.SourceType = GeneralLedgerSourceType.Journal;
                 } else {
-                    item.SourceType = GeneralLedgerSourceType.JournalData;
+                    item.SourceType = GeneralLedgerSourceType.Journal;
                 }
             }
 

@@ -31,11 +31,11 @@ namespace TORMETO.Acc.DataAccess
             StringBuilder applyColumns = new StringBuilder();
             int index = 0;
 
-            if (searchType == SearchType.Kamoku)
+            if (searchType == SearchType.Kmk)
             {
                 applyColumns.Append(", JS.ShikinReplaceClass, JS.ShikinKmkId, JS.ShomiId, JS.KikinId, JS.SubKikinId");
             }
-            else if (searchType == SearchType.Kojin)
+            else if (searchType == SearchType.Hojo)
             {
                 // The Kojin search has no fund columns of its own, so constants pad the row to the
                 // same shape as the other searches; the replace class of 1 and zero IDs keep the
@@ -45,12 +45,12 @@ namespace TORMETO.Acc.DataAccess
                 // m_MatchColumnNameArray: 0 for Kamoku, 1 for Kojin and BumonCyu, 2 for BumonSho.
                 index = 1;
             }
-            else if (searchType == SearchType.BumonCyu)
+            else if (searchType == SearchType.Cyu)
             {
                 applyColumns.Append(", JS.ShikinReplaceClass, JS.ShikinCyuId, 0, 0, 0");
                 index = 1;
             }
-            else if (searchType == SearchType.BumonSho)
+            else if (searchType == SearchType.Sho)
             {
                 applyColumns.Append(", JS.ShikinReplaceClass, JS.ShikinShoId, 0, 0, 0");
                 index = 2;
@@ -82,11 +82,11 @@ namespace TORMETO.Acc.DataAccess
             {
                 query.Append("LEFT OUTER JOIN JournalRem AS JR ON (JD.HeaderId = JR.HeaderId AND JD.LineNumber = JR.LineNumber) ");
             }
-            if (searchType == SearchType.Kojin || searchType == SearchType.BumonCyu)
+            if (searchType == SearchType.Hojo || searchType == SearchType.Cyu)
             {
                 query.Append("LEFT OUTER JOIN Hojo AS Hojo ON (JD.HojoId = Hojo.Id) ");
             }
-            if (searchType == SearchType.BumonSho)
+            if (searchType == SearchType.Sho)
             {
                 query.Append("LEFT OUTER JOIN Hojo AS Hojo ON (JD.ShoId = Hojo.Id) ");
             }
@@ -95,7 +95,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 // The final argument is true here and false for the match query, so the two
                 // queries get different WHERE phrases from the same condition.
-                AppendWherePhraseSelectIdList(builder, beCondition, false, FindKmkType.Removed, true);   // 削除日付を無視して集計用の科目等(Id2以上)を取得します
+                AppendWherePhraseSelectIdList(builder, beCondition, false, FindKmkType.Normal, true);   // 削除日付を無視して集計用の科目等(Id2以上)を取得します
             }
             // Keeps a row when either the main ID or the fund ID of the searched kind is present,
             // because the reader may take an ID from either column.
@@ -135,22 +135,22 @@ namespace TORMETO.Acc.DataAccess
             }
 
             // 伝票(消費税)
-            if (!beCondition.IsInTax && searchType != SearchType.Kojin)
+            if (!beCondition.IsInTax && searchType != SearchType.Hojo)
             {
                 query = new StringBuilder();
                 builder = new WhereQueryBuilder(query);
 
                 // For department searches the first column is the constant 0, so only the fund tax
                 // column can add an ID.
-                if (searchType == SearchType.Kamoku)
+                if (searchType == SearchType.Kmk)
                 {
                     query.Append("SELECT DISTINCT JD.TaxKmkId, JS.TaxShikinKmkId, JS.ShikinReplaceClass FROM JournalData AS JD ");
                 }
-                else if (searchType == SearchType.BumonCyu)
+                else if (searchType == SearchType.Cyu)
                 {
                     query.Append("SELECT DISTINCT 0, JS.TaxShikinCyuId, JS.ShikinReplaceClass FROM JournalData AS JD ");
                 }
-                else if (searchType == SearchType.BumonSho)
+                else if (searchType == SearchType.Sho)
                 {
                     query.Append("SELECT DISTINCT 0, JS.TaxShikinShoId, JS.ShikinReplaceClass FROM JournalData AS JD ");
                 }
@@ -162,22 +162,22 @@ namespace TORMETO.Acc.DataAccess
                     query.Append("LEFT OUTER JOIN JournalRem AS JR ON (JD.HeaderId = JR.HeaderId AND JD.LineNumber = JR.LineNumber) ");
                 }
 
-                if (searchType == SearchType.Kamoku)
+                if (searchType == SearchType.Kmk)
                 {
                     builder.AppendQuery("WHERE (JD.TaxKmkId IS NOT NULL OR JS.TaxShikinKmkId IS NOT NULL)");
                 }
-                else if (searchType == SearchType.BumonCyu)
+                else if (searchType == SearchType.Cyu)
                 {
                     builder.AppendNull("JS.TaxShikinCyuId", false);
                 }
-                else if (searchType == SearchType.BumonSho)
+                else if (searchType == SearchType.Sho)
                 {
                     builder.AppendNull("JS.TaxShikinShoId", false);
                 }
 
                 if (beCondition != null)
                 {
-                    AppendWherePhraseSelectIdList(builder, beCondition, false, FindKmkType.Removed, true);   // 削除日付を無視して集計用の科目等(Id2以上)を取得します
+                    AppendWherePhraseSelectIdList(builder, beCondition, false, FindKmkType.Normal, true);   // 削除日付を無視して集計用の科目等(Id2以上)を取得します
                 }
 
                 using (IDataReader reader = db.ExecuteReader(query.ToString(), builder.Parameters.ToArray()))
@@ -216,18 +216,18 @@ namespace TORMETO.Acc.DataAccess
                 {
                     query.Append("LEFT OUTER JOIN JournalRem AS JR ON (JD.HeaderId = JR.HeaderId AND JD.LineNumber = JR.LineNumber) ");
                 }
-                if (searchType == SearchType.Kojin || searchType == SearchType.BumonCyu)
+                if (searchType == SearchType.Hojo || searchType == SearchType.Cyu)
                 {
                     query.Append("LEFT OUTER JOIN Hojo AS Hojo ON (JD.MatchHojoId = Hojo.Id)");
                 }
-                if (searchType == SearchType.BumonSho)
+                if (searchType == SearchType.Sho)
                 {
                     query.Append("LEFT OUTER JOIN Hojo AS Hojo ON (JD.MatchShoId = Hojo.Id)");
                 }
 
                 if (beCondition != null)
                 {
-                    AppendWherePhraseSelectIdList(builder, beCondition, false, FindKmkType.Removed, false);   // 削除日付を無視して集計用の科目等(Id2以上)を取得します
+                    AppendWherePhraseSelectIdList(builder, beCondition, false, FindKmkType.Normal, false);   // 削除日付を無視して集計用の科目等(Id2以上)を取得します
                 }
 
                 builder.AppendNull(m_MatchColumnNameArray[index], false);
@@ -236,15 +236,15 @@ namespace TORMETO.Acc.DataAccess
 
                 // The Hojo table holds several kinds of entry, so the type is limited to the one
                 // that matches the searched kind.
-                if (searchType == SearchType.Kojin)
+                if (searchType == SearchType.Hojo)
                 {
-                    builder.Append<HojoType>("Hojo.HojoType", HojoType.Kamoku);
+                    builder.Append<HojoType>("Hojo.HojoType", HojoType.Hojo);
                 }
-                if (searchType == SearchType.BumonCyu)
+                if (searchType == SearchType.Cyu)
                 {
                     builder.Append<HojoType>("Hojo.HojoType", HojoType.Cyu);
                 }
-                if (searchType == SearchType.BumonSho)
+                if (searchType == SearchType.Sho)
                 {
                     builder.Append<HojoType>("Hojo.HojoType", HojoType.Sho);
                 }
@@ -286,16 +286,16 @@ namespace TORMETO.Acc.DataAccess
                     query.Append(" LEFT OUTER JOIN JournalRem AS JR ON (JD.HeaderId = JR.HeaderId AND JD.LineNumber = JR.LineNumber) ");
                 }
 
-                if (searchType == SearchType.Kojin || searchType == SearchType.BumonCyu)
+                if (searchType == SearchType.Hojo || searchType == SearchType.Cyu)
                 {
                     query.Append(" LEFT OUTER JOIN Hojo AS Hojo ON (JD.MatchHojoId = Hojo.Id)");
                 }
-                if (searchType == SearchType.BumonSho)
+                if (searchType == SearchType.Sho)
                 {
                     query.Append(" LEFT OUTER JOIN Hojo AS Hojo ON (JD.MatchShoId = Hojo.Id)");
                 }
 
-                AppendWherePhraseSelectIdListForDetails(builder, beCondition, FindKmkType.Removed, false); // 削除日付を無視
+                AppendWherePhraseSelectIdListForDetails(builder, beCondition, FindKmkType.Normal, false); // 削除日付を無視
                 builder.AppendNull(m_ColumnNameArray[index], false);
                 builder.AppendNull("JD.TaxClassId", false);
                 builder.AppendQueryFormat("AND ({0} IS NOT NULL OR {1} IS NOT NULL )", GetColumnName(searchType, 0), GetColumnName(searchType, 1));
@@ -315,20 +315,20 @@ namespace TORMETO.Acc.DataAccess
                 }
 
                 // 伝票(消費税)
-                if (!beCondition.IsInTax && searchType != SearchType.Kojin)
+                if (!beCondition.IsInTax && searchType != SearchType.Hojo)
                 {
                     query = new StringBuilder();
                     builder = new WhereQueryBuilder(query);
 
-                    if (searchType == SearchType.Kamoku)
+                    if (searchType == SearchType.Kmk)
                     {
                         query.Append("SELECT DISTINCT JD.TaxKmkId, JS.TaxShikinKmkId, JS.ShikinReplaceClass");
                     }
-                    else if (searchType == SearchType.BumonCyu)
+                    else if (searchType == SearchType.Cyu)
                     {
                         query.Append("SELECT DISTINCT 0, JS.TaxShikinCyuId, JS.ShikinReplaceClass");
                     }
-                    else if (searchType == SearchType.BumonSho)
+                    else if (searchType == SearchType.Sho)
                     {
                         query.Append("SELECT DISTINCT 0, JS.TaxShikinShoId, JS.ShikinReplaceClass");
                     }
@@ -342,20 +342,20 @@ namespace TORMETO.Acc.DataAccess
                         query.Append(" LEFT OUTER JOIN JournalRem AS JR ON (JD.HeaderId = JR.HeaderId AND JD.LineNumber = JR.LineNumber) ");
                     }
 
-                    if (searchType == SearchType.Kamoku)
+                    if (searchType == SearchType.Kmk)
                     {
                         builder.AppendQuery(" WHERE (JD.TaxKmkId IS NOT NULL OR JS.TaxShikinKmkId IS NOT NULL)");
                     }
-                    else if (searchType == SearchType.BumonCyu)
+                    else if (searchType == SearchType.Cyu)
                     {
                         builder.AppendNull("JS.TaxShikinCyuId", false);
                     }
-                    else if (searchType == SearchType.BumonSho)
+                    else if (searchType == SearchType.Sho)
                     {
                         builder.AppendNull("JS.TaxShikinShoId", false);
                     }
 
-                    AppendWherePhraseSelectIdListForDetails(builder, beCondition, FindKmkType.Removed, false); // 削除日付を無視
+                    AppendWherePhraseSelectIdListForDetails(builder, beCondition, FindKmkType.Normal, false); // 削除日付を無視
 
                     subQuery = CreateDetailsSubQuery(builder, beCondition);
                     finalQuery = string.Format(query.ToString(), subQuery);
@@ -475,9 +475,9 @@ namespace TORMETO.Acc.DataAccess
             // must hold at least nine names.
             Func<SearchType, int> toInt = type =>
                 {
-                    if (type == SearchType.Kamoku) return 0;
-                    else if (type == SearchType.Kojin || type == SearchType.BumonCyu) return 1;
-                    else if (type == SearchType.BumonSho) return 2;
+                    if (type == SearchType.Kmk) return 0;
+                    else if (type == SearchType.Hojo || type == SearchType.Cyu) return 1;
+                    else if (type == SearchType.Sho) return 2;
                     else return 0;
                 };
 
@@ -509,11 +509,11 @@ namespace TORMETO.Acc.DataAccess
             {
                 query.Append("LEFT OUTER JOIN JournalRem AS JR ON (JD.HeaderId = JR.HeaderId AND JD.LineNumber = JR.LineNumber) ");
             }
-            if (searchType == SearchType.Kojin || searchType == SearchType.BumonCyu)
+            if (searchType == SearchType.Hojo || searchType == SearchType.Cyu)
             {
                 query.Append("LEFT OUTER JOIN Hojo AS Hojo ON (JD.HojoId = Hojo.Id) ");
             }
-            if (searchType == SearchType.BumonSho)
+            if (searchType == SearchType.Sho)
             {
                 query.Append("LEFT OUTER JOIN Hojo AS Hojo ON (JD.ShoId = Hojo.Id) ");
             }
@@ -613,15 +613,15 @@ namespace TORMETO.Acc.DataAccess
                 {
                     int val = 0;
 
-                    if (type == SearchType.Kamoku)
+                    if (type == SearchType.Kmk)
                     {
                         val = beOutputCandidate.Kmk;
                     }
-                    else if (type == SearchType.Kojin || type == SearchType.BumonCyu)
+                    else if (type == SearchType.Hojo || type == SearchType.Cyu)
                     {
                         val = beOutputCandidate.Hojo;
                     }
-                    else if (type == SearchType.BumonSho)
+                    else if (type == SearchType.Sho)
                     {
                         val = beOutputCandidate.Sho;
                     }
@@ -720,12 +720,12 @@ namespace TORMETO.Acc.DataAccess
 
             Func<BEOutputCandidate, bool> filter = beOutputCandidate =>
                 {
-                    if (type == SearchType.Kamoku && beOutputCandidate.Kmk != 0) return true;
-                    if (type == SearchType.Kojin || type == SearchType.BumonCyu)
+                    if (type == SearchType.Kmk && beOutputCandidate.Kmk != 0) return true;
+                    if (type == SearchType.Hojo || type == SearchType.Cyu)
                     {
                         if (beOutputCandidate.Hojo != 0) return true;
                     }
-                    if (type == SearchType.BumonSho && beOutputCandidate.Sho != 0) return true;
+                    if (type == SearchType.Sho && beOutputCandidate.Sho != 0) return true;
 
                     return false;
                 };

@@ -117,7 +117,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 sb.Append(", 0 AS HojoId, 0 AS ShoId, JS.ShikinKmkId AS ShikinKmkId, 0 AS ShikinCyuId, 0 AS ShikinSyoId, JS.ShomiId AS ShomiId, JS.KikinId AS kikinId, JS.SubKikinId AS SubKikinId, JS.ShikinReplaceClass AS ShikinReplaceClass");
             }
-            else if (type == SearchType.Hojo || type == SearchType.Shomi)
+            else if (type == SearchType.Hojo || type == SearchType.Cyu)
             {
                 // index picks entry 0, 1 or 2 from the column-name arrays. It is used by
                 // GetColumnName and by the budget filter on m_BudgetColumnNameArray. Shomi and
@@ -136,7 +136,7 @@ namespace TORMETO.Acc.DataAccess
             // 引数が空でなければ
             if (beCondition != null)
             {
-                this.AppendWherePhraseSelectIdList(queryBuilder, beCondition, false, FindKmkType.FindKeyMatchHojo, true);
+                this.AppendWherePhraseSelectIdList(queryBuilder, beCondition, false, FindKmkType.Normal, true);
                 queryBuilder.AppendQuery(" AND ");
             }
 
@@ -159,7 +159,7 @@ namespace TORMETO.Acc.DataAccess
                     // match.
                     sbTax.Append(@"UNION ALL SELECT DISTINCT JD.TaxKmkId, 0, 0, JS.TaxShikinKmkId, 0, 0, 0, 0, 0, JS.ShikinReplaceClass AS ShikinReplaceClass FROM JournalData AS JD ");
                 }
-                else if (type == SearchType.Shomi)
+                else if (type == SearchType.Cyu)
                 {
                     sbTax.Append(@"UNION ALL SELECT DISTINCT 0, 0, 0, JS.TaxShikinKmkId, JS.TaxShikinCyuId, 0, 0, 0, 0, JS.ShikinReplaceClass AS ShikinReplaceClass FROM JournalData AS JD ");
                 }
@@ -176,7 +176,7 @@ namespace TORMETO.Acc.DataAccess
                 {
                     queryBuilderTax.AppendQuery("WHERE (JD.TaxKmkId IS NOT NULL OR JS.TaxShikinKmkId IS NOT NULL)");
                 }
-                else if (type == SearchType.Shomi)
+                else if (type == SearchType.Cyu)
                 {
                     queryBuilderTax.AppendNull("JS.TaxShikinCyuId", false);
                 }
@@ -187,7 +187,7 @@ namespace TORMETO.Acc.DataAccess
 
                 if (beCondition != null)
                 {
-                    AppendWherePhraseSelectIdList(queryBuilderTax, beCondition, false, FindKmkType.FindKeyMatchHojo, true);
+                    AppendWherePhraseSelectIdList(queryBuilderTax, beCondition, false, FindKmkType.Normal, true);
                 }
 
                 sb.AppendLine();
@@ -210,7 +210,7 @@ namespace TORMETO.Acc.DataAccess
                     // the other UNION branches.
                     sbMatch.Append(", 0 AS HojoId, 0 AS ShoId, 0 AS ShikinKmkId, 0 AS ShikinCyuId, 0 AS ShikinSyoId, 0 AS ShomiId, 0 AS kikinId, 0 AS SubKikinId, CAST(0 as smallint) AS ShikinReplaceClass");
                 }
-                else if (type == SearchType.Hojo || type == SearchType.Shomi)
+                else if (type == SearchType.Hojo || type == SearchType.Cyu)
                 {
                     sbMatch.Append(", JD.MatchHojoId AS HojoId, 0 AS ShoId, 0 AS ShikinKmkId, 0 AS ShikinCyuId, 0 AS ShikinSyoId, 0 AS ShomiId, 0 AS kikinId, 0 AS SubKikinId, CAST(0 as smallint) AS ShikinReplaceClass");
                 }
@@ -223,7 +223,7 @@ namespace TORMETO.Acc.DataAccess
                 // 引数が空でなければ
                 if (beCondition != null)
                 {
-                    this.AppendWherePhraseSelectIdList(queryBuilderMatch, beCondition, false, FindKmkType.FindKeyMatchHojo, false);
+                    this.AppendWherePhraseSelectIdList(queryBuilderMatch, beCondition, false, FindKmkType.Normal, false);
                 }
 
                 // Rows are dropped unless both the counter-account and its tax class are set.
@@ -253,7 +253,7 @@ namespace TORMETO.Acc.DataAccess
                 {
                     sbDetails.Append(", 0 AS HojoId, 0 AS ShoId, JS.ShikinKmkId AS ShikinKmkId, 0 AS ShikinCyuId, 0 AS ShikinSyoId, JS.ShomiId AS ShomiId, JS.KikinId AS kikinId, JS.SubKikinId AS SubKikinId, JS.ShikinReplaceClass AS ShikinReplaceClass");
                 }
-                else if (type == SearchType.Hojo || type == SearchType.Shomi)
+                else if (type == SearchType.Hojo || type == SearchType.Cyu)
                 {
                     // These assignments give index the same value already set in the first SELECT
                     // for this type.
@@ -272,7 +272,7 @@ namespace TORMETO.Acc.DataAccess
                 sbDetails.Append(" LEFT OUTER JOIN JournalData AS JD ON (JMD.HeaderId = JD.HeaderId AND JMD.DrCrMatchNumber = JD.DrCrMatchNumber AND JMD.DrCrMode <> JD.DrCrMode)");
                 sbDetails.Append(" LEFT OUTER JOIN JournalRem AS JR ON (JD.HeaderId = JR.HeaderId AND JD.LineNumber = JR.LineNumber)");
                 sbDetails.Append(" LEFT OUTER JOIN JournalShikin AS JS ON (JD.HeaderId = JS.HeaderId) AND (JD.LineNumber = JS.LineNumber AND JD.DrCrMode = JS.DrCrMode)");
-                this.AppendWherePhraseSelectIdListForDetails(queryBuilderDetails, beCondition, FindKmkType.FindKeyMatchHojo, false);
+                this.AppendWherePhraseSelectIdListForDetails(queryBuilderDetails, beCondition, FindKmkType.Normal, false);
                 // The filter is added as a subquery condition because this text is formatted and
                 // inserted in place of {0}.
                 queryBuilderDetails.AppendSubQueryFormat("({0} IS NOT NULL OR {1} IS NOT NULL)", GetColumnName(type, 0), GetColumnName(type, 1));
@@ -296,7 +296,7 @@ namespace TORMETO.Acc.DataAccess
                     {
                         sbDetails.Append(" UNION ALL SELECT DISTINCT JD.TaxKmkId, 0, 0, JS.TaxShikinKmkId, 0, 0, 0, 0, 0, JS.ShikinReplaceClass AS ShikinReplaceClass");
                     }
-                    else if (type == SearchType.Shomi)
+                    else if (type == SearchType.Cyu)
                     {
                         sbDetails.Append(" UNION ALL SELECT DISTINCT 0, 0, 0, JS.TaxShikinKmkId, JS.TaxShikinCyuId, 0, 0, 0, 0, JS.ShikinReplaceClass AS ShikinReplaceClass");
                     }
@@ -314,7 +314,7 @@ namespace TORMETO.Acc.DataAccess
                     {
                         queryBuilderDetails.AppendQuery("WHERE (JD.TaxKmkId IS NOT NULL OR JS.TaxShikinKmkId IS NOT NULL)");
                     }
-                    else if (type == SearchType.Shomi)
+                    else if (type == SearchType.Cyu)
                     {
                         queryBuilderDetails.AppendNull("JS.TaxShikinCyuId", false);
                     }
@@ -322,7 +322,7 @@ namespace TORMETO.Acc.DataAccess
                     {
                         queryBuilderDetails.AppendNull("JS.TaxShikinShoId", false);
                     }
-                    this.AppendWherePhraseSelectIdListForDetails(queryBuilderDetails, beCondition, FindKmkType.FindKeyMatchHojo, false);
+                    this.AppendWherePhraseSelectIdListForDetails(queryBuilderDetails, beCondition, FindKmkType.Normal, false);
 
                     sb.AppendLine();
                     subQuery = this.CreateDetailsSubQuery(queryBuilderDetails, beCondition);
@@ -344,7 +344,7 @@ namespace TORMETO.Acc.DataAccess
                     // columns, so those columns are zero.
                     sbMatch.Append(" UNION ALL SELECT BD.KmkId AS KmkId, 0 AS HojoId, 0 AS ShoId, 0 AS ShikinKmkId, 0 AS ShikinCyuId, 0 AS ShikinSyoId, 0 AS ShomiId, 0 AS kikinId, 0 AS SubKikinId, CAST(0 as smallint) AS ShikinReplaceClass From BudgetHeader AS BH INNER JOIN BudgetData AS BD ON BH.Id = BD.BudgetHeaderId AND BD.BudgetDataType = 0");
                 }
-                else if (type == SearchType.Hojo || type == SearchType.Shomi)
+                else if (type == SearchType.Hojo || type == SearchType.Cyu)
                 {
                     sbMatch.Append(" UNION ALL SELECT BD.KmkId AS KmkId, BD.CyuId AS HojoId, 0 AS ShoId, 0 AS ShikinKmkId, 0 AS ShikinCyuId, 0 AS ShikinSyoId, 0 AS ShomiId, 0 AS kikinId, 0 AS SubKikinId, CAST(0 as smallint) AS ShikinReplaceClass From BudgetHeader AS BH INNER JOIN BudgetData AS BD ON BH.Id = BD.BudgetHeaderId AND BD.BudgetDataType = 0");
                 }
@@ -400,7 +400,7 @@ namespace TORMETO.Acc.DataAccess
                     return m_KmkColumnNameArray[index];
                 case SearchType.Hojo:
                     return m_HojoColumnNameArray[index];
-                case SearchType.Shomi:
+                case SearchType.Cyu:
                     return m_HojoColumnNameArray[index];
                 case SearchType.Sho:
                     return m_ShoColumnNameArray[index];
@@ -492,7 +492,7 @@ namespace TORMETO.Acc.DataAccess
                 sb.Append(", 0 AS CyuId, 0 AS ShoId,");
                 sb.AppendFormat(" {0} AS AdjustmentKmkId, 0 AS AdjustmentCyuId, 0 AS AdjustmentShoId", neighborColumnNameList[3]);
             }
-            else if (type == SearchType.Shomi)
+            else if (type == SearchType.Cyu)
             {
                 index = 1;
                 sb.AppendFormat(", {0} AS CyuId, 0 AS ShoId,", neighborColumnNameList[1]);
@@ -517,7 +517,7 @@ namespace TORMETO.Acc.DataAccess
             // For Half, only the main column at index is required. Otherwise a row qualifies if
             // either the main column or its adjustment column (index + 3) is set. For example, a
             // Sho search checks entries 2 or 5.
-            if (beCondition.CFCalcType == CFCalcType.Half)
+            if (beCondition.CFCalcType == CFCalcType.InDirect)
             {
                 queryBuilder.AppendNull(neighborColumnNameList[index], false);
             }
@@ -539,7 +539,7 @@ namespace TORMETO.Acc.DataAccess
                 {
                     sbTax.AppendFormat(@"UNION ALL SELECT DISTINCT {0}, 0, 0, 0, 0, 0 FROM JournalData AS JD ", neighborColumnNameList[6]);
                 }
-                else if (type == SearchType.Shomi)
+                else if (type == SearchType.Cyu)
                 {
                     sbTax.AppendFormat(@"UNION ALL SELECT DISTINCT {0}, {1}, 0, 0, 0, 0 FROM JournalData AS JD ", neighborColumnNameList[6], neighborColumnNameList[7]);
                 }
@@ -557,7 +557,7 @@ namespace TORMETO.Acc.DataAccess
                     queryBuilderTax.AppendQueryFormat("WHERE ({0} IS NOT NULL)",
                         neighborColumnNameList[6]);
                 }
-                else if (type == SearchType.Shomi)
+                else if (type == SearchType.Cyu)
                 {
                     queryBuilderTax.AppendNull(neighborColumnNameList[7], false);
                 }
@@ -584,7 +584,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 sbMatch.Append(" UNION ALL SELECT DISTINCT  JD.KmkId AS KmkId, 0 AS CyuId, 0 AS ShoId");
             }
-            else if (type == SearchType.Shomi)
+            else if (type == SearchType.Cyu)
             {
                 sbMatch.Append(" UNION ALL SELECT DISTINCT JD.KmkId AS KmkId, JD.HojoId AS CyuId, 0 AS ShoId");
             }

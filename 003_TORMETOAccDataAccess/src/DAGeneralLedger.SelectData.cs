@@ -108,15 +108,15 @@ namespace TORMETO.Acc.DataAccess
             // callers never see the -1 marker.
             if (detail.beGeneralLedgerData.CashFlow.JournalHeaderId == -1)
             {
-                detail.beGeneralLedgerData.SourceType = GeneralLedgerSourceType.CashFlowOfSettlement;
-                detail.beGeneralLedgerData.Header.SourceType = GeneralLedgerSourceType.CashFlowOfSettlement;
+                detail.beGeneralLedgerData.SourceType = GeneralLedgerSourceType.CashFlowAdjustedJournal;
+                detail.beGeneralLedgerData.Header.SourceType = GeneralLedgerSourceType.CashFlowAdjustedJournal;
                 detail.beGeneralLedgerData.CashFlow.JournalHeaderId = 0;
                 detail.beGeneralLedgerData.Header.InputModuleName = string.Empty;
             }
             else
             {
-                detail.beGeneralLedgerData.SourceType = GeneralLedgerSourceType.JournalData;
-                detail.beGeneralLedgerData.Header.SourceType = GeneralLedgerSourceType.JournalData;
+                detail.beGeneralLedgerData.SourceType = GeneralLedgerSourceType.Journal;
+                detail.beGeneralLedgerData.Header.SourceType = GeneralLedgerSourceType.Journal;
             }
             // beGeneralLedgerData is set before any field is read, so this branch always runs.
             if (detail.beGeneralLedgerData != null)
@@ -167,11 +167,11 @@ namespace TORMETO.Acc.DataAccess
                         budgetIdCollection.Add(target.HeaderId);
                     }
                 }
-                else if (((kmkType == FindKmkType.Target) || (kmkType == FindKmkType.ChildOfBalance)) && !idCollection.Contains(target.DataId))
+                else if (((kmkType == FindKmkType.Normal) || (kmkType == FindKmkType.Normal)) && !idCollection.Contains(target.DataId))
                 {
                     idCollection.Add(target.DataId);
                 }
-                else if (((kmkType != FindKmkType.Target) && (kmkType != FindKmkType.ChildOfBalance)) && !idCollection.Contains(target.ShikinId))
+                else if (((kmkType != FindKmkType.Normal) && (kmkType != FindKmkType.Normal)) && !idCollection.Contains(target.ShikinId))
                 {
                     idCollection.Add(target.ShikinId);
                 }
@@ -181,7 +181,7 @@ namespace TORMETO.Acc.DataAccess
             if (idCollection.Count > 0)
             {
                 commandText.Append(this.CreateSelectPartQueryData(kmkType));
-                if ((kmkType == FindKmkType.Target) || (kmkType == FindKmkType.ChildOfBalance))
+                if ((kmkType == FindKmkType.Normal) || (kmkType == FindKmkType.Normal))
                 {
                     queryBuilder.AppendCollection<int>("JD.Id", idCollection);
                 }
@@ -204,7 +204,7 @@ namespace TORMETO.Acc.DataAccess
                 WhereQueryBuilder builder4 = new WhereQueryBuilder(builder3);
                 builder2.Append(this.CreateSelectPartQueryBudgetData(condition, kmkType));
                 builder3.Append(this.CreateJoinQueryBudgetData(condition));
-                builder4.Append<BudgetDataType>("BD1.BudgetDataType", new BudgetDataType?(BudgetDataType.Budget));
+                builder4.Append<BudgetDataType>("BD1.BudgetDataType", new BudgetDataType?(BudgetDataType.MonthBudget));
                 builder4.AppendCollection<int>("BD1.BudgetHeaderId", budgetIdCollection);
                 // Without child accounts the budget rows are limited to the condition's account,
                 // and to its sub-accounts only when those ids are positive; with child accounts
@@ -278,7 +278,7 @@ namespace TORMETO.Acc.DataAccess
             List<int> idCollection = new List<int>();
             List<int> cfIdCollection = new List<int>();
             idList.ForEach(delegate (BEGeneralLedgerId target) {
-                if (target.SourceType == GeneralLedgerSourceType.CashFlowOfSettlement)
+                if (target.SourceType == GeneralLedgerSourceType.CashFlowAdjustedJournal)
                 {
                     if (!cfIdCollection.Contains(target.DataId))
                     {
@@ -442,7 +442,7 @@ namespace TORMETO.Acc.DataAccess
             // Excludes journals whose InputProgramClass is JirituType.
             builder2.AppendQuery("AND (JH2.InputProgramClass <> @InputProgramClass)");
             builder2.Parameters.Add(DatabaseFactory.CreateParameter("@SundryId", DbType.Int32, sundryId));
-            builder2.Parameters.Add(DatabaseFactory.CreateParameter("@InputProgramClass", InputProgramClass.JirituType));
+            builder2.Parameters.Add(DatabaseFactory.CreateParameter("@InputProgramClass", InputProgramClass.CarryOver));
             commandText.Append(" ORDER BY JH2.Date ASC, JD2.Number ASC, JD2.HeaderId ASC, JD2.LineNumber ASC ");
             List<BEGeneralLedgerData> list2 = new List<BEGeneralLedgerData>();
             using (IDataReader reader = new Database().ExecuteReader(commandText.ToString(), builder2.Parameters.ToArray(), CommandBehavior.Default))

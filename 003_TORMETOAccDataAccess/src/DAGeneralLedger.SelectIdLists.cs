@@ -49,7 +49,7 @@ namespace TORMETO.Acc.DataAccess
             // column on balance rows.
             if (TableGateway.FromDBInt(reader, index++) != -1)
             {
-                beData.SourceType = GeneralLedgerSourceType.General;
+                beData.SourceType = GeneralLedgerSourceType.Journal;
             }
             else
             {
@@ -539,7 +539,7 @@ namespace TORMETO.Acc.DataAccess
                 {
                     // Passes BankTransferalAccount as the kind, together with true for the last
                     // argument, so this reader is given the cash-flow variant of the row handling.
-                    SetGeneralLedgerIdFromReader(reader, collection, targetBuIdHashSet, FindKmkType.BankTransferalAccount, true);
+                    SetGeneralLedgerIdFromReader(reader, collection, targetBuIdHashSet, FindKmkType.Shikin, true);
                 }
                 AccLog.Lap("DAGeneralLedger.SelectIdList() 読込終了");
             }
@@ -661,8 +661,8 @@ namespace TORMETO.Acc.DataAccess
             {
                 // The general ledger and cash-flow kinds leave out the JournalShikin columns.
                 // Every other kind adds them, so the column count depends on kmkType.
-                case FindKmkType.GeneralLedger:
-                case FindKmkType.CashFlow:
+                case FindKmkType.Normal:
+                case FindKmkType.All:
                     break;
                 default:
                     // A leading comma is needed here because the previous column list ends without

@@ -59,13 +59,13 @@ namespace TORMETO.Acc.DataAccess
             m_CfColumnNameDict = new Dictionary<CFCalcType, List<string>>
                                 {
                                     {CFCalcType.Direct, new List<string>{"JS.CfDirectKmkId","JS.CfDirectCyuId","JS.CfDirectShoId","JS.MatchCfDirectKmkId","JS.MatchCfDirectCyuId","JS.MatchCfDirectShoId","JS.CfDirectTaxKmkId","JS.CfDirectTaxCyuId","JS.CfDirectTaxShoId"}},
-                                    {CFCalcType.Indirect, new List<string>{"JS.CfIndirectKmkId","JS.CfIndirectCyuId","JS.CfIndirectShoId","JS.MatchCfIndirectKmkId","JS.MatchCfIndirectCyuId","JS.MatchCfIndirectShoId","JS.CfIndirectTaxKmkId","JS.CfIndirectTaxCyuId","JS.CfIndirectTaxShoId"}}
+                                    {CFCalcType.InDirect, new List<string>{"JS.CfIndirectKmkId","JS.CfIndirectCyuId","JS.CfIndirectShoId","JS.MatchCfIndirectKmkId","JS.MatchCfIndirectCyuId","JS.MatchCfIndirectShoId","JS.CfIndirectTaxKmkId","JS.CfIndirectTaxCyuId","JS.CfIndirectTaxShoId"}}
                                 };
             // 資金繰り表計算訂正で、項目と交互仕訳の項目を入れ替えて使用するカラム名
             m_CfNeighborColumnNameDict = new Dictionary<CFCalcType, List<string>>
                                 {
                                     {CFCalcType.Direct, new List<string>{"JS.CfDirectKmkId","JS.CfDirectCyuId","JS.CfDirectShoId","0","0","0","JS.CfDirectTaxKmkId","JS.CfDirectTaxCyuId","JS.CfDirectTaxShoId"}},
-                                    {CFCalcType.Indirect, new List<string>{"JS.CfIndirectKmkId","JS.CfIndirectCyuId","JS.CfIndirectShoId","JS.CfAdjustmentKmkId","JS.CfAdjustmentCyuId","JS.CfAdjustmentShoId","JS.CfIndirectTaxKmkId","JS.CfIndirectTaxCyuId","JS.CfIndirectTaxShoId"}}
+                                    {CFCalcType.InDirect, new List<string>{"JS.CfIndirectKmkId","JS.CfIndirectCyuId","JS.CfIndirectShoId","JS.CfAdjustmentKmkId","JS.CfAdjustmentCyuId","JS.CfAdjustmentShoId","JS.CfIndirectTaxKmkId","JS.CfIndirectTaxCyuId","JS.CfIndirectTaxShoId"}}
                                 };
         }
         #endregion
@@ -194,7 +194,7 @@ namespace TORMETO.Acc.DataAccess
                 // (int)kmkType indexes the column name arrays, so the FindKmkType values must
                 // follow the array order. The tax array has only two entries (JD.TaxKmkId,
                 // JS.TaxShikinKmkId), so only Kmk and Shikin take this branch.
-                if (!beCondition.IsInTax && (kmkType == FindKmkType.Kmk || kmkType == FindKmkType.Shikin))
+                if (!beCondition.IsInTax && (kmkType == FindKmkType.Normal || kmkType == FindKmkType.Shikin))
                 {
                     // 科目配列内のIDをループして、科目ID/税抜科目IDのどちらかにマッチしているかどうかを調べる
                     // 科目と税抜科目IDを連結して科目IDリストを作る
@@ -396,10 +396,10 @@ namespace TORMETO.Acc.DataAccess
             // Normal lines are always included, and deleted lines only when IsDelLine is set. The
             // state filter is always appended, so other states never appear.
             List<JournalState> states = new List<JournalState>();
-            states.Add(JournalState.Normal);
+            states.Add(JournalState.Registered);
             if (beCondition.IsDelLine)
             {
-                states.Add(JournalState.DeleteLine);
+                states.Add(JournalState.Deleted);
             }
             // 区分で絞り込む
             if (beCondition.IsInTranType && beCondition.InTranTypeList.Count > 0)
@@ -591,10 +591,10 @@ namespace TORMETO.Acc.DataAccess
 
             // The state filter always includes Normal lines, and deleted lines only on request.
             List<JournalState> states = new List<JournalState>();
-            states.Add(JournalState.Normal);
+            states.Add(JournalState.Registered);
             if (beCondition.IsDelLine)
             {
-                states.Add(JournalState.DeleteLine);
+                states.Add(JournalState.Deleted);
             }
             // 区分で絞り込む
             if (beCondition.IsInTranType && beCondition.InTranTypeList.Count > 0)

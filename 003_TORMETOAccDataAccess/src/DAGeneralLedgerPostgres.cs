@@ -92,8 +92,8 @@ namespace TORMETO.Acc.DataAccess
             // combined with.
             switch (kmkType)
             {
-                case FindKmkType.SinniNoSyokenDataKmkOnly:
-                case FindKmkType.SinniNoSyokenDataZenKmk:
+                case FindKmkType.Normal:
+                case FindKmkType.All:
                     break;
                 default:
                     queryBuilder.Append(

@@ -400,9 +400,9 @@ namespace TORMETO.Acc.DataAccess
 
                 // The debit and credit statements for one block are sent together as a single
                 // command, so both sides of every row are cleared in the same round trip.
-                WhereQueryBuilder drQuery = this.CreateClearRefKmkIdQuery(DrCrMode.Debit, kmkIdBlock);
+                WhereQueryBuilder drQuery = this.CreateClearRefKmkIdQuery(DrCrMode.Dr, kmkIdBlock);
 
-                WhereQueryBuilder crQuery = this.CreateClearRefKmkIdQuery(DrCrMode.Credit, kmkIdBlock);
+                WhereQueryBuilder crQuery = this.CreateClearRefKmkIdQuery(DrCrMode.Cr, kmkIdBlock);
 
                 StringBuilder sentence = new StringBuilder();
                 sentence.AppendLine(drQuery.ToString());
@@ -503,9 +503,9 @@ namespace TORMETO.Acc.DataAccess
         {
             switch (drCrMode)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     return "Dr";
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     return "Cr";
                 default:
                     // Any value other than Debit or Credit is rejected, since no column prefix
@@ -554,9 +554,9 @@ namespace TORMETO.Acc.DataAccess
             while (idBlockQueue.Count > 0)
             {
                 List<int> HojoIdBlock = idBlockQueue.Dequeue();
-                WhereQueryBuilder drQuery = this.CreateClearRefHojoIdQuery_補助科目(DrCrMode.Debit, HojoIdBlock);
+                WhereQueryBuilder drQuery = this.CreateClearRefHojoIdQuery_補助科目(DrCrMode.Dr, HojoIdBlock);
 
-                WhereQueryBuilder crQuery = this.CreateClearRefHojoIdQuery_補助科目(DrCrMode.Credit, HojoIdBlock);
+                WhereQueryBuilder crQuery = this.CreateClearRefHojoIdQuery_補助科目(DrCrMode.Cr, HojoIdBlock);
 
                 StringBuilder sentence = new StringBuilder();
                 sentence.AppendLine(drQuery.ToString());
@@ -618,9 +618,9 @@ namespace TORMETO.Acc.DataAccess
             {
                 List<int> HojoIdBlock = idBlockQueue.Dequeue();
 
-                WhereQueryBuilder drQuery = this.CreateClearRefHojoIdQuery_中科目(DrCrMode.Debit, HojoIdBlock);
+                WhereQueryBuilder drQuery = this.CreateClearRefHojoIdQuery_中科目(DrCrMode.Dr, HojoIdBlock);
 
-                WhereQueryBuilder crQuery = this.CreateClearRefHojoIdQuery_中科目(DrCrMode.Credit, HojoIdBlock);
+                WhereQueryBuilder crQuery = this.CreateClearRefHojoIdQuery_中科目(DrCrMode.Cr, HojoIdBlock);
 
                 StringBuilder sentence = new StringBuilder();
                 sentence.AppendLine(drQuery.ToString());
@@ -683,9 +683,9 @@ namespace TORMETO.Acc.DataAccess
             {
                 List<int> idBlock = idBlockQueue.Dequeue();
 
-                WhereQueryBuilder drQuery = this.CreateClearRefShoIdQuery(DrCrMode.Debit, idBlock);
+                WhereQueryBuilder drQuery = this.CreateClearRefShoIdQuery(DrCrMode.Dr, idBlock);
 
-                WhereQueryBuilder crQuery = this.CreateClearRefShoIdQuery(DrCrMode.Credit, idBlock);
+                WhereQueryBuilder crQuery = this.CreateClearRefShoIdQuery(DrCrMode.Cr, idBlock);
 
                 StringBuilder sentence = new StringBuilder();
                 sentence.AppendLine(drQuery.ToString());
@@ -751,21 +751,21 @@ namespace TORMETO.Acc.DataAccess
             // the debit or the credit side counts as a use.
             switch (entryItemType)
             {
-                case EntryItemType.Accounts:
+                case EntryItemType.Kmk:
                     whereBuilder.Append("DrKmkId", masterId);
                     // The credit-side parameter is added by hand because the builder's Append only
                     // covers the first condition.
                     whereBuilder.AppendQuery(" OR (CrKmkId = @CrKmkId)");
                     whereBuilder.Parameters.Add(DatabaseFactory.CreateParameter("@CrKmkId", DbType.Int32, masterId));
                     break;
-                case EntryItemType.Sub:
+                case EntryItemType.Cyu:
                 // Sub and Joint masters both live in the HojoId columns, so they share one check.
                 case EntryItemType.Joint:
                     whereBuilder.Append("DrHojoId", masterId);
                     whereBuilder.AppendQuery(" OR (CrHojoId = @CrHojoId)");
                     whereBuilder.Parameters.Add(DatabaseFactory.CreateParameter("@CrHojoId", DbType.Int32, masterId));
                     break;
-                case EntryItemType.Section:
+                case EntryItemType.Bu:
                     whereBuilder.Append("DrShoId", masterId);
                     whereBuilder.AppendQuery(" OR (CrShoId = @CrShoId)");
                     whereBuilder.Parameters.Add(DatabaseFactory.CreateParameter("@CrShoId", DbType.Int32, masterId));

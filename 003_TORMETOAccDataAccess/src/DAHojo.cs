@@ -648,7 +648,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 whereQuery.Append(HojoGateway.TableName + "." + HojoGateway.ColumnNames.HojoUnionId, hojoUnionId);
             }
-            whereQuery.Append(HojoGateway.TableName + "." + HojoGateway.ColumnNames.BankTransferMode, BankTransferMode.Normal);
+            whereQuery.Append(HojoGateway.TableName + "." + HojoGateway.ColumnNames.BankTransferMode, BankTransferMode.Unrelated);
 
             using (var reader = gateway.ExecuteReader(query, whereQuery.Parameters))
             {

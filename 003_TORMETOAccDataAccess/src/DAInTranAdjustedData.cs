@@ -160,11 +160,11 @@ namespace TORMETO.Acc.DataAccess
 
             // The manager and unit filters are exclusive; any other condition type adds neither,
             // so rows for every manager and unit match.
-            if (beCondition.MgrBuCondition.Type == MgrBuConditionType.MgrMode)
+            if (beCondition.MgrBuCondition.Type == MgrBuConditionType.Mgr)
             {
                 whereQuery.Append(DAInTranAdjustedDataColumn.MgrId, beCondition.MgrBuCondition.Id);
             }
-            else if (beCondition.MgrBuCondition.Type == MgrBuConditionType.BuMode)
+            else if (beCondition.MgrBuCondition.Type == MgrBuConditionType.Bu)
             {
                 whereQuery.Append(DAInTranAdjustedDataColumn.BuId, beCondition.MgrBuCondition.Id);
             }
@@ -460,7 +460,7 @@ namespace TORMETO.Acc.DataAccess
                 + "((Kind = {1}) AND (InZanYear = {2}) AND (DrMoney != 0 OR CrMoney != 0)) GROUP BY Month",
                 DAInTranAdjustedDataGateway.InTranAdjustedDataTableName,
                 (int)inTranKind,
-                (int)InZanYear.Next);
+                (int)InZanYear.NextYear);
 
             using (IDataReader reader = new Database().ExecuteReader(queryBuilder.ToString(), CommandBehavior.Default))
             {
@@ -655,7 +655,7 @@ namespace TORMETO.Acc.DataAccess
             }
             // Previous-year rows are never filtered by InZanYear here, so asking for Previous
             // leaves the year unrestricted.
-            if (inZanYear != null && inZanYear.Value != InZanYear.Previous)
+            if (inZanYear != null && inZanYear.Value != InZanYear.Before1Year)
             {
                 whereQuery.Append(DAInTranAdjustedDataColumn.InZanYear, inZanYear, true);
             }
@@ -666,7 +666,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 // 決算期間中の年度が「当年度」の場合は、仕訳区分＝通常分も対象にする
                 whereQuery.Append(
-                    DAInTranAdjustedDataColumn.InZanYear, InZanYear.Current, true);
+                    DAInTranAdjustedDataColumn.InZanYear, InZanYear.ThisYear, true);
 
                 // When the term has a start date, only balance-class rows outside the closing
                 // months are matched. The false flag looks like it changes how this condition
@@ -900,7 +900,7 @@ namespace TORMETO.Acc.DataAccess
 
             // Only unit mode is accepted, because the query filters by BuId using
             // MgrBuCondition.Id.
-            if (beCondition.MgrBuCondition.Type !=MgrBuConditionType.BuMode)
+            if (beCondition.MgrBuCondition.Type !=MgrBuConditionType.Bu)
             {
                 throw new ArgumentOutOfRangeException("beCondition", "事業が指定されていません。");
             }
@@ -975,7 +975,7 @@ namespace TORMETO.Acc.DataAccess
             });
 
             // パラメータの追加
-            cmdParams.Add(DatabaseFactory.CreateParameter(DrCrModeParamString, DrCrMode.RD));
+            cmdParams.Add(DatabaseFactory.CreateParameter(DrCrModeParamString, DrCrMode.Dr));
             cmdParams.Add(DatabaseFactory.CreateParameter(ReflectorParamString, -1));
 
             // FROM句
@@ -1380,7 +1380,7 @@ namespace TORMETO.Acc.DataAccess
             // of 0 or less skips the unit filter.
             if (beCondition.MgrBuCondition.Id > 0)
             {
-                if (beCondition.MgrBuCondition.Type == MgrBuConditionType.BuMode)
+                if (beCondition.MgrBuCondition.Type == MgrBuConditionType.Bu)
                 {
                     whereQuery.Append(
                         string.Format("{0}.{1}", DAInTranAdjustedDataColumn.TableName, DAInTranAdjustedDataColumn.BuId),
@@ -1589,7 +1589,7 @@ namespace TORMETO.Acc.DataAccess
             WhereQueryBuilder whereQuery = new WhereQueryBuilder(queryString);
 
             // 月別月を削除するかどうか
-            bool isMonthDelete = (beCondition.MgrBuCondition.Id != 0 || buManageMode != BuManageMode.Buimd);
+            bool isMonthDelete = (beCondition.MgrBuCondition.Id != 0 || buManageMode != BuManageMode.AllKmk);
 
             queryString.AppendFormat(
                 "DELETE FROM {0} WHERE HojoId IS NULL",
@@ -1610,7 +1610,7 @@ namespace TORMETO.Acc.DataAccess
 
             if (beCondition.MgrBuCondition.Id > 0)
             {
-                if (beCondition.MgrBuCondition.Type == MgrBuConditionType.BuMode)
+                if (beCondition.MgrBuCondition.Type == MgrBuConditionType.Bu)
                 {
                     whereQuery.Append(
                         string.Format("{0}.{1}", DAInTranAdjustedDataColumn.TableName, DAInTranAdjustedDataColumn.BuId),

@@ -144,9 +144,9 @@ namespace TORMETO.Acc.DataAccess
                     // for this fiscal year comes only from adjustments.
                     return (Condition.CalcDataTypes & CalcDataForInTranCalcFlags.Journal)
                         == CalcDataForInTranCalcFlags.Journal
-                        && (Condition.Kind == InTranKind.Budget
-                        || (Condition.Kind == InTranKind.Journal
-                        && Condition.InZanYear == InZanYear.NextFiscalYear));
+                        && (Condition.Kind == InTranKind.BudgetData
+                        || (Condition.Kind == InTranKind.JournalData
+                        && Condition.InZanYear == InZanYear.NextYear));
                 }
             }
 
@@ -486,7 +486,7 @@ namespace TORMETO.Acc.DataAccess
                 var dcZan = string.Format("{0}{1}", DateZanStr, paramSuffix);
                 var mcZan = string.Format("{0}{1}", MonthZanStr, paramSuffix);
 
-                if (Condition.Kind == InTranKind.Journal)
+                if (Condition.Kind == InTranKind.JournalData)
                 {
                     if (CalculatesJournal)
                     {
@@ -544,7 +544,7 @@ namespace TORMETO.Acc.DataAccess
                 var mcFrom = string.Format("{0}{1}", MonthFromStr, paramSuffix);
                 var mcTo = string.Format("{0}{1}", MonthToStr, paramSuffix);
 
-                if (Condition.Kind == InTranKind.Journal)
+                if (Condition.Kind == InTranKind.JournalData)
                 {
                     if (CalculatesJournal)
                     {
@@ -610,10 +610,10 @@ namespace TORMETO.Acc.DataAccess
                 {
                     switch (Condition.Kind)
                     {
-                        case InTranKind.Journal:
+                        case InTranKind.JournalData:
                             SelectJournalForFromPart(query);
                             break;
-                        case InTranKind.Budget:
+                        case InTranKind.BudgetData:
                             SelectBudgetForFromPart(query);
                             break;
                         default:
@@ -805,7 +805,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 // デフォルト指定
                 WhereQueryBuilder whereBuilder = new WhereQueryBuilder();
-                whereBuilder.Append<JournalState>("State", JournalState.RegularEntered);
+                whereBuilder.Append<JournalState>("State", JournalState.Registered);
 
                 // 内部取引科目に設定された科目で絞込を行う
                 if (!Condition.IgnoreInTranKmkSettings)
@@ -871,7 +871,7 @@ namespace TORMETO.Acc.DataAccess
                     whereBuilder.Append<InTranType>("InTranType", InTranType.None, false);
                 }
 
-                whereBuilder.Append<BudgetDataType>("BudgetDataType", BudgetDataType.Monthly);
+                whereBuilder.Append<BudgetDataType>("BudgetDataType", BudgetDataType.MonthBudget);
 
                 // 条件情報をパラメータに設定
                 Params.AddRange(whereBuilder.Parameters);
@@ -884,12 +884,12 @@ namespace TORMETO.Acc.DataAccess
 
                 switch (Condition.InZanYear)
                 {
-                    case InZanYear.NextFiscalYear:
+                    case InZanYear.NextYear:
                         // Next fiscal year excludes prospective budgets, and this fiscal year
                         // takes only prospective budgets. Any other value throws.
                         whereBuilder.Append<NpcBudgetType>("NpcBudgetType", NpcBudgetType.Prospective, false);
                         break;
-                    case InZanYear.ThisFiscalYear:
+                    case InZanYear.ThisYear:
                         whereBuilder.Append<NpcBudgetType>("NpcBudgetType", NpcBudgetType.Prospective);
                         break;
                     default:
@@ -904,7 +904,7 @@ namespace TORMETO.Acc.DataAccess
                     null,
                     true,
                     (int)Condition.CalcDateTo);
-                whereBuilder.Append<BudgetRegisterState>("BudgetRegisterState", BudgetRegisterState.None, false);
+                whereBuilder.Append<BudgetRegisterState>("BudgetRegisterState", BudgetRegisterState.Temporary, false);
 
                 // 条件情報をパラメータに設定
                 Params.AddRange(whereBuilder.Parameters);
@@ -1004,10 +1004,10 @@ namespace TORMETO.Acc.DataAccess
                         List<InTranType> withinInTranTypeList;
                         switch (Condition.CalcInTranType)
                         {
-                            case InTranType.Unknown:
+                            case InTranType.None:
                                 withinInTranTypeList = new List<InTranType>
                                 {
-                                    InTranType.Unknown,
+                                    InTranType.None,
                                     InTranType.Including,
                                     InTranType.Normal,
                                 };
@@ -1224,7 +1224,7 @@ namespace TORMETO.Acc.DataAccess
                 base.PreCalc();
 
                 // 前残の取得指定
-                Condition.CalcTypes = CalcTypeForZanCalcFlags.Zensho;
+                Condition.CalcTypes = CalcTypeForZanCalcFlags.ZenZan;
 
                 // 取得科目
                 Condition.CalcKmkWay =
@@ -1234,7 +1234,7 @@ namespace TORMETO.Acc.DataAccess
                 Condition.CalcInTranType = InTranType.None;
 
                 // 集計種類 : 仕訳
-                Condition.Kind = InTranKind.Journal;
+                Condition.Kind = InTranKind.JournalData;
 
                 // 集計データ : 仕訳、内部取引消去調整データ
                 Condition.CalcDataTypes = CalcDataForInTranCalcFlags.Journal | CalcDataForInTranCalcFlags.Adjust;
@@ -1243,7 +1243,7 @@ namespace TORMETO.Acc.DataAccess
                 Condition.CalcInTranType = InTranType.None;
 
                 // 再集計年度 : 次年度
-                Condition.InZanYear = InZanYear.NextFiscalYear;
+                Condition.InZanYear = InZanYear.NextYear;
 
                 // 科目、部門の集計条件をクリア
                 Condition.KmkConditionList.Clear();
@@ -1544,8 +1544,8 @@ namespace TORMETO.Acc.DataAccess
                 // Per-journal-class totals need real JournalClass values. The SELECT brings them
                 // in only for this calc way, and the journal branch is read only when the year is
                 // NextFiscalYear.
-                Condition.Kind = InTranKind.Journal;
-                Condition.InZanYear = InZanYear.NextFiscalYear;
+                Condition.Kind = InTranKind.JournalData;
+                Condition.InZanYear = InZanYear.NextYear;
             }
 
             protected override void SelectPart(StringBuilder query)

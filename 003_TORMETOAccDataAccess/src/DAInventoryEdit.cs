@@ -484,7 +484,7 @@ namespace TORMETO.Acc.DataAccess
         public virtual void DeleteRefMasterInventoryEdit(EntryItemType entryItemType, int masterId) {
             // A zero id is ignored for every item except MgrId, where zero selects records with no
             // unit at all.
-            if (entryItemType != EntryItemType.MgrId && masterId == 0) {
+            if (entryItemType != EntryItemType.Mgr && masterId == 0) {
                 return;
             }
 
@@ -513,7 +513,7 @@ namespace TORMETO.Acc.DataAccess
             var parameters = new List<IDbDataParameter>();
 
             whereQuery.Append("WHERE (");
-            whereQuery.Append(GetConditionQueryForRefMaster(EntryItemType.MgrId, mgrId, parameters));
+            whereQuery.Append(GetConditionQueryForRefMaster(EntryItemType.Mgr, mgrId, parameters));
             var parameterName = parameters.First().ParameterName;
             // The same parameter is reused in both subqueries, so records that point to a
             // department or department group of this unit are removed together with the unit's own
@@ -532,7 +532,7 @@ namespace TORMETO.Acc.DataAccess
         public virtual void BatchDeleteRefMasterInventoryEdit(List<PTuple<EntryItemType, int>> targetList) {
             // If any entry has a zero id for an item other than MgrId, the whole list is skipped
             // and nothing is deleted.
-            if (targetList.Any(target => target.Item1 != EntryItemType.MgrId && target.Item2 == 0)) {
+            if (targetList.Any(target => target.Item1 != EntryItemType.Mgr && target.Item2 == 0)) {
                 return;
             }
 
@@ -572,21 +572,21 @@ namespace TORMETO.Acc.DataAccess
             // For MgrId, zero means "no management unit". That matches only rows where all four
             // unit columns are NULL, and no parameter is added. Callers that read the first
             // parameter must keep this case out.
-            if (entryItemType == EntryItemType.MgrId && masterId == 0) {
+            if (entryItemType == EntryItemType.Mgr && masterId == 0) {
                 return "( (MgrId IS NULL) AND (MgrGroupId IS NULL) AND (BuId IS NULL) AND (BuGroupId IS NULL) )";
             }
             var entryColumn = string.Empty;
             switch (entryItemType) {
-                case EntryItemType.MgrId:
+                case EntryItemType.Mgr:
                     entryColumn = "MgrId";
                     break;
-                case EntryItemType.MgrGroupId:
+                case EntryItemType.MgrGroup:
                     entryColumn = "MgrGroupId";
                     break;
-                case EntryItemType.BuId:
+                case EntryItemType.Bu:
                     entryColumn = "BuId";
                     break;
-                case EntryItemType.BuGroupId:
+                case EntryItemType.BuGroup:
                     entryColumn = "BuGroupId";
                     break;
                 case EntryItemType.InsertPositionKmkId:

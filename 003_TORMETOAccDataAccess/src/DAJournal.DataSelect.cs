@@ -363,7 +363,7 @@ namespace TORMETO.Acc.DataAccess
             StringBuilder sortQuery = new StringBuilder();
             // Only the Id ordering mode, or a null condition, produces an ORDER BY. Any other mode
             // leaves the row order to the database and adds no direction.
-            if (beCondition == null || beCondition.OrderBy == BEJournalDataCondition.OrderByType.Id)
+            if (beCondition == null || beCondition.OrderBy == BEJournalDataCondition.OrderByType.Journal)
             {
                 // デフォルトは伝票番号_行番号でソート
                 sortQuery.Append(" ORDER BY HeaderId, LineNumber, DrCrMode");

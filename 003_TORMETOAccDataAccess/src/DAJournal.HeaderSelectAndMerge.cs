@@ -557,7 +557,7 @@ namespace TORMETO.Acc.DataAccess
             // A fresh BEJournalDataCondition is used here, so the ordering comes from its default
             // values. Only the line query is ordered, by HeaderId, LineNumber, DrCrMode. The
             // direction suffix attaches only to the last column, DrCrMode.
-            if (beCondition.OrderBy == BEJournalDataCondition.OrderByType.Id)
+            if (beCondition.OrderBy == BEJournalDataCondition.OrderByType.Journal)
             {
                 orderPhrase.Append(" ORDER BY HeaderId, LineNumber, DrCrMode");
             }

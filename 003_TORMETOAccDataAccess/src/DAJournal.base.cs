@@ -437,7 +437,7 @@ namespace TORMETO.Acc.DataAccess
             List<string> orderbyStatement = new List<string>();
 
             // With a null condition the order falls back to HeaderId ascending.
-            BEInputSlipCondition.OrderByType orderType = BEInputSlipCondition.OrderByType.ById;
+            BEInputSlipCondition.OrderByType orderType = BEInputSlipCondition.OrderByType.Id;
             // beConditionがnullだったら発生順にする
             if (beCondition != null)
             {
@@ -447,12 +447,12 @@ namespace TORMETO.Acc.DataAccess
             switch (orderType)
             {
                 // 発生順
-                case BEInputSlipCondition.OrderByType.ById:
+                case BEInputSlipCondition.OrderByType.Id:
                     orderbyStatement.Add("HeaderId");
                     break;
 
                 // 日付、伝票番号、発生順
-                case BEInputSlipCondition.OrderByType.ByDateAndNumber:
+                case BEInputSlipCondition.OrderByType.Date:
                     orderbyStatement.Add("Date");
                     orderbyStatement.Add("Number");
                     orderbyStatement.Add("HeaderId");
@@ -531,7 +531,7 @@ namespace TORMETO.Acc.DataAccess
             // For ByDateAndNumber with a previous id, the previous header's Date and Number are
             // joined in as PreDate and PreNumber so the next entry can be found relative to it.
             // The id is written into the SQL as an integer literal, not as a parameter.
-            if ((beCondition != null) && (beCondition.OrderBy == BEInputSlipCondition.OrderByType.ByDateAndNumber)
+            if ((beCondition != null) && (beCondition.OrderBy == BEInputSlipCondition.OrderByType.Date)
                 && (beCondition.PreJournalHeaderId != 0))
             {
                 // 全角スペースじゃない半角スペース
@@ -548,7 +548,7 @@ namespace TORMETO.Acc.DataAccess
             if (beCondition != null)
             {
                 AppendWherePhrase(whereQueryBuilder, beCondition);
-                if ((beCondition.OrderBy == BEInputSlipCondition.OrderByType.ByDateAndNumber)
+                if ((beCondition.OrderBy == BEInputSlipCondition.OrderByType.Date)
                     && (beCondition.PreJournalHeaderId != 0))
                 {
                     // The entry wanted comes strictly after the previous one in date, then number,
@@ -565,7 +565,7 @@ namespace TORMETO.Acc.DataAccess
 
             StringBuilder sbOrder = new StringBuilder();
             // SELECT文の最後の方にくっつける方をここに入れる
-            if ((beCondition == null) || (beCondition.OrderBy == BEInputSlipCondition.OrderByType.ById))
+            if ((beCondition == null) || (beCondition.OrderBy == BEInputSlipCondition.OrderByType.Id))
             {
                 // 今の仕様の場合ID順が無い場合＝新規作成の時
                 // 新規作成直前の仕訳についての判定の為のID降順
@@ -725,9 +725,9 @@ namespace TORMETO.Acc.DataAccess
                 wqBuilder,
                 WhereQueryOperator.In,
                 "State",
-                JournalState.Normal,
+                JournalState.Registered,
                 new List<JournalState>(new JournalState[]
-                    {JournalState.Deleted, JournalState.RecordedDeleted}));
+                    {JournalState.Deleted, JournalState.TemporaryDeleted}));
             using (IDataReader dr = db.ExecuteReader(sbQuery.ToString(),
                                                      wqBuilder.Parameters.ToArray(),
                                                      CommandBehavior.Default))
@@ -766,15 +766,15 @@ namespace TORMETO.Acc.DataAccess
             // MgrBuGroup adds the group's ids to any existing BuIdCollection and switches to In.
             switch (mgrBu.Type)
             {
-                case MgrBuConditionType.MgrOnly:
+                case MgrBuConditionType.Mgr:
                     condition.MgrId = mgrBu.Id;
                     break;
 
-                case MgrBuConditionType.MgrSpcBu:
+                case MgrBuConditionType.Bu:
                     condition.BuId = mgrBu.Id;
                     break;
 
-                case MgrBuConditionType.MgrBuGroup:
+                case MgrBuConditionType.BuGroup:
                     condition.MgrId = mgrBu.BuGroup.MgrId;
                     condition.BuIdCollection.AddRange(mgrBu.BuGroup.ExpandIdList);
                     condition.BuIdOperator = WhereQueryOperator.In;
@@ -818,8 +818,8 @@ namespace TORMETO.Acc.DataAccess
                 overBu ? " BuId," : string.Empty);
 
             // WHERE条件
-            int dateClassFrom = BEJournalTool.GetDateClass(beCondition.DateCollection[0], JournalClass.StartBalance);
-            int dateClassTo = BEJournalTool.GetDateClass(beCondition.DateCollection[1], JournalClass.Extra);
+            int dateClassFrom = BEJournalTool.GetDateClass(beCondition.DateCollection[0], JournalClass.Zan);
+            int dateClassTo = BEJournalTool.GetDateClass(beCondition.DateCollection[1], JournalClass.Close3);
             wqBuilder.AppendQuery("WHERE (DateClass >= @DateClassFrom AND DateClass <= @DateClassTo)");
             wqBuilder.Parameters.Add(DatabaseFactory.CreateParameter("@DateClassFrom", DbType.Int32, dateClassFrom));
             wqBuilder.Parameters.Add(DatabaseFactory.CreateParameter("@DateClassTo", DbType.Int32, dateClassTo));
@@ -903,13 +903,13 @@ namespace TORMETO.Acc.DataAccess
             StringBuilder sbOrder = new StringBuilder();
             switch (beCondition.OrderBy)
             {
-                case BEInputSlipCondition.OrderByType.ById:
+                case BEInputSlipCondition.OrderByType.Id:
                     sbOrder.AppendFormat(
                         " ORDER BY HeaderId{0}",
                         beCondition.OrderByDirection ? " ASC" : " DESC");
                     break;
 
-                case BEInputSlipCondition.OrderByType.ByDateAndNumber:
+                case BEInputSlipCondition.OrderByType.Date:
                     sbOrder.AppendFormat(
                         " ORDER BY DateClass / 100{0}, Number{0}, HeaderId{0}",
                         beCondition.OrderByDirection ? " ASC" : " DESC");

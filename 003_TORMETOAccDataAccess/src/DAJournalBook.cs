@@ -262,7 +262,7 @@ namespace TORMETO.Acc.DataAccess
 		private static bool IsAppendKmkAttributeRange(BEJournalBookIdCondition beCondition)
 		{
 			// 課部門管理が階層部門で、且つ、課部門の指定がある時
-			if (beCondition.BuManageMode == BuManageMode.KaiBu
+			if (beCondition.BuManageMode == BuManageMode.AllKmk
 				&& beCondition.BuIdList.Count > 0)
 			{
 				// The Kmk joins in the SELECT builders and the NOT BETWEEN filters in the WHERE
@@ -370,14 +370,14 @@ namespace TORMETO.Acc.DataAccess
 			switch (searchType)
 			{
 				case JbSearchType.CrKmk:
-				case JbSearchType.DrKmk:
+				case JbSearchType.Kmk:
 					// DISTINCT applies to the whole select list, which includes JD.HeaderId. One
 					// row comes back per account and header pair, and the reader at
 					// SelectKmkIdListCore keeps only those two columns.
 					queryString1.Append(" DISTINCT JD.KmkId ");
 					break;
 				case JbSearchType.CrHojo:
-				case JbSearchType.DrHojo:
+				case JbSearchType.Hojo:
 					queryString1.Append(" DISTINCT JD.HojoId ");
 					break;
 				case JbSearchType.Sho:
@@ -508,15 +508,15 @@ namespace TORMETO.Acc.DataAccess
 				// is matched against JH.InputModuleName, limited to 64 characters.
 				if (beCondition.InputModule == "会計")
 				{
-					whereQuery.Append("JH.InputMode", JournalInputMode.Accounting);
+					whereQuery.Append("JH.InputMode", JournalInputMode.Manual);
 				}
 				else if (beCondition.InputModule == "汎用受入")
 				{
-					whereQuery.Append("JH.InputMode", JournalInputMode.Ippan);
+					whereQuery.Append("JH.InputMode", JournalInputMode.TextFile);
 				}
 				else if (beCondition.InputModule == "伺書転送")
 				{
-					whereQuery.Append("JH.InputMode", JournalInputMode.Ippan8);
+					whereQuery.Append("JH.InputMode", JournalInputMode.Other);
 				}
 				else
 				{
@@ -1467,10 +1467,10 @@ namespace TORMETO.Acc.DataAccess
 			// SQL text. JR is always joined here because the find conditions always allow summary
 			// and label filters.
 			queryString.Append(string.Format("SELECT JH.Id, JDDR.Id, JDCR.Id {2} FROM JournalData AS JDDR INNER JOIN JournalData AS JDCR ON (JDDR.HeaderId = JDCR.HeaderId) AND (JDDR.LineNumber = JDCR.LineNumber) AND (JDDR.DrCrMode = {0}) AND (JDCR.DrCrMode = {1}) INNER JOIN JournalHeader AS JH ON (JH.Id IS NOT NULL) AND (JDDR.HeaderId = JH.Id) INNER JOIN JournalRem AS JR ON (JH.Id = JR.HeaderId) AND (JDDR.LineNumber = JR.LineNumber)"
-																														, (short)DrCrMode.Debit, (short)DrCrMode.Credit, selectBuId && buManageMode != BuManageMode.KamoKaisya ? ", JDDR.BuId, JDCR.BuId " : string.Empty));
+																														, (short)DrCrMode.Dr, (short)DrCrMode.Cr, selectBuId && buManageMode != BuManageMode.NotManage ? ", JDDR.BuId, JDCR.BuId " : string.Empty));
 
 			// 階層部門のときは、科目属性テーブルを結合する
-			if (buManageMode == BuManageMode.KaiBu)
+			if (buManageMode == BuManageMode.AllKmk)
 			{
 				// Kmk1 and Kmk2 are the aliases that the department and voucher condition builders
 				// refer to for the attribute range filter.
@@ -1548,7 +1548,7 @@ namespace TORMETO.Acc.DataAccess
 				whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@JC_JDDR_BuId" + currentNumber, journalCondition.DrBu));
 
 				// 階層の場合
-				if (buManageMode == BuManageMode.KaiBu && journalCondition.DrKmk == 0)
+				if (buManageMode == BuManageMode.AllKmk && journalCondition.DrKmk == 0)
 				{
 					// 科目指定がない場合は、入力不可の識別科目(100000～199999)を対象としない
 					whereQuery.AppendQueryFormat(" AND (Kmk1.KmkAttributeLinkNumber NOT BETWEEN {0} AND {1})", 100000, 199999);
@@ -1560,7 +1560,7 @@ namespace TORMETO.Acc.DataAccess
 				whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@JC_JDCR_BuId" + currentNumber, journalCondition.CrBu));
 
 				// 階層の場合
-				if (buManageMode == BuManageMode.KaiBu && journalCondition.CrKmk == 0)
+				if (buManageMode == BuManageMode.AllKmk && journalCondition.CrKmk == 0)
 				{
 					// 科目指定がない場合は、入力不可の識別科目(100000～199999)を対象としない
 					whereQuery.AppendQueryFormat(" AND (Kmk2.KmkAttributeLinkNumber NOT BETWEEN {0} AND {1})", 100000, 199999);
@@ -1632,7 +1632,7 @@ namespace TORMETO.Acc.DataAccess
 
 				// Lines without an account filter have 100000 to 199999 attribute accounts
 				// excluded. This uses the Kmk1 or Kmk2 alias passed in.
-				if (buManageMode == BuManageMode.KaiBu && kmkId == 0)
+				if (buManageMode == BuManageMode.AllKmk && kmkId == 0)
 				{
 					// 科目指定がない場合は、入力不可の識別科目(100000～199999)を対象としない
 					whereQuery.AppendQueryFormat(" AND ({0}.KmkAttributeLinkNumber NOT BETWEEN {1} AND {2} AND {3}.{4} IN(", kmkTableName, 100000, 199999, jdTableName, targetColumn);
@@ -1660,7 +1660,7 @@ namespace TORMETO.Acc.DataAccess
 			}
 
 			// 通常の課部門コード選択時
-			if (buManageMode == BuManageMode.KaiBu && kmkId == 0)
+			if (buManageMode == BuManageMode.AllKmk && kmkId == 0)
 			{
 				// 科目指定がない場合は、入力不可の識別科目(100000～199999)を対象としない
 				whereQuery.AppendQueryFormat(" AND ({0}.KmkAttributeLinkNumber NOT BETWEEN {1} AND {2} AND {3}.{4} = {5})", kmkTableName, 100000, 199999, jdTableName, targetColumn, equalParamName + conditionNumber);
@@ -1975,12 +1975,12 @@ namespace TORMETO.Acc.DataAccess
 			string currentNumber = conditionIndex.ToString();
 
 			// 科目ベース
-			if (beCondition.FindType == FindType.NoPartner)
+			if (beCondition.FindType == FindType.Normal)
 			{
 				AppendWherePhraseJDPartNormal(whereQuery, beCondition, currentNumber, buManageMode);
 			}
 			// 相手科目ベース
-			else if (beCondition.FindType == FindType.Partner)
+			else if (beCondition.FindType == FindType.BaseAndPartner)
 			{
 				AppendWherePhraseJDPartBaseAndPartner(whereQuery, beCondition, currentNumber, buManageMode);
 			}
@@ -2126,19 +2126,19 @@ namespace TORMETO.Acc.DataAccess
 					// one branch runs, so the name is never added twice.
 					whereQuery.AppendQueryFormat(" AND (JH.InputMode = {0})", "@JH_InputModuleName" + currentNumber);
 
-					whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@JH_InputModuleName" + currentNumber, JournalInputMode.Accounting));
+					whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@JH_InputModuleName" + currentNumber, JournalInputMode.Manual));
 				}
 				else if (beCondition.InputModule == "汎用受入")
 				{
 					whereQuery.AppendQueryFormat(" AND (JH.InputMode = {0})", "@JH_InputModuleName" + currentNumber);
 
-					whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@JH_InputModuleName" + currentNumber, JournalInputMode.Ippan));
+					whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@JH_InputModuleName" + currentNumber, JournalInputMode.TextFile));
 				}
 				else if (beCondition.InputModule == "伺書転送")
 				{
 					whereQuery.AppendQueryFormat(" AND (JH.InputMode = {0})", "@JH_InputModuleName" + currentNumber);
 
-					whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@JH_InputModuleName" + currentNumber, JournalInputMode.Ippan8));
+					whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@JH_InputModuleName" + currentNumber, JournalInputMode.Other));
 				}
 				else
 				{
@@ -2148,7 +2148,7 @@ namespace TORMETO.Acc.DataAccess
 				}
 			}
 
-			if (beCondition.InputProgramClass != InputProgramClass.Unknown)
+			if (beCondition.InputProgramClass != InputProgramClass.None)
 			{
 				whereQuery.AppendQueryFormat(" AND (JH.InputProgramClass = {0})", "@JH_InputProgramClass" + currentNumber);
 
@@ -2238,18 +2238,18 @@ namespace TORMETO.Acc.DataAccess
 				// With IsDelLine, entries in the annulled and deleted states are also listed.
 				queryBuilder.AppendCollection("JH.State", new List<JournalState>()
 					{
-						JournalState.Loaned
-						, JournalState.Newly
-						, JournalState.AnnulApprove
-						, JournalState.MarkAsDeleted
+						JournalState.Temporary
+						, JournalState.Registered
+						, JournalState.TemporaryDeleted
+						, JournalState.Deleted
 					});
 			}
 			else
 			{
 				queryBuilder.AppendCollection("JH.State", new List<JournalState>()
 				{
-					JournalState.Loaned
-					, JournalState.Newly
+					JournalState.Temporary
+					, JournalState.Registered
 				});
 			}
 
@@ -2335,18 +2335,18 @@ namespace TORMETO.Acc.DataAccess
 			{
 				queryBuilder.AppendCollection("JH.State", new List<JournalState>()
 					{
-						JournalState.Loaned
-						, JournalState.Newly
-						, JournalState.AnnulApprove
-						, JournalState.MarkAsDeleted
+						JournalState.Temporary
+						, JournalState.Registered
+						, JournalState.TemporaryDeleted
+						, JournalState.Deleted
 					});
 			}
 			else
 			{
 				queryBuilder.AppendCollection("JH.State", new List<JournalState>()
 				{
-					JournalState.Loaned
-					, JournalState.Newly
+					JournalState.Temporary
+					, JournalState.Registered
 				});
 			}
 
@@ -2443,18 +2443,18 @@ namespace TORMETO.Acc.DataAccess
 				{
 					queryBuilder.AppendCollection("JH.State", new List<JournalState>()
 					{
-						JournalState.Loaned
-						, JournalState.Newly
-						, JournalState.AnnulApprove
-						, JournalState.MarkAsDeleted
+						JournalState.Temporary
+						, JournalState.Registered
+						, JournalState.TemporaryDeleted
+						, JournalState.Deleted
 					});
 				}
 				else
 				{
 					queryBuilder.AppendCollection("JH.State", new List<JournalState>()
 				{
-					JournalState.Loaned
-					, JournalState.Newly
+					JournalState.Temporary
+					, JournalState.Registered
 				});
 				}
 
@@ -2533,25 +2533,25 @@ namespace TORMETO.Acc.DataAccess
 			queryString.Append(" ORDER BY ");
 
 			// オーダー句追加
-			if (flags == (SortOrderTypeFlags.Date | SortOrderTypeFlags.Ascending))
+			if (flags == (SortOrderTypeFlags.DealDate | SortOrderTypeFlags.Asc))
 			{
 				queryString.Append("JH.Date ASC, JH.Number ASC, JH.Id ASC");
 			}
-			else if (flags == (SortOrderTypeFlags.Date | SortOrderTypeFlags.Descending))
+			else if (flags == (SortOrderTypeFlags.DealDate | SortOrderTypeFlags.Desc))
 			{
 				queryString.Append("JH.Date DESC, JH.Number DESC, JH.Id DESC");
 			}
-			else if (flags == (SortOrderTypeFlags.InputDate | SortOrderTypeFlags.Ascending))
+			else if (flags == (SortOrderTypeFlags.InpDate | SortOrderTypeFlags.Asc))
 			{
 				queryString.Append("JH.InputDateTime ASC, JH.Id ASC");
 			}
-			else if (flags == (SortOrderTypeFlags.InputDate | SortOrderTypeFlags.Descending))
+			else if (flags == (SortOrderTypeFlags.InpDate | SortOrderTypeFlags.Desc))
 			{
 				queryString.Append("JH.InputDateTime DESC, JH.Id DESC");
 			}
-			else if (flags == (SortOrderTypeFlags.Number | SortOrderTypeFlags.Ascending))
+			else if (flags == (SortOrderTypeFlags.JournalNumber | SortOrderTypeFlags.Asc))
 			{
-				if (journalNumberMode == JournalNumberMode.Input || journalNumberMode == JournalNumberMode.OwnerAccount)
+				if (journalNumberMode == JournalNumberMode.Manually || journalNumberMode == JournalNumberMode.NotUse)
 				{
 					// In the Input and OwnerAccount numbering modes, rows are sorted first by the
 					// OrderNumber of the MonthRange period that holds JH.Date, then by voucher
@@ -2563,9 +2563,9 @@ namespace TORMETO.Acc.DataAccess
 					queryString.Append("JH.Number ASC, JH.Date ASC, JH.Id ASC");
 				}
 			}
-			else if (flags == (SortOrderTypeFlags.Number | SortOrderTypeFlags.Descending))
+			else if (flags == (SortOrderTypeFlags.JournalNumber | SortOrderTypeFlags.Desc))
 			{
-				if (journalNumberMode == JournalNumberMode.Input || journalNumberMode == JournalNumberMode.OwnerAccount)
+				if (journalNumberMode == JournalNumberMode.Manually || journalNumberMode == JournalNumberMode.NotUse)
 				{
 					queryString.Append("(SELECT OrderNumber FROM MonthRange WHERE JH.Date BETWEEN FromDate AND ToDate) DESC, JH.Number DESC, JH.Date DESC, JH.Id DESC");
 				}

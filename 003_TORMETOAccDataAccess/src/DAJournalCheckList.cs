@@ -64,7 +64,7 @@ namespace TORMETO.Acc.DataAccess
                 // The debit row and the credit row of the same LineNumber are joined side by side,
                 // so each result row carries one debit/credit pair. A line with only one side
                 // present produces no row for that line.
-                sb.AppendFormat(" {0} AS JDDR INNER JOIN {0} AS JDCR ON (JDDR.HeaderId = JDCR.HeaderId) AND (JDDR.LineNumber = JDCR.LineNumber) AND (JDDR.DrCrMode = {1}) AND (JDCR.DrCrMode = {2}) ", GetJournalDataTable(isJournal), (int)DrCrMode.Debit, (int)DrCrMode.Credit);
+                sb.AppendFormat(" {0} AS JDDR INNER JOIN {0} AS JDCR ON (JDDR.HeaderId = JDCR.HeaderId) AND (JDDR.LineNumber = JDCR.LineNumber) AND (JDDR.DrCrMode = {1}) AND (JDCR.DrCrMode = {2}) ", GetJournalDataTable(isJournal), (int)DrCrMode.Dr, (int)DrCrMode.Cr);
                 sb.AppendFormat("INNER JOIN");
             }
             sb.AppendFormat(" {0} AS JH", GetJournalHeaderTable(isJournal));
@@ -129,7 +129,7 @@ namespace TORMETO.Acc.DataAccess
             }
             else
             {
-                journalCheckListHeader.JournalClass = JournalClass.CashBook;
+                journalCheckListHeader.JournalClass = JournalClass.Normal;
             }
             journalCheckListHeader.State = (JournalState)(int)reader.GetInt16(i++);
             journalCheckListHeader.LineTotalCount = reader.GetInt32(i++);
@@ -150,8 +150,8 @@ namespace TORMETO.Acc.DataAccess
             }
             else
             {
-                journalCheckListHeader.InputProgramClass = InputProgramClass.Application;
-                journalCheckListHeader.InputMode = JournalInputMode.Journal;
+                journalCheckListHeader.InputProgramClass = InputProgramClass.Other;
+                journalCheckListHeader.InputMode = JournalInputMode.Manual;
             }
             journalCheckListHeader.ApprovalAreaUserId1 = TableGateway.FromDBInt(reader, i++);
             journalCheckListHeader.ApprovalAreaUserId2 = TableGateway.FromDBInt(reader, i++);
@@ -238,7 +238,7 @@ namespace TORMETO.Acc.DataAccess
                 }
                 else
                 {
-                    journalCheckListHeader.JournalClass = JournalClass.CashBook;
+                    journalCheckListHeader.JournalClass = JournalClass.Normal;
                 }
                 journalCheckListHeader.State = (JournalState)(int)reader.GetInt16(i++);
                 journalCheckListHeader.LineTotalCount = reader.GetInt32(i++);
@@ -259,8 +259,8 @@ namespace TORMETO.Acc.DataAccess
                 }
                 else
                 {
-                    journalCheckListHeader.InputProgramClass = InputProgramClass.Application;
-                    journalCheckListHeader.InputMode = JournalInputMode.Journal;
+                    journalCheckListHeader.InputProgramClass = InputProgramClass.Other;
+                    journalCheckListHeader.InputMode = JournalInputMode.Manual;
                 }
                 journalCheckListHeader.ApprovalAreaUserId1 = TableGateway.FromDBInt(reader, i++);
                 journalCheckListHeader.ApprovalAreaUserId2 = TableGateway.FromDBInt(reader, i++);
@@ -342,7 +342,7 @@ namespace TORMETO.Acc.DataAccess
             else if (flags == SortOrderTypeFlags.NumberAndDateAndInputOrderAsc)
             {
                 //伝票番号 ⇒ 日付 ⇒ 入力順
-                if (journalNumberMode == JournalNumberMode.SeparatedMonth || journalNumberMode == JournalNumberMode.SeparatedPeriod)
+                if (journalNumberMode == JournalNumberMode.Monthly || journalNumberMode == JournalNumberMode.Yearly)
                 {
                     // In month- or period-separated numbering the same number can repeat across
                     // ranges. Sorting first by the MonthRange OrderNumber of the date keeps
@@ -358,7 +358,7 @@ namespace TORMETO.Acc.DataAccess
             else if (flags == SortOrderTypeFlags.NumberAndDateAndInputOrderDesc)
             {
                 //伝票番号（降順） ⇒ 日付 ⇒ 入力順（降順）
-                if (journalNumberMode == JournalNumberMode.SeparatedMonth || journalNumberMode == JournalNumberMode.SeparatedPeriod)
+                if (journalNumberMode == JournalNumberMode.Monthly || journalNumberMode == JournalNumberMode.Yearly)
                 {
                     // Only the number, date and id keys are descending here. The range order stays
                     // ascending, so ranges still appear in calendar order.
@@ -429,7 +429,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         protected virtual void AppendWherePhrase_Date(CheckListType type, WhereQueryBuilder whereQuery, BEJournalCheckListCondition beCondition)
         {
-            if (type != CheckListType.CheckJournal)
+            if (type != CheckListType.JournalCheckList)
             {
                 // For every list type except CheckJournal, filtering uses JH.DateClass, a value
                 // combining the date with the journal class, so that a from/to journal class
@@ -477,7 +477,7 @@ namespace TORMETO.Acc.DataAccess
         {
             // ApprovedRank selects entries where that rank's approver is present (AppendNull with
             // false). All and None add no filter.
-            if (beCondition.ApprovedRank != ApprovalClass.All)
+            if (beCondition.ApprovedRank != ApprovalClass.AllRank)
             {
                 switch (beCondition.ApprovedRank)
                 {
@@ -529,7 +529,7 @@ namespace TORMETO.Acc.DataAccess
                 case ApprovalClass.Rank5:
                     whereQuery.AppendNull("JH.ApprovalAreaUserId5", true);
                     break;
-                case ApprovalClass.All:
+                case ApprovalClass.AllRank:
                     whereQuery.Append<ApprovalRank>("JH.ApprovalRank", 0);
                     break;
                 case ApprovalClass.None:
@@ -577,11 +577,11 @@ namespace TORMETO.Acc.DataAccess
             // The cash-flow-adjusted header has no input module columns, so the filter is skipped
             // for CheckJournal. Three fixed module names map to InputMode values, and any other
             // text is compared against InputModuleName, limited to 64 characters.
-            if (type != CheckListType.CheckJournal && !String.IsNullOrEmpty(beCondition.InputModule))
+            if (type != CheckListType.JournalCheckList && !String.IsNullOrEmpty(beCondition.InputModule))
             {
                 if (beCondition.InputModule == "会計")
                 {
-                    whereQuery.Append("JH.InputMode", JournalInputMode.Journal);
+                    whereQuery.Append("JH.InputMode", JournalInputMode.Manual);
                 }
                 else if (beCondition.InputModule == "汎用受入")
                 {
@@ -605,7 +605,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         protected virtual void AppendWherePhrase_InputProgramClass(CheckListType type, WhereQueryBuilder whereQuery, BEJournalCheckListCondition beCondition)
         {
-            if (type != CheckListType.CheckJournal && beCondition.InputProgramClass != InputProgramClass.All)
+            if (type != CheckListType.JournalCheckList && beCondition.InputProgramClass != InputProgramClass.None)
             {
                 whereQuery.Append("JH.InputProgramClass", beCondition.InputProgramClass);
             }
@@ -641,26 +641,26 @@ namespace TORMETO.Acc.DataAccess
                         // only Erased.
                         if (!beCondition.IsDelLine)
                         {
-                            whereQuery.AppendCollection("JH.State", new List<JournalState> { JournalState.Normal, JournalState.Incomplete });
+                            whereQuery.AppendCollection("JH.State", new List<JournalState> { JournalState.Registered, JournalState.Temporary });
                         }
                     }
                     break;
                 case CheckListType.Approved:
                     {
-                        List<JournalState> journalStates = new List<JournalState> { JournalState.Normal };
+                        List<JournalState> journalStates = new List<JournalState> { JournalState.Registered };
                         if (beCondition.IsDelLine)
                         {
-                            journalStates.Add(JournalState.Erased);
+                            journalStates.Add(JournalState.Deleted);
                         }
                         whereQuery.AppendCollection("JH.State", journalStates);
                     }
                     break;
-                case CheckListType.ChangeTax:
-                case CheckListType.CheckJournal:
+                case CheckListType.TaxCheckList:
+                case CheckListType.JournalCheckList:
                     {
                         if (!beCondition.IsDelLine)
                         {
-                            whereQuery.AppendCollection("JH.State", new List<JournalState> { JournalState.Normal, JournalState.Incomplete });
+                            whereQuery.AppendCollection("JH.State", new List<JournalState> { JournalState.Registered, JournalState.Temporary });
                         }
                     }
                     break;
@@ -806,7 +806,7 @@ namespace TORMETO.Acc.DataAccess
 
         private string CreateEachDataSelectPart(CheckListType type, BEJournalCheckListCondition beCondition)
         {
-            bool isJournal = type != CheckListType.CheckJournal;
+            bool isJournal = type != CheckListType.JournalCheckList;
             // DISTINCT is used because the subquery only feeds IN, and one header can have many
             // matching lines.
             var sb = new StringBuilder("SELECT DISTINCT SubJD.HeaderId FROM " + GetJournalDataTable(isJournal) + " AS SubJD");
@@ -830,7 +830,7 @@ namespace TORMETO.Acc.DataAccess
             }
             // The Kmk join must come before any WHERE text, since it extends the FROM clause of
             // the subquery.
-            if (beComp.BuManageMode == BuManageMode.ExpandAccount)
+            if (beComp.BuManageMode == BuManageMode.PLKmk)
             {
                 whereQuery.AppendQuery(" LEFT JOIN Kmk ON SubJD.KmkId = Kmk.Id");
             }
@@ -847,7 +847,7 @@ namespace TORMETO.Acc.DataAccess
             }
 
             //部門損益管理を仕様拡張科目で管理する設定の場合
-            if (beComp.BuManageMode == BuManageMode.ExpandAccount)
+            if (beComp.BuManageMode == BuManageMode.PLKmk)
             {
                 // When the department mode is ExpandAccount, accounts whose attribute link number
                 // is between 100000 and 199999 are left out of the department match. The same
@@ -864,7 +864,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         protected virtual void AppendWherePhrase_DrKmk(WhereQueryBuilder whereQuery, BEJournalCheckListCondition beCondition)
         {
-            if (!beCondition.DrKmkIdList.Any() || beCondition.DrKmkAggregationType != AggregationType.Kmk || !beCondition.UsedDetails)
+            if (!beCondition.DrKmkIdList.Any() || beCondition.DrKmkAggregationType != AggregationType.Only || !beCondition.UsedDetails)
             {
                 return;
             }
@@ -881,7 +881,7 @@ namespace TORMETO.Acc.DataAccess
                 whereQuery.AppendQuery(" WHERE ");
             }
 
-            whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@DrMode", DrCrMode.Debit));
+            whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@DrMode", DrCrMode.Dr));
             whereQuery.AppendQuery("SubJD.DrCrMode = @DrMode");
 
             // Each account id becomes its own parameter, @DrKmk_0, @DrKmk_1 and so on, numbered by
@@ -921,7 +921,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         protected virtual void AppendWherePhrase_CrKmk(WhereQueryBuilder whereQuery, BEJournalCheckListCondition beCondition)
         {
-            if (!beCondition.CrKmkIdList.Any() || beCondition.CrKmkAggregationType != AggregationType.Kmk || !beCondition.UsedDetails)
+            if (!beCondition.CrKmkIdList.Any() || beCondition.CrKmkAggregationType != AggregationType.Only || !beCondition.UsedDetails)
             {
                 return;
             }
@@ -935,7 +935,7 @@ namespace TORMETO.Acc.DataAccess
                 whereQuery.AppendQuery(" WHERE ");
             }
 
-            whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@CrMode", DrCrMode.Credit));
+            whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@CrMode", DrCrMode.Cr));
             whereQuery.AppendQuery("SubJD.DrCrMode = @CrMode");
 
             var kmkParameters = beCondition.CrKmkIdList.Select(CreateKmkParameter).ToArray();
@@ -969,7 +969,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         protected virtual void AppendWherePhrase_Money(WhereQueryBuilder whereQuery, BEJournalCheckListCondition beCondition)
         {
-            if (beCondition.MoneyCalcTarget != MoneyCalcTarget.EachLine || !beCondition.UsedDetails)
+            if (beCondition.MoneyCalcTarget != MoneyCalcTarget.Each || !beCondition.UsedDetails)
             {
                 return;
             }
@@ -982,7 +982,7 @@ namespace TORMETO.Acc.DataAccess
             whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@MoneyTo", beCondition.MoneyTo));
             switch (beCondition.MoneyCalcType)
             {
-                case MoneyCalcType.TaxInside:
+                case MoneyCalcType.TaxIncluded:
                     whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@InsideMode", TaxCalcMode.Inside));
                     // In TaxInside mode, lines whose tax calculation is inside are compared using
                     // money plus tax, and all others using money alone. For example, with Money
@@ -990,13 +990,13 @@ namespace TORMETO.Acc.DataAccess
                     // compares 1000.
                     whereQuery.AppendQueryFormat("((CASE SubJD.TaxCalcMode WHEN {0} THEN (SubJD.Money + SubJD.TaxMoney) ELSE SubJD.Money END) BETWEEN {1} AND {2})", "@InsideMode", "@MoneyFrom", "@MoneyTo");
                     break;
-                case MoneyCalcType.FlatRate:
+                case MoneyCalcType.Auto:
                     whereQuery.AppendQueryFormat("(SubJD.Money BETWEEN {0} AND {1})", "@MoneyFrom", "@MoneyTo");
                     break;
-                case MoneyCalcType.AfterTax:
+                case MoneyCalcType.TaxExcluded:
                     whereQuery.AppendQueryFormat("((SubJD.Money + SubJD.TaxMoney) BETWEEN {0} AND {1})", "@MoneyFrom", "@MoneyTo");
                     break;
-                case MoneyCalcType.AfterTaxAndFlatRate:
+                case MoneyCalcType.Both:
                     // A line matches when either its amount before tax or after tax is in range.
                     whereQuery.AppendQueryFormat("((SubJD.Money BETWEEN {0} AND {1}) OR ((SubJD.Money + SubJD.TaxMoney) BETWEEN {0} AND {1}))", "@MoneyFrom", "@MoneyTo");
                     break;
@@ -1080,7 +1080,7 @@ namespace TORMETO.Acc.DataAccess
         protected virtual WhereQueryBuilder CreateSubQueryWhereQueryBuilder_TotalData(CheckListType type, BEJournalCheckListCondition beCondition, BEComp beComp)
         {
             var subQuery = new WhereQueryBuilder();
-            bool isJournal = type != CheckListType.CheckJournal;
+            bool isJournal = type != CheckListType.JournalCheckList;
             // Grouping by header lets HAVING test totals and account mixes across all of an
             // entry's lines. Every HAVING part below must add text after this trailing "HAVING ".
             subQuery.AppendQuery("SELECT SubJD.HeaderId FROM " + GetJournalDataTable(isJournal) + " AS SubJD GROUP BY SubJD.HeaderId HAVING ");
@@ -1091,8 +1091,8 @@ namespace TORMETO.Acc.DataAccess
             // @DrMode and @CrMode are added after the HAVING text is built, so the
             // Parameters.Any() checks in the Only*Kmk methods see only earlier condition
             // parameters, not these two.
-            subQuery.Parameters.Add(DatabaseFactory.CreateParameter("@DrMode", DrCrMode.Debit));
-            subQuery.Parameters.Add(DatabaseFactory.CreateParameter("@CrMode", DrCrMode.Credit));
+            subQuery.Parameters.Add(DatabaseFactory.CreateParameter("@DrMode", DrCrMode.Dr));
+            subQuery.Parameters.Add(DatabaseFactory.CreateParameter("@CrMode", DrCrMode.Cr));
 
             return subQuery;
         }
@@ -1106,7 +1106,7 @@ namespace TORMETO.Acc.DataAccess
             // If neither the total-amount filter nor an Only*Kmk condition applies, the HAVING
             // clause is left empty and the SQL is invalid. IsTotalData is expected to be set only
             // when one of them applies.
-            if (beCondition.MoneyCalcTarget != MoneyCalcTarget.WholeData)
+            if (beCondition.MoneyCalcTarget != MoneyCalcTarget.Total)
             {
                 return;
             }
@@ -1115,7 +1115,7 @@ namespace TORMETO.Acc.DataAccess
             whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@MoneyTo", beCondition.MoneyTo));
 
             whereQuery.AppendQuery("(");
-            if (beCondition.MoneyCalcType == MoneyCalcType.AfterTaxAndFlatRate)
+            if (beCondition.MoneyCalcType == MoneyCalcType.Both)
             {
                 // Debit and credit totals are tested separately, and the header matches when
                 // either side's total is in range. In this mode each side is tested before and
@@ -1128,7 +1128,7 @@ namespace TORMETO.Acc.DataAccess
                 whereQuery.AppendQuery(" OR ");
                 whereQuery.AppendQueryFormat("(SUM(CASE WHEN SubJD.DrCrMode = {0} THEN SubJD.Money + SubJD.TaxMoney ELSE 0 END) BETWEEN {1} AND {2})", crModeParam, "@MoneyFrom", "@MoneyTo");
             }
-            else if (beCondition.MoneyCalcType == MoneyCalcType.TaxInside)
+            else if (beCondition.MoneyCalcType == MoneyCalcType.TaxIncluded)
             {
                 whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@InsideMode", TaxCalcMode.Inside));
                 // DrCrMode <> side contributes 0, so each SUM totals only one side, with tax added
@@ -1142,10 +1142,10 @@ namespace TORMETO.Acc.DataAccess
                 String field;
                 switch (beCondition.MoneyCalcType)
                 {
-                    case MoneyCalcType.FlatRate:
+                    case MoneyCalcType.Auto:
                         field = "SubJD.Money";
                         break;
-                    case MoneyCalcType.AfterTax:
+                    case MoneyCalcType.TaxExcluded:
                         field = "SubJD.Money + SubJD.TaxMoney";
                         break;
                     default:
@@ -1164,7 +1164,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         protected virtual void AppendHavingPhrase_OnlyDrKmk(WhereQueryBuilder whereQuery, BEJournalCheckListCondition beCondition, string drModeParam)
         {
-            if (beCondition.DrKmkAggregationType != AggregationType.Master || beCondition.DrKmkIdList.Count == 0)
+            if (beCondition.DrKmkAggregationType != AggregationType.Include || beCondition.DrKmkIdList.Count == 0)
             {
                 return;
             }
@@ -1222,7 +1222,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         protected virtual void AppendHavingPhrase_OnlyCrKmk(WhereQueryBuilder whereQuery, BEJournalCheckListCondition beCondition, string crModeParam)
         {
-            if (beCondition.CrKmkAggregationType != AggregationType.Master || beCondition.CrKmkIdList.Count == 0)
+            if (beCondition.CrKmkAggregationType != AggregationType.Include || beCondition.CrKmkIdList.Count == 0)
             {
                 return;
             }
@@ -1326,11 +1326,11 @@ namespace TORMETO.Acc.DataAccess
                 switch (beCondition.BalanceAmountRangeType)
                 {
                     //以上(>=)
-                    case RangeType.Bigger:
+                    case RangeType.Over:
                         relationalOperator = " >=";
                         break;
                     //未満(<)
-                    case RangeType.Smaller:
+                    case RangeType.Under:
                         relationalOperator = " <";
                         break;
                     default:
@@ -1357,7 +1357,7 @@ namespace TORMETO.Acc.DataAccess
         /// </summary>
         protected virtual void AppendWherePhrase_InputTaxKmk(WhereQueryBuilder whereQuery, BEJournalCheckListCondition beCondition, BEComp beComp)
         {
-            if (beCondition.CheckJournalType != CheckJournalType.InputTax)
+            if (beCondition.CheckJournalType != CheckJournalType.InputTaxKmk)
             {
                 return;
             }
@@ -1369,13 +1369,13 @@ namespace TORMETO.Acc.DataAccess
 
             switch (beComp.ProductType)
             {
-                case NpcProductType.CkCareAccounting:
+                case NpcProductType.Koeki62:
                     whereQuery.AppendQueryFormat(queryFormat, 118800.ToString(), 133500.ToString());
                     break;
-                case NpcProductType.CkSocialAccounting:
+                case NpcProductType.Syafuku23:
                     whereQuery.AppendQueryFormat(queryFormat, 118800.ToString(), 133500.ToString());
                     break;
-                case NpcProductType.CkAccounting:
+                case NpcProductType.Koeki20:
                     whereQuery.AppendQueryFormat(queryFormat, 119100.ToString(), 132500.ToString());
                     break;
                 default:
@@ -1435,7 +1435,7 @@ namespace TORMETO.Acc.DataAccess
             // The allocation join applies only to the Unapproved and Approved lists. The same flag
             // must be passed to CreateFromReader so that the column reads stay aligned.
             var joinAllocate = type == CheckListType.Unapproved || type == CheckListType.Approved;
-            var isJournal = type != CheckListType.CheckJournal;
+            var isJournal = type != CheckListType.JournalCheckList;
             sb.Append(CreateSelectPartQuery(isJournal, joinAllocate, false)); //SELECT部
             AppendWherePhrase(type, whereQuery, beCondition, beComp);                      //WHERE部
             sb.Append(CreateOrderPartQuery(beCondition.SortOrderType, beComp.JournalNumberMode)); //ORDER BY部
@@ -1465,7 +1465,7 @@ namespace TORMETO.Acc.DataAccess
             var whereQuery = new WhereQueryBuilder(sb);
 
             var joinAllocate = type == CheckListType.Approved || type == CheckListType.Unapproved;
-            var isJournal = type != CheckListType.CheckJournal;
+            var isJournal = type != CheckListType.JournalCheckList;
             // Master columns are selected, so one row comes back per line pair. Rows are collapsed
             // per header as they are read.
             sb.Append(CreateSelectPartQuery(isJournal, joinAllocate, true)); //SELECT部
@@ -1621,7 +1621,7 @@ namespace TORMETO.Acc.DataAccess
             condition.DisableEachData();
             var whereQuery = new WhereQueryBuilder();
 
-            bool isJournal = type != CheckListType.CheckJournal;
+            bool isJournal = type != CheckListType.JournalCheckList;
             whereQuery.AppendQuery("SELECT JD.HeaderId, JD.MgrId, JD.DrCrMode, JD.KmkId, JD.HojoId, JD.ShoId, JD.BuId");
             // The last column is 1 when the account's attribute link number is between 100000 and
             // 199999. It is read into the final bool argument.
@@ -1653,14 +1653,14 @@ namespace TORMETO.Acc.DataAccess
                 AppendWherePhrase_Rem(type, whereQuery, beCondition);
                 AppendWherePhrase_Label(type, whereQuery, beCondition);
             }
-            if (beCondition.UsedDetails && beCondition.MoneyCalcTarget == MoneyCalcTarget.EachLine)
+            if (beCondition.UsedDetails && beCondition.MoneyCalcTarget == MoneyCalcTarget.Each)
             {
                 whereQuery.AppendQuery(" AND ");
                 whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@MoneyFrom", beCondition.MoneyFrom));
                 whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@MoneyTo", beCondition.MoneyTo));
                 switch (beCondition.MoneyCalcType)
                 {
-                    case MoneyCalcType.TaxInside:
+                    case MoneyCalcType.TaxIncluded:
                         {
                             var insideModeParam = DatabaseFactory.CreateParameter("@InsideMode", TaxCalcMode.Inside);
                             // @InsideMode may already exist from the header subquery parameters,
@@ -1672,13 +1672,13 @@ namespace TORMETO.Acc.DataAccess
                             whereQuery.AppendQueryFormat("((CASE JD.TaxCalcMode WHEN {0} THEN (JD.Money + JD.TaxMoney) ELSE JD.Money END) BETWEEN {1} AND {2})", insideModeParam.ParameterName, "@MoneyFrom", "@MoneyTo");
                         }
                         break;
-                    case MoneyCalcType.FlatRate:
+                    case MoneyCalcType.Auto:
                         whereQuery.AppendQueryFormat("(JD.Money BETWEEN {0} AND {1})", "@MoneyFrom", "@MoneyTo");
                         break;
-                    case MoneyCalcType.AfterTax:
+                    case MoneyCalcType.TaxExcluded:
                         whereQuery.AppendQueryFormat("((JD.Money + JD.TaxMoney) BETWEEN {0} AND {1})", "@MoneyFrom", "@MoneyTo");
                         break;
-                    case MoneyCalcType.AfterTaxAndFlatRate:
+                    case MoneyCalcType.Both:
                         whereQuery.AppendQueryFormat("((JD.Money BETWEEN {0} AND {1}) OR ((JD.Money + JD.TaxMoney) BETWEEN {0} AND {1}))", "@MoneyFrom", "@MoneyTo");
                         break;
                     default:

@@ -613,14 +613,14 @@ namespace TORMETO.Acc.DataAccess
             // SubAccount and NumericSection both check the sub-account columns.
             switch (type)
             {
-                case EntryItemType.Account:
+                case EntryItemType.Kmk:
                     query.Append("WHERE (DrKmkId = @DrKmkId) OR (CrKmkId = @CrKmkId)");
                     break;
-                case EntryItemType.SubAccount:
-                case EntryItemType.NumericSection:
+                case EntryItemType.Hojo:
+                case EntryItemType.Cyu:
                     query.Append("WHERE (DrHojoId = @DrKmkId) OR (CrHojoId = @CrKmkId)");
                     break;
-                case EntryItemType.Section:
+                case EntryItemType.Bu:
                     query.Append("WHERE (DrShoId = @DrKmkId) OR (CrShoId = @CrKmkId)");
                     break;
                 default:
@@ -657,18 +657,18 @@ namespace TORMETO.Acc.DataAccess
             queryStringBase.AppendFormat("UPDATE {0} SET ", "JournalErrorMessageEntry");
             switch (type)
             {
-                case EntryItemType.Account:
+                case EntryItemType.Kmk:
                     // Clearing an account also clears the sub-account and section on the same
                     // side, because they depend on it.
                     queryStringBase.Append("{0} = NULL, {1} = NULL, {2} = NULL WHERE {0} IN({3});");
                     break;
-                case EntryItemType.NumericSection:
+                case EntryItemType.Cyu:
                     // NumericSection clears the sub-account and section columns on the side that
                     // matched.
                     queryStringBase.Append("{0} = NULL,{1} = NULL WHERE {0} IN({2});");
                     break;
-                case EntryItemType.SubAccount:
-                case EntryItemType.Section:
+                case EntryItemType.Hojo:
+                case EntryItemType.Bu:
                     queryStringBase.Append("{0} = NULL WHERE {0} IN({1});");
                     break;
                 default:
@@ -744,17 +744,17 @@ namespace TORMETO.Acc.DataAccess
             queryStringBase.AppendFormat("SELECT JournalErrorMessageId FROM {0} ", "JournalErrorMessageEntry");
             switch (type)
             {
-                case EntryItemType.Account:
+                case EntryItemType.Kmk:
                     // The IN list goes in twice through {0}, so the same parameters match both the
                     // debit and the credit columns.
                     queryStringBase.Append("WHERE DrKmkId IN({0}) OR CrKmkId IN({0}));");
                     break;
-                case EntryItemType.NumericSection:
-                case EntryItemType.SubAccount:
+                case EntryItemType.Cyu:
+                case EntryItemType.Hojo:
                     // NumericSection and SubAccount both match on the sub-account columns.
                     queryStringBase.Append("WHERE DrHojoId IN({0}) OR CrHojoId IN({0}));");
                     break;
-                case EntryItemType.Section:
+                case EntryItemType.Bu:
                     queryStringBase.Append("WHERE DrShoId IN({0}) OR CrShoId IN({0}));");
                     break;
             }
@@ -817,7 +817,7 @@ namespace TORMETO.Acc.DataAccess
 
             // For an account, the sub-account and section below it are cleared. For any other
             // type, only the section is cleared. Either way the match is on the account columns.
-            if (type == EntryItemType.Account)
+            if (type == EntryItemType.Kmk)
             {
                 queryStringBase.AppendFormat("UPDATE {0} SET  DrHojoId = NULL, CrHojoId = NULL, DrShoId = NULL, CrShoId = NULL ", "JournalErrorMessageEntry");
                 queryStringBase.Append("WHERE DrKmkId IN({0}) OR CrKmkId IN({0});");
@@ -1057,28 +1057,28 @@ namespace TORMETO.Acc.DataAccess
             // Types not listed here return an empty query.
             switch (type)
             {
-                case EntryItemType.Account:
+                case EntryItemType.Kmk:
                     queryString.AppendFormat(queryStringBase.ToString(),
                         "DrKmkId", "DrHojoId", "DrShoId", inParamString.ToString());
                     queryString.AppendLine();
                     queryString.AppendFormat(queryStringBase.ToString(),
                         "CrKmkId", "CrHojoId", "CrShoId", inParamString.ToString());
                     break;
-                case EntryItemType.SubAccount:
+                case EntryItemType.Hojo:
                     queryString.AppendFormat(queryStringBase.ToString(),
                         "DrHojoId", inParamString.ToString());
                     queryString.AppendLine();
                     queryString.AppendFormat(queryStringBase.ToString(),
                         "CrHojoId", inParamString.ToString());
                     break;
-                case EntryItemType.NumericSection:
+                case EntryItemType.Cyu:
                     queryString.AppendFormat(queryStringBase.ToString(),
                         "DrHojoId", "DrShoId", inParamString.ToString());
                     queryString.AppendLine();
                     queryString.AppendFormat(queryStringBase.ToString(),
                         "CrHojoId", "CrShoId", inParamString.ToString());
                     break;
-                case EntryItemType.Section:
+                case EntryItemType.Bu:
                     queryString.AppendFormat(queryStringBase.ToString(),
                         "DrShoId", inParamString.ToString());
                     queryString.AppendLine();

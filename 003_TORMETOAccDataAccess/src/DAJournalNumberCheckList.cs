@@ -120,11 +120,11 @@ namespace TORMETO.Acc.DataAccess
             {
                 switch (journalNumberMode)
                 {
-                    case JournalNumberMode.MonthlyMgr:
+                    case JournalNumberMode.Monthly:
                     case JournalNumberMode.MonthlyPerson:
                     case JournalNumberMode.SeparateInputerAndManager:
                         return new ConditionQueryCreatorMonthly(beCondition, journalNumberAutoMode);
-                    case JournalNumberMode.ContinuousWithinYearMgr:
+                    case JournalNumberMode.Yearly:
                         return new ConditionQueryCreatorYearly(beCondition, journalNumberAutoMode);
                     default:
                         throw new TormetoDAException("JournalNumberMode の値が不正です。");
@@ -151,12 +151,12 @@ namespace TORMETO.Acc.DataAccess
                 // MgrBu must be non-null for the manager and group filters, because the filter
                 // code reads MgrBu.Id and MgrBu.Type. If MgrBu is null, the filter is skipped and
                 // every slip is included.
-                get { return (m_JournalNumberAutoMode == JournalNumberAutoMode.Manager) && (AccCondition.MgrBu != null); }
+                get { return (m_JournalNumberAutoMode == JournalNumberAutoMode.AccountSegment) && (AccCondition.MgrBu != null); }
             }
 
             protected bool UseBuGroup
             {
-                get { return (m_JournalNumberAutoMode == JournalNumberAutoMode.BuGroup) && (AccCondition.MgrBu != null); }
+                get { return (m_JournalNumberAutoMode == JournalNumberAutoMode.BelongingBase) && (AccCondition.MgrBu != null); }
             }
 
             protected int? BuGroupId
@@ -179,14 +179,14 @@ namespace TORMETO.Acc.DataAccess
             protected bool UseInputUser
             {
                 // An InputUser of 0 means no user was chosen, so no user filter is added.
-                get { return (m_JournalNumberAutoMode == JournalNumberAutoMode.InputUser) && (AccCondition.InputUser != 0); }
+                get { return (m_JournalNumberAutoMode == JournalNumberAutoMode.InputPerson) && (AccCondition.InputUser != 0); }
             }
 
             protected string TargetMgrColumnName
             {
                 // In every mode except Manager, this names InputUserMgrId. The group-less branch
                 // uses it, so there it filters by the entering user's manager.
-                get { return ((m_JournalNumberAutoMode == JournalNumberAutoMode.Manager) ? "MgrId" : "InputUserMgrId"); }
+                get { return ((m_JournalNumberAutoMode == JournalNumberAutoMode.AccountSegment) ? "MgrId" : "InputUserMgrId"); }
             }
             #endregion
 
@@ -202,10 +202,10 @@ namespace TORMETO.Acc.DataAccess
                 // instead of running an unfiltered query.
                 switch (AccCondition.CheckItemType)
                 {
-                    case CheckItemType.NumberCheck:
+                    case CheckItemType.Number:
                         SetNumberQuery(queryString, whereQuery);
                         break;
-                    case CheckItemType.RepetitionCheck:
+                    case CheckItemType.Repetition:
                         SetRepetitionQuery(queryString, whereQuery);
                         break;
                     default:
@@ -220,7 +220,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 // Only posted (Acctual) and provisional (Interim) slips are counted. Every query
                 // in this class restricts State to these two values.
-                whereQuery.AppendCollection("JH1.State", new List<JournalState> { JournalState.Acctual, JournalState.Interim });
+                whereQuery.AppendCollection("JH1.State", new List<JournalState> { JournalState.Registered, JournalState.Temporary });
                 if (UseMgr)
                 {
                     whereQuery.Append("JH1." + TargetMgrColumnName, TableGateway.ToDBInt(AccCondition.MgrBu.Id));
@@ -274,7 +274,7 @@ namespace TORMETO.Acc.DataAccess
                 // before the GROUP BY. The outer filters further down are appended after the ON
                 // clause, so the WhereQueryBuilder must restart with WHERE there. The order of
                 // appends decides which clause each filter lands in.
-                whereQuery.AppendCollection("JournalHeader.State", new List<JournalState> { JournalState.Acctual, JournalState.Interim });
+                whereQuery.AppendCollection("JournalHeader.State", new List<JournalState> { JournalState.Registered, JournalState.Temporary });
                 whereQuery.AppendQuery("AND Date BETWEEN FromDate AND ToDate ");
                 if (UseMgr)
                 {
@@ -322,7 +322,7 @@ namespace TORMETO.Acc.DataAccess
                 // The same filters are repeated on JH1. The join matches only on month and number,
                 // so without them slips from other managers, groups or users that share a repeated
                 // number would show up.
-                whereQuery.AppendCollection("JH1.State", new List<JournalState> { JournalState.Acctual, JournalState.Interim });
+                whereQuery.AppendCollection("JH1.State", new List<JournalState> { JournalState.Registered, JournalState.Temporary });
                 if (UseMgr)
                 {
                     whereQuery.Append("JH1." + TargetMgrColumnName, TableGateway.ToDBInt(AccCondition.MgrBu.Id));
@@ -360,7 +360,7 @@ namespace TORMETO.Acc.DataAccess
                 // Yearly mode groups on Number alone with no date limit, so a repeat is any number
                 // used twice among the posted and provisional slips that pass the filters.
                 queryString.Append("INNER JOIN ( SELECT Number FROM JournalHeader");
-                whereQuery.AppendCollection("JournalHeader.State", new List<JournalState> { JournalState.Acctual, JournalState.Interim });
+                whereQuery.AppendCollection("JournalHeader.State", new List<JournalState> { JournalState.Registered, JournalState.Temporary });
                 if (UseMgr)
                 {
                     whereQuery.Append("JournalHeader." + TargetMgrColumnName, TableGateway.ToDBInt(AccCondition.MgrBu.Id));
@@ -407,7 +407,7 @@ namespace TORMETO.Acc.DataAccess
                 // result to the same manager, group or user.
                 queryString.Append("ON (JH1.Number = JH2.Number) ");
 
-                whereQuery.AppendCollection("JH1.State", new List<JournalState> { JournalState.Acctual, JournalState.Interim });
+                whereQuery.AppendCollection("JH1.State", new List<JournalState> { JournalState.Registered, JournalState.Temporary });
 
                 if (UseMgr)
                 {

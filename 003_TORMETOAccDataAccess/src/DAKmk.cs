@@ -80,7 +80,7 @@ namespace TORMETO.Acc.DataAccess
             queryString.Append("KA.ProductType = @ProductType AND KA.LinkNumber = K.KmkAttributeLinkNumber AND KA.Pattern = @Pattern");
             // A null condition falls back to Accounting and pattern 0. SelectJoinKmk uses the same
             // defaults, so count and list agree.
-            whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@ProductType", DbType.Int16, beCondition != null ? beCondition.ProductType : NpcProductType.Accounting));
+            whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@ProductType", DbType.Int16, beCondition != null ? beCondition.ProductType : NpcProductType.Unclear));
             whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@Pattern", DbType.Int32, beCondition != null ? beCondition.Pattern : 0));
 
             // 補助科目件数の結合
@@ -140,7 +140,7 @@ namespace TORMETO.Acc.DataAccess
                 gateway.DatabaseReader = new LocalDatabase();
             }
 
-            AppendJoinKmkQuery(beCondition != null ? beCondition.ProductType : NpcProductType.Accounting,
+            AppendJoinKmkQuery(beCondition != null ? beCondition.ProductType : NpcProductType.Unclear,
                         beCondition != null ? beCondition.Pattern : 0,
                         withUpdlock, gateway, queryString, whereQuery.Parameters);
 

@@ -577,7 +577,7 @@ namespace TORMETO.Acc.DataAccess
             List<string> orderByList = new List<string>();
             // Name is the default sort only when no OrderBy is set. Any other OrderBy value leaves
             // orderByList empty, so the query gets no ORDER BY clause at all.
-            if (beCondition == null || beCondition.OrderBy == BEKmkExpandPatternCondition.OrderByType.Empty)
+            if (beCondition == null || beCondition.OrderBy == BEKmkExpandPatternCondition.OrderByType.Name)
             {
                 orderByList.AddRange(new string[] { KmkExpandPatternGateway.Name });
             }

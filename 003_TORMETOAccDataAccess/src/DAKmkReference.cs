@@ -675,13 +675,13 @@ namespace TORMETO.Acc.DataAccess
             queryString.Append(" SET");
             switch (kmkConnectionItemType)
             {
-                case KmkConnectionItemType.SectionConnection:
+                case KmkConnectionItemType.ConnectionKmk:
                     queryString.Append(" ConnectionKmkId = @ConnectionKmkId");
                     queryString.Append(",ConnectionHojoId = @ConnectionHojoId");
                     queryOption.Parameters.Add(DatabaseFactory.CreateParameter("@ConnectionKmkId", DbType.Int32, TableGateway.ToDBInt(beUpdate.ConnectionKmkId)));
                     queryOption.Parameters.Add(DatabaseFactory.CreateParameter("@ConnectionHojoId", DbType.Int32, TableGateway.ToDBInt(beUpdate.ConnectionHojoId)));
                     break;
-                case KmkConnectionItemType.ShikinFund:
+                case KmkConnectionItemType.ShikinKmk:
                     queryString.Append(" DrShikinKmkId = @DrShikinKmkId");
                     queryString.Append(",DrShikinCyuId = @DrShikinCyuId");
                     queryString.Append(",DrShikinShoId = @DrShikinShoId");
@@ -695,7 +695,7 @@ namespace TORMETO.Acc.DataAccess
                     queryOption.Parameters.Add(DatabaseFactory.CreateParameter("@CrShikinCyuId", DbType.Int32, TableGateway.ToDBInt(beUpdate.CrShikinCyuId)));
                     queryOption.Parameters.Add(DatabaseFactory.CreateParameter("@CrShikinShoId", DbType.Int32, TableGateway.ToDBInt(beUpdate.CrShikinShoId)));
                     break;
-                case KmkConnectionItemType.CashFlow:
+                case KmkConnectionItemType.CfDirectKmk:
                     queryString.Append(" DrCfDirectKmkId = @DrCfDirectKmkId");
                     queryString.Append(",DrCfDirectCyuId = @DrCfDirectCyuId");
                     queryString.Append(",DrCfDirectShoId = @DrCfDirectShoId");
@@ -731,7 +731,7 @@ namespace TORMETO.Acc.DataAccess
                     queryString.Append(" ShomiId = @ShomiId");
                     queryOption.Parameters.Add(DatabaseFactory.CreateParameter("@ShomiId", DbType.Int32, TableGateway.ToDBInt(beUpdate.ShomiId)));
                     break;
-                case KmkConnectionItemType.Ikkatsu:
+                case KmkConnectionItemType.Kikin:
                     queryString.Append(" KikinId = @KikinId");
                     queryString.Append(",SubKikinId = @SubKikinId");
                     queryOption.Parameters.Add(DatabaseFactory.CreateParameter("@KikinId", DbType.Int32, TableGateway.ToDBInt(beUpdate.KikinId)));
@@ -755,10 +755,10 @@ namespace TORMETO.Acc.DataAccess
             {
                 // Only the ShikinFund and CashFlow groups have a matching mode on the Kmk.
                 // SectionConnection, Shomi and Ikkatsu update this table alone.
-                if (kmkConnectionItemType == KmkConnectionItemType.ShikinFund || kmkConnectionItemType == KmkConnectionItemType.CashFlow)
+                if (kmkConnectionItemType == KmkConnectionItemType.ShikinKmk || kmkConnectionItemType == KmkConnectionItemType.CfDirectKmk)
                 {
                     // 更新で、BEKmk.KmkIdにIDがセットされている時には、科目内の資金管理区分も更新する
-                    if (kmkConnectionItemType == KmkConnectionItemType.ShikinFund)
+                    if (kmkConnectionItemType == KmkConnectionItemType.ShikinKmk)
                     {
                         // 科目の資金管理区分を更新する
                         var kmkGateway = new DAKmk();
@@ -766,7 +766,7 @@ namespace TORMETO.Acc.DataAccess
                         // transaction, so a failure here also fails this call.
                         kmkGateway.ChangeShikinFundMode(beUpdate.KmkId, beUpdate.ShikinFundMode);
                     }
-                    else if (kmkConnectionItemType == KmkConnectionItemType.CashFlow)
+                    else if (kmkConnectionItemType == KmkConnectionItemType.CfDirectKmk)
                     {
                         // 科目の資金管理区分を更新する
                         var kmkGateway = new DAKmk();
@@ -798,7 +798,7 @@ namespace TORMETO.Acc.DataAccess
             queryString.Append(" SET");
             switch (kmkConnectionItemType)
             {
-                case KmkConnectionItemType.SectionConnection:
+                case KmkConnectionItemType.ConnectionKmk:
                     queryString.Append(" ConnectionKmkId = @ConnectionKmkId");
                     queryString.Append(",ConnectionHojoId = @ConnectionHojoId");
                     // Every value in this method is 0, which clears the link for the chosen group
@@ -806,7 +806,7 @@ namespace TORMETO.Acc.DataAccess
                     queryOption.Parameters.Add(DatabaseFactory.CreateParameter("@ConnectionKmkId", DbType.Int32, TableGateway.ToDBInt(0)));
                     queryOption.Parameters.Add(DatabaseFactory.CreateParameter("@ConnectionHojoId", DbType.Int32, TableGateway.ToDBInt(0)));
                     break;
-                case KmkConnectionItemType.ShikinFund:
+                case KmkConnectionItemType.ShikinKmk:
                     queryString.Append(" DrShikinKmkId = @DrShikinKmkId");
                     queryString.Append(",DrShikinCyuId = @DrShikinCyuId");
                     queryString.Append(",DrShikinShoId = @DrShikinShoId");
@@ -820,7 +820,7 @@ namespace TORMETO.Acc.DataAccess
                     queryOption.Parameters.Add(DatabaseFactory.CreateParameter("@CrShikinCyuId", DbType.Int32, TableGateway.ToDBInt(0)));
                     queryOption.Parameters.Add(DatabaseFactory.CreateParameter("@CrShikinShoId", DbType.Int32, TableGateway.ToDBInt(0)));
                     break;
-                case KmkConnectionItemType.CashFlow:
+                case KmkConnectionItemType.CfDirectKmk:
                     queryString.Append(" DrCfDirectKmkId = @DrCfDirectKmkId");
                     queryString.Append(",DrCfDirectCyuId = @DrCfDirectCyuId");
                     queryString.Append(",DrCfDirectShoId = @DrCfDirectShoId");
@@ -856,7 +856,7 @@ namespace TORMETO.Acc.DataAccess
                     queryString.Append(" ShomiId = @ShomiId");
                     queryOption.Parameters.Add(DatabaseFactory.CreateParameter("@ShomiId", DbType.Int32, TableGateway.ToDBInt(0)));
                     break;
-                case KmkConnectionItemType.Ikkatsu:
+                case KmkConnectionItemType.Kikin:
                     queryString.Append(" KikinId = @KikinId");
                     queryString.Append(",SubKikinId = @SubKikinId");
                     queryOption.Parameters.Add(DatabaseFactory.CreateParameter("@KikinId", DbType.Int32, TableGateway.ToDBInt(0)));

@@ -90,7 +90,7 @@ namespace TORMETO.Acc.DataAccess
 
             // With no condition the results are sorted by Id ascending; any other OrderBy value
             // leaves out both ORDER BY and the direction.
-            if (((beCondition != null) ? beCondition.OrderBy : BELabelCondition.OrderByType.OToID) == BELabelCondition.OrderByType.OToID)
+            if (((beCondition != null) ? beCondition.OrderBy : BELabelCondition.OrderByType.Id) == BELabelCondition.OrderByType.Id)
             {
                 orderPhrase.Append(" ORDER BY Id");
             }

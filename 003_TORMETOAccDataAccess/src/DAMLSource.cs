@@ -37,7 +37,7 @@ namespace TORMETO.Acc.DataAccess
             if (accessTokenResult.Status == BusinessStatus.SystemError)
                 throw new TormetoDAException();
 
-            var accountResult = accessor.GetAccount(accessTokenResult.Target, MLIndustryType.bank);
+            var accountResult = accessor.GetAccount(accessTokenResult.Target, MLIndustryType.Bank);
             if (accountResult.Status == BusinessStatus.SystemError)
                 throw new TormetoDAException();
 
@@ -116,7 +116,7 @@ namespace TORMETO.Acc.DataAccess
             if (accessTokenResult.Status == BusinessStatus.SystemError)
                 throw new TormetoDAException();
 
-            var accountResult = accessor.GetAccount(accessTokenResult.Target, MLIndustryType.card);
+            var accountResult = accessor.GetAccount(accessTokenResult.Target, MLIndustryType.Card);
             if (accountResult.Status == BusinessStatus.SystemError)
                 throw new TormetoDAException();
 

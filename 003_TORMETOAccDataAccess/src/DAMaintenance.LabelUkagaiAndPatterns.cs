@@ -88,7 +88,7 @@ namespace TORMETO.Acc.DataAccess
         public virtual void BatchEraseStamp(BEMaintenanceJournalCondition beCondition)
         {
             var subQuerySelectId = CreateSubQuery_SelectHeaderId(beCondition, "JournalData", "JournalHeader");
-            subQuerySelectId.Append(WhereQueryOperator.NotEqual, string.Format("{0}.Stamp", "JournalData"), StampMode.NoStamp, null);
+            subQuerySelectId.Append(WhereQueryOperator.NotEqual, string.Format("{0}.Stamp", "JournalData"), StampMode.None, null);
 
             // Headers must be stamped before the stamps are erased. The subquery keeps only rows
             // whose Stamp is not NoStamp, so after the erase it would match nothing and no header
@@ -110,7 +110,7 @@ namespace TORMETO.Acc.DataAccess
         private static UpdateCommandBuilder CreateUpdateStampQuery(BEMaintenanceJournalCondition beCondition)
         {
             UpdateCommandBuilder updateCommand = new UpdateCommandBuilder("JournalData");
-            updateCommand.Append("Stamp", StampMode.NoStamp);
+            updateCommand.Append("Stamp", StampMode.None);
             updateCommand.Append("UpdateTime", DateTime.Now);
 
             WhereQueryBuilder where = new WhereQueryBuilder(updateCommand.Buffer, updateCommand.Parameters);
@@ -124,7 +124,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 where.AppendCollection("Stamp", beCondition.StampList.Select(x => (short)x));
             }
-            where.Parameters.Add(DatabaseFactory.CreateParameter("@Stamp2", DbType.Int16, (short)StampMode.NoStamp));
+            where.Parameters.Add(DatabaseFactory.CreateParameter("@Stamp2", DbType.Int16, (short)StampMode.None));
 
             // The subquery parameters are added last and must not share a name with Stamp,
             // UpdateTime or @Stamp2.
@@ -182,7 +182,7 @@ namespace TORMETO.Acc.DataAccess
         {
             // The header table follows JournalType. Any type other than NormalJournal reads the
             // cash-flow adjusted header table.
-            string tableName = beCondition.JournalType == JournalType.NormalJournal ? "JournalHeader" : "CashFlowAdjustedJournalHeader";
+            string tableName = beCondition.JournalType == JournalType.Normal ? "JournalHeader" : "CashFlowAdjustedJournalHeader";
 
             StringBuilder queryBuffer = new StringBuilder();
 
@@ -511,7 +511,7 @@ namespace TORMETO.Acc.DataAccess
             whereQuery.AppendRange("InputDateTime", new BERangeCondition<DateTime>((DateTime)beCondition.InputDateFrom, (DateTime)beCondition.InputDateTo.AddDays(1)));
             whereQuery.AppendRange("Number", new BERangeCondition<int>(beCondition.JournalNumFrom, beCondition.JournalNumTo));
 
-            if (beCondition.JournalType == JournalType.NormalJournal)
+            if (beCondition.JournalType == JournalType.Normal)
             {
                 whereQuery.AppendCollection("JournalClass", beCondition.JournalClassList);
                 if (beCondition.InputProgramClass != InputProgramClass.None) whereQuery.Append("InputProgramClass", beCondition.InputProgramClass, true);
@@ -521,15 +521,15 @@ namespace TORMETO.Acc.DataAccess
                     // matched against InputModuleName with a length of 64.
                     if (beCondition.InputModule == "会計")
                     {
-                        whereQuery.Append("InputMode", JournalInputMode.Accounting, true);
+                        whereQuery.Append("InputMode", JournalInputMode.Manual, true);
                     }
                     else if (beCondition.InputModule == "汎用受入")
                     {
-                        whereQuery.Append("InputMode", JournalInputMode.Ukeire, true);
+                        whereQuery.Append("InputMode", JournalInputMode.TextFile, true);
                     }
                     else if (beCondition.InputModule == "伺書転送")
                     {
-                        whereQuery.Append("InputMode", JournalInputMode.ASIWafu, true);
+                        whereQuery.Append("InputMode", JournalInputMode.Ukagai, true);
                     }
                     else
                     {
@@ -556,7 +556,7 @@ namespace TORMETO.Acc.DataAccess
             whereQuery.AppendRange(tableName + ".InputDateTime", new BERangeCondition<DateTime>((DateTime)beCondition.InputDateFrom, (DateTime)beCondition.InputDateTo.AddDays(1)));
             whereQuery.AppendRange(tableName + ".Number", new BERangeCondition<int>(beCondition.JournalNumFrom, beCondition.JournalNumTo));
 
-            if (beCondition.JournalType == JournalType.NormalJournal)
+            if (beCondition.JournalType == JournalType.Normal)
             {
                 whereQuery.AppendCollection(tableName + ".JournalClass", beCondition.JournalClassList);
                 if (beCondition.InputProgramClass != InputProgramClass.None) whereQuery.Append(tableName + ".InputProgramClass", beCondition.InputProgramClass, true);
@@ -587,17 +587,17 @@ namespace TORMETO.Acc.DataAccess
         {
             if (beCondition.InputModule == "会計")
             {
-                whereQuery.Append(tableName + ".InputMode", JournalInputMode.Accounting, true);
+                whereQuery.Append(tableName + ".InputMode", JournalInputMode.Manual, true);
                 return;
             }
             if (beCondition.InputModule == "汎用受入")
             {
-                whereQuery.Append(tableName + ".InputMode", JournalInputMode.Ukeire, true);
+                whereQuery.Append(tableName + ".InputMode", JournalInputMode.TextFile, true);
                 return;
             }
             if (beCondition.InputModule == "伺書転送")
             {
-                whereQuery.Append(tableName + ".InputMode", JournalInputMode.ASIWafu, true);
+                whereQuery.Append(tableName + ".InputMode", JournalInputMode.Ukagai, true);
                 return;
             }
 

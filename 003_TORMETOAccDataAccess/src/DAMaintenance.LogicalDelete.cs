@@ -286,7 +286,7 @@ namespace TORMETO.Acc.DataAccess
         {
             // JournalType.None selects the ordinary header table. Any other value selects the
             // cash-flow adjusted header table.
-            var tableName = beCondition.JournalType == JournalType.None ? new JournalHeaderGateway().TableName : CashFlowAdjustedJournalHeaderGateway.TableName;
+            var tableName = beCondition.JournalType == JournalType.Normal ? new JournalHeaderGateway().TableName : CashFlowAdjustedJournalHeaderGateway.TableName;
             whereQuerySelectId.AppendQueryFormat("SELECT Id FROM {0} ", tableName);
             AppendWhereQueryPhysicalDeleteJournal(whereQuerySelectId, beCondition, journalLockDate, notDeleteHistoryDate);
         }

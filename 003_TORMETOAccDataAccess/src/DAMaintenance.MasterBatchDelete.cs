@@ -386,7 +386,7 @@ namespace TORMETO.Acc.DataAccess
             subQuery2.AppendFormat("SELECT DISTINCT HojoUnionId FROM {0} ", TableDef.Hojo.TableName);
             // The Normal display mode is written into the SQL as its short value, not as a
             // parameter. This is why ExecuteCommand is called without parameters.
-            subQuery2.AppendFormat("WHERE {0} = {1} ", TableDef.Hojo.BankTransferMode, ((short)BankTransferMode.Normal));
+            subQuery2.AppendFormat("WHERE {0} = {1} ", TableDef.Hojo.BankTransferMode, ((short)BankTransferMode.Unrelated));
 
             subQuery1.AppendFormat("WHERE Id NOT IN ({0}) ", subQuery2);
             deleteQuery.AppendFormat("WHERE HojoUnionId IN ({0}) ", subQuery1);

@@ -201,7 +201,7 @@ namespace TORMETO.Acc.DataAccess
         {
             // Only headers in state Deleted or DeletedView qualify. Active journals are never
             // selected by this condition.
-            whereQuery.AppendCollection<JournalState>(JournalHeaderGateway.State, new List<JournalState>() { JournalState.Deleted, JournalState.DeletedView }, true);
+            whereQuery.AppendCollection<JournalState>(JournalHeaderGateway.State, new List<JournalState>() { JournalState.Deleted, JournalState.TemporaryDeleted }, true);
             // The Date range includes both ends. For example, from 20240401 to 20250331 keeps both
             // boundary days.
             WhereQueryBuilderHelper.Append(whereQuery, WhereQueryOperator.Between, JournalHeaderGateway.Date, IntDate.Empty, new List<IntDate> { fromDate, toDate });           
@@ -270,7 +270,7 @@ namespace TORMETO.Acc.DataAccess
             // Rows must match an Id from the list and also be in a deleted state. An allocation
             // that is still active is kept even if its Id was collected.
             queryBuilder.AppendCollection(JournalAllocationGateway.Id, idList);
-            queryBuilder.AppendCollection(JournalAllocationGateway.State, new List<JournalState>() { JournalState.Deleted, JournalState.DeletedView }, true);
+            queryBuilder.AppendCollection(JournalAllocationGateway.State, new List<JournalState>() { JournalState.Deleted, JournalState.TemporaryDeleted }, true);
             return new Database().ExecuteCommand(sb.ToString(), queryBuilder.Parameters.ToArray());
         }
 

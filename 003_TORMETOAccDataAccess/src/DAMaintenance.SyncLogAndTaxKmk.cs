@@ -591,8 +591,8 @@ namespace TORMETO.Acc.DataAccess
         {
             return new IDbDataParameter[] {
                 DatabaseFactory.CreateParameter(UpdateTimeParameterName, DbType.DateTime, TableGateway.ToDBDateTime(DateTime.Now)),
-                DatabaseFactory.CreateParameter(DateClassFromParameterName, DbType.Int32, BEJournalTool.GetDateClass(fromDate, JournalClass.MonthlyCarryOver)),
-                DatabaseFactory.CreateParameter(DateClassToParameterName, DbType.Int32, BEJournalTool.GetDateClass(toDate, JournalClass.YearlyCarryOverAdjustment)),
+                DatabaseFactory.CreateParameter(DateClassFromParameterName, DbType.Int32, BEJournalTool.GetDateClass(fromDate, JournalClass.Begin)),
+                DatabaseFactory.CreateParameter(DateClassToParameterName, DbType.Int32, BEJournalTool.GetDateClass(toDate, JournalClass.Close3)),
                 DatabaseFactory.CreateParameter(CreateDateFromParameterName, DbType.Int32, fromDate),
                 DatabaseFactory.CreateParameter(CreateDateToParameterName, DbType.Int32, toDate),
                 DatabaseFactory.CreateParameter(TaxPaidAttributeLinkNumberParameterName, DbType.Int32, GetTaxPaidAttributeLinkNumber(productType))
@@ -603,13 +603,13 @@ namespace TORMETO.Acc.DataAccess
         {            
             switch (productType)
             {
-                case NpcProductType.CorpTax:
+                case NpcProductType.Koeki20:
                     return 118800;
 
-                case NpcProductType.IncomeTax:
+                case NpcProductType.Koeki62:
                     return 118800;
 
-                case NpcProductType.ConsumptionTax:
+                case NpcProductType.Syafuku23:
                     return 119100;
 
                 default:

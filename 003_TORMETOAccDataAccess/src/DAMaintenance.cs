@@ -330,7 +330,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 cmdText.Append(", State = @NewState ");
                 subWhereQuery.Parameters.Add(DatabaseFactory.CreateParameter(
-                    "@NewState", DbType.Int16, JournalState.境界ライン内_承認済));
+                    "@NewState", DbType.Int16, JournalState.Registered));
             }
 
             // The header filter runs as an IN subquery, so data rows are updated only for headers
@@ -384,7 +384,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 cmdText.Append(", State = @NewState ");
                 subWhereQuery.Parameters.Add(DatabaseFactory.CreateParameter(
-                    "@NewState", DbType.Int16, JournalState.境界ライン内_承認済));
+                    "@NewState", DbType.Int16, JournalState.Registered));
             }
 
             cmdText.AppendFormat("WHERE {0} IN ({1})", JournalDataTableGateway.ColumnName_HeaderId, subCommandText.ToString());
@@ -432,7 +432,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 commandText.Append("State = @NewState, ");
                 whereQuery.Parameters.Add(DatabaseFactory.CreateParameter(
-                    "@NewState", DbType.Int16, JournalState.境界ライン内_承認済));
+                    "@NewState", DbType.Int16, JournalState.Registered));
             }
 
             // The approver and time columns are chosen per rank by a numeric suffix, so each rank
@@ -486,7 +486,7 @@ namespace TORMETO.Acc.DataAccess
             {
                 commandText.Append("State = @NewState, ");
                 whereQuery.Parameters.Add(DatabaseFactory.CreateParameter(
-                    "@NewState", DbType.Int16, JournalState.境界ライン内_承認済));
+                    "@NewState", DbType.Int16, JournalState.Registered));
             }
 
             commandText.AppendFormat("ApprovalAreaUserId{0} = @NewApprovalAreaUserId, ApprovalDateTime{0} = @NewApprovalDateTime ",
@@ -561,7 +561,7 @@ namespace TORMETO.Acc.DataAccess
         private static bool GetUpdateJournalState(BEApproval beApproval, BEComp beComp)
         {
             // モードが階層進行方式で、承認対象の承認が最大階層以上の場合
-            return (beComp.JournalApprovalMode != JournalApprovalMode.阿万ｼｺﾐモード) ||
+            return (beComp.JournalApprovalMode != JournalApprovalMode.Approval) ||
                    (beApproval.ApprovalRank >= beComp.JournalApprovalRank);
         }
 
@@ -570,7 +570,7 @@ namespace TORMETO.Acc.DataAccess
                 BEComp beComp)
         {
             // 未承認の伝票が対象
-            whereQuery.AppendCollection(JournalHeaderTableGateway.ColumnName_State, new List<JournalState>() { JournalState.境界ライン内_未承認, JournalState.境界ライン内_承認済 }, true);
+            whereQuery.AppendCollection(JournalHeaderTableGateway.ColumnName_State, new List<JournalState>() { JournalState.Temporary, JournalState.Registered }, true);
 
             // 承認する時点で承認担当者が決まっていない伝票が対象
             whereQuery.AppendNull
@@ -616,19 +616,19 @@ namespace TORMETO.Acc.DataAccess
             // being built.
             switch (approvalRank)
             {
-                case ApprovalRank.管理者:
+                case ApprovalRank.Rank1:
                     return 1;
 
-                case ApprovalRank.上級:
+                case ApprovalRank.Rank2:
                     return 2;
 
-                case ApprovalRank.中級:
+                case ApprovalRank.Rank3:
                     return 3;
 
-                case ApprovalRank.初級:
+                case ApprovalRank.Rank4:
                     return 4;
 
-                case ApprovalRank.承認印:
+                case ApprovalRank.Rank5:
                     return 5;
 
                 default:
@@ -675,7 +675,7 @@ namespace TORMETO.Acc.DataAccess
                 // These values are formatted straight into the SQL text. Only enum values and int
                 // arguments are used here, so the text contains digits only.
                 commandText.AppendFormat("{0} = {1}, ",
-                    BudgetHeaderTableGateway.ColumnName_BudgetRegisterState, (int)BudgetRegisterState.予算登録済);
+                    BudgetHeaderTableGateway.ColumnName_BudgetRegisterState, (int)BudgetRegisterState.Registered);
             }
             commandText.AppendFormat("{0} = {1}, ",
                 BudgetHeaderTableGateway.ColumnName_ApprovalRank, (int)approvalRank);
@@ -794,7 +794,7 @@ namespace TORMETO.Acc.DataAccess
 
             // 削除できる状態なのは、未承認状態の取引のみです。
             whereQuery.AppendCollection(CashFlowAdjustedJournalHeaderTableGateway.ColumnName_State,
-                new List<JournalState>(){JournalState.境界ライン内_未承認, JournalState.境界ライン内_承認済}, true);
+                new List<JournalState>(){JournalState.Temporary, JournalState.Registered}, true);
 
             // メンテナンス条件を設定していた場合。
             if(beCondition != null)

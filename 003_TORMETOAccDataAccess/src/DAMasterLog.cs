@@ -332,7 +332,7 @@ namespace TORMETO.Acc.DataAccess
             List<string> orderbyNameList = new List<string>();
 
             // OrderBy句を作成
-            if (beCondition == null || beCondition.OrderBy == BEMasterLogCondition.OrderByType.NONE)
+            if (beCondition == null || beCondition.OrderBy == BEMasterLogCondition.OrderByType.UpdateTimeCode)
             {
                 // ソートの指定がない場合に使う規定の並び順
                 orderbyNameList.AddRange(new string[] { 

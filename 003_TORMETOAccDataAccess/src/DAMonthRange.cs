@@ -155,7 +155,7 @@ namespace TORMETO.Acc.DataAccess
             List<String> orderbyColumns = new List<string>();
             // With no condition the default Cache ordering is used, so rows are sorted by
             // OrderNumber ascending.
-            if ((beCondition != null ? beCondition.OrderBy : BEMonthRangeCondition.OrderByType.Cache) == BEMonthRangeCondition.OrderByType.Cache)
+            if ((beCondition != null ? beCondition.OrderBy : BEMonthRangeCondition.OrderByType.OrderNumber) == BEMonthRangeCondition.OrderByType.OrderNumber)
                 orderbyColumns.Add("OrderNumber");
 
             if (orderbyColumns.Count > 0)

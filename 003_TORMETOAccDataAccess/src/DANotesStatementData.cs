@@ -74,7 +74,7 @@ namespace TORMETO.Acc.DataAccess
             var orderByClause = new List<string>();
             // A null condition falls back to sheet, line-type, line and column order. Any other
             // OrderBy value leaves the list empty, and the statement then has no ORDER BY.
-            if (beCondition is null || beCondition.OrderBy == BENotesStatementCondition.OrderByType.PaperDivLineColumn)
+            if (beCondition is null || beCondition.OrderBy == BENotesStatementCondition.OrderByType.PaperDivType)
             {
                 // 用紙区分、行種別、行番、列番はBEに無いため、ここで追加
                 orderByClause.AddRange(new string[] { BENotesStatementData.CN_PAPER_DIV_TYPE, BENotesStatementData.CN_LINE_TYPE, BENotesStatementData.CN_LINE_NUMBER, BENotesStatementData.CN_COLUMN_NUMBER });
@@ -371,13 +371,13 @@ namespace TORMETO.Acc.DataAccess
         {
             switch (entryItemType)
             {
-                case EntryItemType.ManagementNo:
+                case EntryItemType.Mgr:
                     return BENotesStatementData.CN_MGR_ID;
 
-                case EntryItemType.BuGroupNo:
+                case EntryItemType.BuGroup:
                     return BENotesStatementData.CN_BU_GROUP_ID;
 
-                case EntryItemType.BuNo:
+                case EntryItemType.Bu:
                     return BENotesStatementData.CN_BU_ID;
 
                 default:

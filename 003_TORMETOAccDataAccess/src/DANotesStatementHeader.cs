@@ -108,7 +108,7 @@ namespace TORMETO.Acc.DataAccess
             whereQuery.AppendString(WhereQueryOperator.Collection, "ProgramId", null, beCondition.ProgramIdList, 4);
             // With no type or no ids, only the ProgramId filter applies, so every header of the
             // listed programs matches.
-            if (beCondition.MgrOrderType == MgrOrderType.None || beCondition.IdList == null || beCondition.IdList.Count == 0) 
+            if (beCondition.MgrOrderType == MgrOrderType.All || beCondition.IdList == null || beCondition.IdList.Count == 0) 
             {
                 return; 
             }
@@ -116,11 +116,11 @@ namespace TORMETO.Acc.DataAccess
             string columnName;
             switch (beCondition.MgrOrderType)
             {
-                case MgrOrderType.MgrId:
+                case MgrOrderType.Mgr:
                     columnName = "MgrId";
                     break;
 
-                case MgrOrderType.MgrGroupId:
+                case MgrOrderType.MgrGroup:
                     columnName = "MgrGroupId";
                     break;
 
@@ -537,16 +537,16 @@ namespace TORMETO.Acc.DataAccess
         {
             switch (entryItemType)
             {
-                case EntryItemType.MgrId:
+                case EntryItemType.Mgr:
                     return "MgrId";
 
-                case EntryItemType.MgrGroupId:
+                case EntryItemType.MgrGroup:
                     return "MgrGroupId";
 
-                case EntryItemType.BuGroupId:
+                case EntryItemType.BuGroup:
                     return "BuGroupId";
 
-                case EntryItemType.BuId:
+                case EntryItemType.Bu:
                     return "BuId";
 
                 default:

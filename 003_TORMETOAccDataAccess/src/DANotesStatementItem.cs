@@ -284,7 +284,7 @@ namespace TORMETO.Acc.DataAccess
 				// as Int16 to match GetInt16 in CreateFromReader.
 				itemData.Add(
 					new BatchCommandData<BENotesStatementItem>(BENotesStatementItem.KIND_FIELD,
-					DbType.Int16, item => (int)(item.Kind == NotesStatementKind.TotalLine ? NotesStatementKind.TotalLine : NotesStatementKind.NormalLine)));
+					DbType.Int16, item => (int)(item.Kind == NotesStatementKind.TotalLine ? NotesStatementKind.TotalLine : NotesStatementKind.KindKmk)));
 				itemData.Add(
 					new BatchCommandData<BENotesStatementItem>(BENotesStatementItem.ITEM_NUMBER_FIELD,
 					DbType.Int32, item => item.ItemNumber));
@@ -376,7 +376,7 @@ namespace TORMETO.Acc.DataAccess
 					return BENotesStatementItem.KMK_ID_FIELD;
 
 				// Sub and Hojo both map to the same column, so either type deletes by HOJO_ID.
-				case EntryItemType.Sub:				// 補助
+				case EntryItemType.Cyu:				// 補助
 				case EntryItemType.Hojo:
 					return BENotesStatementItem.HOJO_ID_FIELD;
 

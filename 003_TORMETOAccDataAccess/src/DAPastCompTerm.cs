@@ -404,9 +404,9 @@ namespace TORMETO.Acc.DataAccess
             // A null condition falls back to YearBefore ordering. Any OrderBy value other than
             // YEARBEFORE leaves the column list empty, so no ORDER BY is added and row order is
             // whatever the database returns.
-            switch (beCondition == null ? (int)BEPastCompTermCondition.OrderByType.YEARBEFORE : (int)beCondition.OrderBy)
+            switch (beCondition == null ? (int)BEPastCompTermCondition.OrderByType.YearBefore : (int)beCondition.OrderBy)
             {
-                case (int)BEPastCompTermCondition.OrderByType.YEARBEFORE:
+                case (int)BEPastCompTermCondition.OrderByType.YearBefore:
                     orderbyColumns.AddRange(new string[] {
 						"YearBefore",
                     });

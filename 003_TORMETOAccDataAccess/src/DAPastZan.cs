@@ -1331,7 +1331,7 @@ namespace TORMETO.Acc.DataAccess
             string kmkJoingSql = string.Empty;
             bool IsAppendWhereAttribute = false;
 
-            if (beComp.BuManageMode == BuManageMode.BuId)
+            if (beComp.BuManageMode == BuManageMode.AllKmk)
             {
                 kmkJoingSql = string.Format("INNER JOIN Kmk ON PastZan.KmkId = Kmk.Id ");
                 IsAppendWhereAttribute = true;
@@ -1483,7 +1483,7 @@ namespace TORMETO.Acc.DataAccess
             whereQuery.Append("YearBefore", beCondition.YearBefore);
             // The attribute filter needs the Kmk join. The caller therefore passes true only when
             // that join was added to the query.
-            if (IsAppendWhereAttribute && beComp.BuManageMode == BuManageMode.BuId)
+            if (IsAppendWhereAttribute && beComp.BuManageMode == BuManageMode.AllKmk)
             {
                 if (beCondition.MgrBuCondition.Type == MgrBuConditionType.Mgr)
                 {
@@ -1609,7 +1609,7 @@ namespace TORMETO.Acc.DataAccess
                 queryString.AppendFormat("DELETE FROM {0} WHERE HojoId IS NULL", gateway.TableName);
             }
 
-            if (beComp.BuManageMode == BuManageMode.BuId)
+            if (beComp.BuManageMode == BuManageMode.AllKmk)
             {
                 if (beCondition.MgrBuCondition.Type == MgrBuConditionType.Mgr)
                 {
@@ -1635,7 +1635,7 @@ namespace TORMETO.Acc.DataAccess
                                                     ACCConstants.DBINFO_HOJO_TABLENAME,
                                                     gateway.TableName);
 
-                whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@HojoType", HojoType.Sho2));
+                whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@HojoType", HojoType.Sho));
             }
             else
             {
@@ -1678,7 +1678,7 @@ namespace TORMETO.Acc.DataAccess
 
             // Only when no id is given and the company is managed by manager are deletions limited
             // to Month = 0.
-            bool IsAppendMonthWhere =  !(beCondition.MgrBuCondition.Id == 0 && buManageMode == BuManageMode.Mgr);
+            bool IsAppendMonthWhere =  !(beCondition.MgrBuCondition.Id == 0 && buManageMode == BuManageMode.NotManage);
 
             // データの削除       
             queryString.AppendFormat("DELETE FROM {0} WHERE HojoId IS NULL", gateway.TableName);

@@ -294,11 +294,11 @@ namespace TORMETO.Acc.DataAccess
             // unexpected input.
             switch (entryItemType)
             {
-                case EntryItemType.EXTERNAL:
+                case EntryItemType.Mgr:
                     return PeriodicPapersDataGateway.COL_MGRID;
-                case EntryItemType.DEPARTMENT_GROUP:
+                case EntryItemType.BuGroup:
                     return PeriodicPapersDataGateway.COL_BUGROUPID;
-                case EntryItemType.DEPARTMENT:
+                case EntryItemType.Bu:
                     return PeriodicPapersDataGateway.COL_BUID;
                 default:
                     throw new TormetoArgumentException("想定していないentryItemTypeが指定されました。");

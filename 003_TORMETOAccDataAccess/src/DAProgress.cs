@@ -58,7 +58,7 @@ namespace TORMETO.Acc.DataAccess
 
             sql.AppendFormat("UPDATE {0} SET Status = @Status, UpdateTime = @UpdateTime", "Progress");
 
-            whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@Status", DbType.Int16, ProgressStatus.Stopped));
+            whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@Status", DbType.Int16, ProgressStatus.Cancel));
             // The stored time comes from the local clock of this process.
             whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@UpdateTime", DbType.DateTime, TableGateway.ToDBDateTime(DateTime.Now)));
 

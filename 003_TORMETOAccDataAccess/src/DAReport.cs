@@ -150,8 +150,8 @@ namespace TORMETO.Acc.DataAccess
 
                 // The @State parameter is added once but appears in both subqueries; named
                 // parameters let the two uses share it.
-                Params.Add(DatabaseFactory.CreateParameter(DrCrMode1Str, DbType.Int16, DrCrMode.Debit));
-                Params.Add(DatabaseFactory.CreateParameter(DrCrMode2Str, DbType.Int16, DrCrMode.Credit));
+                Params.Add(DatabaseFactory.CreateParameter(DrCrMode1Str, DbType.Int16, DrCrMode.Dr));
+                Params.Add(DatabaseFactory.CreateParameter(DrCrMode2Str, DbType.Int16, DrCrMode.Cr));
                 Params.Add(DatabaseFactory.CreateParameter(StateStr, DbType.Int16, (short)1));
             }
 
@@ -201,7 +201,7 @@ namespace TORMETO.Acc.DataAccess
                         // In Split mode, rows whose account attribute falls in 100000-199999 are
                         // left out on each side, so only the other accounts of the group's
                         // departments are counted.
-                        if (Comp.BuManageMode == BuManageMode.Split)
+                        if (Comp.BuManageMode == BuManageMode.PLKmk)
                         {
                             // 振分けの場合集計部門以下の部門の借方（貸方）中心件数を取得
                             builder.AppendQuery(" (");
@@ -226,7 +226,7 @@ namespace TORMETO.Acc.DataAccess
 
                     // 集計部門以下を含む指定
                     case MgrBuConditionType.MgrGroup:
-                        if (Comp.BuManageMode == BuManageMode.Split)
+                        if (Comp.BuManageMode == BuManageMode.PLKmk)
                         {
                             // 振分けの場合集計部門以下の部門の借方（貸方）中心件数を取得(区分IDが100000から199999の間のみ抽出)
                             builder.AppendQuery(" (");
@@ -260,8 +260,8 @@ namespace TORMETO.Acc.DataAccess
                         break;
 
                     // 部門振分けで指定
-                    case MgrBuConditionType.SingleBu:
-                        if (Comp.BuManageMode == BuManageMode.Split)
+                    case MgrBuConditionType.Bu:
+                        if (Comp.BuManageMode == BuManageMode.PLKmk)
                         {
                             // 振分けの場合集計部門以下の部門の借方（貸方）中心件数を取得(区分IDが100000から199999の間のみ抽出)
                             builder.AppendQueryFormat(" ((Journal1.BuId = {0} AND Kmk1.KmkAttributeLinkNumber NOT BETWEEN {1} AND {2}) OR (Journal2.BuId = {0} AND Kmk2.KmkAttributeLinkNumber NOT BETWEEN {1} AND {2}))", BuIdStr, KmkAttributeFromStr, KmkAttributeToStr);

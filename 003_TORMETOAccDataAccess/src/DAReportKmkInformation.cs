@@ -349,21 +349,21 @@ namespace TORMETO.Acc.DataAccess
             int length = 0;
             switch (changeCodeMasterType)
             {
-                case ChangeCodeMasterType.KmkCode:
+                case ChangeCodeMasterType.Kmk:
                     targetCodeName = "KmkCode";
                     length = 10;
                     break;
-                case ChangeCodeMasterType.HojoCode:
+                case ChangeCodeMasterType.Hojo:
                     targetCodeName = "HojoCode";
                     length = 10;
                     break;
 
-                case ChangeCodeMasterType.CyuCode:
+                case ChangeCodeMasterType.Cyu:
                     targetCodeName = "CyuCode";
                     length = 10;
                     break;
 
-                case ChangeCodeMasterType.ShoCode:
+                case ChangeCodeMasterType.Sho:
                     targetCodeName = "ShoCode";
                     length = 10;
                     break;

@@ -39,25 +39,25 @@ namespace TORMETO.Acc.DataAccess
             // returns 0 without running any SQL.
             switch (changeCodeMasterType)
             {
-                case ChangeCodeMasterType.KmkCode:
+                case ChangeCodeMasterType.Kmk:
 
                     codeColumn = "KmkCode";
                     paddingStringLength = 10;
                     break;
 
-                case ChangeCodeMasterType.HojoCode:
+                case ChangeCodeMasterType.Hojo:
 
                     codeColumn = "HojoCode";
                     paddingStringLength = 10;
                     break;
 
-                case ChangeCodeMasterType.CyuCode:
+                case ChangeCodeMasterType.Cyu:
 
                     codeColumn = "CyuCode";
                     paddingStringLength = 10;
                     break;
 
-                case ChangeCodeMasterType.ShoCode:
+                case ChangeCodeMasterType.Sho:
 
                     codeColumn = "ShoCode";
                     paddingStringLength = 10;

@@ -588,7 +588,7 @@ namespace TORMETO.Acc.DataAccess
         public virtual int SelectContainMasterCount(EntryItemType entryItemType, int id)
         {
             // Header checks count Reserve rows by MgrId. Every other type counts line rows.
-            if (EntryItemType.ReserveHeader == entryItemType)
+            if (EntryItemType.Mgr == entryItemType)
             {
                 return SelectContainMasterHeaderCount(entryItemType, id);
             }
@@ -618,7 +618,7 @@ namespace TORMETO.Acc.DataAccess
 
             switch (entryItemType)
             {
-                case EntryItemType.ReserveHeader:
+                case EntryItemType.Mgr:
                     {
                         whereQuery.AppendQuery("WHERE MgrId = @MgrId");
                         whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@MgrId", DbType.Int32, id));
@@ -652,7 +652,7 @@ namespace TORMETO.Acc.DataAccess
 
             switch (entryItemType)
             {
-                case EntryItemType.AccountSubject:
+                case EntryItemType.Kmk:
                     {
                         // A reference on either side counts. A line with the same ID on both sides
                         // is counted once, because COUNT runs over rows.
@@ -663,14 +663,14 @@ namespace TORMETO.Acc.DataAccess
                     break;
                 // Both sub-account item types check the same two columns.
                 case EntryItemType.Hojo:
-                case EntryItemType.HojoInSummaryInput:
+                case EntryItemType.Cyu:
                     {
                         whereQuery.AppendQuery("WHERE DrHojoId = @DrHojoId OR CrHojoId = @CrHojoId");
                         whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@DrHojoId", DbType.Int32, id));
                         whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@CrHojoId", DbType.Int32, id));
                     }
                     break;
-                case EntryItemType.Shohin:
+                case EntryItemType.Sho:
                     {
                         whereQuery.AppendQuery("WHERE DrShoId = @DrShoId OR CrShoId = @CrShoId");
                         whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@DrShoId", DbType.Int32, id));

@@ -73,11 +73,11 @@ namespace TORMETO.Acc.DataAccess {
             // The other column is read but not used here.
             switch (type) {
                 case ReserveKmkHojoType.All:
-                case ReserveKmkHojoType.BaseForAccount:
+                case ReserveKmkHojoType.GeneralLedger:
                 case ReserveKmkHojoType.BaseForReturn:
                     entity.ReserveIdList.Add(kmkId);
                     break;
-                case ReserveKmkHojoType.BaseForSupplement:
+                case ReserveKmkHojoType.SubsidiaryLedger:
                     entity.ReserveIdList.Add(hojoId);
                     break;
                 default:
@@ -287,10 +287,10 @@ namespace TORMETO.Acc.DataAccess {
             // each row to a single id first.
             switch (type) {
                 case ReserveKmkHojoType.All:
-                case ReserveKmkHojoType.BaseForAccount:
+                case ReserveKmkHojoType.GeneralLedger:
                 case ReserveKmkHojoType.BaseForReturn:
                     return entity.ReserveIdList[0];
-                case ReserveKmkHojoType.BaseForSupplement:
+                case ReserveKmkHojoType.SubsidiaryLedger:
                     return 0;
                 default:
                     throw new TormetoArgumentException("type に不正な値が渡されました。");
@@ -305,10 +305,10 @@ namespace TORMETO.Acc.DataAccess {
         private int GetHojoId(ReserveKmkHojoType type, BEReserveKmkHojo entity) {
             switch (type) {
                 case ReserveKmkHojoType.All:
-                case ReserveKmkHojoType.BaseForAccount:
+                case ReserveKmkHojoType.GeneralLedger:
                 case ReserveKmkHojoType.BaseForReturn:
                     return 0;
-                case ReserveKmkHojoType.BaseForSupplement:
+                case ReserveKmkHojoType.SubsidiaryLedger:
                     return entity.ReserveIdList[0];
                 default:
                     throw new TormetoArgumentException("type に不正な値が渡されました。");
@@ -490,11 +490,11 @@ namespace TORMETO.Acc.DataAccess {
             // mapping as GetKmkId and GetHojoId.
             switch (type) {
                 case ReserveKmkHojoType.All:
-                case ReserveKmkHojoType.BaseForAccount:
+                case ReserveKmkHojoType.GeneralLedger:
                 case ReserveKmkHojoType.BaseForReturn:
                     idName = "KmkId";
                     break;
-                case ReserveKmkHojoType.BaseForSupplement:
+                case ReserveKmkHojoType.SubsidiaryLedger:
                     idName = "HojoId";
                     break;
                 default:

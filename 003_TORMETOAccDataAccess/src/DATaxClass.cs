@@ -147,7 +147,7 @@ namespace TORMETO.Acc.DataAccess
                 case BETaxClassCondition.OrderByType.Code:
                     ascItems.AddRange(new string[] { "Code" });
                     break;
-                case BETaxClassCondition.OrderByType.DisplayOrder:
+                case BETaxClassCondition.OrderByType.OrderNumber:
                     ascItems.AddRange(new string[] { "TaxCalcOrderNumber" });
                     break;
             }

@@ -61,9 +61,9 @@ namespace TORMETO.Acc.DataAccess {
             sb.AppendFormat(" INNER JOIN {0} AS JH ON JD.HeaderId = JH.Id ", SqlName.Table.JournalHeader); 
 
             // *ヘッダ条件
-            if (buManageMode == BuManageMode.Manage && beCondition.BuIdList.Count > 0) {
-                if (beCondition.MgrBu.Type == MgrBuConditionType.MgrBuAndNormalBu
-                    || beCondition.MgrBu.Type == MgrBuConditionType.MgrBuAndNormalBuAndOutBu) {
+            if (buManageMode == BuManageMode.AllKmk && beCondition.BuIdList.Count > 0) {
+                if (beCondition.MgrBu.Type == MgrBuConditionType.Bu
+                    || beCondition.MgrBu.Type == MgrBuConditionType.BuGroup) {
                     sb.AppendFormat(" INNER JOIN {0} AS Kmk ON JD.KmkId = Kmk.Id ", SqlName.Table.Kmk);
                     // Lines whose account attribute link number falls in 100000 to 199999, both
                     // ends included, are excluded.
@@ -74,10 +74,10 @@ namespace TORMETO.Acc.DataAccess {
             }
 
             // Only approved headers are counted.
-            wqb.Append<JournalState>(WhereQueryOperator.EqualAnd, "JH.State", JournalState.Approved);
+            wqb.Append<JournalState>(WhereQueryOperator.EqualAnd, "JH.State", JournalState.Registered);
 
             // A manager id of 0 means no manager filter.
-            if(beCondition.MgrBu.Type == MgrBuConditionType.MgrBu && beCondition.MgrBu.Id != 0){
+            if(beCondition.MgrBu.Type == MgrBuConditionType.Mgr && beCondition.MgrBu.Id != 0){
                 wqb.Append<int>("JH.MgrId", beCondition.MgrBu.Id);
             }
 

@@ -148,7 +148,7 @@ namespace TORMETO.Acc.DataAccess {
             BERangeCondition<int> journalClassRange = new BERangeCondition<int>(BEJournalTool.GetDateClass(beCondition.CalcDateFrom, beCondition.JournalClassFrom)
                                                                                 , BEJournalTool.GetDateClass(beCondition.CalcDateTo, beCondition.JournalClassTo));
             whereQueryBuilder.AppendRange("JD.DateClass", journalClassRange);
-            whereQueryBuilder.Append("JD.State", JournalState.Enabled);
+            whereQueryBuilder.Append("JD.State", JournalState.Registered);
 
 
             // A Mgr condition with Id 0 adds no manager filter, so every manager is searched.
@@ -183,7 +183,7 @@ namespace TORMETO.Acc.DataAccess {
             // so the account and tax column share one parameter list.
             if (!beCondition.OtherCondition.IsInTax)
             {
-                if (kmkType == FindKmkType.ShikinKmkId || kmkType == FindKmkType.KmkId)
+                if (kmkType == FindKmkType.Shikin || kmkType == FindKmkType.Normal)
                 {
                     StringBuilder valueBuilder = new StringBuilder();
                     int paramIndex = 0;
@@ -214,7 +214,7 @@ namespace TORMETO.Acc.DataAccess {
                 whereQueryBuilder.AppendCollection(m_KmkColumnNameArray[(int)kmkType], kmkCondition);
             }
 
-            if (kmkType == FindKmkType.ShikinKmkId)     
+            if (kmkType == FindKmkType.Shikin)     
             {
                 // For fund-account searches only lines flagged with ShikinReplaceClass are
                 // considered.
@@ -224,7 +224,7 @@ namespace TORMETO.Acc.DataAccess {
             // A Hojo or Sho value of 0 means no filter at that level.
             if (beCondition.Hojo != 0)
             {
-                if (!beCondition.OtherCondition.IsInTax && kmkType == FindKmkType.ShikinKmkId){
+                if (!beCondition.OtherCondition.IsInTax && kmkType == FindKmkType.Shikin){
                     // One @HojoId parameter is bound once and used against both the fund
                     // sub-account and its tax counterpart.
                     whereQueryBuilder.AppendQuery("AND (JS.ShikinCyuId = @HojoId OR JS.TaxShikinCyuId  = @HojoId)");
@@ -237,7 +237,7 @@ namespace TORMETO.Acc.DataAccess {
 
             if (beCondition.Sho != 0)
             {
-                if(!beCondition.OtherCondition.IsInTax && kmkType == FindKmkType.ShikinKmkId){
+                if(!beCondition.OtherCondition.IsInTax && kmkType == FindKmkType.Shikin){
                     whereQueryBuilder.AppendQuery("AND (JS.ShikinShoId = @ShoId OR JS.TaxShikinShoId  = @ShoId)");
                     whereQueryBuilder.Parameters.Add(DatabaseFactory.CreateParameter("@ShoId", beCondition.Sho)); 
                 }

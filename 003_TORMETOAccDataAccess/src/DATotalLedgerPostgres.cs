@@ -50,7 +50,7 @@ namespace TORMETO.Acc.DataAccess
                 );
 
             // 仕訳状態が確定
-            whereQuery.Append<JournalState>("JD.State", JournalState.Accepted);
+            whereQuery.Append<JournalState>("JD.State", JournalState.Registered);
 
             // 全社+部門集計単位の場合
             if (beCondition.MgrBu.Type == MgrBuConditionType.Mgr)
@@ -86,7 +86,7 @@ namespace TORMETO.Acc.DataAccess
             // example @X_0, @X_1 for two ids, with dots in the column name changed to underscores
             // so the names stay valid.
             if (!beCondition.OtherCondition.IsInTax &&
-                (kmkType == FindKmkType.Shikin || kmkType == FindKmkType.Kari))
+                (kmkType == FindKmkType.Shikin || kmkType == FindKmkType.Normal))
             {
                 StringBuilder sb = new StringBuilder();
                 int i = 0;

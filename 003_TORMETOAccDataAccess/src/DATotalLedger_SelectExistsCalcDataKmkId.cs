@@ -163,7 +163,7 @@ namespace TORMETO.Acc.DataAccess {
             commandTextSB.AppendFormat(" GROUP BY {0}, Date", columnNameSB);
             commandTextSB.Append(") AS SumDateZan");
 
-            if (beCondition.CalcUnitType == CalcUnitType.Month)
+            if (beCondition.CalcUnitType == CalcUnitType.Monthly)
             {
                 // Month unit: a key is kept if any single day has a nonzero debit or credit total.
                 commandTextSB.Append(" WHERE DrMoney <> 0 OR CrMoney <> 0");
@@ -355,7 +355,7 @@ namespace TORMETO.Acc.DataAccess {
             commandTextSB.AppendFormat(" GROUP BY {0}, Date", m_ColumnNameArray[columnNameArrayIndex]);
             commandTextSB.Append(") AS SumDateZan");
 
-            if (beCondition.CalcUnitType == CalcUnitType.Month)
+            if (beCondition.CalcUnitType == CalcUnitType.Monthly)
             {
                 commandTextSB.Append(" WHERE DrMoney <> 0 OR CrMoney <> 0");
             }

@@ -127,7 +127,7 @@ namespace TORMETO.Acc.DataAccess {
             // whereQueryBuilder writes into commandTextSB before the tax UNION is appended, so
             // these conditions apply only to the first SELECT.
             whereQueryBuilder.AppendNull("KmkId",false);
-            whereQueryBuilder.Append("JD.State", JournalState.Enabled);
+            whereQueryBuilder.Append("JD.State", JournalState.Registered);
 
             // Tax accounts are unioned in only when tax is excluded and the type is not Hojo;
             // their Hojo and Sho positions stay 0.
@@ -176,7 +176,7 @@ namespace TORMETO.Acc.DataAccess {
                     whereQueryBuilder2.AppendCollection("JD.BuId", buIdList);
                 }
 
-                whereQueryBuilder2.Append("JD.State", JournalState.Enabled);
+                whereQueryBuilder2.Append("JD.State", JournalState.Registered);
                 
                 if (type == SearchType.Kmk)
                 {

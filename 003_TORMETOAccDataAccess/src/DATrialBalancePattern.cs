@@ -588,7 +588,7 @@ namespace TORMETO.Acc.DataAccess {
             // column.
             string columnName = null;
             switch (entryItemType) {
-            case EntryItemType.Kamoku:    //科目
+            case EntryItemType.Kmk:    //科目
                 columnName = "InsertPositionKmkId";
                 break;
             case EntryItemType.Hojo:          //補助科目

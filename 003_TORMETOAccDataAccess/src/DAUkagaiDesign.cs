@@ -472,12 +472,12 @@ namespace TORMETO.Acc.DataAccess
 			var orderbyPhrase = new List<string>();
 			// A null condition sorts by Id ascending. Any other OrderBy value falls to default and
 			// the query has no ORDER BY.
-			switch (beCondition != null ? beCondition.OrderBy : BEUkagaiDesignCondition.OrderByType.IdAscending)
+			switch (beCondition != null ? beCondition.OrderBy : BEUkagaiDesignCondition.OrderByType.Id)
 			{
-				case BEUkagaiDesignCondition.OrderByType.IdAscending:
+				case BEUkagaiDesignCondition.OrderByType.Id:
 					orderbyPhrase.AddRange(new[] { "Id" });
 					break;
-				case BEUkagaiDesignCondition.OrderByType.NameAscending:
+				case BEUkagaiDesignCondition.OrderByType.Name:
 					// Id follows Name so that rows with equal names still come back in a fixed
 					// order.
 					orderbyPhrase.AddRange(new[] { "Name" ,"Id" });

@@ -375,7 +375,7 @@ namespace TORMETO.Acc.DataAccess
 
 			switch (entryItemType)
 			{
-				case EntryItemType.Kamoku:
+				case EntryItemType.Kmk:
 					whereQuery.AppendQuery("WHERE DrKmkId = @DrKmkId OR CrKmkId = @CrKmkId");
 					whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@DrKmkId", DbType.Int32, id));
 					whereQuery.Parameters.Add(DatabaseFactory.CreateParameter("@CrKmkId", DbType.Int32, id));

@@ -190,13 +190,13 @@ namespace TORMETO.Acc.DataAccess
             switch (entryItemType)
             {
                 // Entry items match on KmkId; sub, division and job items all share HojoId.
-                case EntryItemType.EntryItem:
+                case EntryItemType.Kmk:
                     targetMasterName = "KmkId";
                     break;
 
-                case EntryItemType.SubItem:
-                case EntryItemType.DivItem:
-                case EntryItemType.JobItem:
+                case EntryItemType.Hojo:
+                case EntryItemType.Cyu:
+                case EntryItemType.Sho:
                     targetMasterName = "HojoId";
                     break;
 

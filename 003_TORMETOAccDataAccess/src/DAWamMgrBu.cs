@@ -194,7 +194,7 @@ namespace TORMETO.Acc.DataAccess
 				case EntryItemType.Mgr:
 					columnName = WamMgrBuGateway.MgrIdKey;
 					break;
-				case EntryItemType.BuGrp:
+				case EntryItemType.BuGroup:
 					columnName = WamMgrBuGateway.BuGroupIdKey;
 					break;
 				case EntryItemType.Bu:

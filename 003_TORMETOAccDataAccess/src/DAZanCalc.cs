@@ -91,7 +91,7 @@ namespace TORMETO.Acc.DataAccess
         {
             switch (beCondition.CalcWay)
             {
-                case CalcWayForZanCalc.MgrAndBu:
+                case CalcWayForZanCalc.Kmk:
                     {
                         switch (this.GetDataType(beCondition, beComp))
                         {
@@ -183,7 +183,7 @@ namespace TORMETO.Acc.DataAccess
             }
             // Summary text, stamp, or any state other than Approving can only be filtered in
             // journal lines, so these conditions force JournalData.
-            if (!string.IsNullOrEmpty(beCondition.RemString1) || (!string.IsNullOrEmpty(beCondition.RemString2) || (beCondition.IsStamp || (beCondition.State != JournalState.Approving))))
+            if (!string.IsNullOrEmpty(beCondition.RemString1) || (!string.IsNullOrEmpty(beCondition.RemString2) || (beCondition.IsStamp || (beCondition.State != JournalState.Registered))))
             {
                 return DataTypeForZanCalc.JournalData;
             }
@@ -207,7 +207,7 @@ namespace TORMETO.Acc.DataAccess
         {
             switch (beCondition.CalcWay)
             {
-                case CalcWayForZanCalc.MgrAndBu:
+                case CalcWayForZanCalc.Kmk:
                     {
                         return new ZanCalcMonthlyForKmk(beCondition, beComp, bePastCompTermList, kmkList, hojoList);
                     }
@@ -253,7 +253,7 @@ namespace TORMETO.Acc.DataAccess
                 base.Condition.RemString2 = string.Empty;
                 base.Condition.IsStamp = false;
                 base.Condition.IsInTax = true;
-                base.Condition.State = JournalState.Approving;
+                base.Condition.State = JournalState.Registered;
                 base.Condition.CalcUkagaiData = CalcUkagaiData.None;
                 base.Condition.ReversesSubKikin = false;
                 // Cash-flow adjustment lines have no opening-balance rows.
@@ -319,7 +319,7 @@ namespace TORMETO.Acc.DataAccess
 
             private void PostCreateWherePartForCashFlowAdjustedJournalData(WhereQueryBuilder builder)
             {
-                builder.Append<JournalState>("State", new JournalState?(JournalState.Approving));
+                builder.Append<JournalState>("State", new JournalState?(JournalState.Registered));
             }
 
             protected override string GetWherePartOccur(int index, bool addParams)
@@ -364,7 +364,7 @@ namespace TORMETO.Acc.DataAccess
                 base.Condition.RemString2 = string.Empty;
                 base.Condition.IsStamp = false;
                 base.Condition.IsDateClass = true;
-                base.Condition.State = JournalState.Approving;
+                base.Condition.State = JournalState.Registered;
                 base.Condition.CalcCashFlowAdjustedJournalData = false;
                 base.Condition.ReversesSubKikin = false;
             }
@@ -377,15 +377,15 @@ namespace TORMETO.Acc.DataAccess
             protected override void FromPart(StringBuilder query)
             {
                 query.AppendFormat("FROM (SELECT Id, KmkId AS TargetKmkId, HojoId AS TargetHojoId, ShoId AS TargetShoId, MgrId, BuId, Date, {0}From, {0}To, DrMoney, DrTaxMoney, CrMoney, CrTaxMoney FROM (", base.DateClassColumn);
-                if ((base.Condition.CalcUkagaiData == CalcUkagaiData.None) || (base.Condition.CalcUkagaiData == CalcUkagaiData.All))
+                if ((base.Condition.CalcUkagaiData == CalcUkagaiData.None) || (base.Condition.CalcUkagaiData == CalcUkagaiData.JournalUkagai))
                 {
                     query.AppendFormat("SELECT Id, KmkId, HojoId, ShoId, MgrId, BuId, Date, DateClass AS {0}From, DateClass AS {0}To, DrMoney, DrTaxMoney, CrMoney, CrTaxMoney FROM DateZan ", base.DateClassColumn);
                 }
-                if (base.Condition.CalcUkagaiData == CalcUkagaiData.All)
+                if (base.Condition.CalcUkagaiData == CalcUkagaiData.JournalUkagai)
                 {
                     query.Append("UNION ALL ");
                 }
-                if ((base.Condition.CalcUkagaiData == CalcUkagaiData.All) || (base.Condition.CalcUkagaiData == CalcUkagaiData.Ukagai))
+                if ((base.Condition.CalcUkagaiData == CalcUkagaiData.JournalUkagai) || (base.Condition.CalcUkagaiData == CalcUkagaiData.Ukagai))
                 {
                     this.UnionAllUkagaiDataPart(query);
                 }
@@ -511,7 +511,7 @@ namespace TORMETO.Acc.DataAccess
                 base.Condition.RemString1 = string.Empty;
                 base.Condition.RemString2 = string.Empty;
                 base.Condition.IsStamp = false;
-                base.Condition.State = JournalState.Approving;
+                base.Condition.State = JournalState.Registered;
             }
 
             protected override void SelectPart(StringBuilder query)
@@ -625,7 +625,7 @@ namespace TORMETO.Acc.DataAccess
                     if (base.Condition.IsDateClass)
                     {
                         item.JournalClassFrom = TORMETO.Acc.BusinessEntity.JournalClass.Normal;
-                        item.JournalClassTo = TORMETO.Acc.BusinessEntity.JournalClass.Closing;
+                        item.JournalClassTo = TORMETO.Acc.BusinessEntity.JournalClass.Close3;
                     }
                     else
                     {
@@ -750,7 +750,7 @@ namespace TORMETO.Acc.DataAccess
                     StringBuilder query = new StringBuilder();
                     WhereQueryBuilder whereBuilder = new WhereQueryBuilder(query, base.Params);
                     query.AppendFormat("SELECT Id FROM {0} ", "Hojo");
-                    whereBuilder.AppendCollection<HojoType>("HojoType", new List<HojoType> { HojoType.Hojo, HojoType.Kmk });
+                    whereBuilder.AppendCollection<HojoType>("HojoType", new List<HojoType> { HojoType.Hojo, HojoType.Cyu });
                     query.Append(" AND EXISTS (SELECT 1 ");
                     this.FromPartForExistsZan(query);
                     this.JoinPart(query, true);
@@ -799,7 +799,7 @@ namespace TORMETO.Acc.DataAccess
                 string str;
                 switch (base.Condition.CalcWay)
                 {
-                    case CalcWayForZanCalc.MgrAndBu:
+                    case CalcWayForZanCalc.Kmk:
                         {
                             // With no department or business id, no extra grouping column is added
                             // in MgrAndBu mode.
@@ -975,7 +975,7 @@ namespace TORMETO.Acc.DataAccess
                                 condition.CalcTo = endDate;
                                 if (base.Condition.IsDateClass)
                                 {
-                                    condition.JournalClassTo = TORMETO.Acc.BusinessEntity.JournalClass.Closing;
+                                    condition.JournalClassTo = TORMETO.Acc.BusinessEntity.JournalClass.Close3;
                                 }
                             }
                         }
@@ -986,7 +986,7 @@ namespace TORMETO.Acc.DataAccess
                             if (base.Condition.IsDateClass)
                             {
                                 condition.JournalClassFrom = TORMETO.Acc.BusinessEntity.JournalClass.Normal;
-                                condition.JournalClassTo = TORMETO.Acc.BusinessEntity.JournalClass.Closing;
+                                condition.JournalClassTo = TORMETO.Acc.BusinessEntity.JournalClass.Close3;
                             }
                         }
                         else
@@ -1227,7 +1227,7 @@ namespace TORMETO.Acc.DataAccess
                 base.Condition.RemString1 = string.Empty;
                 base.Condition.RemString2 = string.Empty;
                 base.Condition.IsStamp = false;
-                base.Condition.State = JournalState.Approving;
+                base.Condition.State = JournalState.Registered;
             }
 
             protected override void SelectPart(StringBuilder query)
@@ -1459,7 +1459,7 @@ namespace TORMETO.Acc.DataAccess
                 base.PreCalc();
                 // This switches the calculation to MgrAndBu, so the account-related Calculates*
                 // properties stay enabled.
-                base.Condition.CalcWay = CalcWayForZanCalc.MgrAndBu;
+                base.Condition.CalcWay = CalcWayForZanCalc.Kmk;
                 base.Condition.CalcKmkWay = CalcKmkWayFlags.Kmk;
                 base.Condition.HojoIdList.Clear();
                 base.Condition.ShoIdList.Clear();
@@ -1806,7 +1806,7 @@ namespace TORMETO.Acc.DataAccess
                     }
                     if (!string.IsNullOrEmpty(str2))
                     {
-                        builder.Append((base.Condition.RemType == RemType.AND) ? " AND " : " OR ");
+                        builder.Append((base.Condition.RemType == RemType.And) ? " AND " : " OR ");
                         builder.Append("Summary LIKE @Rem2");
                         if (addParams)
                         {
@@ -1960,7 +1960,7 @@ namespace TORMETO.Acc.DataAccess
                 base.Condition.RemString1 = string.Empty;
                 base.Condition.RemString2 = string.Empty;
                 base.Condition.IsStamp = false;
-                base.Condition.State = JournalState.Approving;
+                base.Condition.State = JournalState.Registered;
                 base.Condition.CalcUkagaiData = CalcUkagaiData.None;
                 base.Condition.ReversesSubKikin = false;
                 this.PostCreateWherePart = (Action<WhereQueryBuilder>)Delegate.Combine(this.PostCreateWherePart, new Action<WhereQueryBuilder>(this.PostWhereYearBeforePart));
@@ -1997,7 +1997,7 @@ namespace TORMETO.Acc.DataAccess
                 base.PreCalc();
                 base.Condition.CalcTypes = CalcTypeForZanCalcFlags.Occur;
                 base.Condition.IsOccurInOrder = false;
-                base.Condition.CalcWay = CalcWayForZanCalc.MgrAndBu;
+                base.Condition.CalcWay = CalcWayForZanCalc.Kmk;
                 base.Condition.CalcKmkWay = CalcKmkWayFlags.Kmk | CalcKmkWayFlags.Hojo | CalcKmkWayFlags.Sho;
                 base.Condition.KmkConditionList.Clear();
                 base.Condition.HojoIdList.Clear();
@@ -2136,7 +2136,7 @@ namespace TORMETO.Acc.DataAccess
             /// Account, sub-account and sub-item totals are enabled only for these ways. Mgr and Bu
             /// group by department or business alone.
             /// </summary>
-            private static HashSet<CalcWayForZanCalc> s_KmkCalcWayHashSet = new HashSet<CalcWayForZanCalc> { CalcWayForZanCalc.MgrAndBu, CalcWayForZanCalc.KmkMgr, CalcWayForZanCalc.KmkBu, CalcWayForZanCalc.KmkDate, CalcWayForZanCalc.KmkTax, CalcWayForZanCalc.KmkMatchKmk, CalcWayForZanCalc.KmkJournal, CalcWayForZanCalc.KmkBuJournal, CalcWayForZanCalc.KmkTaxShikin };
+            private static HashSet<CalcWayForZanCalc> s_KmkCalcWayHashSet = new HashSet<CalcWayForZanCalc> { CalcWayForZanCalc.Kmk, CalcWayForZanCalc.KmkMgr, CalcWayForZanCalc.KmkBu, CalcWayForZanCalc.KmkDate, CalcWayForZanCalc.KmkTax, CalcWayForZanCalc.KmkMatchKmk, CalcWayForZanCalc.KmkJournal, CalcWayForZanCalc.KmkBuJournal, CalcWayForZanCalc.KmkTaxShikin };
 
             protected bool IsBeginningBalanceEnabled { get; set; }
 
@@ -2245,7 +2245,7 @@ namespace TORMETO.Acc.DataAccess
                     StringBuilder query = new StringBuilder();
                     WhereQueryBuilder whereBuilder = new WhereQueryBuilder(query, base.Params);
                     query.AppendFormat("SELECT Id FROM {0} ", "Hojo");
-                    whereBuilder.AppendCollection<HojoType>("HojoType", new List<HojoType> { HojoType.Hojo, HojoType.Kmk });
+                    whereBuilder.AppendCollection<HojoType>("HojoType", new List<HojoType> { HojoType.Hojo, HojoType.Cyu });
                     query.Append(" AND EXISTS (SELECT 1 ");
                     this.FromPart(query);
                     this.JoinPart(query, true);
@@ -2288,7 +2288,7 @@ namespace TORMETO.Acc.DataAccess
                 base.Condition.RemString1 = string.Empty;
                 base.Condition.RemString2 = string.Empty;
                 base.Condition.IsStamp = false;
-                base.Condition.State = JournalState.Approving;
+                base.Condition.State = JournalState.Registered;
                 base.Condition.CalcUkagaiData = CalcUkagaiData.None;
                 base.Condition.CalcCashFlowAdjustedJournalData = false;
                 base.Condition.ReversesSubKikin = false;
@@ -2311,7 +2311,7 @@ namespace TORMETO.Acc.DataAccess
                                 // Balances are stored as debit minus credit. Accounts whose side
                                 // is not Debit get the negated amount, so each balance reads
                                 // positive on its own side.
-                                calc.ZenZanMoney += ((calc.DrCrMode == DrCrMode.Debit) ? 1 : -1) * num;
+                                calc.ZenZanMoney += ((calc.DrCrMode == DrCrMode.Dr) ? 1 : -1) * num;
                             }
                         }
                         decimal num2 = Convert.ToDecimal(reader.GetDecimal(reader.GetOrdinal(string.Format("ZanMoney{0}", month))));
@@ -2319,7 +2319,7 @@ namespace TORMETO.Acc.DataAccess
                         {
                             foreach (TORMETO.Acc.BusinessEntity.BEZanCalc calc2 in target.ZanCalcList)
                             {
-                                calc2.ZenZanMoney += ((calc2.DrCrMode == DrCrMode.Debit) ? 1 : -1) * num2;
+                                calc2.ZenZanMoney += ((calc2.DrCrMode == DrCrMode.Dr) ? 1 : -1) * num2;
                             }
                         }
                         else
@@ -2327,7 +2327,7 @@ namespace TORMETO.Acc.DataAccess
                             decimal num3 = Convert.ToDecimal(reader.GetDecimal(reader.GetOrdinal(string.Format("ZanTax{0}", month))));
                             foreach (TORMETO.Acc.BusinessEntity.BEZanCalc calc3 in target.ZanCalcList)
                             {
-                                int num4 = (calc3.DrCrMode == DrCrMode.Debit) ? 1 : -1;
+                                int num4 = (calc3.DrCrMode == DrCrMode.Dr) ? 1 : -1;
                                 calc3.ZenZanMoney += num4 * num2;
                                 calc3.ZenZanTaxMoney += num4 * num3;
                             }

@@ -184,9 +184,9 @@ namespace TORMETO.Acc.DataAccess
 			strBul.Append("WHERE ");
 			// An account in Kmk mode qualifies when its own cash-flow item is a fund-transfer
 			// item; the next clause does the same for sub-accounts in Hojo mode.
-			strBul.Append(string.Format("(Kmk.CfPriorityMode = {0} and Kmk.{1} in (SELECT Id FROM CashFlowItem WHERE UniqueItemType = {2})) ", (short)CfPriorityMode.Kmk, CashFlowItemGateway.ColumnDrCfDirectId, (short)CfUniqueItemType.FundTrade));
+			strBul.Append(string.Format("(Kmk.CfPriorityMode = {0} and Kmk.{1} in (SELECT Id FROM CashFlowItem WHERE UniqueItemType = {2})) ", (short)CfPriorityMode.Kmk, CashFlowItemGateway.ColumnDrCfDirectId, (short)CfUniqueItemType.LendingAandBorrowingBetweenSections));
 			strBul.Append(" or ");
-			strBul.Append(string.Format("(Kmk.CfPriorityMode = {0} and Hojo.{1} in (SELECT Id FROM CashFlowItem WHERE UniqueItemType = {2})) ", (short)CfPriorityMode.Hojo, CashFlowItemGateway.ColumnDrCfDirectId, (short)CfUniqueItemType.FundTrade));
+			strBul.Append(string.Format("(Kmk.CfPriorityMode = {0} and Hojo.{1} in (SELECT Id FROM CashFlowItem WHERE UniqueItemType = {2})) ", (short)CfPriorityMode.Hojo, CashFlowItemGateway.ColumnDrCfDirectId, (short)CfUniqueItemType.LendingAandBorrowingBetweenSections));
 			if (allKmk)
 			{
 				// UNION ALL keeps duplicates, so an account in Hojo mode can appear both here with
@@ -195,7 +195,7 @@ namespace TORMETO.Acc.DataAccess
 				strBul.Append("SELECT CfPriorityMode, Kmk.Id as KMKID, NULL as HOJOID ");
 				strBul.Append("FROM Kmk ");
 				strBul.Append("WHERE ");
-				strBul.Append(string.Format("(Kmk.CfPriorityMode = {0} and Kmk.{1} in (SELECT Id FROM CashFlowItem WHERE UniqueItemType = {2})) ", (short)CfPriorityMode.Hojo, CashFlowItemGateway.ColumnDrCfDirectId, (short)CfUniqueItemType.FundTrade));
+				strBul.Append(string.Format("(Kmk.CfPriorityMode = {0} and Kmk.{1} in (SELECT Id FROM CashFlowItem WHERE UniqueItemType = {2})) ", (short)CfPriorityMode.Hojo, CashFlowItemGateway.ColumnDrCfDirectId, (short)CfUniqueItemType.LendingAandBorrowingBetweenSections));
 			}
 
 			using (IDataReader reader = objGateway.ExecuteReader(strBul))

@@ -1740,7 +1740,7 @@ namespace TORMETO.Acc.DataAccess
             List<string> orders = new List<string>();
 
             // 検索条件がnullじゃなかったら、OrderBy条件を取り出す。nullならHeaderIdの順にする。
-            BEInputRequestCondition.OrderByType orderBy = BEInputRequestCondition.OrderByType.HeaderId;
+            BEInputRequestCondition.OrderByType orderBy = BEInputRequestCondition.OrderByType.ID;
             if (beCondition != null)
             {
                 orderBy = beCondition.OrderBy;
@@ -1750,7 +1750,7 @@ namespace TORMETO.Acc.DataAccess
             // switch分で分けて追加は「HeaderId」にはすでに他の追加方法があるので2重登録になってしまう
             switch (orderBy)
             {
-                case BEInputRequestCondition.OrderByType.HeaderId:
+                case BEInputRequestCondition.OrderByType.ID:
                     orders.Add("HeaderId");
                     break;
                 case BEInputRequestCondition.OrderByType.CreateDate:
@@ -3096,13 +3096,13 @@ namespace TORMETO.Acc.DataAccess
             // and group. Other modes add no scope filter.
             switch (numberAutoMode)
             {
-                case JournalNumberAutoMode.PerMgr:
+                case JournalNumberAutoMode.AccountSegment:
                     whereQuery.Append<int>("MgrId", mgrId);
                     break;
-                case JournalNumberAutoMode.PerArea:
+                case JournalNumberAutoMode.InputPerson:
                     whereQuery.Append<int>("InputAreaUserId", logOnUser.Id);
                     break;
-                case JournalNumberAutoMode.PerUser:
+                case JournalNumberAutoMode.BelongingBase:
                     whereQuery.Append<int>("InputUserMgrId", logOnUser.MgrId);
                     // A group id of 0 is treated as "no group" and matched against NULL.
                     if (logOnUser.BuGroupId != 0)

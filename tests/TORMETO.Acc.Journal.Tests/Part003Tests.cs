@@ -113,7 +113,7 @@ namespace TORMETO.Acc.Journal.Tests
                 {
                     Assert.Equal(da.Journal(kind).Contains("JSHeaderId"), da.Budget(condition, kind).Contains("JSHeaderId"));
                 }
-                Assert.DoesNotContain("JSHeaderId", da.Journal(FindKmkType.GeneralLedger));
+                Assert.DoesNotContain("JSHeaderId", da.Journal(FindKmkType.Normal));
                 Assert.Contains("JSHeaderId", da.Journal(FindKmkType.Shikin));
                 return true;
             });
@@ -167,7 +167,7 @@ namespace TORMETO.Acc.Journal.Tests
                 ImportDateTimeFrom = (IntDate)20000101, ImportDateTimeTo = (IntDate)20991231,
                 MoneyFrom = decimal.MinValue, MoneyTo = decimal.MaxValue,
                 StateType = state,
-                SortOrderType = SortOrderTypeFlags.Date | SortOrderTypeFlags.Asc,
+                SortOrderType = SortOrderTypeFlags.DealDate | SortOrderTypeFlags.Asc,
             };
         }
 
@@ -188,7 +188,7 @@ namespace TORMETO.Acc.Journal.Tests
 
                 Assert.Equal(1, Part006Tests.Call(callerId, () => new DADealDataPostgres().UpdateState(saved, TransferState.Transferred)));
                 Assert.Empty(Part006Tests.Call(callerId, () => new DADealDataPostgres().FindDataList(DealCondition(BEDealDataCondition.StateTypeFlags.NotTransfer))));
-                Assert.Single(Part006Tests.Call(callerId, () => new DADealDataPostgres().FindDataList(DealCondition(BEDealDataCondition.StateTypeFlags.Transferred))));
+                Assert.Single(Part006Tests.Call(callerId, () => new DADealDataPostgres().FindDataList(DealCondition(BEDealDataCondition.StateTypeFlags.Finish))));
             });
         }
 
@@ -340,10 +340,10 @@ namespace TORMETO.Acc.Journal.Tests
                 Part006Tests.Call(callerId, () => new DAReserve().BatchInsertWrapper(new List<BEReserve> { reserve }));
 
                 Func<EntryItemType, int, int> count = (kind, id) => Part006Tests.Call(callerId, () => new DAReserve().SelectContainMasterCount(kind, id));
-                Assert.Equal(1, count(EntryItemType.ReserveHeader, 3));
-                Assert.Equal(1, count(EntryItemType.AccountSubject, 20));
-                Assert.Equal(0, count(EntryItemType.AccountSubject, 99));
-                Assert.Equal(1, count(EntryItemType.HojoInSummaryInput, 7));
+                Assert.Equal(1, count(EntryItemType.Mgr, 3));
+                Assert.Equal(1, count(EntryItemType.Kmk, 20));
+                Assert.Equal(0, count(EntryItemType.Kmk, 99));
+                Assert.Equal(1, count(EntryItemType.Cyu, 7));
             });
         }
 
@@ -419,7 +419,7 @@ namespace TORMETO.Acc.Journal.Tests
             string where = Part006Tests.Call("ComputerName=" + Environment.MachineName, () => new GeneralLedgerQueries().Where(condition, FindKmkType.Shikin));
             Assert.Contains("JS.TaxShikinKmkId IN", where);
             Assert.Contains("JS.ShikinReplaceClass", where);
-            Assert.DoesNotContain("JS.ShikinReplaceClass", Part006Tests.Call("ComputerName=" + Environment.MachineName, () => new GeneralLedgerQueries().Where(condition, FindKmkType.Kmk)));
+            Assert.DoesNotContain("JS.ShikinReplaceClass", Part006Tests.Call("ComputerName=" + Environment.MachineName, () => new GeneralLedgerQueries().Where(condition, FindKmkType.Normal)));
         }
 
         private class GeneralLedgerQueries : DAGeneralLedgerPostgres

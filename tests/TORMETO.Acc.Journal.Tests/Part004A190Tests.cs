@@ -45,7 +45,7 @@ namespace TORMETO.Acc.Journal.Tests
                 {
                     connection.Open();
                     using (var command = new Npgsql.NpgsqlCommand("SET search_path TO \"" + host.Manager.LogOnDataArea.Name + "\"; UPDATE kmkattribute SET expansionparameter = expansionparameter | "
-                        + (int)KmkExpansionFlags.IncludedKmkAttribute + ";", connection))
+                        + (int)KmkExpansionFlags.仕訳使用可 + ";", connection))
                     {
                         command.ExecuteNonQuery();
                     }
@@ -118,7 +118,7 @@ namespace TORMETO.Acc.Journal.Tests
             {
                 string a190 = callerId + ";ProgramId=A190";
                 Part004A280Tests.Sql(host, "UPDATE comp SET bumanagemode = 1;"
-                    + " UPDATE kmkattribute SET expansionparameter = expansionparameter | " + (int)KmkExpansionFlags.IncludedKmkAttribute + ";"
+                    + " UPDATE kmkattribute SET expansionparameter = expansionparameter | " + (int)KmkExpansionFlags.仕訳使用可 + ";"
                     + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 1 }, { "MgrId", 1 }, { "Code", "001" }, { "ExtendedCode", "001" }, { "Name", "本社部門" } })
                     + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 2 }, { "MgrId", 1 }, { "Code", "002" }, { "ExtendedCode", "002" }, { "Name", "支店部門" } }));
                 var list = Part008Tests.Launch<TORMETO.Acc.Client.Journal.A190.MainForm>(host, "A190", a190);
@@ -164,7 +164,7 @@ namespace TORMETO.Acc.Journal.Tests
             InCompany("自動仕訳税計算", (host, callerId) =>
             {
                 string a190 = callerId + ";ProgramId=A190";
-                Part004A280Tests.Sql(host, "UPDATE kmkattribute SET expansionparameter = expansionparameter | " + (int)KmkExpansionFlags.IncludedKmkAttribute + ";");
+                Part004A280Tests.Sql(host, "UPDATE kmkattribute SET expansionparameter = expansionparameter | " + (int)KmkExpansionFlags.仕訳使用可 + ";");
                 var list = Part008Tests.Launch<TORMETO.Acc.Client.Journal.A190.MainForm>(host, "A190", a190);
                 Part004A1D0Tests.Press(list, Keys.F3);
                 var input = Application.OpenForms.OfType<TORMETO.Acc.Client.Journal.A190.InputForm>().Single(form => form.Visible);
@@ -205,7 +205,7 @@ namespace TORMETO.Acc.Journal.Tests
         {
             InCompany(companyName, (host, callerId) =>
             {
-                Part004A280Tests.Sql(host, "UPDATE kmkattribute SET expansionparameter = expansionparameter | " + (int)KmkExpansionFlags.IncludedKmkAttribute + ";" + Part004A210Tests.Hojo701);
+                Part004A280Tests.Sql(host, "UPDATE kmkattribute SET expansionparameter = expansionparameter | " + (int)KmkExpansionFlags.仕訳使用可 + ";" + Part004A210Tests.Hojo701);
                 var list = Part008Tests.Launch<TORMETO.Acc.Client.Journal.A190.MainForm>(host, "A190", callerId + ";ProgramId=A190");
                 Part004A1D0Tests.Press(list, Keys.F3);
                 var input = Application.OpenForms.OfType<TORMETO.Acc.Client.Journal.A190.InputForm>().Single(form => form.Visible);
@@ -287,7 +287,7 @@ namespace TORMETO.Acc.Journal.Tests
         {
             InCompany("自動仕訳004小科目", (host, callerId) =>
             {
-                Part004A280Tests.Sql(host, "UPDATE kmkattribute SET expansionparameter = expansionparameter | " + (int)KmkExpansionFlags.IncludedKmkAttribute + ";"
+                Part004A280Tests.Sql(host, "UPDATE kmkattribute SET expansionparameter = expansionparameter | " + (int)KmkExpansionFlags.仕訳使用可 + ";"
                     + Part004A260Tests.Cyu702);
                 var list = Part008Tests.Launch<TORMETO.Acc.Client.Journal.A190.MainForm>(host, "A190", callerId + ";ProgramId=A190");
                 Part004A1D0Tests.Press(list, Keys.F3);

@@ -742,7 +742,7 @@ namespace TORMETO.Acc.Journal.Tests
                     slip.Header.MgrId = form.Controller.MgrId;
                     slip.Header.Date = (IntDate)20240501;
                     slip.Header.State = JournalState.Registered;
-                    slip.Header.InputProgramClass = InputProgramClass.A210;
+                    slip.Header.InputProgramClass = InputProgramClass.Kokuyo;
                     slip.DataList.Add(new BEInputSlipData { LineNumber = 1, DrKmkId = 11, DrMoney = 1000m, CrKmkId = 10, CrMoney = 1000m });
                     slip.DataList.Add(new BEInputSlipData { LineNumber = 2, DrKmkId = 11, DrMoney = 500m, CrKmkId = 10, CrMoney = 500m });
                     Part006Tests.Call(callerId + ";ProgramId=A210", () => new BCJournal().Create(slip));
@@ -779,7 +779,7 @@ namespace TORMETO.Acc.Journal.Tests
                     slip.Header.MgrId = form.Controller.MgrId;
                     slip.Header.Date = (IntDate)20240501;
                     slip.Header.State = JournalState.Registered;
-                    slip.Header.InputProgramClass = InputProgramClass.A210;
+                    slip.Header.InputProgramClass = InputProgramClass.Kokuyo;
                     slip.DataList.Add(new BEInputSlipData { LineNumber = 1, DrKmkId = 11, DrMoney = 1100m, DrTaxMoney = 100m, DrTaxCalcMode = TaxCalcMode.In, CrKmkId = 10, CrMoney = 1100m });
                     slip.DataList.Add(new BEInputSlipData { LineNumber = 2, DrKmkId = 11, DrMoney = 1000m, DrTaxMoney = 100m, DrTaxCalcMode = TaxCalcMode.Out, CrKmkId = 10, CrMoney = 1100m });
                     Part006Tests.Call(callerId + ";ProgramId=A210", () => new BCJournal().Create(slip));
@@ -895,7 +895,7 @@ namespace TORMETO.Acc.Journal.Tests
                         slip.Header.MgrId = form.Controller.MgrId;
                         slip.Header.Date = (IntDate)slipLines[0];
                         slip.Header.State = JournalState.Registered;
-                        slip.Header.InputProgramClass = InputProgramClass.A210;
+                        slip.Header.InputProgramClass = InputProgramClass.Kokuyo;
                         for (int i = 1; i < slipLines.Length; i += 2)
                         {
                             slip.DataList.Add(new BEInputSlipData { LineNumber = i / 2 + 1, DrKmkId = 11, DrBuId = slipLines[i + 1], DrMoney = slipLines[i], CrKmkId = 10, CrBuId = slipLines[i + 1], CrMoney = slipLines[i] });
@@ -1301,7 +1301,7 @@ namespace TORMETO.Acc.Journal.Tests
                         slip.Header.MgrId = form.Controller.MgrId;
                         slip.Header.Date = (IntDate)line[0];
                         slip.Header.State = JournalState.Registered;
-                        slip.Header.InputProgramClass = InputProgramClass.A230;
+                        slip.Header.InputProgramClass = InputProgramClass.Genkin;
                         slip.DataList.Add(new BEInputSlipData { LineNumber = 1, DrKmkId = line[1], DrMoney = line[3], CrKmkId = line[2], CrMoney = line[3] });
                         Part006Tests.Call(callerId + ";ProgramId=A230", () => new BCJournal().Create(slip));
                     }

@@ -76,7 +76,7 @@ namespace TORMETO.Acc.Journal.Tests
                     + Part004bTests.InsertRow("Bu", new Dictionary<string, object> { { "Id", 1 }, { "MgrId", 1 }, { "Code", "001" }, { "ExtendedCode", "001" }, { "Name", "本社004_22" } }), connection))
                 {
                     command.Parameters.AddWithValue("@ProductType", (short)NpcProductType.Npc);
-                    command.Parameters.AddWithValue("@Journal", (long)KmkExpansionFlags.JournalEntry);
+                    command.Parameters.AddWithValue("@Journal", (long)KmkExpansionFlags.仕訳使用可);
                     command.ExecuteNonQuery();
                 }
             }

@@ -350,7 +350,7 @@ namespace TORMETO.Acc.Journal.Tests
                                     {
                                         // "税区分選択" with the second tax class picked
                                         step = 2;
-                                        ((TORMETO.Controls.TormetoMultiRadioButton)Field(dialog, "MultiRadioButton")).SelectedValue = SelectType.Designated;
+                                        ((TORMETO.Controls.TormetoMultiRadioButton)Field(dialog, "MultiRadioButton")).SelectedValue = SelectType.Manual;
                                         seen.Add(string.Join(",", ((ListView)Field(dialog, "ListView")).Items.Cast<ListViewItem>().Select(item => item.SubItems[1].Text)));
                                         ((ListView)Field(dialog, "ListView")).SelectedItems.Clear();
                                         ((ListView)Field(dialog, "ListView")).Items.Cast<ListViewItem>().Single(item => ((BETaxClass)item.Tag).Id == 2).Selected = true;

@@ -105,7 +105,7 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.Equal("販路拡大分", table.GetCellValue(row, "CellNotes"));
 
                 // Erasing the budget with its header leaves no header and no amounts.
-                Assert.True(form.Controller.DeleteBudget(BudgetEraseType.IncludesHeader, BudgetSyomiSyushiType.Syushi));
+                Assert.True(form.Controller.DeleteBudget(BudgetEraseType.All, BudgetSyomiSyushiType.Syushi));
                 Assert.Equal(0, form.Controller.GetTargetBudgetHeaderCount());
                 Assert.Equal(0m, stored(20).BudgetMonthlyItemList.Sum(item => item.Money));
                 Part001Tests.AnswerDialogs(form.Close);

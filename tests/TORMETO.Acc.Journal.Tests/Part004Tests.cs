@@ -107,7 +107,7 @@ namespace TORMETO.Acc.Journal.Tests
 
                 Part006Tests.Call(a210, () => new BCJournal().Erase(editing.Target));
                 BusinessEntityWithLockResult<BEInputSlip> erased = Part006Tests.Call(n310, () => new BCJournal().Get(id, false, false));
-                Assert.Equal(ErrorCode.GetErrorCodeString(FunctionType.UpdateType, ErrorType.HasBeenDeleted, "BCJNL"), erased.ErrorCode);
+                Assert.Equal(ErrorCode.GetErrorCodeString(FunctionType.Modify, ErrorType.Exist, "BCJNL"), erased.ErrorCode);
             });
         }
 

@@ -150,8 +150,8 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.Equal(new object[] { DataType.KmkLine, "現金004c", 5000m }, new object[] { cash.DataType, cash.ItemName, cash.MonthlyItem.Single(item => item.Month == 4).Money });
 
                 // Erasing all (一括削除) of the shown journal class also erases the opening balance, and no other class.
-                CPPastZanFactory.Create().Modify(n150, new BEPastZan { YearBefore = YearBefore.Before1Year, Month = 0, JournalClass = JournalClass.Acc, MgrId = 1, KmkId = 10, DrCrMode = DrCrMode.Dr, Money = 300m }, false);
-                CPPastZanFactory.Create().Modify(n150, new BEPastZan { YearBefore = YearBefore.Before1Year, Month = 4, JournalClass = JournalClass.Period1, MgrId = 1, KmkId = 10, DrCrMode = DrCrMode.Dr, Money = 700m }, false);
+                CPPastZanFactory.Create().Modify(n150, new BEPastZan { YearBefore = YearBefore.Before1Year, Month = 0, JournalClass = JournalClass.Zan, MgrId = 1, KmkId = 10, DrCrMode = DrCrMode.Dr, Money = 300m }, false);
+                CPPastZanFactory.Create().Modify(n150, new BEPastZan { YearBefore = YearBefore.Before1Year, Month = 4, JournalClass = JournalClass.Close1, MgrId = 1, KmkId = 10, DrCrMode = DrCrMode.Dr, Money = 700m }, false);
                 var controller = (TORMETO.Acc.Client.Journal.N150.Controller)typeof(TORMETO.Acc.Client.Journal.N150.MainForm)
                     .GetField("m_Controller", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form);
                 bool erased = false;
@@ -161,19 +161,19 @@ namespace TORMETO.Acc.Journal.Tests
                 {
                     MgrBuCondition = new MgrBuCondition { Type = MgrBuConditionType.Mgr, Id = 1 }, YearBefore = YearBefore.Before1Year, JournalClass = journalClass,
                 }, false).Target.Single(report => report.DataType == DataType.KmkLine).MonthlyItem.Single(item => item.Month == month).Money;
-                Assert.Equal(new[] { 0m, 0m, 700m }, new[] { money(JournalClass.Monthly, 4), money(JournalClass.Monthly, 0), money(JournalClass.Period1, 4) });
+                Assert.Equal(new[] { 0m, 0m, 700m }, new[] { money(JournalClass.Normal, 4), money(JournalClass.Normal, 0), money(JournalClass.Close1, 4) });
                 // A sub-account's amount saved with auto-reflect becomes its account's amount too; reflecting (合計金額の反映)
                 // makes the account's months the sums of its sub-accounts'.
                 CPPastZanFactory.Create().Modify(n150, new BEPastZan { YearBefore = YearBefore.Before1Year, Month = 5, JournalClass = JournalClass.Normal, MgrId = 1, KmkId = 10, HojoId = 20, DrCrMode = DrCrMode.Dr, Money = 1234m }, true);
-                Assert.Equal(1234m, money(JournalClass.Monthly, 5));
+                Assert.Equal(1234m, money(JournalClass.Normal, 5));
                 CPPastZanFactory.Create().Modify(n150, new BEPastZan { YearBefore = YearBefore.Before1Year, Month = 6, JournalClass = JournalClass.Normal, MgrId = 1, KmkId = 10, HojoId = 20, DrCrMode = DrCrMode.Dr, Money = 99m }, false);
-                var refl = CPPastZanFactory.Create().ReflectKmkMoneyFromHojo(n150, new BEPastZanReportCondition { MgrBuCondition = new MgrBuCondition { Type = MgrBuConditionType.Mgr, Id = 1 }, YearBefore = YearBefore.Before1Year, JournalClass = JournalClass.Monthly }, 10, 0);
+                var refl = CPPastZanFactory.Create().ReflectKmkMoneyFromHojo(n150, new BEPastZanReportCondition { MgrBuCondition = new MgrBuCondition { Type = MgrBuConditionType.Mgr, Id = 1 }, YearBefore = YearBefore.Before1Year, JournalClass = JournalClass.Normal }, 10, 0);
                 Assert.True(refl.Status != BusinessStatus.Error, refl.ErrorMessage);
-                Assert.Equal(99m, money(JournalClass.Monthly, 6));
+                Assert.Equal(99m, money(JournalClass.Normal, 6));
                 // Recounting last year from a data area (here the company's own, which has no journals) replaces the results.
                 BusinessResult recount = CPPastZanFactory.Create().CalculateFromDataArea(n150, YearBefore.Before1Year, ((TORMETO.BaseFramework.IClientCallReceiver)host).LogOnDataArea, false);
                 Assert.True(recount.Status != BusinessStatus.Error, recount.ErrorCode + " " + recount.ErrorMessage);
-                Assert.Equal(0m, money(JournalClass.Period1, 4));
+                Assert.Equal(0m, money(JournalClass.Close1, 4));
                 form.Close();
             });
         }

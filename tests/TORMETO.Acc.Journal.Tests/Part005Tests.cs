@@ -1600,13 +1600,13 @@ namespace TORMETO.Acc.Journal.Tests
         public void AccMultiCheckBox_OutputSheetType1_TicksStoredSheetsAndWritesThemBack()
         {
             var data = new ConditionData { Comp = new TORMETO.Acc.BusinessEntity.BEComp { BuManageMode = TORMETO.Acc.BusinessEntity.BuManageMode.AllKmk } };
-            var condition = new OutputConditionEx { ConditionData = data, OutputSheetType = TORMETO.Acc.BusinessEntity.OutputSheetTypeFlags.BalanceSheet | TORMETO.Acc.BusinessEntity.OutputSheetTypeFlags.ManufacturingCostReport };
+            var condition = new OutputConditionEx { ConditionData = data, OutputSheetType = TORMETO.Acc.BusinessEntity.OutputSheetTypeFlags.BS | TORMETO.Acc.BusinessEntity.OutputSheetTypeFlags.CR };
             using (var box = new AccMultiCheckBox { MultiCheckBoxConditionItemType = MultiCheckBoxConditionItemType.OutputSheetType1, BindingEntity = condition })
             {
                 box.BindData(DataBindingDirection.EntityToControl);
                 Assert.Equal(new[] { 0, 2 }, box.SelectedIndices);
 
-                condition.OutputSheetType = TORMETO.Acc.BusinessEntity.OutputSheetTypeFlags.ProfitLossStatement;
+                condition.OutputSheetType = TORMETO.Acc.BusinessEntity.OutputSheetTypeFlags.PL;
                 box.BindData(DataBindingDirection.ControlToEntity);
                 Assert.Equal(TORMETO.Acc.BusinessEntity.OutputSheetTypeFlags.BS | TORMETO.Acc.BusinessEntity.OutputSheetTypeFlags.CR, condition.OutputSheetType);
             }
@@ -1637,7 +1637,7 @@ namespace TORMETO.Acc.Journal.Tests
         [Fact]
         public void AccBusinessTypeSettingDialog_ByDepartment_HeaderClickGivesEveryDepartmentThatType()
         {
-            var bu = new TORMETO.Acc.BusinessEntity.BEBu { Id = 1, Code = "01", Name = "営業部", TaxCategory = TORMETO.Acc.BusinessEntity.TaxCategory.Third };
+            var bu = new TORMETO.Acc.BusinessEntity.BEBu { Id = 1, Code = "01", Name = "営業部", TaxCategory = TORMETO.Acc.BusinessEntity.TaxCategory.Category3 };
             using (var dialog = new AccBusinessTypeSettingDialog { Comp = new TORMETO.Acc.BusinessEntity.BEComp(), RegistEnabled = true })
             {
                 dialog.BuList.Add(bu);
@@ -1649,7 +1649,7 @@ namespace TORMETO.Acc.Journal.Tests
                 typeof(ListView).GetMethod("OnColumnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                     .Invoke(list, new object[] { new ColumnClickEventArgs(5) });
 
-                Assert.Equal(TORMETO.Acc.BusinessEntity.TaxCategory.Fifth, bu.TaxCategory);
+                Assert.Equal(TORMETO.Acc.BusinessEntity.TaxCategory.Category5, bu.TaxCategory);
             }
         }
 

@@ -857,7 +857,7 @@ namespace TORMETO.Acc.Client.Journal.A160
         {
             // A null rule is passed on as AllocationBasis.Empty, which also clears any earlier
             // rule state in UpdateSourceCore.
-            var allocationBasis = beAllocationBasis != null ? beAllocationBasis.AllocationBasis : AllocationBasis.Empty;
+            var allocationBasis = beAllocationBasis != null ? beAllocationBasis.AllocationBasis : AllocationBasis.Manual;
             this.UpdateSourceCore(beAllocationBasis, allocationBasis, 0, 0, 0, priorKmk);
         }
 
@@ -875,7 +875,7 @@ namespace TORMETO.Acc.Client.Journal.A160
             int baseShoId,
             PriorKmk priorKmk)
         {
-            var allocationBasis = beAllocationBasis != null ? beAllocationBasis.AllocationBasis : AllocationBasis.Empty;
+            var allocationBasis = beAllocationBasis != null ? beAllocationBasis.AllocationBasis : AllocationBasis.Manual;
             this.UpdateSourceCore(beAllocationBasis, allocationBasis, baseKmkId, baseHojoId, baseShoId, priorKmk);
         }
 
@@ -930,7 +930,7 @@ namespace TORMETO.Acc.Client.Journal.A160
 
                 // When the rule has no allocation basis, the result basis is derived from its
                 // calculation account and code instead.
-                if (beAllocationBasis.AllocationBasis != AllocationBasis.Empty)
+                if (beAllocationBasis.AllocationBasis != AllocationBasis.Manual)
                 {
                     m_SourceInfomationForUseAllocationBasis.AllocationBasisResultKmk = beAllocationBasis.AllocationBasis;
                 }
@@ -944,7 +944,7 @@ namespace TORMETO.Acc.Client.Journal.A160
             else if (this.SourceForUseAllocationBasis.AllocationBasisId != 0 && beAllocationBasis == null)
             {
                 this.SourceForUseAllocationBasis.AllocationBasisId = 0;
-                this.SourceForUseAllocationBasis.AllocationBasis = AllocationBasis.Empty;
+                this.SourceForUseAllocationBasis.AllocationBasis = AllocationBasis.Manual;
                 this.SourceForUseAllocationBasis.CalcKmkId = 0;
                 this.SourceForUseAllocationBasis.CalcHojoId = 0;
                 this.SourceForUseAllocationBasis.CalcShoId = 0;
@@ -988,7 +988,7 @@ namespace TORMETO.Acc.Client.Journal.A160
             int baseShoId,
             PriorKmk priorKmk)
         {
-            var allocationBasis = beAllocationBasis != null ? beAllocationBasis.AllocationBasis : AllocationBasis.Empty;
+            var allocationBasis = beAllocationBasis != null ? beAllocationBasis.AllocationBasis : AllocationBasis.Manual;
             this.UpdateDestinationsCore(beAllocationBasis, allocationBasis, baseKmkId, baseHojoId, baseShoId, priorKmk);
         }
 
@@ -1212,7 +1212,7 @@ namespace TORMETO.Acc.Client.Journal.A160
 
             // With AllocationBasis.Empty the manual ratio from the rule is used; otherwise the
             // calculated ratio is used. The other ratio is never read.
-            if (allocationBasis == AllocationBasis.Empty)
+            if (allocationBasis == AllocationBasis.Manual)
             {
                 // 配賦基準区分が「なし」の場合、手動配賦比率を使用
                 destination.Ratio = entry.ManualRatio;

@@ -207,7 +207,7 @@ namespace TORMETO.Acc.Client.Journal.A160
                 TormetoBusinessErrorBox.Show(this.InputForm, getEntityResult, this.ProgramName);
                 // Only an exclusive-lock error for this pattern clears the locked entity; other
                 // errors leave the current locked entity as it is.
-                if (getEntityResult.ErrorCode == ErrorCode.GetErrorCodeString(FunctionType.JPG, ErrorType.Exclusive, "BCALP"))
+                if (getEntityResult.ErrorCode == ErrorCode.GetErrorCodeString(FunctionType.Get, ErrorType.Lock, "BCALP"))
                 {
                     this.UpdateLockedEntity(null);
                 }
@@ -752,7 +752,7 @@ namespace TORMETO.Acc.Client.Journal.A160
                         return true;
                     }
 
-                    if (this.Comp.BuManageMode != BuManageMode.Comp)
+                    if (this.Comp.BuManageMode != BuManageMode.NotManage)
                     {
                         return false;
                     }
@@ -1065,7 +1065,7 @@ namespace TORMETO.Acc.Client.Journal.A160
             {
                 // The wording follows the business-unit management mode. The "と" joiner is added
                 // only when an account term comes before it.
-                bsPlTerm = Comp.BuManageMode == BuManageMode.Comp ? TermTool.会計区分 : TermTool.事業;
+                bsPlTerm = Comp.BuManageMode == BuManageMode.NotManage ? TermTool.会計区分 : TermTool.事業;
 
                 if (!string.IsNullOrEmpty(masterName))
                 {
@@ -1282,12 +1282,12 @@ namespace TORMETO.Acc.Client.Journal.A160
                 return false;
             }
 
-            if (this.Comp.BuManageMode == BuManageMode.Comp)
+            if (this.Comp.BuManageMode == BuManageMode.NotManage)
             {
                 return false;
             }
 
-            if (this.Comp.BuManageMode == BuManageMode.BuiltInBusinessAndIndependent)
+            if (this.Comp.BuManageMode == BuManageMode.AllKmk)
             {
                 return true;
             }
@@ -1307,7 +1307,7 @@ namespace TORMETO.Acc.Client.Journal.A160
             var kmk = this.Masters.GetKmk(kmkId, false);
             if (kmk == null)
             {
-                return new KmkCombinationResult(false, CodeSetTypeEnum.KmkMasterSelect);
+                return new KmkCombinationResult(false, CodeSetTypeEnum.Kmk);
             }
 
             // An account with sub-accounts or middle accounts requires one. The selector named in
@@ -1316,7 +1316,7 @@ namespace TORMETO.Acc.Client.Journal.A160
             {
                 if (hojoId == 0)
                 {
-                    var type = ((kmk.HojoCount > 0) ? CodeSetTypeEnum.HojoMasterSelect : CodeSetTypeEnum.CyuMasterSelect);
+                    var type = ((kmk.HojoCount > 0) ? CodeSetTypeEnum.Hojo : CodeSetTypeEnum.Cyu);
                     return new KmkCombinationResult(false, type);
                 }
             }
@@ -1326,7 +1326,7 @@ namespace TORMETO.Acc.Client.Journal.A160
             if (shoId == 0)
             {
                 var hojo = this.Masters.GetHojo(hojoId);
-                var type = CodeSetTypeEnum.ShoMasterSelect;
+                var type = CodeSetTypeEnum.Sho;
                 return (hojo != null && hojo.ShoCount > 0) ? new KmkCombinationResult(false, type) : new KmkCombinationResult(true, null);
             }
 
@@ -1343,7 +1343,7 @@ namespace TORMETO.Acc.Client.Journal.A160
         public bool ValidateDestinationFromKmkAndBuManageMode(int mgrId, int buId, int kmkId)
         {
             //事業チェックを行わない場合、チェック不要
-            if (this.Comp.BuManageMode != BuManageMode.BuiltInBusiness)
+            if (this.Comp.BuManageMode != BuManageMode.PLKmk)
             {
                 return true;
             }
@@ -1409,7 +1409,7 @@ namespace TORMETO.Acc.Client.Journal.A160
                 return true;
             }
 
-            return kmk.IsExpansionType(KmkExpansionFlags.UnrelatedConsumptionTaxClass);
+            return kmk.IsExpansionType(KmkExpansionFlags.税区分変更可);
         }
         #endregion
 

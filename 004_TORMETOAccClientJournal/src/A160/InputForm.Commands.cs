@@ -330,7 +330,7 @@ namespace TORMETO.Acc.Client.Journal.A160
                             beAllocationSource.AllocationBasis = ab;
                             // A basis other than なし copies the calculation code and the calc
                             // account, sub-account and branch. なし clears them to empty and 0.
-                            if (ab != AllocationBasis.なし)
+                            if (ab != AllocationBasis.Manual)
                             {
                                 beAllocationSource.CalculationCode = this.Controller.BatchSettingEntity.CalculationCode;
                                 beAllocationSource.CalcKmkId = this.Controller.BatchSettingEntity.CalcKmkId;
@@ -571,7 +571,7 @@ namespace TORMETO.Acc.Client.Journal.A160
             batchSettingEntity.SelectedAllocationBasis = SelectedSource.AllocationBasis;
             // With basis なし the calc fields are cleared to 0 and empty, mirroring what the batch
             // apply writes back.
-            if (SelectedSource.AllocationBasis == AllocationBasis.なし)
+            if (SelectedSource.AllocationBasis == AllocationBasis.Manual)
             {
                 batchSettingEntity.CalcKmkId = 0;
                 batchSettingEntity.CalcHojoId = 0;
@@ -675,7 +675,7 @@ namespace TORMETO.Acc.Client.Journal.A160
             m_RefDialogExKmkHojoCyuSho.ExtensionSetting.Type = entityType;
             // The account lookup lists every account. Sub-account and branch lookups are limited
             // to children of ParentId.
-            if (entityType == TORMETO.Acc.UIParts.Dialogs.EntityType.KmkRef)
+            if (entityType == TORMETO.Acc.UIParts.Dialogs.EntityType.Kmk)
             {
                 m_RefDialogExKmkHojoCyuSho.ExtensionSetting.ListViewFilter = (entity) => entity.EntityType == entityType;
             }
@@ -707,7 +707,7 @@ namespace TORMETO.Acc.Client.Journal.A160
                 // one candidate. Choosing a sub-account or a branch fills in its parents.
                 switch (entity.EntityType)
                 {
-                    case TORMETO.Acc.UIParts.Dialogs.EntityType.KmkRef:
+                    case TORMETO.Acc.UIParts.Dialogs.EntityType.Kmk:
                         kmk = masters.GetKmk(entity.Id, true);
                         if (kmk != null || kmk.HojoCount == 1 || kmk.CyuCount == 1)
                         {
@@ -715,7 +715,7 @@ namespace TORMETO.Acc.Client.Journal.A160
                             if (hojoList != null && hojoList.Count == 1)
                             {
                                 hojo = hojoList[0];
-                                if (hojo.HojoType == HojoType.枝番 && hojo.ShoCount == 1)
+                                if (hojo.HojoType == HojoType.Cyu && hojo.ShoCount == 1)
                                 {
                                     shoList = masters.GetShoListByCyuId(hojo.Id);
                                     if (shoList != null && shoList.Count == 1)
@@ -726,8 +726,8 @@ namespace TORMETO.Acc.Client.Journal.A160
                             }
                         }
                         break;
-                    case TORMETO.Acc.UIParts.Dialogs.EntityType.HojoRef:
-                    case TORMETO.Acc.UIParts.Dialogs.EntityType.ChildHojoRef:
+                    case TORMETO.Acc.UIParts.Dialogs.EntityType.Hojo:
+                    case TORMETO.Acc.UIParts.Dialogs.EntityType.Cyu:
                         hojo = masters.GetHojo(entity.Id);
                         kmk = masters.GetKmk(hojo.KmkId, true);
                         if (hojo.ShoCount == 1)
@@ -736,7 +736,7 @@ namespace TORMETO.Acc.Client.Journal.A160
                             sho = shoList != null ? shoList[0] : null;
                         }
                         break;
-                    case TORMETO.Acc.UIParts.Dialogs.EntityType.ShoRef:
+                    case TORMETO.Acc.UIParts.Dialogs.EntityType.Sho:
                         sho = masters.GetHojo(entity.Id);
                         kmk = masters.GetKmk(sho.KmkId, true);
                         hojo = masters.GetHojo(sho.CyuId);
@@ -793,7 +793,7 @@ namespace TORMETO.Acc.Client.Journal.A160
             // 選択項目設定
             dialog.SelectedItem = GetSelectedMgrBuEntity();
 
-            if (entityType == TORMETO.Acc.UIParts.Dialogs.EntityType.MgrRef)
+            if (entityType == TORMETO.Acc.UIParts.Dialogs.EntityType.Mgr)
             {
                 dialog.ExtensionSetting.ListViewFilter = (entity) => entity.EntityType == entityType;
             }
@@ -822,10 +822,10 @@ namespace TORMETO.Acc.Client.Journal.A160
                 Masters masters = Controller.Masters;
                 switch (entity.EntityType)
                 {
-                    case TORMETO.Acc.UIParts.Dialogs.EntityType.MgrRef:
+                    case TORMETO.Acc.UIParts.Dialogs.EntityType.Mgr:
                         mgr = ((JournalMasters)masters).GetMgr(entity.Id, true);
                         break;
-                    case TORMETO.Acc.UIParts.Dialogs.EntityType.BuRef:
+                    case TORMETO.Acc.UIParts.Dialogs.EntityType.Bu:
                         mgr = ((JournalMasters)masters).GetMgr(entity.ParentId, true);
                         bu = ((JournalMasters)masters).GetBu(entity.Id, true);
                         break;
@@ -833,11 +833,11 @@ namespace TORMETO.Acc.Client.Journal.A160
                         throw new TormetoException("想定していないエンティティタイプが設定されています。");
                 }
 
-                if (entity.EntityType == TORMETO.Acc.UIParts.Dialogs.EntityType.MgrRef)
+                if (entity.EntityType == TORMETO.Acc.UIParts.Dialogs.EntityType.Mgr)
                 {
                     SetMasterMgr(row, mgr, true);
                 }
-                else if (entity.EntityType == TORMETO.Acc.UIParts.Dialogs.EntityType.BuRef)
+                else if (entity.EntityType == TORMETO.Acc.UIParts.Dialogs.EntityType.Bu)
                 {
                     // Choosing a department also sets its parent manager from ParentId, so the row
                     // never holds a department under another manager.

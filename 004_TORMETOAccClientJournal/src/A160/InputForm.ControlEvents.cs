@@ -161,16 +161,16 @@ namespace TORMETO.Acc.Client.Journal.A160
 			// Destination cost amount is stored as is; any other choice restores the result basis
 			// saved on the info object, because the radio button alone cannot tell which result
 			// basis applies.
-			if ((AllocationBasis)MultiRadioButtonAllocationBasis.SelectedValue == AllocationBasis.DestinationCostAmount)
+			if ((AllocationBasis)MultiRadioButtonAllocationBasis.SelectedValue == AllocationBasis.Manual)
 			{
-				SelectedSource.AllocationBasis = AllocationBasis.DestinationCostAmount;
+				SelectedSource.AllocationBasis = AllocationBasis.Manual;
 			}
 			else
 			{
 				SelectedSource.AllocationBasis = SelectedSourceInfomation.AllocationBasisResultKmk;
 			}
 			// The result setting is used only by bases other than destination cost amount.
-			AllocationResultSetting.Enabled = (SelectedSource.AllocationBasis != AllocationBasis.DestinationCostAmount);
+			AllocationResultSetting.Enabled = (SelectedSource.AllocationBasis != AllocationBasis.Manual);
 
 			if (m_SelectedAllocationInfomation.UseAllocationBasis)
 			{
@@ -398,14 +398,14 @@ namespace TORMETO.Acc.Client.Journal.A160
 
 			if (this.SelectedAllocationBasis != null)
 			{
-				if (this.SelectedAllocationBasis.AllocationBasis == AllocationBasis.DestinationCostAmount)
+				if (this.SelectedAllocationBasis.AllocationBasis == AllocationBasis.Manual)
 				{
-					MultiRadioButtonAllocationBasis.SelectedValue = AllocationBasis.DestinationCostAmount;
+					MultiRadioButtonAllocationBasis.SelectedValue = AllocationBasis.Manual;
 					AllocationResultSetting.Enabled = false;
 				}
 				else
 				{
-					MultiRadioButtonAllocationBasis.SelectedValue = AllocationBasis.Amount;
+					MultiRadioButtonAllocationBasis.SelectedValue = AllocationBasis.Kmk;
 					AllocationResultSetting.Enabled = true;
 				}
 
@@ -415,7 +415,7 @@ namespace TORMETO.Acc.Client.Journal.A160
 			{
 				// With no basis selected, destination cost amount is the default and the result
 				// setting is disabled.
-				MultiRadioButtonAllocationBasis.SelectedValue = AllocationBasis.DestinationCostAmount;	// 配賦先計上額
+				MultiRadioButtonAllocationBasis.SelectedValue = AllocationBasis.Manual;	// 配賦先計上額
 				AllocationResultSetting.Enabled = false;
 
 				this.InitializeResultKmk(SelectedAllocationBasis);
@@ -713,19 +713,19 @@ namespace TORMETO.Acc.Client.Journal.A160
                     // Hojo and the chosen one as Sho.
                     switch (m_RefDialogResult.SelectedTrialBalanceBase.KmkDataType)
                     {
-                        case DataType.KmkDataType_3:
-                        case DataType.KmkDataType_4:
+                        case DataType.KmkGroupLine:
+                        case DataType.KmkLine:
 							this.SelectedSource.CalcHojoId = 0;
 							this.SelectedSource.CalcShoId = 0;
                             break;
 
-                        case DataType.KmkDataType_5:
-                        case DataType.KmkDataType_7:
+                        case DataType.CyuLine:
+                        case DataType.HojoLine:
 							this.SelectedSource.CalcHojoId = m_RefDialogResult.SelectedTrialBalanceBase.HojoId;
 							this.SelectedSource.CalcShoId = 0;
                             break;
 
-                        case DataType.KmkDataType_6:
+                        case DataType.ShoLine:
 							this.SelectedSource.CalcHojoId = m_RefDialogResult.SelectedTrialBalanceBase.Hojo.CyuId;
 							this.SelectedSource.CalcShoId = m_RefDialogResult.SelectedTrialBalanceBase.HojoId;
                             break;

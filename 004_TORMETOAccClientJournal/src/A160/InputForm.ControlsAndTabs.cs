@@ -41,7 +41,7 @@ namespace TORMETO.Acc.Client.Journal.A160
                         // With no account on the row, only the KmkSouJi basis jumps straight to
                         // the Raito cell. Every other basis returns empty and keeps the default
                         // order.
-                        if (SelectedSource.AllocationBasis == AllocationBasis.KmkSouJi)
+                        if (SelectedSource.AllocationBasis == AllocationBasis.Manual)
                         {
                             ret = "Raito";
                         }
@@ -91,7 +91,7 @@ namespace TORMETO.Acc.Client.Journal.A160
                 {
                     // Department handling only matters when BuManageMode is not No. Without it,
                     // leaving MgrCode follows the default order.
-                    if (Controller.Comp.BuManageMode != BuManageMode.No)
+                    if (Controller.Comp.BuManageMode != BuManageMode.NotManage)
                     {
                         List<BEBu> buList = Controller.Masters.GetBuList(destination.MgrId);
                         // A manager with exactly one department needs no department pick, so the
@@ -99,7 +99,7 @@ namespace TORMETO.Acc.Client.Journal.A160
                         // other basis it is KmkCode.
                         if (buList != null && buList.Count == 1)
                         {
-                            if (SelectedSource.AllocationBasis == AllocationBasis.KmkSouJi)
+                            if (SelectedSource.AllocationBasis == AllocationBasis.Manual)
                             {
                                 ret = "RatioBu";
                             }
@@ -417,10 +417,10 @@ namespace TORMETO.Acc.Client.Journal.A160
             this.MultiRadioButtonAllocationBasis.RadioButtons[0].AutoEllipsis = true;
             this.MultiRadioButtonAllocationBasis.RadioButtons[1].AutoEllipsis = true;
 
-            this.MultiRadioButtonAllocationBasis.ItemList[0].Tag = AllocationBasis.KmkSouJi;
-            this.MultiRadioButtonAllocationBasis.ItemList[1].Tag = AllocationBasis.Calc;
-            this.MultiRadioButtonPriorKmk.ItemList[0].Tag = PriorKmk.Auto;
-            this.MultiRadioButtonPriorKmk.ItemList[1].Tag = PriorKmk.Manual;
+            this.MultiRadioButtonAllocationBasis.ItemList[0].Tag = AllocationBasis.Manual;
+            this.MultiRadioButtonAllocationBasis.ItemList[1].Tag = AllocationBasis.Kmk;
+            this.MultiRadioButtonPriorKmk.ItemList[0].Tag = PriorKmk.AllocationBasis;
+            this.MultiRadioButtonPriorKmk.ItemList[1].Tag = PriorKmk.BaseKmk;
 
             this.ToolBar.ResumeLayout(false);
             this.ToolBar.PerformLayout();
@@ -669,25 +669,25 @@ namespace TORMETO.Acc.Client.Journal.A160
                     BEAllocationSource allocationSource = info.SelectedSourceInfomation.AllocationSource;
                     switch (allocationSource.AllocationBasis)
                     {
-                        case AllocationBasis.KmkSouJi:
+                        case AllocationBasis.Manual:
                             allocationSource.CalcKmkId = 0;
                             allocationSource.CalcHojoId = 0;
                             allocationSource.CalcShoId = 0;
                             allocationSource.CalculationCode = string.Empty;
                             break;
 
-                        case AllocationBasis.Calc:
-                        case AllocationBasis.HojoSouJi:
-                        case AllocationBasis.SegSouJi1:
-                        case AllocationBasis.SegSouJi2:
+                        case AllocationBasis.Kmk:
+                        case AllocationBasis.KmkOccurred:
+                        case AllocationBasis.KmkMoney:
+                        case AllocationBasis.KmkOccurredMoney:
                             allocationSource.CalculationCode = string.Empty;
                             break;
 
                         //科目集計か補助集計
-                        case AllocationBasis.KmkShukei:
-                        case AllocationBasis.HojoShuukei:
-                        case AllocationBasis.Seg1Shuukei:
-                        case AllocationBasis.Seg2Shuukei:
+                        case AllocationBasis.CalculationKmk:
+                        case AllocationBasis.CalculationKmkOccurred:
+                        case AllocationBasis.CalculationKmkMoney:
+                        case AllocationBasis.CalculationKmkOccurredMoney:
                             allocationSource.CalcKmkId = 0;
                             allocationSource.CalcHojoId = 0;
                             allocationSource.CalcShoId = 0;
@@ -776,14 +776,14 @@ namespace TORMETO.Acc.Client.Journal.A160
 
                         // Any basis other than KmkSouJi is shown as Calc, and only then can the
                         // result setting be edited.
-                        if (SelectedSource.AllocationBasis == AllocationBasis.KmkSouJi)
+                        if (SelectedSource.AllocationBasis == AllocationBasis.Manual)
                         {
-                            this.MultiRadioButtonAllocationBasis.SelectedValue = AllocationBasis.KmkSouJi;
+                            this.MultiRadioButtonAllocationBasis.SelectedValue = AllocationBasis.Manual;
                             this.AllocationResultSetting.Enabled = false;
                         }
                         else
                         {
-                            this.MultiRadioButtonAllocationBasis.SelectedValue = AllocationBasis.Calc;
+                            this.MultiRadioButtonAllocationBasis.SelectedValue = AllocationBasis.Kmk;
                             this.AllocationResultSetting.Enabled = true;
                         }
 
@@ -826,7 +826,7 @@ namespace TORMETO.Acc.Client.Journal.A160
                     }
                     CodeSetAllocationBasis.SetSelectedData(0, false);
                     AllocationResultSetting.NameText = string.Empty;
-                    MultiRadioButtonAllocationBasis.SelectedValue = AllocationBasis.KmkSouJi;
+                    MultiRadioButtonAllocationBasis.SelectedValue = AllocationBasis.Manual;
 
                     this.CodeSetRem.CodeText = string.Empty;
                     this.CodeSetRem.EditText = string.Empty;                   

@@ -207,7 +207,7 @@ namespace TORMETO.Acc.Client.Journal.A160
             // 
             this.CodeSetAllocationBasis.AllowCodeTextFlags = TORMETO.Controls.AllowTextFlags.LatinOnly;
             this.CodeSetAllocationBasis.AutoTopMargin = false;
-            this.CodeSetAllocationBasis.CodeSetType = TORMETO.Acc.UIParts.CodeSet.CodeSetTypeEnum.Szzzb;
+            this.CodeSetAllocationBasis.CodeSetType = TORMETO.Acc.UIParts.CodeSet.CodeSetTypeEnum.AllocationBasis;
             this.CodeSetAllocationBasis.DenyCodeChars = new char[] {
         ' '};
             this.CodeSetAllocationBasis.FilterCodeTextFlags = TORMETO.Controls.AllowTextFlags.LatinOnly;

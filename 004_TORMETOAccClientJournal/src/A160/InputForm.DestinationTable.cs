@@ -18,7 +18,7 @@ namespace TORMETO.Acc.Client.Journal.A160 {
         private void InitializeTableFooter() {
             // Department columns are sized and shown only when a department management mode is in
             // use.
-            bool useBu = Controller.Comp.BuManageMode != BuManageMode.なし;
+            bool useBu = Controller.Comp.BuManageMode != BuManageMode.NotManage;
 
             // 列幅計算
             int mgr_code_length = ColumnWidthDefine.GetMaxAllocationBuCodeLength(Controller.Comp, useBu);
@@ -49,7 +49,7 @@ namespace TORMETO.Acc.Client.Journal.A160 {
             Table.FootColumns.Add(column);
 
             // 按分基準が「部門」の場合のみ
-            if (SelectedSource == null || SelectedSource.AllocationBasis == AllocationBasis.Bu) {
+            if (SelectedSource == null || SelectedSource.AllocationBasis == AllocationBasis.Manual) {
                 // 配賦先
                 column = new TormetoColumn("AllocationDestination", destination_list_width);
                 // 合計
@@ -298,7 +298,7 @@ namespace TORMETO.Acc.Client.Journal.A160 {
             BEHojoSimple hojoCyu = Controller.Masters.GetHojo(target.HojoId);
             // Branch accounts hang only under itemised accounts, so a plain sub-account as parent
             // is rejected.
-            if (hojoCyu == null || (hojoCyu.HojoType != HojoType.HojoCyu)) // (0:補助科目 1:内訳科目 2:枝番科目)
+            if (hojoCyu == null || (hojoCyu.HojoType != HojoType.Cyu)) // (0:補助科目 1:内訳科目 2:枝番科目)
             {
                 return false;
             }
@@ -399,11 +399,11 @@ namespace TORMETO.Acc.Client.Journal.A160 {
             BEBu commonBu = Controller.Masters.GetCommonBu(target.MgrId, false);
 
             // 貸借対照表科目が登録される部門
-            if (Controller.Comp.BuManageMode == BuManageMode.資産負債事業 && commonBu != null && commonBu.Id != target.BuId) {
+            if (Controller.Comp.BuManageMode == BuManageMode.PLKmk && commonBu != null && commonBu.Id != target.BuId) {
                 // 科目属性CGが資産負債の貸借科目か資本科目
                 if (kmk.IsGroupType(Controller.BSKmkAttributeGroupType))
                 {
-                    ShowExclamation(string.Format("{0}が [{1}] のため、貸借対照表科目を指定できません。", TermTool.事業管理, TermTool.GetEnumFieldText(BuManageMode.資産負債事業)));
+                    ShowExclamation(string.Format("{0}が [{1}] のため、貸借対照表科目を指定できません。", TermTool.事業管理, TermTool.GetEnumFieldText(BuManageMode.PLKmk)));
                     return false;
                 }
             }
@@ -514,7 +514,7 @@ namespace TORMETO.Acc.Client.Journal.A160 {
             } else {
                 if (hojo.HojoType == HojoType.Hojo) {
                     this.SetEntityToTable(row, "HojoCode", "HojoText", hojo);
-                } else if (hojo.HojoType == HojoType.HojoCyu) {
+                } else if (hojo.HojoType == HojoType.Cyu) {
                     this.SetEntityToTable(row, "CyuCode", "HojoText", hojo);
                 }
                 // The id is stored for either kind, and ValidateSho relies on it as the parent of
@@ -523,7 +523,7 @@ namespace TORMETO.Acc.Client.Journal.A160 {
             }
 
             // 補助科目が内訳科目で枝番科目が1件しかない場合は枝番科目を自動で登録
-            if (hojo.HojoType == HojoType.HojoCyu && hojo.ShoCount == 1) {
+            if (hojo.HojoType == HojoType.Cyu && hojo.ShoCount == 1) {
                 var shoList = Controller.Masters.GetShoListByCyuId(hojo.Id);
                 SetMasterSho(row, shoList[0]);
             }
@@ -577,7 +577,7 @@ namespace TORMETO.Acc.Client.Journal.A160 {
 
             // Without department management, each management department is represented by its
             // common department, which is set implicitly.
-            if (Controller.Comp.BuManageMode == BuManageMode.なし) {
+            if (Controller.Comp.BuManageMode == BuManageMode.NotManage) {
                 // とりあえず共通の部門をセットしておく
                 BEBu commonBu = Controller.Masters.GetCommonBu(mgr.Id, true);
                 this.m_SelectedAllocationInfomation.InputingDestination.BuId = GetTargetId(commonBu);
@@ -687,7 +687,7 @@ namespace TORMETO.Acc.Client.Journal.A160 {
             }
 
             // 按分基準が部門の場合
-            if (SelectedSource.AllocationBasis == AllocationBasis.Bu) {
+            if (SelectedSource.AllocationBasis == AllocationBasis.Manual) {
                 // The department total is shown only for the department basis, which matches the
                 // footer layout.
                 decimal totalBu = this.m_SelectedAllocationInfomation.GetTotalRaitoBu();
@@ -830,7 +830,7 @@ namespace TORMETO.Acc.Client.Journal.A160 {
             var destination = m_SelectedAllocationInfomation.InputingDestination;
             // Cells are enabled in order: management department, then department (only when
             // departments are managed), then account, then sub-account levels.
-            bool buExists = (destination.MgrId != 0) && (this.Controller.Comp.BuManageMode != BuManageMode.なし);
+            bool buExists = (destination.MgrId != 0) && (this.Controller.Comp.BuManageMode != BuManageMode.NotManage);
 
             var buCodeCell = Table.BodyColumns.GetCell("BuCode");
             if (buCodeCell != null) {
@@ -879,7 +879,7 @@ namespace TORMETO.Acc.Client.Journal.A160 {
             // This reads a stored row rather than the destination being edited, but otherwise
             // applies the same rules as the parameterless overload.
             var destination = m_SelectedAllocationInfomation.SelectedDestinationInfoKmkList[rowIndex].AllocationDestination;
-            bool buExists = (destination.MgrId != 0) && (this.Controller.Comp.BuManageMode != BuManageMode.なし);
+            bool buExists = (destination.MgrId != 0) && (this.Controller.Comp.BuManageMode != BuManageMode.NotManage);
 
             var buCodeCell = Table.BodyColumns.GetCell("BuCode");
             if (buCodeCell != null) {

@@ -90,7 +90,7 @@ namespace TORMETO.Acc.Client.Journal.A160 {
 			m_RefDialogExMgr.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
 			m_RefDialogExMgr.AutoStartPosition = false;
 			// ZeroならjvKanriBu=1相当なため、CyuManageModeでの判定は行わない
-			m_RefDialogExMgr.EnableExtension = this.Controller.Comp.BuManageMode != BuManageMode.Zero;
+			m_RefDialogExMgr.EnableExtension = this.Controller.Comp.BuManageMode != BuManageMode.NotManage;
 
 			m_RefDialogExMgr.Items.Clear();
 			m_RefDialogExMgr.Items.AddRange(this.Controller.CreateRefEntityExMgrBu());
@@ -104,7 +104,7 @@ namespace TORMETO.Acc.Client.Journal.A160 {
 			m_RefDialogExBu.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
 			m_RefDialogExBu.AutoStartPosition = false;
 			// ZeroならjvKanriBu=1相当なため、CyuManageModeでの判定は行わない
-			m_RefDialogExBu.EnableExtension = this.Controller.Comp.BuManageMode != BuManageMode.Zero;
+			m_RefDialogExBu.EnableExtension = this.Controller.Comp.BuManageMode != BuManageMode.NotManage;
 
 			m_RefDialogExBu.Items.Clear();
 			m_RefDialogExBu.Items.AddRange(this.Controller.CreateRefEntityExMgrBu());
@@ -123,7 +123,7 @@ namespace TORMETO.Acc.Client.Journal.A160 {
 		private void ChangeControlState(bool isBootUp) {
 			// At start-up the source label is always set. Afterwards it is only reset in CyuAndBu
 			// mode, where IsShowBu can switch between department and manager patterns.
-			if (isBootUp || (this.Controller.Comp.BuManageMode == BuManageMode.CyuAndBu)) {
+			if (isBootUp || (this.Controller.Comp.BuManageMode == BuManageMode.AllKmk)) {
 				if (this.IsShowBu) {
 					this.LabeledCodeSettingAllocationSourceBu.LabelText = ControlTextDefine.GetAllocationSourceBu(true, true);
 					this.LabeledCodeSettingAllocationSourceBu.CodeSetPattern = TORMETO.Acc.UIParts.CondSetting.CodeSetPattern.BU;
@@ -207,10 +207,10 @@ namespace TORMETO.Acc.Client.Journal.A160 {
 
 			// Only the codes used by the account's combine type are set; other combine types get
 			// no sub-account, middle or item value.
-			if (kmk.CombineType == KmkCombineMode.HojoCode) {
+			if (kmk.CombineType == KmkCombineMode.Hojo) {
 				labeledCodeSetting.SetSelectedData(UIParts.CodeSet.CodeSetTypeEnum.Hojo, hojoId);
 			}
-			else if (kmk.CombineType == KmkCombineMode.CyuShoCode) {
+			else if (kmk.CombineType == KmkCombineMode.Cyu) {
 				labeledCodeSetting.SetSelectedData(UIParts.CodeSet.CodeSetTypeEnum.Cyu, cyuId);
 				labeledCodeSetting.SetSelectedData(UIParts.CodeSet.CodeSetTypeEnum.Sho, shoId);
 			}

@@ -53,7 +53,7 @@ namespace TORMETO.Acc.Client.Journal.A160
                     // A sub-account ID can hold a normal sub-account or a mid-level one, so the
                     // entity type comes from the master's own type. Both kinds have the account as
                     // parent.
-                    var type = hojoMaster.HojoType == HojoType.Normal ? EntityType.Hojo : EntityType.Cyu;
+                    var type = hojoMaster.HojoType == HojoType.Hojo ? EntityType.Hojo : EntityType.Cyu;
                     return new BERefEntityEx
                     {
                         Id = hojoMaster.Id,
@@ -300,7 +300,7 @@ namespace TORMETO.Acc.Client.Journal.A160
                     break;
                 case "BuCode":
                     // 使わないケースは処理抜け
-                    if (Controller.Comp.BuManageMode == BuManageMode.None)
+                    if (Controller.Comp.BuManageMode == BuManageMode.NotManage)
                         return;
                     {
                         BEBu bu = ((JournalMasters)masters).GetBu(info.BuId, false);
@@ -309,7 +309,7 @@ namespace TORMETO.Acc.Client.Journal.A160
                     break;
                 case "BuName":
                     // 使わないケースは処理抜け
-                    if (Controller.Comp.BuManageMode == BuManageMode.None)
+                    if (Controller.Comp.BuManageMode == BuManageMode.NotManage)
                         return;
                     {
                         BEBu bu = ((JournalMasters)masters).GetBu(info.BuId, false);
@@ -334,7 +334,7 @@ namespace TORMETO.Acc.Client.Journal.A160
                         // The sub-account and mid-level columns share HojoId, and the master's
                         // type decides which of the two shows the code. The name column shows it
                         // for either type.
-                        args.NewValue = hojo != null && hojo.HojoType == HojoType.Normal ? hojo.Code : string.Empty;
+                        args.NewValue = hojo != null && hojo.HojoType == HojoType.Hojo ? hojo.Code : string.Empty;
                     }
                     break;
                 case "CyuCode":
@@ -441,7 +441,7 @@ namespace TORMETO.Acc.Client.Journal.A160
                     if (hojoMaster != null)
                     {
                         // 通常,集計
-                        if (hojoMaster.HojoType == HojoType.Normal)
+                        if (hojoMaster.HojoType == HojoType.Hojo)
                         {
                             focusCellName = "RatioKmk";
                         }
@@ -485,7 +485,7 @@ namespace TORMETO.Acc.Client.Journal.A160
                 || args.CellName == "BuCode")
             {
                 // 部門管理かどうか
-                var isManageMode = Controller.Comp.BuManageMode != BuManageMode.None;
+                var isManageMode = Controller.Comp.BuManageMode != BuManageMode.NotManage;
                 // 科目
                 if (SelectedSource.AllocationBasis == AllocationBasis.Kmk)
                 {

@@ -44,7 +44,7 @@ namespace TORMETO.Acc.Client.Journal.A160
           TormetoMessageBox.ShowExclamation(this, string.Format("{0}を指定してください。", TermTool.会計区分), Controller.ProgramName);
         }
       }
-      else if (Controller.Comp.BuManageMode != BuManageMode.Mode0
+      else if (Controller.Comp.BuManageMode != BuManageMode.NotManage
           && inputingDestination.BuId == 0)
       {
         inputItemName = "BuCode";
@@ -189,12 +189,12 @@ namespace TORMETO.Acc.Client.Journal.A160
           if (allocationSource.MgrId == 0)
           {
             errorMessage = string.Format("{0}を入力してください。", ControlTextDefine.GetAllocationSourceBu(TermTool.会計区分));
-            errorCodeSetType = CodeSetTypeEnum.MgrCode;
+            errorCodeSetType = CodeSetTypeEnum.Mgr;
           }
           else if (allocationSource.BuId == 0)
           {
             errorMessage = string.Format("{0}を入力してください。", ControlTextDefine.GetAllocationSourceBu(TermTool.事業));
-            errorCodeSetType = CodeSetTypeEnum.BuCode;
+            errorCodeSetType = CodeSetTypeEnum.Bu;
           }
           focusTarget = LabeledCodeSettingAllocationSourceBu;
           return true;
@@ -325,7 +325,7 @@ namespace TORMETO.Acc.Client.Journal.A160
                   errorItemName = ControlTextDefine.GetAllocationDestinationBu(TermTool.会計区分);
                   return true;
                 }
-                else if (Controller.Comp.BuManageMode != BuManageMode.Mode0 && d.BuId == 0)
+                else if (Controller.Comp.BuManageMode != BuManageMode.NotManage && d.BuId == 0)
                 {
                   errorCell = "BuCode";
                   errorRow = destinationInfo;
@@ -342,14 +342,14 @@ namespace TORMETO.Acc.Client.Journal.A160
                   errorItemName = ControlTextDefine.GetAllocationDestinationKmk(false);
                   return true;
                 }
-                else if (kmk.CombineType == KmkCombineMode.HojoKizami && kmk.HojoCount > 0 && d.HojoId == 0)
+                else if (kmk.CombineType == KmkCombineMode.Hojo && kmk.HojoCount > 0 && d.HojoId == 0)
                 {
                   errorCell = "HojoCode";
                   errorRow = destinationInfo;
                   errorItemName = ControlTextDefine.GetAllocationDestinationKmk(false);
                   return true;
                 }
-                else if (kmk.CombineType == KmkCombineMode.CyuKizami && kmk.CyuCount > 0 && d.HojoId == 0)
+                else if (kmk.CombineType == KmkCombineMode.Cyu && kmk.CyuCount > 0 && d.HojoId == 0)
                 {
                   errorCell = "CyuCode";
                   errorRow = destinationInfo;
@@ -435,7 +435,7 @@ namespace TORMETO.Acc.Client.Journal.A160
     {
       KmkHojoShoUniqueKey targetKey = null;
       int targetRow = -1;
-      if (Controller.Comp.BuManageMode != BuManageMode.Mode2)
+      if (Controller.Comp.BuManageMode != BuManageMode.PLKmk)
       {
         errorKey = targetKey;
         errorRow = targetRow;

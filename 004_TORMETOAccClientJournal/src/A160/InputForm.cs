@@ -877,7 +877,7 @@ namespace TORMETO.Acc.Client.Journal.A160
             // The two cells in this branch show and edit a department-level ratio, so they exist
             // only when no source is selected or its basis is Ratio. For other bases, a bordered
             // blank keeps the third text row filled so the grid lines still line up.
-            if (this.SelectedSource == null || this.SelectedSource.AllocationBasis == AllocationBasis.Ratio)
+            if (this.SelectedSource == null || this.SelectedSource.AllocationBasis == AllocationBasis.Manual)
             {
                 cell = this.CreateBodyCell_RateChangedCellStyle(ControlTextDefine.GetRateCellBuText(isBuManage), destinationKmkWidth, 0f, 2f);
                 column.Cells.Add(cell);
@@ -930,7 +930,7 @@ namespace TORMETO.Acc.Client.Journal.A160
             cell.EditMode = this.CanInput;
             // The partner must be a cell that exists in the current layout. RatioBu is only
             // created under the same condition as above, so BuCode is used when it is absent.
-            if (this.SelectedSource == null || this.SelectedSource.AllocationBasis == AllocationBasis.Ratio)
+            if (this.SelectedSource == null || this.SelectedSource.AllocationBasis == AllocationBasis.Manual)
             {
                 cell.Partner = "RatioBu";
             }
@@ -987,7 +987,7 @@ namespace TORMETO.Acc.Client.Journal.A160
             // no percent display. The cells are laid out right to left from the column's right
             // edge. With ratioWidth 17 the right bracket sits at 15, the % sign at 15 -
             // ParcentText, the number 6 further left, and the left bracket 2 before that.
-            if (this.SelectedSource != null && this.SelectedSource.AllocationBasis == AllocationBasis.Ratio)
+            if (this.SelectedSource != null && this.SelectedSource.AllocationBasis == AllocationBasis.Manual)
             {
                 float left = ratioWidth - 2f;
                 cell = this.CreateBodyCell_Bracket("BracketRight", StringDefine.GetStringBracket(MoneyColumnBracket.Parenthesis, false), left, 1f);

@@ -298,9 +298,9 @@ namespace TORMETO.Acc.Client.Journal.A160
             // panel is cleared.
             List<BEAllocationPattern> targetEntities = result.Target
                 .FindAll(beAllocationPattern =>
-                    beAllocationPattern.BuLockType == MasterLockType.NotLocked
-                    && beAllocationPattern.KmkLockType == MasterLockType.NotLocked
-                    && beAllocationPattern.MgrLockType == MasterLockType.NotLocked);
+                    beAllocationPattern.BuLockType == MasterLockType.None
+                    && beAllocationPattern.KmkLockType == MasterLockType.None
+                    && beAllocationPattern.MgrLockType == MasterLockType.None);
             if (targetEntities.Count != result.Target.Count)
             {
                 ShowDisplayText();
@@ -351,7 +351,7 @@ namespace TORMETO.Acc.Client.Journal.A160
         {
             this.ListForm.DisplayPanelSupport = true;
             string masterName =
-                this.Comp.BuManageMode == BuManageMode.Nothing ? TermTool.会計区分 : TermTool.事業;
+                this.Comp.BuManageMode == BuManageMode.NotManage ? TermTool.会計区分 : TermTool.事業;
             this.ListForm.DisplayText = JournalCommonMessage.HeaderLabel.GetExistLockedMasterMessage(masterName, "配賦パターン");
         }
 
@@ -566,9 +566,9 @@ namespace TORMETO.Acc.Client.Journal.A160
             // As in PreLoad, this filter tests the department, account and management lock types.
             List<BEAllocationPattern> targetEntities = result.Target
                 .FindAll(beAllocationPattern =>
-                    beAllocationPattern.BuLockType == MasterLockType.NotLocked
-                    && beAllocationPattern.KmkLockType == MasterLockType.NotLocked
-                    && beAllocationPattern.MgrLockType == MasterLockType.NotLocked);
+                    beAllocationPattern.BuLockType == MasterLockType.None
+                    && beAllocationPattern.KmkLockType == MasterLockType.None
+                    && beAllocationPattern.MgrLockType == MasterLockType.None);
             if (targetEntities.Count != result.Target.Count)
             {
                 ShowDisplayText();
@@ -1014,7 +1014,7 @@ namespace TORMETO.Acc.Client.Journal.A160
                             this.ClientInfo.CallerId,
                             new BEAreaUserCondition()
                             {
-                                OrderBy = BEAreaUserCondition.OrderByType.Seq,
+                                OrderBy = BEAreaUserCondition.OrderByType.UserId,
                                 Status = AreaUserStatus.Using,
                                 UserId = this.ClientInfo.CallReceiver.LogOnUserId,
                                 ByCache = true
@@ -1159,9 +1159,9 @@ namespace TORMETO.Acc.Client.Journal.A160
                 this.BuList.Clear();
                 this.BuList.AddRange(buResult.Target);
                 // 配賦登録情報の参照先部門情報を取得する
-                if (this.Comp.BuManageMode != BuManageMode.Nothing && this.InputController.BatchSettingEntity != null)
+                if (this.Comp.BuManageMode != BuManageMode.NotManage && this.InputController.BatchSettingEntity != null)
                 {
-                    this.InputController.BatchSettingEntity.UpdateMaster(this.BuList.FindAll(bu => bu.BuLockType == MasterLockType.NotLocked));
+                    this.InputController.BatchSettingEntity.UpdateMaster(this.BuList.FindAll(bu => bu.BuLockType == MasterLockType.None));
                 }
 
                 // 管理
@@ -1172,9 +1172,9 @@ namespace TORMETO.Acc.Client.Journal.A160
                 this.m_MgrList.Clear();
                 this.m_MgrList.AddRange(mgrResult.Target);
                 // 配賦登録情報の参照先管理情報を取得する
-                if (this.Comp.BuManageMode == BuManageMode.Nothing && this.InputController.BatchSettingEntity != null)
+                if (this.Comp.BuManageMode == BuManageMode.NotManage && this.InputController.BatchSettingEntity != null)
                 {
-                    this.InputController.BatchSettingEntity.UpdateMaster(this.m_MgrList.FindAll(mgr => mgr.MgrLockType == MasterLockType.NotLocked));
+                    this.InputController.BatchSettingEntity.UpdateMaster(this.m_MgrList.FindAll(mgr => mgr.MgrLockType == MasterLockType.None));
                 }
                 
                 // 備考定型
@@ -1216,7 +1216,7 @@ namespace TORMETO.Acc.Client.Journal.A160
 
                 // 通常明細で科目・補助科目が未設定の明細は取得しない
                 TrialBalancePattern.Item.RemoveAll(item =>
-                    item.DisplayItemType == DisplayItemType.Normal &&
+                    item.DisplayItemType == DisplayItemType.Kmk &&
                     BEKmk.IsNullOrEmpty(item.Kmk) &&
                     BEHojoSimple.IsNullOrEmpty(item.Hojo));
 
@@ -1321,9 +1321,9 @@ namespace TORMETO.Acc.Client.Journal.A160
                 // The first match is returned only when none of its three masters is locked. When
                 // the pattern is hidden, entity stays null but the method still returns true, so
                 // processing continues as if nothing was found.
-                if (found.KmkLockType == MasterLockType.NotLocked
-                    && found.MgrLockType == MasterLockType.NotLocked
-                    && found.BuLockType == MasterLockType.NotLocked)
+                if (found.KmkLockType == MasterLockType.None
+                    && found.MgrLockType == MasterLockType.None
+                    && found.BuLockType == MasterLockType.None)
                 { 
                     entity = found;
                 }

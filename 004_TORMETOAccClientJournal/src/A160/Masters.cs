@@ -388,7 +388,7 @@ namespace TORMETO.Acc.Client.Journal.A160
 
             // The tax class follows the account's own debit/credit side. Any mode other than Debit
             // uses the credit-side class.
-            int taxClassId = kmk.DrCrMode == DrCrMode.Debit ? kmk.DrTaxClassId : kmk.CrTaxClassId;
+            int taxClassId = kmk.DrCrMode == DrCrMode.Dr ? kmk.DrTaxClassId : kmk.CrTaxClassId;
 
             BETaxClass taxClass;
             // When TryGetValue finds nothing it leaves taxClass null, so an unknown ID gives null.
@@ -408,7 +408,7 @@ namespace TORMETO.Acc.Client.Journal.A160
 
             // Same side rule as for accounts, applied to the sub-account's own DrCrMode and tax
             // class IDs.
-            int taxClassId = hojo.DrCrMode == DrCrMode.Debit ? hojo.DrTaxClassId : hojo.CrTaxClassId;
+            int taxClassId = hojo.DrCrMode == DrCrMode.Dr ? hojo.DrTaxClassId : hojo.CrTaxClassId;
 
             BETaxClass taxClass;
             this.TaxClassDictionary_Id.TryGetValue(taxClassId, out taxClass);

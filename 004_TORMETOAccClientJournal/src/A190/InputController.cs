@@ -269,7 +269,7 @@ namespace TORMETO.Acc.Client.Journal.A190
 
 				// ロックした時に「仕訳辞書ロックエラー」なら一覧から削除する
 				if (result.ErrorCode == ErrorCode.GetErrorCodeString(
-					FunctionType.JournalDefinition2Master, ErrorType.DataConsistency, "BCAUT"))
+					FunctionType.Get, ErrorType.Exist, "BCAUT"))
 				{
 					this.UpdateLockedEntity(null);
 				}
@@ -280,9 +280,9 @@ namespace TORMETO.Acc.Client.Journal.A190
 			this.m_BEExclusiveRecord = result.ExclusiveRecord;
 
 			// 科目と会計区分のロックチェック
-			if (result.Target.KmkLockType != MasterLockType.NotLock
-			 || result.Target.BuLockType != MasterLockType.NotLock
-			 || result.Target.MgrLockType != MasterLockType.NotLock)
+			if (result.Target.KmkLockType != MasterLockType.None
+			 || result.Target.BuLockType != MasterLockType.None
+			 || result.Target.MgrLockType != MasterLockType.None)
 			{
 				string strBuTermName = this.Comp.BuManageMode == BuManageMode.NotManage
 				  ? TermTool.会計区分
@@ -600,9 +600,9 @@ namespace TORMETO.Acc.Client.Journal.A190
 			}
 
 			// 科目と会計区分のロックチェック
-			if (result.Target.KmkLockType != MasterLockType.NotLock
-			 || result.Target.BuLockType != MasterLockType.NotLock
-			 || result.Target.MgrLockType != MasterLockType.NotLock)
+			if (result.Target.KmkLockType != MasterLockType.None
+			 || result.Target.BuLockType != MasterLockType.None
+			 || result.Target.MgrLockType != MasterLockType.None)
 			{
 				string strBuTermName = this.Comp.BuManageMode == BuManageMode.NotManage
 				 ? TermTool.会計区分

@@ -67,7 +67,7 @@ namespace TORMETO.Acc.Client.Journal.A190
 
 					// The Bu cell is touched only when the company manages Bu; otherwise its state
 					// is left as it is.
-					if (Controller.Comp.BuManageMode != BuManageMode.None)
+					if (Controller.Comp.BuManageMode != BuManageMode.NotManage)
 					{
 						Table.BodyColumns.GetCell("DrBuCode").Enabled = GetBuEnabled(kmk);
 					}
@@ -87,7 +87,7 @@ namespace TORMETO.Acc.Client.Journal.A190
                 // 消費税
 				Table.BodyColumns.GetCell("DrTaxClassCode").Enabled = false;
 
-				if (Controller.Comp.BuManageMode != BuManageMode.None)
+				if (Controller.Comp.BuManageMode != BuManageMode.NotManage)
 				{
 					Table.BodyColumns.GetCell("DrBuCode").Enabled = false;
 				}
@@ -109,7 +109,7 @@ namespace TORMETO.Acc.Client.Journal.A190
 					// 消費税
 					Table.BodyColumns.GetCell("CrTaxClassCode").Enabled = JournalCommonTools.GetTaxClassEnabled(drKmk);
 
-					if (Controller.Comp.BuManageMode != BuManageMode.None)
+					if (Controller.Comp.BuManageMode != BuManageMode.NotManage)
 					{
 						Table.BodyColumns.GetCell("CrBuCode").Enabled = GetBuEnabled(drKmk);
 					}
@@ -129,7 +129,7 @@ namespace TORMETO.Acc.Client.Journal.A190
                 // 消費税
 				Table.BodyColumns.GetCell("CrTaxClassCode").Enabled = false;
 
-				if (Controller.Comp.BuManageMode != BuManageMode.None)
+				if (Controller.Comp.BuManageMode != BuManageMode.NotManage)
 				{
 					Table.BodyColumns.GetCell("CrBuCode").Enabled = false;
 				}

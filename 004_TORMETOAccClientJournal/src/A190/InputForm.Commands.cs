@@ -628,7 +628,7 @@ namespace TORMETO.Acc.Client.Journal.A190
                 cellName == "DrShoCode" ||
                 cellName == "DrBuCode" ||
                 cellName == "DrTaxClassCode")
-                return DrCrMode.DEBIT;
+                return DrCrMode.Dr;
 
             if (cellName == "CrKmkCode" ||
                 cellName == "CrHojoCode" ||
@@ -636,9 +636,9 @@ namespace TORMETO.Acc.Client.Journal.A190
                 cellName == "CrShoCode" ||
                 cellName == "CrBuCode" ||
                 cellName == "CrTaxClassCode")
-                return DrCrMode.CREDIT;
+                return DrCrMode.Cr;
 
-            return DrCrMode.EMPTY;
+            return DrCrMode.None;
         }
 
         #endregion
@@ -1099,7 +1099,7 @@ namespace TORMETO.Acc.Client.Journal.A190
         {
             switch (drCrMode)
             {
-                case DrCrMode.DEBIT:
+                case DrCrMode.Dr:
                     // Only command-driven changes record the manual flag. Setting Unknown clears
                     // the flag, and any other mode sets it. Non-command calls change the mode
                     // without touching the flag.
@@ -1112,7 +1112,7 @@ namespace TORMETO.Acc.Client.Journal.A190
                     m_BEAuto.DataList[row].DrTaxCalcMode = taxCalcMode;
                     break;
 
-                case DrCrMode.CREDIT:
+                case DrCrMode.Cr:
                     if (onCommand)
                     {
                         // 【 貸方 】が初期値設定以外になったら、設定を残す。

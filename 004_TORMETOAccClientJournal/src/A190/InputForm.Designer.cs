@@ -297,7 +297,7 @@ namespace TORMETO.Acc.Client.Journal.A190
             this.CodeSetMgr.AllowNoSpecify = true;
             this.CodeSetMgr.AutoLabelText = true;
             this.CodeSetMgr.AutoTopMargin = false;
-            this.CodeSetMgr.CodeSetType = TORMETO.Acc.UIParts.CodeSet.CodeSetTypeEnum.KaikeiKubun;
+            this.CodeSetMgr.CodeSetType = TORMETO.Acc.UIParts.CodeSet.CodeSetTypeEnum.Mgr;
             this.CodeSetMgr.FillZeroFlag = true;
             this.CodeSetMgr.FillZeroLength = 3;
             this.CodeSetMgr.FilterCodeTextFlags = TORMETO.Controls.AllowTextFlags.AlphaNumeric;

@@ -484,7 +484,7 @@ namespace TORMETO.Acc.Client.Journal.A190
             {
                 // A sub-account is offered only when its lock type is Allow and its parent account
                 // survived the account filter. Sub-accounts of filtered-out accounts never appear.
-                return (hojo.KmkLockType == TORMETO.Acc.BusinessEntity.MasterLockType.Allow) && filteredKmkSet.Contains(hojo.KmkId);
+                return (hojo.KmkLockType == TORMETO.Acc.BusinessEntity.MasterLockType.None) && filteredKmkSet.Contains(hojo.KmkId);
             }
             );
 

@@ -30,10 +30,10 @@ namespace TORMETO.Acc.Client.Journal.A190
             IDrCrDefine drCrDefine = null;
             switch (drCr)
             {
-                case DrCrMode.DR:
+                case DrCrMode.Dr:
                     drCrDefine = this.m_DrDefine;
                     break;
-                case DrCrMode.CR:
+                case DrCrMode.Cr:
                     drCrDefine = this.m_CrDefine;
                     break;
                 default:
@@ -50,7 +50,7 @@ namespace TORMETO.Acc.Client.Journal.A190
 
             // Each sub-item carries separate debit and credit tax classes, so the side decides
             // which one is applied.
-            if (drCr == DrCrMode.DR)
+            if (drCr == DrCrMode.Dr)
             {
                 newTaxClass = this.Controller.JournalMasters.GetTaxClass(sho.DrTaxClassId);
             }
@@ -75,7 +75,7 @@ namespace TORMETO.Acc.Client.Journal.A190
 
             // The calculation mode is reset to exclusive only while the row has no manual setting.
             // A mode the user chose by hand is kept.
-            if (drCr == DrCrMode.DR ? !m_TaxCalcModeSettingInfoList[row].IsManualSetting_Dr : !m_TaxCalcModeSettingInfoList[row].IsManualSetting_Cr)
+            if (drCr == DrCrMode.Dr ? !m_TaxCalcModeSettingInfoList[row].IsManualSetting_Dr : !m_TaxCalcModeSettingInfoList[row].IsManualSetting_Cr)
             {
                 this.ChangeTaxCalcMode(row, drCr, TaxCalcMode.Exclusive, false);
             }
@@ -107,9 +107,9 @@ namespace TORMETO.Acc.Client.Journal.A190
                     return new BERefEntityEx()
                     {
                         Id = hojoSimple.Id,
-                        EntityType = EntityType.HOJO_SIMPLE_SHO,
+                        EntityType = EntityType.Sho,
                         ParentId = hojoSimple.CyuId,
-                        ParentEntityType = EntityType.HOJO_SIMPLE_CYU,
+                        ParentEntityType = EntityType.Cyu,
                         Target = hojoSimple,
                     };
                 }
@@ -136,9 +136,9 @@ namespace TORMETO.Acc.Client.Journal.A190
                                 return new BERefEntityEx()
                                 {
                                     Id = hojoSimple1.Id,
-                                    EntityType = EntityType.HOJO_SIMPLE_SHO,
+                                    EntityType = EntityType.Sho,
                                     ParentId = hojoSimple1.CyuId,
-                                    ParentEntityType = EntityType.HOJO_SIMPLE_CYU,
+                                    ParentEntityType = EntityType.Cyu,
                                     Target = hojoSimple1,
                                 };
                             }
@@ -158,26 +158,26 @@ namespace TORMETO.Acc.Client.Journal.A190
                     // A HOJO id refers either to a plain sub-account or to a middle item. The
                     // entity type returned follows HojoType, and the parent is always the account.
                     // Any other HojoType falls through to the account level.
-                    if (hojoSimple.HojoType == HojoType.HOJO)
+                    if (hojoSimple.HojoType == HojoType.Hojo)
                     {
                         return new BERefEntityEx()
                         {
                             Id = hojoSimple.Id,
-                            EntityType = EntityType.HOJO_SIMPLE_HOJO,
+                            EntityType = EntityType.Hojo,
                             ParentId = hojoSimple.KmkId,
-                            ParentEntityType = EntityType.KMK,
+                            ParentEntityType = EntityType.Kmk,
                             Target = hojoSimple,
                         };
                     }
                     #region 8307障害対応　指定した仕訳IDの相手科目➡相手補助科目➡相手中項目の順で補足を行うように修正する
-                    else if (hojoSimple.HojoType == HojoType.CYU)
+                    else if (hojoSimple.HojoType == HojoType.Cyu)
                     {
                         return new BERefEntityEx()
                         {
                             Id = hojoSimple.Id,
-                            EntityType = EntityType.HOJO_SIMPLE_CYU,
+                            EntityType = EntityType.Cyu,
                             ParentId = hojoSimple.KmkId,
-                            ParentEntityType = EntityType.KMK,
+                            ParentEntityType = EntityType.Kmk,
                             Target = hojoSimple,
                         };
                     }
@@ -200,25 +200,25 @@ namespace TORMETO.Acc.Client.Journal.A190
                         if (hojoSimple1 != null)
                         {
                             #region 8307障害対応　指定した仕訳IDの相手科目➡相手補助科目➡相手中項目の順で補足を行うように修正する
-                            if (hojoSimple1.HojoType == HojoType.HOJO)
+                            if (hojoSimple1.HojoType == HojoType.Hojo)
                             {
                                 return new BERefEntityEx()
                                 {
                                     Id = hojoSimple1.Id,
-                                    EntityType = EntityType.HOJO_SIMPLE_HOJO,
+                                    EntityType = EntityType.Hojo,
                                     ParentId = hojoSimple1.KmkId,
-                                    ParentEntityType = EntityType.KMK,
+                                    ParentEntityType = EntityType.Kmk,
                                     Target = hojoSimple1,
                                 };
                             }
-                            else if (hojoSimple1.HojoType == HojoType.CYU)
+                            else if (hojoSimple1.HojoType == HojoType.Cyu)
                             {
                                 return new BERefEntityEx()
                                 {
                                     Id = hojoSimple1.Id,
-                                    EntityType = EntityType.HOJO_SIMPLE_CYU,
+                                    EntityType = EntityType.Cyu,
                                     ParentId = hojoSimple1.KmkId,
-                                    ParentEntityType = EntityType.KMK,
+                                    ParentEntityType = EntityType.Kmk,
                                     Target = hojoSimple1,
                                 };
                             }
@@ -239,9 +239,9 @@ namespace TORMETO.Acc.Client.Journal.A190
                     return new BERefEntityEx()
                     {
                         Id = kmk.Id,
-                        EntityType = EntityType.KMK,
+                        EntityType = EntityType.Kmk,
                         ParentId = 0,
-                        ParentEntityType = EntityType.KMK,
+                        ParentEntityType = EntityType.Kmk,
                         Target = kmk,
                     };
                 }
@@ -261,9 +261,9 @@ namespace TORMETO.Acc.Client.Journal.A190
                         return new BERefEntityEx()
                         {
                             Id = kmk.Id,
-                            EntityType = EntityType.KMK,
+                            EntityType = EntityType.Kmk,
                             ParentId = 0,
-                            ParentEntityType = EntityType.KMK,
+                            ParentEntityType = EntityType.Kmk,
                             Target = kmk,
                         };
                     }
@@ -292,9 +292,9 @@ namespace TORMETO.Acc.Client.Journal.A190
             // than DR or CR. Row must be a valid index into DataList.
             switch (drCr)
             {
-                case DrCrMode.DR:
+                case DrCrMode.Dr:
                     return this.m_BEAuto.DataList[row].DrKmkId;
-                case DrCrMode.CR:
+                case DrCrMode.Cr:
                     return this.m_BEAuto.DataList[row].CrKmkId;
                 default:
                     throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
@@ -313,10 +313,10 @@ namespace TORMETO.Acc.Client.Journal.A190
         {
             switch (drCr)
             {
-                case DrCrMode.DR:
+                case DrCrMode.Dr:
                     this.m_BEAuto.DataList[row].DrKmkId = kmkId;
                     break;
-                case DrCrMode.CR:
+                case DrCrMode.Cr:
                     this.m_BEAuto.DataList[row].CrKmkId = kmkId;
                     break;
                 default:
@@ -336,9 +336,9 @@ namespace TORMETO.Acc.Client.Journal.A190
         {
             switch (drCr)
             {
-                case DrCrMode.DR:
+                case DrCrMode.Dr:
                     return this.m_BEAuto.DataList[row].DrHojoId;
-                case DrCrMode.CR:
+                case DrCrMode.Cr:
                     return this.m_BEAuto.DataList[row].CrHojoId;
                 default:
                     throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
@@ -357,10 +357,10 @@ namespace TORMETO.Acc.Client.Journal.A190
         {
             switch (drCr)
             {
-                case DrCrMode.DR:
+                case DrCrMode.Dr:
                     this.m_BEAuto.DataList[row].DrHojoId = hojoId;
                     break;
-                case DrCrMode.CR:
+                case DrCrMode.Cr:
                     this.m_BEAuto.DataList[row].CrHojoId = hojoId;
                     break;
                 default:
@@ -380,9 +380,9 @@ namespace TORMETO.Acc.Client.Journal.A190
         {
             switch (drCr)
             {
-                case DrCrMode.DR:
+                case DrCrMode.Dr:
                     return this.m_BEAuto.DataList[row].DrShoId;
-                case DrCrMode.CR:
+                case DrCrMode.Cr:
                     return this.m_BEAuto.DataList[row].CrShoId;
                 default:
                     throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
@@ -401,10 +401,10 @@ namespace TORMETO.Acc.Client.Journal.A190
         {
             switch (drCr)
             {
-                case DrCrMode.DR:
+                case DrCrMode.Dr:
                     this.m_BEAuto.DataList[row].DrShoId = shoId;
                     break;
-                case DrCrMode.CR:
+                case DrCrMode.Cr:
                     this.m_BEAuto.DataList[row].CrShoId = shoId;
                     break;
                 default:
@@ -424,9 +424,9 @@ namespace TORMETO.Acc.Client.Journal.A190
         {
             switch (drCr)
             {
-                case DrCrMode.DR:
+                case DrCrMode.Dr:
                     return this.m_BEAuto.DataList[row].DrBuId;
-                case DrCrMode.CR:
+                case DrCrMode.Cr:
                     return this.m_BEAuto.DataList[row].CrBuId;
                 default:
                     throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
@@ -445,10 +445,10 @@ namespace TORMETO.Acc.Client.Journal.A190
         {
             switch (drCr)
             {
-                case DrCrMode.DR:
+                case DrCrMode.Dr:
                     this.m_BEAuto.DataList[row].DrBuId = buId;
                     break;
-                case DrCrMode.CR:
+                case DrCrMode.Cr:
                     this.m_BEAuto.DataList[row].CrBuId = buId;
                     break;
                 default:
@@ -539,7 +539,7 @@ namespace TORMETO.Acc.Client.Journal.A190
             int taxClassId = 0;
 
             // 借方：税区分マスタ、税区分名称
-            if (drCr == DrCrMode.DR)
+            if (drCr == DrCrMode.Dr)
             {
                 // The previous id is captured first, so a change can be detected after the new
                 // value is written.
@@ -578,7 +578,7 @@ namespace TORMETO.Acc.Client.Journal.A190
                 }
             }
             // 貸方：税区分マスタ、税区分名称
-            else if (drCr == DrCrMode.CR)
+            else if (drCr == DrCrMode.Cr)
             {
                 taxClassId = this.m_BEAuto.DataList[row].CrTaxClassId;
 
@@ -718,7 +718,7 @@ namespace TORMETO.Acc.Client.Journal.A190
         private void SetMoney(int row, DrCrMode drCr, decimal money)
         {
             // 貸借区分ごとにカラムを分岐
-            if (drCr == DrCrMode.DR)
+            if (drCr == DrCrMode.Dr)
             {
                 // Zero is shown as a blank cell so the amount reads as not entered. The stored
                 // amount is still 0.
@@ -733,7 +733,7 @@ namespace TORMETO.Acc.Client.Journal.A190
 
                 this.m_BEAuto.DataList[row].DrMoney = money;
             }
-            else if (drCr == DrCrMode.CR)
+            else if (drCr == DrCrMode.Cr)
             {
                 if (money == 0) //明細の金額部が未入力とする
                 {
@@ -805,11 +805,11 @@ namespace TORMETO.Acc.Client.Journal.A190
             // Any cell name other than DrKmkCode is treated as the credit side.
             if (cellName == "DrKmkCode")
             {
-                this.SetMasterKmk(row, DrCrMode.DR, kmk, true);
+                this.SetMasterKmk(row, DrCrMode.Dr, kmk, true);
             }
             else
             {
-                this.SetMasterKmk(row, DrCrMode.CR, kmk, true);
+                this.SetMasterKmk(row, DrCrMode.Cr, kmk, true);
             }
 
             return true;
@@ -858,11 +858,11 @@ namespace TORMETO.Acc.Client.Journal.A190
             // clears the sub-account.
             if (cellName == "DrHojoCode")
             {
-                this.SetMasterHojo(row, DrCrMode.DR, hojoSimple, true);
+                this.SetMasterHojo(row, DrCrMode.Dr, hojoSimple, true);
             }
             else
             {
-                this.SetMasterHojo(row, DrCrMode.CR, hojoSimple, true);
+                this.SetMasterHojo(row, DrCrMode.Cr, hojoSimple, true);
             }
 
             return true;
@@ -891,7 +891,7 @@ namespace TORMETO.Acc.Client.Journal.A190
             BEHojoSimple hojoSimple = this.Controller.JournalMasters.GetHojoSimple(code, kmk.Id);
             // Only a middle item (HojoType.CYU) under the row's account is accepted here. A plain
             // sub-account with the same code is rejected.
-            if (hojoSimple == null || hojoSimple.HojoType != HojoType.CYU)
+            if (hojoSimple == null || hojoSimple.HojoType != HojoType.Cyu)
             {
                 return false;
             }
@@ -917,14 +917,14 @@ namespace TORMETO.Acc.Client.Journal.A190
             BEHojoSimple hojoSimple = this.Controller.JournalMasters.GetHojoSimple(hojoId);
             // A sub-item can only be entered under a middle item already set on the row. Without
             // one, every code fails.
-            if (hojoSimple == null || hojoSimple.HojoType != HojoType.CYU)
+            if (hojoSimple == null || hojoSimple.HojoType != HojoType.Cyu)
             {
                 return false;
             }
 
             BEHojoSimple hojoSho = this.Controller.JournalMasters.GetHojoSimpleSho(code, hojoSimple.Id);
             // The code is looked up under that middle item, and only SHO entries are accepted.
-            if (hojoSho == null || hojoSho.HojoType != HojoType.SHO)
+            if (hojoSho == null || hojoSho.HojoType != HojoType.Sho)
             {
                 return false;
             }
@@ -954,11 +954,11 @@ namespace TORMETO.Acc.Client.Journal.A190
 
             if (cellName == "DrTaxClassCode")
             {
-                this.SetMasterTaxClass(row, DrCrMode.DR, taxClass);
+                this.SetMasterTaxClass(row, DrCrMode.Dr, taxClass);
             }
             else
             {
-                this.SetMasterTaxClass(row, DrCrMode.CR, taxClass);
+                this.SetMasterTaxClass(row, DrCrMode.Cr, taxClass);
             }
 
             return true;

@@ -134,7 +134,7 @@ namespace TORMETO.Acc.Client.Journal.A190
 
             // Under head-office control the department list and default department are not
             // narrowed by unit.
-            if (Controller.Comp.BuManageMode != BuManageMode.HeadOfficeControl)
+            if (Controller.Comp.BuManageMode != BuManageMode.NotManage)
             {
                 if (m_RefDialogBu != null)
                 {

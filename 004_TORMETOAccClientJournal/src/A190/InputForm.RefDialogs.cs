@@ -453,7 +453,7 @@ namespace TORMETO.Acc.Client.Journal.A190
                 bool cancel = true;
                 // EnterInput reports through cancel. When it comes back false, the label change is
                 // dropped and the row stays as it was.
-                if (dlg.LabelDialogResult == LabelDialogResult.OK)
+                if (dlg.LabelDialogResult == LabelDialogResult.Update)
                 {
                     if (StateLabel.State == LabelStateType.Edit)
                     {
@@ -753,7 +753,7 @@ namespace TORMETO.Acc.Client.Journal.A190
 
                 // A branch level exists only under a Mei-type sub-account. The same one-candidate
                 // rule applies, keyed on ShoCount.
-                if (hojo.HojoType == HojoType.Mei && sho != null)
+                if (hojo.HojoType == HojoType.Cyu && sho != null)
                 {
                     if (hojo.ShoCount > 1 || hojo.Id == bodyHojoId)
                     {

@@ -266,13 +266,13 @@ namespace TORMETO.Acc.Client.Journal.A190
 			else if(args.Name == "DrCyuCode")
 			{
 				BEHojoSimple hojo =	Controller.JournalMasters.GetHojoSimple(m_BEAuto.DataList[args.RowIndex].DrHojoId);
-				args.NewValue = hojo != null && hojo.HojoType == HojoType.Chu ? hojo.Code : string.Empty;
+				args.NewValue = hojo != null && hojo.HojoType == HojoType.Cyu ? hojo.Code : string.Empty;
 				return;
 			}
 			else if(args.Name == "CrCyuCode")
 			{
 				BEHojoSimple hojo =	Controller.JournalMasters.GetHojoSimple(m_BEAuto.DataList[args.RowIndex].CrHojoId);
-				args.NewValue = hojo != null && hojo.HojoType == HojoType.Chu ? hojo.Code : string.Empty;
+				args.NewValue = hojo != null && hojo.HojoType == HojoType.Cyu ? hojo.Code : string.Empty;
 				return;
 			}
 			else if(args.Name == "DrHojoText")
@@ -516,7 +516,7 @@ namespace TORMETO.Acc.Client.Journal.A190
 
 				// With department management turned off, no department tip is built, so the tip
 				// stays empty and is cancelled below.
-				if (Controller.Comp.BuManageMode != BuManageMode.Disuse)
+				if (Controller.Comp.BuManageMode != BuManageMode.NotManage)
 				{
 					if (e.CellName == "DrBuCode")
 					{

@@ -30,7 +30,7 @@ namespace TORMETO.Acc.Client.Journal.A190
 				data.DrBuId = 0;
 				data.CrBuId = 0;
 
-				if (this.Controller.Comp.BuManageMode != BuManageMode.NoInput)
+				if (this.Controller.Comp.BuManageMode != BuManageMode.NotManage)
 				{
 					this.Table.SetCellValue(index, "DrBuCode", string.Empty);
 					this.Table.SetCellValue(index, "DrBuText", string.Empty);

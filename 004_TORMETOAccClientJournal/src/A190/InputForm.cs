@@ -312,7 +312,7 @@ namespace TORMETO.Acc.Client.Journal.A190
 				}
 				m_ConditionEx.ConditionData.MgrList.Clear();
 				// Only entries whose lock type is NoLocked are offered in the selection list.
-				List<BEMgr> mgrList = Controller.MgrList.FindAll(delegate(BEMgr mgr) { return mgr.MgrLockType == MasterLockType.NoLocked; });
+				List<BEMgr> mgrList = Controller.MgrList.FindAll(delegate(BEMgr mgr) { return mgr.MgrLockType == MasterLockType.None; });
 				m_ConditionEx.ConditionData.MgrList.AddRange(mgrList);
 				m_ConditionEx.MgrCondition = new MgrCondition() { MgrId = m_BEAuto.MgrId };
 				this.CodeSetMgr.BindingEntity = m_ConditionEx;
@@ -530,7 +530,7 @@ namespace TORMETO.Acc.Client.Journal.A190
 			// Visibility is changed only once a handle exists and the form is not disposed.
 			if (IsHandleCreated && !IsDisposed)
 			{
-				if (Controller.Comp.BuManageMode == BuManageMode.NoManage)
+				if (Controller.Comp.BuManageMode == BuManageMode.NotManage)
 				{
 					m_CommandItemInitBuSetting.Visible = false;
 					m_CommandItemInitBuSetting.Enabled = false;
@@ -548,7 +548,7 @@ namespace TORMETO.Acc.Client.Journal.A190
 		/// </summary>
 		internal void InitializeTable()
 		{
-			this.m_TableController = new AutoTableController(this.Table, InputProgramClass.Normal, this.Controller);
+			this.m_TableController = new AutoTableController(this.Table, InputProgramClass.Kokuyo, this.Controller);
 			this.m_TableController.InitializeTable(this.DisplayRowCountType, false, false);
 
 			this.m_TableController.InitializeTableImageList(this.Controller.LabelList);
@@ -562,7 +562,7 @@ namespace TORMETO.Acc.Client.Journal.A190
 			this.Table.BodyColumns.GetCell("DrTaxClassCode").Enabled = false;
 			this.Table.BodyColumns.GetCell("CrTaxClassCode").Enabled = false;
 
-			if (this.Controller.Comp.BuManageMode != BuManageMode.NoManage)
+			if (this.Controller.Comp.BuManageMode != BuManageMode.NotManage)
 			{
 				Table.BodyColumns.GetCell("DrBuCode").Enabled = false;
 				Table.BodyColumns.GetCell("CrBuCode").Enabled = false;

@@ -222,7 +222,7 @@ namespace TORMETO.Acc.Client.Journal.A190
                 this.ListForm.DisplayPanelSupport = true;
                 // The banner names only the accounting division in per-division mode, and
                 // otherwise names both the division and the business.
-                string entityTypeName = this.Comp.BuManageMode == BuManageMode.会計区分毎管理 ?
+                string entityTypeName = this.Comp.BuManageMode == BuManageMode.NotManage ?
                                   TermTool.会計区分 :
                                   string.Format("{0}、{1}", TermTool.会計区分, TermTool.事業);
                 this.ListForm.DisplayText = JournalCommonMessage.HeaderLabel.GetExistLockedMasterMessage(entityTypeName, "自動仕訳");
@@ -359,7 +359,7 @@ namespace TORMETO.Acc.Client.Journal.A190
                 inTranNameAsyncResult = tempProxyInTranName.BeginFind(callerId, temporaryInTranNameCondition, false, null, null);
 
                 // InitialBu
-                if (this.Comp.BuManageMode != BuManageMode.会計区分毎管理)
+                if (this.Comp.BuManageMode != BuManageMode.NotManage)
                 {
                     var temporaryInitialBuCondition = new BEInitialBuCondition() { AreaUserId = this.LogOnUser.Id };
                     initialBuAsyncResult = tempProxyInitialBu.BeginFind(callerId, temporaryInitialBuCondition, null, null);
@@ -385,7 +385,7 @@ namespace TORMETO.Acc.Client.Journal.A190
                 var labelResult = tempProxyLabel.EndFind(labelAsyncResult);
                 var inTranNameResult = tempProxyInTranName.EndFind(inTranNameAsyncResult);
                 BusinessEntityResult<List<BEInitialBu>> initialBuResult = null;
-                if (this.Comp.BuManageMode != BuManageMode.会計区分毎管理)
+                if (this.Comp.BuManageMode != BuManageMode.NotManage)
                 {
                     initialBuResult = tempProxyInitialBu.EndFind(initialBuAsyncResult);
                 }
@@ -418,7 +418,7 @@ namespace TORMETO.Acc.Client.Journal.A190
                 this.KmkList.Clear();
                 // Only Kmk entries with the IncludedKmkAttribute expansion are kept. The same
                 // filter is used in LoadKmkHojoBuMgr.
-                this.KmkList.AddRange(kmkResult.Target.FindAll(kmk => kmk.IsExpansionType(KmkExpansionFlags.IncludedKmkAttribute)));
+                this.KmkList.AddRange(kmkResult.Target.FindAll(kmk => kmk.IsExpansionType(KmkExpansionFlags.仕訳使用可)));
                 if (hojoResult.Status == BusinessStatus.Error)
                 {
                     return hojoResult;
@@ -515,7 +515,7 @@ namespace TORMETO.Acc.Client.Journal.A190
             // ユーザ情報をキャッシュから取得
             result = tempAreaUserProxy.BeginFind(this.ClientInfo.CallerId, new BEAreaUserCondition()
             {
-                OrderBy = BEAreaUserCondition.OrderByType.Id,
+                OrderBy = BEAreaUserCondition.OrderByType.UserId,
                 ByCache = true,
             }, null, null);
             areaUserResult = tempAreaUserProxy.EndFind(result);
@@ -730,7 +730,7 @@ namespace TORMETO.Acc.Client.Journal.A190
                     return kmkResult;
                 }
                 this.KmkList.Clear();
-                this.KmkList.AddRange(kmkResult.Target.FindAll(kmk => kmk.IsExpansionType(KmkExpansionFlags.IncludedKmkAttribute)));
+                this.KmkList.AddRange(kmkResult.Target.FindAll(kmk => kmk.IsExpansionType(KmkExpansionFlags.仕訳使用可)));
                 if (hojoResult.Status == BusinessStatus.Error)
                 {
                     return hojoResult;
@@ -796,7 +796,7 @@ namespace TORMETO.Acc.Client.Journal.A190
             // The banner turns on whenever the input side reports a master lock change, whether or
             // not any listed template is affected.
             this.ListForm.DisplayPanelSupport = true;
-            string entityTypeName = this.Comp.BuManageMode == BuManageMode.会計区分毎管理 ?
+            string entityTypeName = this.Comp.BuManageMode == BuManageMode.NotManage ?
                               TermTool.会計区分 :
                               string.Format("{0}、{1}", TermTool.会計区分, TermTool.事業);
             this.ListForm.DisplayText = JournalCommonMessage.HeaderLabel.GetExistLockedMasterMessage(entityTypeName, "自動仕訳");

@@ -70,7 +70,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0
                 case ReserveJournalType.Daily:
                     result = "毎日予約";
                     break;
-                case ReserveJournalType.Pick:
+                case ReserveJournalType.Once:
                     result = "一回予約";
                     break;
             }

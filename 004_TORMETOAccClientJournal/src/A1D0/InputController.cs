@@ -325,7 +325,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0
                 // For this one business alert the locked entity is cleared as well as showing the
                 // error. Other faults only show the error and return false.
                 if (result.ErrorCode == ErrorCode.GetErrorCodeString(
-                    FunctionType.Accounting, ErrorType.BusinessAlert, "BCRSV"))
+                    FunctionType.Get, ErrorType.Exist, "BCRSV"))
                 {
                     base.UpdateLockedEntity(null);
                 }
@@ -344,7 +344,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0
                 // Under BuKeiManage only the accounting class term is listed. In other modes the
                 // business term is named as well.
                 string strManagement =
-                    Comp.BuManageMode == BuManageMode.BuKeiManage ? TermTool.会計区分 :
+                    Comp.BuManageMode == BuManageMode.NotManage ? TermTool.会計区分 :
                     string.Format("{0}、{1}", TermTool.会計区分, TermTool.事業);
                 string errorMessage =
                     string.Format("{0} '{1} {2}' は利用できない{3}{4}が使用されているため、編集することができません。",
@@ -608,7 +608,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0
                     AreaUserId = LogOnUser.Id
                 });
             }
-            initialEntity.Type = ReserveJournalType.Normal;
+            initialEntity.Type = ReserveJournalType.None;
             // New templates start under the user's initial business id.
             initialEntity.MgrId = LogOnUser.InitMgrId;
             return initialEntity;
@@ -683,7 +683,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0
                 result.Target.BuLockType != MasterLockType.None || result.Target.MgrLockType != MasterLockType.None)
             {
                 string strManagement =
-                    Comp.BuManageMode == BuManageMode.BuKeiManage ? TermTool.会計区分 :
+                    Comp.BuManageMode == BuManageMode.NotManage ? TermTool.会計区分 :
                     string.Format("{0}、{1}", TermTool.会計区分, TermTool.事業);
                 string errorMessage =
                     string.Format("{0} '{1} {2}' は利用できない{3}{4}が使用されているため、編集することができません。",

@@ -366,38 +366,38 @@ namespace TORMETO.Acc.Client.Journal.A1D0
                 // is resolved here and then passes unchanged through the rest of the chain.
                 if (focusedCellName == "DrKmkCode")
                 {
-                    nextCellName = this.GetNextCellName_Kmk(row, DrCrMode.DrMode);
+                    nextCellName = this.GetNextCellName_Kmk(row, DrCrMode.Dr);
                 }
 
                 if (focusedCellName == "CrKmkCode")
                 {
-                    nextCellName = this.GetNextCellName_Kmk(row, DrCrMode.CrMode);
+                    nextCellName = this.GetNextCellName_Kmk(row, DrCrMode.Cr);
                 }
                 else if (focusedCellName == "DrHojoCode")
                 {
-                    nextCellName = this.GetNextCellName_Hojo(row, DrCrMode.DrMode);
+                    nextCellName = this.GetNextCellName_Hojo(row, DrCrMode.Dr);
                 }
                 else if (focusedCellName == "CrHojoCode")
                 {
-                    nextCellName = this.GetNextCellName_Hojo(row, DrCrMode.CrMode);
+                    nextCellName = this.GetNextCellName_Hojo(row, DrCrMode.Cr);
                 }
                 else if (focusedCellName == "DrCyuCode")
                 {
-                    nextCellName = this.GetNextCellName_Hojo(row, DrCrMode.DrMode);
+                    nextCellName = this.GetNextCellName_Hojo(row, DrCrMode.Dr);
                 }
                 else if (focusedCellName == "CrCyuCode")
                 {
-                    nextCellName = this.GetNextCellName_Hojo(row, DrCrMode.CrMode);
+                    nextCellName = this.GetNextCellName_Hojo(row, DrCrMode.Cr);
                 }
                 else if (focusedCellName == "DrShoCode")
                 {
-                    nextCellName = this.GetNextCellName_TaxAndBuAndRem(DrCrMode.DrMode, drKmk);
+                    nextCellName = this.GetNextCellName_TaxAndBuAndRem(DrCrMode.Dr, drKmk);
                 }
                 else if (focusedCellName == "CrShoCode")
                 {
                     // After the credit item the next stop is tax, department or credit money,
                     // whereas the debit side continues toward the remark instead.
-                    nextCellName = this.GetNextCellName_TaxAndBuAndMoney(DrCrMode.CrMode, crKmk);
+                    nextCellName = this.GetNextCellName_TaxAndBuAndMoney(DrCrMode.Cr, crKmk);
                 }
                 else if (focusedCellName == "DrTaxClassCode")
                 {
@@ -495,7 +495,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0
                     // sub-account, otherwise the account.
                     if (drKmk != null && drKmk.CyuCount > 0)
                     {
-                        BEHojoSimple hojo = this.Controller.JournalMasters.GetHojoSimple(this.GetHojoId(row, DrCrMode.DrMode));
+                        BEHojoSimple hojo = this.Controller.JournalMasters.GetHojoSimple(this.GetHojoId(row, DrCrMode.Dr));
                         if (hojo != null && hojo.ShoCount > 0)
                         {
                             nextCellName = "DrShoCode";
@@ -518,7 +518,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0
                 {
                     if (crKmk != null && crKmk.CyuCount > 0)
                     {
-                        BEHojoSimple hojo = this.Controller.JournalMasters.GetHojoSimple(this.GetHojoId(row, DrCrMode.CrMode));
+                        BEHojoSimple hojo = this.Controller.JournalMasters.GetHojoSimple(this.GetHojoId(row, DrCrMode.Cr));
                         if (hojo != null && hojo.ShoCount > 0)
                         {
                             nextCellName = "CrShoCode";
@@ -552,7 +552,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0
 
                     if (drKmk != null && drKmk.CyuCount > 0)
                     {
-                        BEHojoSimple hojo = this.Controller.JournalMasters.GetHojoSimple(this.GetHojoId(row, DrCrMode.DrMode));
+                        BEHojoSimple hojo = this.Controller.JournalMasters.GetHojoSimple(this.GetHojoId(row, DrCrMode.Dr));
                         if (hojo != null && hojo.ShoCount > 0)
                         {
                             nextCellName = "DrShoCode";
@@ -584,7 +584,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0
 
                     if (crKmk != null && crKmk.CyuCount > 0)
                     {
-                        BEHojoSimple hojo = this.Controller.JournalMasters.GetHojoSimple(this.GetHojoId(row, DrCrMode.CrMode));
+                        BEHojoSimple hojo = this.Controller.JournalMasters.GetHojoSimple(this.GetHojoId(row, DrCrMode.Cr));
                         if (hojo != null && hojo.ShoCount > 0)
                         {
                             nextCellName = "CrShoCode";
@@ -625,7 +625,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0
 
                         if (drKmk != null && drKmk.CyuCount > 0)
                         {
-                            BEHojoSimple hojo = this.Controller.JournalMasters.GetHojoSimple(this.GetHojoId(row, DrCrMode.DrMode));
+                            BEHojoSimple hojo = this.Controller.JournalMasters.GetHojoSimple(this.GetHojoId(row, DrCrMode.Dr));
                             if (hojo != null && hojo.ShoCount > 0)
                             {
                                 nextCellName = "DrShoCode";
@@ -668,7 +668,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0
 
                             if (drKmk != null && drKmk.CyuCount > 0)
                             {
-                                BEHojoSimple hojo = this.Controller.JournalMasters.GetHojoSimple(this.GetHojoId(row, DrCrMode.DrMode));
+                                BEHojoSimple hojo = this.Controller.JournalMasters.GetHojoSimple(this.GetHojoId(row, DrCrMode.Dr));
                                 if (hojo != null && hojo.ShoCount > 0)
                                 {
                                     nextCellName = "DrShoCode";
@@ -710,7 +710,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0
 
                         if (crKmk != null && crKmk.CyuCount > 0)
                         {
-                            BEHojoSimple hojo = this.Controller.JournalMasters.GetHojoSimple(this.GetHojoId(row, DrCrMode.CrMode));
+                            BEHojoSimple hojo = this.Controller.JournalMasters.GetHojoSimple(this.GetHojoId(row, DrCrMode.Cr));
                             if (hojo != null && hojo.ShoCount > 0)
                             {
                                 nextCellName = "CrShoCode";
@@ -751,7 +751,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0
             // are typed directly; otherwise the default next cell is used.
             if (null == kmk)
             {
-                if (drCr == DrCrMode.DrMode && false == this.m_RefAndInputSetting.IsInputRemByCode)
+                if (drCr == DrCrMode.Dr && false == this.m_RefAndInputSetting.IsInputRemByCode)
                 {
                     return "RemText";
                 }
@@ -781,7 +781,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0
                 }
             }
 
-            if (DrCrMode.DrMode == drCr)
+            if (DrCrMode.Dr == drCr)
             {
                 return this.GetNextCellName_TaxAndBuAndRem(drCr, kmk);
             }
@@ -803,20 +803,20 @@ namespace TORMETO.Acc.Client.Journal.A1D0
             // choice below.
             if (null == hojo)
             {
-                if (DrCrMode.DrMode == drCr
+                if (DrCrMode.Dr == drCr
                     && false == this.m_RefAndInputSetting.IsInputRemByCode)
                 {
                     return "RemText";
                 }
             }
-            else if (HojoType.Kmk == hojo.HojoType
+            else if (HojoType.Cyu == hojo.HojoType
                 && 1 < hojo.ShoCount)
             {
                 return define.BodyShoCodeName;
             }
 
             BEKmk kmk = this.Controller.JournalMasters.GetKmk(this.GetKmkId(row, drCr), false);
-            if (DrCrMode.DrMode == drCr)
+            if (DrCrMode.Dr == drCr)
             {
                 return this.GetNextCellName_TaxAndBuAndRem(drCr, kmk);
             }
@@ -896,7 +896,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0
                 return define.BodyShoCodeName;
             }
 
-            if (DrCrMode.DrMode == drCr)
+            if (DrCrMode.Dr == drCr)
             {
                 return this.GetNextCellName_TaxAndBuAndRem(drCr, kmk);
             }

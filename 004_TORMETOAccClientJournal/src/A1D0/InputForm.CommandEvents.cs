@@ -62,7 +62,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0
 				m_BEReserve.ReserveDate = dlg.ReserveDate;
 				// For the Init type the counts are reset to zero rather than taken from the
 				// dialog, so any counts left in the dialog are discarded for this schedule.
-				if (dlg.Type == BusinessEntity.ReserveJournalType.Init)
+				if (dlg.Type == BusinessEntity.ReserveJournalType.None)
 				{ // その月から自動
 					m_BEReserve.TotalCount = 0;
 					m_BEReserve.RemainCount = 0;
@@ -138,35 +138,35 @@ namespace TORMETO.Acc.Client.Journal.A1D0
       #region 消費税計算コマンド
       else if (e.CommandItem == CommandItemTaxDrNoneSpecified)// 借方：消費税区分未指定
       {
-        this.OnCommandTaxCalc(DrCrMode.Debit, TaxCalcMode.NoneSpecified);
+        this.OnCommandTaxCalc(DrCrMode.Dr, TaxCalcMode.NoneSpecified);
       }
       else if (e.CommandItem == CommandItemTaxDrNo)// 借方：税計算なし
       {
-        this.OnCommandTaxCalc(DrCrMode.Debit, TaxCalcMode.None);
+        this.OnCommandTaxCalc(DrCrMode.Dr, TaxCalcMode.None);
       }
       else if (e.CommandItem == CommandItemTaxDrIn)// 借方：内税
       {
-        this.OnCommandTaxCalc(DrCrMode.Debit, TaxCalcMode.In);
+        this.OnCommandTaxCalc(DrCrMode.Dr, TaxCalcMode.In);
       }
       else if (e.CommandItem == CommandItemTaxDrOut)// 借方：外税
       {
-        this.OnCommandTaxCalc(DrCrMode.Debit, TaxCalcMode.Out);
+        this.OnCommandTaxCalc(DrCrMode.Dr, TaxCalcMode.Out);
       }
       else if (e.CommandItem == CommandItemTaxCrNoneSpecified)// 貸方：消費税区分未指定
       {
-        this.OnCommandTaxCalc(DrCrMode.Credit, TaxCalcMode.NoneSpecified);
+        this.OnCommandTaxCalc(DrCrMode.Cr, TaxCalcMode.NoneSpecified);
       }
       else if (e.CommandItem == CommandItemTaxCrNo)// 貸方：税計算なし
       {
-        this.OnCommandTaxCalc(DrCrMode.Credit, TaxCalcMode.None);
+        this.OnCommandTaxCalc(DrCrMode.Cr, TaxCalcMode.None);
       }
       else if (e.CommandItem == CommandItemTaxCrIn)// 貸方：内税
       {
-        this.OnCommandTaxCalc(DrCrMode.Credit, TaxCalcMode.In);
+        this.OnCommandTaxCalc(DrCrMode.Cr, TaxCalcMode.In);
       }
       else if (e.CommandItem == CommandItemTaxCrOut)// 貸方：外税
       {
-        this.OnCommandTaxCalc(DrCrMode.Credit, TaxCalcMode.Out);
+        this.OnCommandTaxCalc(DrCrMode.Cr, TaxCalcMode.Out);
       } 
       #endregion
       else if (e.CommandItem == CommandItemInputSetting)
@@ -314,7 +314,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0
 			{
 				m_RefDialogReserve = new AccRefDialog<BusinessEntity.BEReserve>(this.Controller.Comp, this.Controller.ClientInfo);
 
-				m_RefDialogReserve.SortColumnType = RefColumnType.Reserve;
+				m_RefDialogReserve.SortColumnType = RefColumnType.Date;
 				m_RefDialogReserve.StartPosition = System.Windows.Forms.FormStartPosition.Manual;	//画面表示位置
 				m_RefDialogReserve.AutoStartPosition = false;
 				m_RefDialogReserve.EnableGroup = true;

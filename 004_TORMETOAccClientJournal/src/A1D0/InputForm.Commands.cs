@@ -684,7 +684,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0
         {
             switch (drCrMode)
             {
-                case TORMETO.Acc.BusinessEntity.DrCrMode.Debit:
+                case TORMETO.Acc.BusinessEntity.DrCrMode.Dr:
                     // Only changes made through the command mark the side as manually set. Direct
                     // changes leave the flag as it is.
                     if (onCommand)
@@ -693,7 +693,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0
                     }
                     this.m_BEReserve.DataList[row].DrTaxCalcMode = taxCalcMode;
                     break;
-                case TORMETO.Acc.BusinessEntity.DrCrMode.Credit:
+                case TORMETO.Acc.BusinessEntity.DrCrMode.Cr:
                     if (onCommand)
                     {
                         this.m_TaxCalcModeSettingInfoList[row].IsManualSetting_Cr = true;

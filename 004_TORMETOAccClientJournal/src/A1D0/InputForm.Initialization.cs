@@ -494,7 +494,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0
 
             // 補助科目
             List<BEHojoSimple> beHojos = this.Controller.HojoList
-                .FindAll(hojo => hojo.KmkLockType == MasterLockType.参照不可 && filteredKmkSet.Contains(hojo.KmkId));
+                .FindAll(hojo => hojo.KmkLockType == MasterLockType.None && filteredKmkSet.Contains(hojo.KmkId));
 
             // 科目+補助科目
             List<UIParts.Dialogs.BERefEntityEx> entities = new List<UIParts.Dialogs.BERefEntityEx>();
@@ -548,7 +548,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0
                 focusControl = this.LabeledTextBoxTitle;
                 validationResult = false;
             }
-            else if (beReserve.Type == ReserveJournalType.未指定)
+            else if (beReserve.Type == ReserveJournalType.None)
             {
                 message = string.Format("{0}を指定してください。", "予約の詳細内容");
                 TormetoMessageBox.ShowExclamation(this, message, this.Controller.ProgramName);

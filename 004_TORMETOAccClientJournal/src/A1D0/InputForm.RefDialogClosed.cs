@@ -49,7 +49,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0
                 var isBeginEntry = true;
                 switch (dialog.LabelDialogResult)
                 {
-                    case LabelDialogResult.OK:
+                    case LabelDialogResult.Update:
                         // In update state the pending input is entered before the label is
                         // changed. If that fails, the method returns and the dialog's choice is
                         // dropped, so the row is not marked as changed.
@@ -70,7 +70,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0
                         // 更新状態開始
                         this.Controller.BeginChanged();
                         break;
-                    case LabelDialogResult.Cancel:
+                    case LabelDialogResult.Cansel:
                         // 編集破棄は何もしない
                         break;
                     case LabelDialogResult.Delete:

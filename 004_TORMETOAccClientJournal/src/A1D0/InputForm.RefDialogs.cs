@@ -235,7 +235,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0
       // string.
       switch (beReserve.Type)
       {
-        case ReserveJournalType.MonthlyReserve:      //毎月
+        case ReserveJournalType.Monthly:      //毎月
 
           // With no day, week or weekday set there is no schedule to describe, so nothing is
           // printed, not even the heading.
@@ -347,7 +347,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0
               case Days.Day31:
                 reserveInfoText.Append(" 31日");
                 break;
-              case Days.LastDay:
+              case Days.Last:
                 reserveInfoText.Append(" 最終日");
                 break;
             }
@@ -380,31 +380,31 @@ namespace TORMETO.Acc.Client.Journal.A1D0
             reserveInfoText.Append(tmpBuilder);
 
             tmpBuilder = new StringBuilder();
-            if ((beReserve.DayOfWeek & DayOfWeekFlags.Sun) == DayOfWeekFlags.Sun)
+            if ((beReserve.DayOfWeek & DayOfWeekFlags.Sunday) == DayOfWeekFlags.Sunday)
             {
               tmpBuilder.Append(" 日");
             }
-            if ((beReserve.DayOfWeek & DayOfWeekFlags.Mon) == DayOfWeekFlags.Mon)
+            if ((beReserve.DayOfWeek & DayOfWeekFlags.Monday) == DayOfWeekFlags.Monday)
             {
               tmpBuilder.Append(tmpBuilder.Length > 0 ? ",月" : " 月");
             }
-            if ((beReserve.DayOfWeek & DayOfWeekFlags.Tue) == DayOfWeekFlags.Tue)
+            if ((beReserve.DayOfWeek & DayOfWeekFlags.Tuesday) == DayOfWeekFlags.Tuesday)
             {
               tmpBuilder.Append(tmpBuilder.Length > 0 ? ",火" : " 火");
             }
-            if ((beReserve.DayOfWeek & DayOfWeekFlags.Wed) == DayOfWeekFlags.Wed)
+            if ((beReserve.DayOfWeek & DayOfWeekFlags.Wednesday) == DayOfWeekFlags.Wednesday)
             {
               tmpBuilder.Append(tmpBuilder.Length > 0 ? ",水" : " 水");
             }
-            if ((beReserve.DayOfWeek & DayOfWeekFlags.Thu) == DayOfWeekFlags.Thu)
+            if ((beReserve.DayOfWeek & DayOfWeekFlags.Thursday) == DayOfWeekFlags.Thursday)
             {
               tmpBuilder.Append(tmpBuilder.Length > 0 ? ",木" : " 木");
             }
-            if ((beReserve.DayOfWeek & DayOfWeekFlags.Fri) == DayOfWeekFlags.Fri)
+            if ((beReserve.DayOfWeek & DayOfWeekFlags.Friday) == DayOfWeekFlags.Friday)
             {
               tmpBuilder.Append(tmpBuilder.Length > 0 ? ",金" : " 金");
             }
-            if ((beReserve.DayOfWeek & DayOfWeekFlags.Sat) == DayOfWeekFlags.Sat)
+            if ((beReserve.DayOfWeek & DayOfWeekFlags.Saturday) == DayOfWeekFlags.Saturday)
             {
               tmpBuilder.Append(tmpBuilder.Length > 0 ? ",土" : " 土");
             }
@@ -417,38 +417,38 @@ namespace TORMETO.Acc.Client.Journal.A1D0
             reserveInfoText.Append(string.Format(" 残り{0}回", beReserve.RemainCount.ToString()));
           }
           break;
-        case ReserveJournalType.WeeklyReserve:     //毎週
+        case ReserveJournalType.Weekly:     //毎週
 
           // Weekly with no weekday set yields an empty string.
           if (beReserve.DayOfWeek != DayOfWeekFlags.None)
           {
             reserveInfoText.Append("毎週予約");
             tmpBuilder = new StringBuilder();
-            if ((beReserve.DayOfWeek & DayOfWeekFlags.Sun) == DayOfWeekFlags.Sun)
+            if ((beReserve.DayOfWeek & DayOfWeekFlags.Sunday) == DayOfWeekFlags.Sunday)
             {
               tmpBuilder.Append(" 日");
             }
-            if ((beReserve.DayOfWeek & DayOfWeekFlags.Mon) == DayOfWeekFlags.Mon)
+            if ((beReserve.DayOfWeek & DayOfWeekFlags.Monday) == DayOfWeekFlags.Monday)
             {
               tmpBuilder.Append(tmpBuilder.Length > 0 ? ",月" : " 月");
             }
-            if ((beReserve.DayOfWeek & DayOfWeekFlags.Tue) == DayOfWeekFlags.Tue)
+            if ((beReserve.DayOfWeek & DayOfWeekFlags.Tuesday) == DayOfWeekFlags.Tuesday)
             {
               tmpBuilder.Append(tmpBuilder.Length > 0 ? ",火" : " 火");
             }
-            if ((beReserve.DayOfWeek & DayOfWeekFlags.Wed) == DayOfWeekFlags.Wed)
+            if ((beReserve.DayOfWeek & DayOfWeekFlags.Wednesday) == DayOfWeekFlags.Wednesday)
             {
               tmpBuilder.Append(tmpBuilder.Length > 0 ? ",水" : " 水");
             }
-            if ((beReserve.DayOfWeek & DayOfWeekFlags.Thu) == DayOfWeekFlags.Thu)
+            if ((beReserve.DayOfWeek & DayOfWeekFlags.Thursday) == DayOfWeekFlags.Thursday)
             {
               tmpBuilder.Append(tmpBuilder.Length > 0 ? ",木" : " 木");
             }
-            if ((beReserve.DayOfWeek & DayOfWeekFlags.Fri) == DayOfWeekFlags.Fri)
+            if ((beReserve.DayOfWeek & DayOfWeekFlags.Friday) == DayOfWeekFlags.Friday)
             {
               tmpBuilder.Append(tmpBuilder.Length > 0 ? ",金" : " 金");
             }
-            if ((beReserve.DayOfWeek & DayOfWeekFlags.Sat) == DayOfWeekFlags.Sat)
+            if ((beReserve.DayOfWeek & DayOfWeekFlags.Saturday) == DayOfWeekFlags.Saturday)
             {
               tmpBuilder.Append(tmpBuilder.Length > 0 ? ",土" : " 土");
             }
@@ -461,7 +461,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0
           }
           break;
 
-        case ReserveJournalType.DailyReserve:     //毎日
+        case ReserveJournalType.Daily:     //毎日
           reserveInfoText.Append("毎日予約");
           if (beReserve.RemainCount != 0)
           {
@@ -470,7 +470,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0
           break;
 
         // A one-time reserve never shows a remaining count.
-        case ReserveJournalType.OneTimeReserve:   //１回のみ
+        case ReserveJournalType.Once:   //１回のみ
           reserveInfoText.Append("一回予約");
           break;
       }
@@ -622,10 +622,10 @@ namespace TORMETO.Acc.Client.Journal.A1D0
       m_RefDialogEx.Location = ClTool.GetPopupLocation(Table.RefButton);
 
       // 細目のみ表示
-      m_RefDialogEx.ExtensionSetting.Type = EntityType.Subsidiary;
+      m_RefDialogEx.ExtensionSetting.Type = EntityType.Cyu;
       // Items are matched to the row's account through ParentId, the same way as the sub-account
       // list.
-      m_RefDialogEx.ExtensionSetting.ListViewFilter = (entity) => entity.ParentId == kmkId && entity.EntityType == EntityType.Subsidiary;
+      m_RefDialogEx.ExtensionSetting.ListViewFilter = (entity) => entity.ParentId == kmkId && entity.EntityType == EntityType.Cyu;
 
       // 表示するデータがなかったらダイアログを閉じます
       if (!m_RefDialogEx.HasDisplayItems)
@@ -856,9 +856,9 @@ namespace TORMETO.Acc.Client.Journal.A1D0
         {
           // Locked automatic entries are never listed. A manager id of zero on either side matches
           // every manager.
-          return auto.BuLockType == MasterLockType.NotLock
-            && auto.KmkLockType == MasterLockType.NotLock
-            && auto.MgrLockType == MasterLockType.NotLock
+          return auto.BuLockType == MasterLockType.None
+            && auto.KmkLockType == MasterLockType.None
+            && auto.MgrLockType == MasterLockType.None
             && (auto.MgrId == 0 || Controller.MgrId == 0 || auto.MgrId == Controller.MgrId);
         }
       );

@@ -285,12 +285,12 @@ namespace TORMETO.Acc.Client.Journal.A1D0
             else if (args.Name == "DrCyuCode")
             {
                 BEHojoSimple hojo = Controller.JournalMasters.GetHojoSimple(m_BEReserve.DataList[args.RowIndex].DrHojoId);
-                args.NewValue = (hojo != null && hojo.HojoType == HojoType.CyuKmk) ? hojo.Code : string.Empty;
+                args.NewValue = (hojo != null && hojo.HojoType == HojoType.Cyu) ? hojo.Code : string.Empty;
             }
             else if (args.Name == "CrCyuCode")
             {
                 BEHojoSimple hojo = Controller.JournalMasters.GetHojoSimple(m_BEReserve.DataList[args.RowIndex].CrHojoId);
-                args.NewValue = (hojo != null && hojo.HojoType == HojoType.CyuKmk) ? hojo.Code : string.Empty;
+                args.NewValue = (hojo != null && hojo.HojoType == HojoType.Cyu) ? hojo.Code : string.Empty;
             }
             else if (args.Name == "DrHojoText")
             {
@@ -530,7 +530,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0
 
                 // Department tooltips appear only when department management is enabled for the
                 // company.
-                if (Controller.Comp.BuManageMode != BuManageMode.Disable)
+                if (Controller.Comp.BuManageMode != BuManageMode.NotManage)
                 {
                     if (e.CellName == "DrBuCode")
                     {
@@ -753,7 +753,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0
             }
 
             // 部門管理マスタなしならば、抑止
-            if (Controller.Comp.BuManageMode != BuManageMode.Disable)
+            if (Controller.Comp.BuManageMode != BuManageMode.NotManage)
             {
                 if (m_RefDialogBu != null)
                 {

@@ -153,13 +153,13 @@ namespace TORMETO.Acc.Client.Journal.A1D0
 							BEHojoSimple drSimpleHojo = Controller.JournalMasters.GetHojoSimpleListByKmkId(drKmk.Id)[0];
 							if (m_BEReserve.DataList[args.Point.Y].DrHojoId == 0)
 							{
-								this.SetMasterHojo(args.Point.Y, DrCrMode.Debit, drSimpleHojo, true);
+								this.SetMasterHojo(args.Point.Y, DrCrMode.Dr, drSimpleHojo, true);
 							}
 							// 借方科目の細目の復元
 							if (drSimpleHojo != null && drSimpleHojo.ShoCount == 1 && m_BEReserve.DataList[args.Point.Y].DrShoId == 0)
 							{
 								List<BEHojoSimple> drSimpleShoList = Controller.JournalMasters.GetHojoSimpleShoListByCyuId(drSimpleHojo.Id);
-								this.SetMasterSho(args.Point.Y, DrCrMode.Debit, drSimpleShoList[0]);
+								this.SetMasterSho(args.Point.Y, DrCrMode.Dr, drSimpleShoList[0]);
 							}
 						}
 					}
@@ -171,7 +171,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0
 							BEHojoSimple crSimpleHojo = Controller.JournalMasters.GetHojoSimpleListByKmkId(crKmk.Id)[0];
 							if (m_BEReserve.DataList[args.Point.Y].CrHojoId == 0)
 							{
-								this.SetMasterHojo(args.Point.Y, DrCrMode.Credit, crSimpleHojo, true);
+								this.SetMasterHojo(args.Point.Y, DrCrMode.Cr, crSimpleHojo, true);
 							}
 							// 貸方科目の細目の復元
 							if (crSimpleHojo != null && crSimpleHojo.ShoCount == 1)
@@ -179,7 +179,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0
 								if (m_BEReserve.DataList[args.Point.Y].CrShoId == 0)
 								{
 									List<BEHojoSimple> crSimpleShoList = Controller.JournalMasters.GetHojoSimpleShoListByCyuId(crSimpleHojo.Id);
-									this.SetMasterSho(args.Point.Y, DrCrMode.Credit, crSimpleShoList[0]);
+									this.SetMasterSho(args.Point.Y, DrCrMode.Cr, crSimpleShoList[0]);
 								}
 							}
 						}
@@ -304,7 +304,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0
 						// its default value when TryParse fails.
 						Decimal.TryParse(newValue, out drMoney);
 					}
-					this.SetMoney(args.Point.Y, DrCrMode.Debit, drMoney);
+					this.SetMoney(args.Point.Y, DrCrMode.Dr, drMoney);
 				}
 				else if (args.CellName == "CrMoney")
 				{
@@ -314,7 +314,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0
 					{
 						Decimal.TryParse(newValue, out crMoney);
 					}
-					this.SetMoney(args.Point.Y, DrCrMode.Credit, crMoney);
+					this.SetMoney(args.Point.Y, DrCrMode.Cr, crMoney);
 				}
 				else if (args.CellName == "Number1")
 				{
@@ -477,7 +477,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0
 					BEBu bu = null;
 					if (m_RefAndInputSetting.IsMatchBuCopy == true)
 					{
-						bu = Controller.JournalMasters.GetBu(GetBuId(args.Point.Y, (drCrMode == DrCrMode.Debit) ? DrCrMode.Credit : DrCrMode.Debit), true);
+						bu = Controller.JournalMasters.GetBu(GetBuId(args.Point.Y, (drCrMode == DrCrMode.Dr) ? DrCrMode.Cr : DrCrMode.Dr), true);
 					}
 					// 科目換算
 					if (bu == null)
@@ -494,7 +494,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0
 
 						// The debit side moves on past DrBuCode, while the credit side goes
 						// straight to its amount. Either way, this replaces the predicted target.
-						if (drCrMode == DrCrMode.Debit)
+						if (drCrMode == DrCrMode.Dr)
 						{
 							m_NextCellName = GetNextFocusCellName(args.Point.Y, "DrBuCode", true);
 						}
@@ -564,20 +564,20 @@ namespace TORMETO.Acc.Client.Journal.A1D0
 				{
 					if (args.CellName == "DrKmkCode")
 					{
-						this.SetMasterKmk(args.Point.Y, DrCrMode.Debit, null, false);
-						this.SetMasterHojo(args.Point.Y, DrCrMode.Debit, null, false);
-						this.SetMasterSho(args.Point.Y, DrCrMode.Debit, null);
-						this.SetMasterBu(args.Point.Y, DrCrMode.Debit, null, false, false);
-						this.SetMasterTaxClass(args.Point.Y, DrCrMode.Debit, null);
+						this.SetMasterKmk(args.Point.Y, DrCrMode.Dr, null, false);
+						this.SetMasterHojo(args.Point.Y, DrCrMode.Dr, null, false);
+						this.SetMasterSho(args.Point.Y, DrCrMode.Dr, null);
+						this.SetMasterBu(args.Point.Y, DrCrMode.Dr, null, false, false);
+						this.SetMasterTaxClass(args.Point.Y, DrCrMode.Dr, null);
 						this.MoveFocusNextCell(args.Point.Y, args.CellName);
 					}
 					else
 					{
-						this.SetMasterKmk(args.Point.Y, DrCrMode.Credit, null, false);
-						this.SetMasterHojo(args.Point.Y, DrCrMode.Credit, null, false);
-						this.SetMasterSho(args.Point.Y, DrCrMode.Credit, null);
-						this.SetMasterBu(args.Point.Y, DrCrMode.Credit, null, false, false);
-						this.SetMasterTaxClass(args.Point.Y, DrCrMode.Credit, null);
+						this.SetMasterKmk(args.Point.Y, DrCrMode.Cr, null, false);
+						this.SetMasterHojo(args.Point.Y, DrCrMode.Cr, null, false);
+						this.SetMasterSho(args.Point.Y, DrCrMode.Cr, null);
+						this.SetMasterBu(args.Point.Y, DrCrMode.Cr, null, false, false);
+						this.SetMasterTaxClass(args.Point.Y, DrCrMode.Cr, null);
 						this.SetCellFocus(args.Point.Y, "CrMoney");
 					}
 				}
@@ -586,11 +586,11 @@ namespace TORMETO.Acc.Client.Journal.A1D0
 				{
 					if (args.CellName == "DrHojoCode" || args.CellName == "DrCyuCode")
 					{
-						this.SetMasterHojo(args.Point.Y, DrCrMode.Debit, null, false);
+						this.SetMasterHojo(args.Point.Y, DrCrMode.Dr, null, false);
 					}
 					else
 					{
-						this.SetMasterHojo(args.Point.Y, DrCrMode.Credit, null, false);
+						this.SetMasterHojo(args.Point.Y, DrCrMode.Cr, null, false);
 					}
 					this.SetCellFocus(args.Point.Y, GetNextFocusCellName(args.Point.Y, args.CellName, true));
 				}
@@ -598,11 +598,11 @@ namespace TORMETO.Acc.Client.Journal.A1D0
 				{
 					if (args.CellName == "DrShoCode")
 					{
-						this.SetMasterSho(args.Point.Y, DrCrMode.Debit, null);
+						this.SetMasterSho(args.Point.Y, DrCrMode.Dr, null);
 					}
 					else
 					{
-						this.SetMasterSho(args.Point.Y, DrCrMode.Credit, null);
+						this.SetMasterSho(args.Point.Y, DrCrMode.Cr, null);
 					}
 					this.SetCellFocus(args.Point.Y, GetNextFocusCellName(args.Point.Y, args.CellName, true));
 				}
@@ -610,11 +610,11 @@ namespace TORMETO.Acc.Client.Journal.A1D0
 				{
 					if (args.CellName == "DrTaxClassCode")
 					{
-						this.SetMasterTaxClass(args.Point.Y, DrCrMode.Debit, null);
+						this.SetMasterTaxClass(args.Point.Y, DrCrMode.Dr, null);
 					}
 					else
 					{
-						this.SetMasterTaxClass(args.Point.Y, DrCrMode.Credit, null);
+						this.SetMasterTaxClass(args.Point.Y, DrCrMode.Cr, null);
 					}
 					this.SetCellFocus(args.Point.Y, GetNextFocusCellName(args.Point.Y, args.CellName, true));
 				}
@@ -646,12 +646,12 @@ namespace TORMETO.Acc.Client.Journal.A1D0
 
 					if (args.CellName == "DrMoney")
 					{
-						this.SetMoney(args.Point.Y, DrCrMode.Debit, Decimal.Zero);
+						this.SetMoney(args.Point.Y, DrCrMode.Dr, Decimal.Zero);
 						this.SetCellFocus(args.Point.Y, "DrKmkCode");
 					}
 					else
 					{
-						this.SetMoney(args.Point.Y, DrCrMode.Credit, Decimal.Zero);
+						this.SetMoney(args.Point.Y, DrCrMode.Cr, Decimal.Zero);
 
 						// 下にセルが無かったら同じ場所
 						int downRow = (args.Point.Y + 1 < Table.DataRowCount) ? args.Point.Y + 1 : args.Point.Y;
@@ -674,11 +674,11 @@ namespace TORMETO.Acc.Client.Journal.A1D0
 				{
 					// Shift+Minus copies the opposite side's amount into this cell, so the two
 					// sides can be swapped one at a time.
-					SetMoney(args.Point.Y, DrCrMode.Debit, m_BEReserve.DataList[args.Point.Y].CrMoney);
+					SetMoney(args.Point.Y, DrCrMode.Dr, m_BEReserve.DataList[args.Point.Y].CrMoney);
 				}
 				else if (args.CellName == "CrMoney")
 				{
-					SetMoney(args.Point.Y, DrCrMode.Credit, m_BEReserve.DataList[args.Point.Y].DrMoney);
+					SetMoney(args.Point.Y, DrCrMode.Cr, m_BEReserve.DataList[args.Point.Y].DrMoney);
 				}
 				else
 				{

@@ -748,7 +748,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0
                 // The department initialization command is shown and enabled only when department
                 // management is in use. This is applied only once the handle exists and the form
                 // is not disposed.
-                if (this.Controller.Comp.BuManageMode == BuManageMode.Unused)
+                if (this.Controller.Comp.BuManageMode == BuManageMode.NotManage)
                 {
                     this.m_CommandItemInitBuSetting.Visible = false;
                     this.m_CommandItemInitBuSetting.Enabled = false;
@@ -768,7 +768,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0
         {
             // The controller is created with this form's table and the program class shown, then
             // laid out for the current display style before the label images are loaded.
-            this.m_JournalTableController = new ClTools.JournalTableController(this.Table, BusinessEntity.InputProgramClass.IraProgram, this.Controller);
+            this.m_JournalTableController = new ClTools.JournalTableController(this.Table, BusinessEntity.InputProgramClass.Kokuyo, this.Controller);
             m_JournalTableController.InitializeTable(this.DisplayRowCountType, false, false);
             m_JournalTableController.InitializeTableImageList(Controller.LabelList);
             Table.UpdateTable();
@@ -782,7 +782,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0
             this.Table.BodyColumns.GetCell("CrTaxClassCode").Enabled = false;
 
             // 部門管理を使用する場合、借方／貸方共に、部門番号は非活性
-            if (this.Controller.Comp.BuManageMode != BuManageMode.Unused)
+            if (this.Controller.Comp.BuManageMode != BuManageMode.NotManage)
             {
                 this.Table.BodyColumns.GetCell("DrBuCode").Enabled = false;
                 this.Table.BodyColumns.GetCell("CrBuCode").Enabled = false;

@@ -233,9 +233,9 @@ namespace TORMETO.Acc.Client.Journal.A1D0 {
         delegate(BEReserve beReserve) {
           // Keep a voucher only when its Bu, Kmk and Mgr masters are all Unlock; one locked master
           // is enough to hide it from the list.
-          return beReserve.BuLockType == MasterLockType.Unlock
-            && beReserve.KmkLockType == MasterLockType.Unlock
-            && beReserve.MgrLockType == MasterLockType.Unlock;
+          return beReserve.BuLockType == MasterLockType.None
+            && beReserve.KmkLockType == MasterLockType.None
+            && beReserve.MgrLockType == MasterLockType.None;
         });
 
       // A count mismatch means at least one voucher was filtered out as locked, so the header
@@ -244,7 +244,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0 {
         this.ListForm.DisplayPanelSupport = true;
         // The notice names only 会計区分 when BuManageMode is OFF and adds 事業 otherwise, so Comp must
         // already be loaded before this runs.
-        var lExistLockedMasterMsg = this.Comp.BuManageMode == BuManageMode.OFF
+        var lExistLockedMasterMsg = this.Comp.BuManageMode == BuManageMode.NotManage
                                       ? TermTool.会計区分
                                       : string.Format("{0}、{1}", TermTool.会計区分, TermTool.事業);
         this.ListForm.DisplayText = JournalCommonMessage.HeaderLabel.GetExistLockedMasterMessage(lExistLockedMasterMsg,
@@ -487,7 +487,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0 {
         }
 
         // 勘定科目
-        kmkResult = kmkProxy.BeginFind(this.ClientInfo.CallerId, new BEKmkCondition() { Pattern = Comp.DefaultKmkAttributePattern, KmkGroupLevel = KmkGroupLevel.VALUE, ByCache = true }, null, null);
+        kmkResult = kmkProxy.BeginFind(this.ClientInfo.CallerId, new BEKmkCondition() { Pattern = Comp.DefaultKmkAttributePattern, KmkGroupLevel = KmkGroupLevel.None, ByCache = true }, null, null);
 
         // 補助科目
         hojoResult = hojoProxy.BeginFindSimple(this.ClientInfo.CallerId, new BEHojoCondition() { ByCache = true }, null, null);
@@ -514,7 +514,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0 {
         autoResult = autoProxy.BeginFind(this.ClientInfo.CallerId, new BEAutoCondition { ByCache = true }, null, null);
 
         // 会計部門利用者
-        if (Comp.BuManageMode != BuManageMode.OFF) {
+        if (Comp.BuManageMode != BuManageMode.NotManage) {
           // With a false flag, LogOnUser keeps the value from the earlier load. If no enabled user
           // matched, this cast or Id can fail.
           var bInitialBu = new BEInitialBuCondition { AreaUserId = ((BECommonAreaUser)LogOnUser).Id };
@@ -540,7 +540,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0 {
         journalErrorMessageBusinessEntityResult = journalErrorMessageProxy.EndFind(journalErrorMessageResult);
         autoBusinessEntityResult = autoProxy.EndFind(autoResult);
 
-        if (Comp.BuManageMode != BuManageMode.OFF) {
+        if (Comp.BuManageMode != BuManageMode.NotManage) {
           lInitialBuBusinessEntityResult = lInitialBuProxy.EndFind(lInitialBuResult);
         }
         #endregion
@@ -570,7 +570,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0 {
         this.KmkList.Clear();
         // リストには併用科目、本支店科目、酒税科目は含めません。
         this.KmkList.AddRange(kmkBusinessEntityResult.Target.FindAll(delegate(BEKmk kmk) {
-                                                                       return kmk.IsExpansionType(KmkExpansionFlags.NONE);
+                                                                       return kmk.IsExpansionType(KmkExpansionFlags.None);
                                                                      }));
 
         if (hojBusinessEntityResult.Status == BusinessStatus.ERROR) {
@@ -653,7 +653,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0 {
       var lAreaUserProxy = CPAreaUserFactory.Create();
       IAsyncResult lAreaUserBeginResult = null;
       BusinessEntityResult<List<BEAreaUser>> lAreaUserFindResult = null;
-      lAreaUserBeginResult = lAreaUserProxy.BeginFind(this.ClientInfo.CallerId, new BEAreaUserCondition() { OrderBy = BEAreaUserCondition.OrderByType.USER_NAME, Status = AreaUserStatus.ENABLED, ByCache = true }, null, null);
+      lAreaUserBeginResult = lAreaUserProxy.BeginFind(this.ClientInfo.CallerId, new BEAreaUserCondition() { OrderBy = BEAreaUserCondition.OrderByType.UserId, Status = AreaUserStatus.ENABLED, ByCache = true }, null, null);
       lAreaUserFindResult = lAreaUserProxy.EndFind(lAreaUserBeginResult);
       if (lAreaUserFindResult.Status == BusinessStatus.ERROR) {
         return lAreaUserFindResult;
@@ -730,7 +730,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0 {
         this.KmkList.Clear();
         // リストには併用科目、本支店科目、酒税科目は含めません。
         this.KmkList.AddRange(kmkBusinessEntityResult.Target.FindAll(delegate(BEKmk kmk) {
-                                                                       return kmk.IsExpansionType(KmkExpansionFlags.NONE);
+                                                                       return kmk.IsExpansionType(KmkExpansionFlags.None);
                                                                      }));
 
         if (hojBusinessEntityResult.Status == BusinessStatus.ERROR) {
@@ -775,7 +775,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0 {
       // Once a master lock is reported, the notice is shown without checking the list again.
       this.ListForm.DisplayPanelSupport = true;
 
-      var lExistLockedMasterMsg = this.Comp.BuManageMode == BuManageMode.OFF ? TermTool.会計区分
+      var lExistLockedMasterMsg = this.Comp.BuManageMode == BuManageMode.NotManage ? TermTool.会計区分
                                                                                : string.Format("{0}、{1}", TermTool.会計区分, TermTool.事業);
       this.ListForm.DisplayText = JournalCommonMessage.HeaderLabel.GetExistLockedMasterMessage(lExistLockedMasterMsg,
                                                                                               "予約伝票");
@@ -1053,7 +1053,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0 {
       // to the results.
       using (var searchConditionDialog = new Common.JournalSearchConditionDialog<BEReserveCondition>(this.ClientInfo, this.MgrList.FindAll(
         delegate(BEMgr mgr) {
-          return mgr.MgrLockType == MasterLockType.Unlock;
+          return mgr.MgrLockType == MasterLockType.None;
         }
         ), "予約伝票名")) {
 
@@ -1080,9 +1080,9 @@ namespace TORMETO.Acc.Client.Journal.A1D0 {
       // Search results get the same lock filter as the main list, so a search never shows a
       // voucher the list would hide.
       var searchResult = factoryResult.Target.FindAll(delegate(BEReserve beReserve) {
-        return beReserve.BuLockType == MasterLockType.Unlock
-          && beReserve.KmkLockType == MasterLockType.Unlock
-          && beReserve.MgrLockType == MasterLockType.Unlock;
+        return beReserve.BuLockType == MasterLockType.None
+          && beReserve.KmkLockType == MasterLockType.None
+          && beReserve.MgrLockType == MasterLockType.None;
       });
 
       this.SearchedEntities.Clear();
@@ -1117,9 +1117,9 @@ namespace TORMETO.Acc.Client.Journal.A1D0 {
         entity = findResult.Target[0];
         // A voucher found by code but tied to a locked master is reported as not found. The method
         // still returns true, because only a proxy error returns false.
-        if (entity.KmkLockType != MasterLockType.Unlock
-          || entity.BuLockType != MasterLockType.Unlock
-          || entity.MgrLockType != MasterLockType.Unlock) {
+        if (entity.KmkLockType != MasterLockType.None
+          || entity.BuLockType != MasterLockType.None
+          || entity.MgrLockType != MasterLockType.None) {
           entity = null;
         }
       }

@@ -39,7 +39,7 @@ namespace TORMETO.Acc.Client.Journal.A1G0
             m_TableBu = tableBu;
             m_TableKmk = tableKmk;
             m_Comp = comp;
-            m_IsBuManage = m_Comp.BuManageMode != BuManageMode.None;
+            m_IsBuManage = m_Comp.BuManageMode != BuManageMode.NotManage;
         }
 
         #region 各テープルの表示・文字列処理
@@ -105,7 +105,7 @@ namespace TORMETO.Acc.Client.Journal.A1G0
 
             // Same condition as m_IsBuManage. Cells that follow the code line use the department
             // code when departments are managed and the manager code otherwise.
-            string headerCodeName = (m_Comp.BuManageMode != BuManageMode.None) ? "BuCode" : "MgrCode";
+            string headerCodeName = (m_Comp.BuManageMode != BuManageMode.NotManage) ? "BuCode" : "MgrCode";
             // The destination column spans code, a gap of 2, the name and a margin of 2. Header,
             // body and footer all use this width so they line up.
             int headerNameLocationX = m_BuNameLocationX + m_BuMaxNameLength + 2;
@@ -115,7 +115,7 @@ namespace TORMETO.Acc.Client.Journal.A1G0
             m_TableBu.HeadColumns.DefaultStyle.ForeColor = DefaultLabelStyle.TableTitleForeColor;
             m_TableBu.HeadColumns.DefaultStyle.BackColor = DefaultLabelStyle.TableTitleBackColor;
             m_TableBu.HeadColumns.Add(CreateColumnHeader("AllocationDestination", headerNameLocationX, TableDefine.GetAllocationDestinationText(m_IsBuManage) , true /*canResize*/));
-            if (allocationBasis == AllocationBasis.Ratio)
+            if (allocationBasis == AllocationBasis.Manual)
             {
                 m_TableBu.HeadColumns.Add(CreateColumnHeader("Ratio", 17, "比率", false /*canResize*/));
             }
@@ -154,7 +154,7 @@ namespace TORMETO.Acc.Client.Journal.A1G0
                 // The second row (department code and name) only exists under department
                 // management. Otherwise the second line of the two-line row holds only the blank
                 // dot cell.
-                if (m_Comp.BuManageMode != BuManageMode.None)
+                if (m_Comp.BuManageMode != BuManageMode.NotManage)
                 {
                     cell = JournalCommonTools.CreateBodyCell_BuCode("BuCode", 0, 1, m_Comp.BuCodeLength);
                     cell.Partner = "MgrCode";
@@ -168,7 +168,7 @@ namespace TORMETO.Acc.Client.Journal.A1G0
             m_TableBu.BodyColumns.Add(column);
 
             // 配賦基準が比率の場合にのみ表示します。
-            if (allocationBasis == AllocationBasis.Ratio)
+            if (allocationBasis == AllocationBasis.Manual)
             {
                 column = new TormetoColumn("Ratio", 17);
                 // A y of 0.5 puts the ratio halfway through the two-line row, between the manager

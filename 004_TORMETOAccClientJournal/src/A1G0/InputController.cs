@@ -111,25 +111,25 @@ namespace TORMETO.Acc.Client.Journal.A1G0
                 if (Comp == null)
                 {
                     // Without company information, the general account group type is used.
-                    return NpcKmkAttributeGroupType.GeneralAccount;
+                    return NpcKmkAttributeGroupType.Koeki20_貸借対照表;
                 }
                 switch (Comp.ProductType)
                 {
-                    case NpcProductType.GeneralFXAccount:
-                        return NpcKmkAttributeGroupType.GeneralFreightForwarderAgent;
-                    case NpcProductType.BusinessAccountingModeConsulting:
-                        return NpcKmkAttributeGroupType.BusinessAccountingModeConsulting;
-                    case NpcProductType.ConstructionAccount:
-                        return NpcKmkAttributeGroupType.Construction;
+                    case NpcProductType.Koeki20:
+                        return NpcKmkAttributeGroupType.Koeki20_貸借対照表;
+                    case NpcProductType.Koeki62:
+                        return NpcKmkAttributeGroupType.Koeki62_貸借対照表;
+                    case NpcProductType.Syafuku23:
+                        return NpcKmkAttributeGroupType.Syafuku23_貸借対照表;
                     default:
-                        return NpcKmkAttributeGroupType.GeneralAccount;
+                        return NpcKmkAttributeGroupType.Koeki20_貸借対照表;
                 }
             }
         }
 
         /// <summary>事業管理利用状態を取得することができます。</summary>
         public bool IsBuManage
-        { get { return Comp.BuManageMode != BuManageMode.Account; } }
+        { get { return Comp.BuManageMode != BuManageMode.NotManage; } }
 
         /// <summary>リロード中を判定する情報を取得することができます。</summary>
         public bool IsReloading { get; private set; }
@@ -313,7 +313,7 @@ namespace TORMETO.Acc.Client.Journal.A1G0
                 TormetoBusinessErrorBox.Show(InputForm, result, ProgramName);
 
                 // マスタ使用不可で排他取得に失敗した場合、その情報をすべてマスタ編集不可として開く
-                if (result.ErrorCode == ErrorCode.GetErrorCodeString(FunctionType.AllocationBasis, ErrorType.FailedToAcquire, "BCALP"))
+                if (result.ErrorCode == ErrorCode.GetErrorCodeString(FunctionType.Get, ErrorType.Exist, "BCALP"))
                 {
                     UpdateLockedEntity(null); // エンティティ全体を読み取り専用にセットする
                 }
@@ -965,7 +965,7 @@ namespace TORMETO.Acc.Client.Journal.A1G0
                 // Account mode uses the accounting division term, and any other mode uses the
                 // business term. When the subject is also locked, "と" is prefixed so the two join,
                 // as in 科目と事業.
-                masterMessage = Comp.BuManageMode == BuManageMode.Account ? TermTool.会計区分 : TermTool.事業;
+                masterMessage = Comp.BuManageMode == BuManageMode.NotManage ? TermTool.会計区分 : TermTool.事業;
                 if (!string.IsNullOrEmpty(kmkMessage))
                 {
                     masterMessage = masterMessage.Insert(0, "と");
@@ -1109,7 +1109,7 @@ namespace TORMETO.Acc.Client.Journal.A1G0
             var condition = new ConditionData();
 
             // 有効データで判定した、事業・管理区分リスト作成
-            if (Comp.BuManageMode != BuManageMode.Account)
+            if (Comp.BuManageMode != BuManageMode.NotManage)
             {
                 condition.BuList.AddRange(
                     buList.FindAll(bu => bu.BuLockType == MasterLockType.None));
@@ -1134,7 +1134,7 @@ namespace TORMETO.Acc.Client.Journal.A1G0
             // The master list behind the batch rows depends on the mode. Account mode uses
             // management divisions, and any other mode uses businesses, both filtered to unlocked
             // masters.
-            if (Comp.BuManageMode == BuManageMode.Account)
+            if (Comp.BuManageMode == BuManageMode.NotManage)
             {
                 BatchSettingEntity.UpdateMaster(MgrList.FindAll(mgr => mgr.MgrLockType == MasterLockType.None));
             }
@@ -1199,10 +1199,10 @@ namespace TORMETO.Acc.Client.Journal.A1G0
             var newEntity = new BatchSettingEntity();
 
             // 配賦基準情報の生成
-            newEntity.SelectedAllocationBasis = AllocationBasis.ManualInputOnly;
+            newEntity.SelectedAllocationBasis = AllocationBasis.Manual;
 
             //　共通処理と同様の条件で管理区分リストを作成
-            if (Comp.BuManageMode == BuManageMode.Account)
+            if (Comp.BuManageMode == BuManageMode.NotManage)
             {
 
                 newEntity.UpdateMaster(mgrList.FindAll(mgr => mgr.MgrLockType == MasterLockType.None));

@@ -91,7 +91,7 @@ namespace TORMETO.Acc.Client.Journal.A1G0
                 {
                     BERefEntityEx entity = new BERefEntityEx();
                     entity.Id = shoHojo.Id;
-                    entity.EntityType = EntityType.ChouseiHojo;
+                    entity.EntityType = EntityType.Sho;
                     entity.ParentId = shoHojo.CyuId;
                     entity.ParentEntityType = EntityType.Hojo;
                     entity.Target = shoHojo;
@@ -117,7 +117,7 @@ namespace TORMETO.Acc.Client.Journal.A1G0
                         return entity;
                     }
                     // 中内訳
-                    if (cyuHojo.HojoType == HojoType.Chousei)
+                    if (cyuHojo.HojoType == HojoType.Cyu)
                     {
                         BERefEntityEx entity = new BERefEntityEx();
                         entity.Id = cyuHojo.Id;
@@ -777,7 +777,7 @@ namespace TORMETO.Acc.Client.Journal.A1G0
                 settingDialog.CopyFromMgrBuEntry = selectedMgrBu;
 
                 // 部門管理モードが IncludeMiddleMgrAndBu の場合のみ
-                if (Controller.Comp.BuManageMode == BuManageMode.IncludeMiddleMgrAndBu)
+                if (Controller.Comp.BuManageMode == BuManageMode.PLKmk)
                 {
                     // 選択対象の集計部門・部門の科目情報
                     List<BEAllocationBasisEntry> selectedKmkEntries = m_AllocationBasisManager.GetAllocationBasisKmkEntryList(selectedMgrBu.MgrId, selectedMgrBu.BuId);
@@ -818,7 +818,7 @@ namespace TORMETO.Acc.Client.Journal.A1G0
                     // department, a BS account is flagged so the replicating code can treat it
                     // separately.
                     Func<int, int, int, bool> getIsBSKmk = (mgrId, buId2, kmkId) => 
-                        Controller.Comp.BuManageMode == BuManageMode.IncludeMiddleMgrAndBu && 
+                        Controller.Comp.BuManageMode == BuManageMode.PLKmk && 
                                                        !Controller.IsCommonBu(mgrId, buId2) &&
                                                        Controller.IsBSKmk(kmkId);
                     m_AllocationBasisManager.SetReplicatedAllocationBasisKmkEntryList(TableBu.SelectedArea.Y, entity.MgrId, buId, getIsBSKmk);

@@ -78,7 +78,7 @@ namespace TORMETO.Acc.Client.Journal.A1G0
                         m_BEAllocationBasis.CalcHojoId = 0;
                         m_BEAllocationBasis.CalcShoId = 0;
                         m_BEAllocationBasis.CalculationCode = string.Empty;
-                        m_BEAllocationBasis.AllocationBasis = AllocationBasis.AccountKmkBalance;
+                        m_BEAllocationBasis.AllocationBasis = AllocationBasis.Kmk;
 
                         AllocationResultSetting.NameText = "指定なし";
                         return;
@@ -92,7 +92,7 @@ namespace TORMETO.Acc.Client.Journal.A1G0
                     Controller.BeginChanged();
                 }
 
-                if (m_RefDialogResult.SelectedTrialBalanceBase.DisplayItemType == DisplayItemType.Account)
+                if (m_RefDialogResult.SelectedTrialBalanceBase.DisplayItemType == DisplayItemType.Kmk)
                 {
                     m_BEAllocationBasis.CalcKmkId = m_RefDialogResult.SelectedTrialBalanceBase.KmkId;
 
@@ -101,17 +101,17 @@ namespace TORMETO.Acc.Client.Journal.A1G0
                     // Outlay stores Hojo.CyuId as the Hojo level and HojoId as the Sho level.
                     switch (m_RefDialogResult.SelectedTrialBalanceBase.KmkDataType)
                     {
-                        case DataType.Assets:
-                        case DataType.Loan:
+                        case DataType.KmkGroupLine:
+                        case DataType.KmkLine:
                             m_BEAllocationBasis.CalcHojoId = 0;
                             m_BEAllocationBasis.CalcShoId = 0;
                             break;
-                        case DataType.Income:
-                        case DataType.NormalExpenses:
+                        case DataType.HojoLine:
+                        case DataType.CyuLine:
                             m_BEAllocationBasis.CalcHojoId = m_RefDialogResult.SelectedTrialBalanceBase.HojoId;
                             m_BEAllocationBasis.CalcShoId = 0;
                             break;
-                        case DataType.Outlay:
+                        case DataType.ShoLine:
                             m_BEAllocationBasis.CalcHojoId = m_RefDialogResult.SelectedTrialBalanceBase.Hojo.CyuId;
                             m_BEAllocationBasis.CalcShoId = m_RefDialogResult.SelectedTrialBalanceBase.HojoId;
                             break;

@@ -100,8 +100,8 @@ namespace TORMETO.Acc.Client.Journal.A1G0
 			// least two items, and their Tags tie each one to an allocation basis.
 			MultiRadioButtonAllocationBasis.RadioButtons[0].AutoEllipsis = true;
 			MultiRadioButtonAllocationBasis.RadioButtons[1].AutoEllipsis = true;
-			MultiRadioButtonAllocationBasis.ItemList[0].Tag = AllocationBasis.KmkSum;
-			MultiRadioButtonAllocationBasis.ItemList[1].Tag = AllocationBasis.KbnValue;
+			MultiRadioButtonAllocationBasis.ItemList[0].Tag = AllocationBasis.Manual;
+			MultiRadioButtonAllocationBasis.ItemList[1].Tag = AllocationBasis.Kmk;
 			AllocationResultSetting.NameText = "指定なし";
 			StatusBar.SizingGrip = true;
 			InitializeMenuStrip();
@@ -397,7 +397,7 @@ namespace TORMETO.Acc.Client.Journal.A1G0
 			m_RefDialogResult.AutoStartPosition = false;
 			m_RefDialogResult.InitializeEntities(Controller.Comp, Controller.KmkList, Controller.HojoList, Controller.PaperTitleList, Controller.TrialBalancePattern);
 			m_RefDialogExKmk = new AccRefDialog<BERefEntityEx>(Controller.ClientInfo);
-			m_RefDialogExKmk.SortColumnType = RefColumnType.ORDERBY_CODE;
+			m_RefDialogExKmk.SortColumnType = RefColumnType.Code;
 			m_RefDialogExKmk.StartPosition = FormStartPosition.Manual;
 			m_RefDialogExKmk.AutoStartPosition = false;
 			m_RefDialogExKmk.EnableExtension = true;
@@ -410,7 +410,7 @@ namespace TORMETO.Acc.Client.Journal.A1G0
 				m_RefDialogExKmk.UpdateKmkFilter(Controller.KmkAttributeGroupList);
 			}
 			m_RefDialogExMgrBu = new AccRefDialog<BERefEntityEx>(Controller.ClientInfo);
-			m_RefDialogExMgrBu.SortColumnType = RefColumnType.ORDERBY_CODE;
+			m_RefDialogExMgrBu.SortColumnType = RefColumnType.Code;
 			m_RefDialogExMgrBu.StartPosition = FormStartPosition.Manual;
 			m_RefDialogExMgrBu.AutoStartPosition = false;
 			m_RefDialogExMgrBu.EnableExtension = Controller.IsBuManage;

@@ -736,9 +736,9 @@ namespace TORMETO.Acc.Client.Journal.A1G0
 
             // Only under BuManageMode.Use is a non-common Bu refused, and only when the row
             // already holds a balance sheet Kmk.
-            if ( Controller.Comp.BuManageMode == BuManageMode.Use && !Controller.IsCommonBu( bu.MgrId , bu.Id ) && existBS )
+            if ( Controller.Comp.BuManageMode == BuManageMode.PLKmk && !Controller.IsCommonBu( bu.MgrId , bu.Id ) && existBS )
             {
-                this.ShowExclamation( string.Format( "{0}が [{1}] のため、貸借対照表科目に{2}以外を指定できません。" , TermTool.事業管理 , TermTool.GetEnumFieldText( BuManageMode.Use ) , TermTool.一般事業 ) );
+                this.ShowExclamation( string.Format( "{0}が [{1}] のため、貸借対照表科目に{2}以外を指定できません。" , TermTool.事業管理 , TermTool.GetEnumFieldText( BuManageMode.PLKmk ) , TermTool.一般事業 ) );
                 return false;
             }
 
@@ -788,11 +788,11 @@ namespace TORMETO.Acc.Client.Journal.A1G0
 
             // A balance sheet Kmk is refused only when the Mgr has a common Bu and the row's Bu is
             // a different one.
-            if ( Controller.Comp.BuManageMode == BuManageMode.Use && beCommonBu != null )
+            if ( Controller.Comp.BuManageMode == BuManageMode.PLKmk && beCommonBu != null )
             {
                 if ( beCommonBu.Id != this.m_AllocationBasisManager.GetBuId( this.TableBu.SelectedArea.Y ) && kmk.IsGroupType( Controller.BSKmkAttributeGroupType ) )
                 {
-                    this.ShowExclamation( string.Format( "{0}が [{1}] のため、貸借対照表科目を指定できません。" , TermTool.事業管理 , TermTool.GetEnumFieldText( BuManageMode.Use ) ) );
+                    this.ShowExclamation( string.Format( "{0}が [{1}] のため、貸借対照表科目を指定できません。" , TermTool.事業管理 , TermTool.GetEnumFieldText( BuManageMode.PLKmk ) ) );
                     return false;
                 }
             }
@@ -934,7 +934,7 @@ namespace TORMETO.Acc.Client.Journal.A1G0
                 // Under manual allocation a non-zero manual ratio wins. A zero manual ratio falls
                 // back to the calculated ratio, and a zero in both leaves the column blank, not
                 // "0".
-                if ( m_BEAllocationBasis.AllocationBasis == AllocationBasis.MannualAllocation && beAllocationBasisEntry.ManualRatio != 0.0M )
+                if ( m_BEAllocationBasis.AllocationBasis == AllocationBasis.Manual && beAllocationBasisEntry.ManualRatio != 0.0M )
                 {
                     Ratio = beAllocationBasisEntry.ManualRatio.ToString();
                 }
@@ -1029,7 +1029,7 @@ namespace TORMETO.Acc.Client.Journal.A1G0
                 string Ratio = string.Empty;
                 // Same precedence as the business copy: manual ratio first only in manual mode,
                 // then a non-zero calculated ratio, otherwise blank.
-                if ( m_BEAllocationBasis.AllocationBasis == AllocationBasis.MannualAllocation && beAllocationBasisEntry.ManualRatio != 0.0M )
+                if ( m_BEAllocationBasis.AllocationBasis == AllocationBasis.Manual && beAllocationBasisEntry.ManualRatio != 0.0M )
                 {
                     Ratio = beAllocationBasisEntry.ManualRatio.ToString();
                 }

@@ -118,7 +118,7 @@ namespace TORMETO.Acc.Client.Journal.A1G0
                     // One stored sub-account id feeds both columns: a detail-type entry shows only
                     // in HojoCode, a middle-class entry only in CyuCode, so the other column stays
                     // blank.
-                    bool bSetValue = (beHojoSimp.HojoType == HojoType.Meisai && args.Name == "HojoCode") || (beHojoSimp.HojoType == HojoType.Cyu && args.Name == "CyuCode");
+                    bool bSetValue = (beHojoSimp.HojoType == HojoType.Hojo && args.Name == "HojoCode") || (beHojoSimp.HojoType == HojoType.Cyu && args.Name == "CyuCode");
 
                     args.NewValue = bSetValue ? beHojoSimp.Code : string.Empty;
                 }
@@ -176,22 +176,22 @@ namespace TORMETO.Acc.Client.Journal.A1G0
             if (args.CellName == "KmkCode")
             {
                 // 科目コードの場合、科目参照ダイアログを起動
-                this.ShowKmkRefDialog(args.Point.Y, EntityType.KmkCode, 0);
+                this.ShowKmkRefDialog(args.Point.Y, EntityType.Kmk, 0);
             }
             else if (args.CellName == "HojoCode")
             {
                 // 補助コードの場合、補助参照ダイアログを起動
-                this.ShowKmkRefDialog(args.Point.Y, EntityType.HojoCode, this.m_AllocationBasisManager.GetKmkId(iMgrIdx, iRowIdx));
+                this.ShowKmkRefDialog(args.Point.Y, EntityType.Hojo, this.m_AllocationBasisManager.GetKmkId(iMgrIdx, iRowIdx));
             }
             else if (args.CellName == "CyuCode")
             {
                 // 中分類コードの場合、中分類参照ダイアログを起動
-                this.ShowKmkRefDialog(args.Point.Y, EntityType.CyuCode, this.m_AllocationBasisManager.GetKmkId(iMgrIdx, iRowIdx));
+                this.ShowKmkRefDialog(args.Point.Y, EntityType.Cyu, this.m_AllocationBasisManager.GetKmkId(iMgrIdx, iRowIdx));
             }
             else if (args.CellName == "ShoCode")
             {
                 // 小分類コードの場合、小分類参照ダイアログを起動
-                this.ShowKmkRefDialog(args.Point.Y, EntityType.ShoCode, this.m_AllocationBasisManager.GetHojoId(iMgrIdx, iRowIdx));
+                this.ShowKmkRefDialog(args.Point.Y, EntityType.Sho, this.m_AllocationBasisManager.GetHojoId(iMgrIdx, iRowIdx));
             }
         }
 
@@ -844,7 +844,7 @@ namespace TORMETO.Acc.Client.Journal.A1G0
                 // ResultRatio, so the basis is never Manual when results were picked.
                 if (this.m_RefDialogResult.SelectedAllocationBasis == AllocationBasis.Manual)
                 {
-                    this.m_BEAllocationBasis.AllocationBasis = AllocationBasis.ResultRatio;
+                    this.m_BEAllocationBasis.AllocationBasis = AllocationBasis.Kmk;
                 }
                 else
                 {

@@ -821,7 +821,7 @@ namespace TORMETO.Acc.Client.Journal.A1G0
 						// account is set but no small account is, or when a column-combined
 						// account with exactly one middle account is being inserted and that
 						// middle account has several small accounts.
-						bool needsSho = (m_AllocationBasisManager.GetShoId(buRow, inputRow) == 0 && hojo != null && hojo.ShoCount > 1 && m_AllocationBasisManager.GetHojoId(buRow, inputRow) != 0) || (this.TableKmk.IsInsertingRow && kmk.CombineType == KmkCombineMode.Column && kmk.CyuCount == 1 && hojo != null && hojo.ShoCount > 1);
+						bool needsSho = (m_AllocationBasisManager.GetShoId(buRow, inputRow) == 0 && hojo != null && hojo.ShoCount > 1 && m_AllocationBasisManager.GetHojoId(buRow, inputRow) != 0) || (this.TableKmk.IsInsertingRow && kmk.CombineType == KmkCombineMode.Cyu && kmk.CyuCount == 1 && hojo != null && hojo.ShoCount > 1);
 						if (needsSho)
 						{
 							nextCellName = "ShoCode";

@@ -556,7 +556,7 @@ namespace TORMETO.Acc.Client.Journal.A1G0
                     !this.Controller.IsLaunchedByClient &&
                     !this.Controller.IsReloading)
                 {
-                    MultiRadioButtonAllocationBasis.SelectedValue = AllocationBasis.ByAmount;
+                    MultiRadioButtonAllocationBasis.SelectedValue = AllocationBasis.Manual;
                     this.InitializeResultKmk();
                     this.TableBu.DataRowCount = 0;
                     this.TableKmk.DataRowCount = 0;
@@ -564,9 +564,9 @@ namespace TORMETO.Acc.Client.Journal.A1G0
                 else
                 {
                     MultiRadioButtonAllocationBasis.SelectedValue = m_BEAllocationBasis.AllocationBasis ==
-                                                                    AllocationBasis.ByAmount
-                                                                        ? AllocationBasis.ByAmount
-                                                                        : AllocationBasis.ByRatio;
+                                                                    AllocationBasis.Manual
+                                                                        ? AllocationBasis.Manual
+                                                                        : AllocationBasis.Kmk;
                     this.InitializeResultKmk();
 
                     // データ設定前にセルの内容クリア

@@ -166,9 +166,9 @@ namespace TORMETO.Acc.Client.Journal.A1G0
                 {
                     // All three lock types must be Unlock for a basis to be listed; any locked
                     // related master hides it.
-                    return beAllocationBasis.BuLockType == MasterLockType.Unlock &&
-                        beAllocationBasis.KmkLockType == MasterLockType.Unlock &&
-                        beAllocationBasis.MgrLockType == MasterLockType.Unlock;
+                    return beAllocationBasis.BuLockType == MasterLockType.None &&
+                        beAllocationBasis.KmkLockType == MasterLockType.None &&
+                        beAllocationBasis.MgrLockType == MasterLockType.None;
                 });
             // If any basis was filtered out, the panel shows the locked-master message; otherwise
             // the panel is cleared.
@@ -231,9 +231,9 @@ namespace TORMETO.Acc.Client.Journal.A1G0
             List<BEAllocationBasis> entities = resultFind.Target.FindAll(
                 (beAllocationBasis) =>
                 {
-                    return beAllocationBasis.BuLockType == MasterLockType.Unlock &&
-                        beAllocationBasis.KmkLockType == MasterLockType.Unlock &&
-                        beAllocationBasis.MgrLockType == MasterLockType.Unlock;
+                    return beAllocationBasis.BuLockType == MasterLockType.None &&
+                        beAllocationBasis.KmkLockType == MasterLockType.None &&
+                        beAllocationBasis.MgrLockType == MasterLockType.None;
                 });
             if (entities.Count != resultFind.Target.Count)
             {
@@ -398,7 +398,7 @@ namespace TORMETO.Acc.Client.Journal.A1G0
                     areaUserProxy.BeginFind(this.ClientInfo.CallerId,
                                             new BEAreaUserCondition
                                             {
-                                                OrderBy = BEAreaUserCondition.OrderByType.OrderByCodeKana,
+                                                OrderBy = BEAreaUserCondition.OrderByType.UserId,
                                                 Status = AreaUserStatus.Activated,
                                                 UserId = this.ClientInfo.CallReceiver.LogOnUserId,
                                                 ByCache = true
@@ -547,7 +547,7 @@ namespace TORMETO.Acc.Client.Journal.A1G0
             this.m_BuList.Clear();
             this.m_BuList.AddRange(resultFindBuList.Target);
             // Batch setting receives only unlocked bu, while m_BuList keeps all of them.
-            this.InputController.BatchSettingEntity.UpdateMaster(this.m_BuList.FindAll(bu => bu.BuLockType == MasterLockType.Unlock));
+            this.InputController.BatchSettingEntity.UpdateMaster(this.m_BuList.FindAll(bu => bu.BuLockType == MasterLockType.None));
 
             if (resultFindMgrList.Status == BusinessStatus.Error)
             {
@@ -576,7 +576,7 @@ namespace TORMETO.Acc.Client.Journal.A1G0
             // Join links kmk and hojo to the pattern items, so kmk and hojo must be loaded first.
             // Present items left with neither kmk nor hojo are then removed.
             BETrialBalanceItem.Join(this.m_TrialBalancePattern.Item, this.m_KmkList, this.m_HojoList);
-            m_TrialBalancePattern.Item.RemoveAll(item => item.DisplayItemType == DisplayItemType.PresentItem &&
+            m_TrialBalancePattern.Item.RemoveAll(item => item.DisplayItemType == DisplayItemType.Kmk &&
                                                          BEKmk.IsNullOrEmpty(item.Kmk) &&
                                                          BEHojoSimple.IsNullOrEmpty(item.Hojo));
 
@@ -696,7 +696,7 @@ namespace TORMETO.Acc.Client.Journal.A1G0
             this.ListForm.DisplayPanelSupport = true;
             // The wording depends on the bu manage mode: multi mode names the accounting division
             // instead of the business.
-            var targetName = this.m_Comp.BuManageMode == BuManageMode.Multi ?
+            var targetName = this.m_Comp.BuManageMode == BuManageMode.NotManage ?
                                                     TermTool.会計区分 :
                                                     TermTool.事業;
             this.ListForm.DisplayText = JournalCommonMessage.HeaderLabel.GetExistLockedMasterMessage(targetName, "配賦基準");
@@ -792,9 +792,9 @@ namespace TORMETO.Acc.Client.Journal.A1G0
             var searchedEntities = resultFind.Target.FindAll(
                 (beAllocationBasis) =>
                 {
-                    return beAllocationBasis.BuLockType == MasterLockType.Unlock &&
-                        beAllocationBasis.KmkLockType == MasterLockType.Unlock &&
-                        beAllocationBasis.MgrLockType == MasterLockType.Unlock;
+                    return beAllocationBasis.BuLockType == MasterLockType.None &&
+                        beAllocationBasis.KmkLockType == MasterLockType.None &&
+                        beAllocationBasis.MgrLockType == MasterLockType.None;
                 });
 
             // The list is cleared and refilled in place rather than replaced.
@@ -822,9 +822,9 @@ namespace TORMETO.Acc.Client.Journal.A1G0
             if (result.Target != null && result.Target.Count > 0)
             {
                 entity = result.Target[0];
-                if (entity.KmkLockType != MasterLockType.Unlock ||
-                    entity.MgrLockType != MasterLockType.Unlock ||
-                    entity.BuLockType != MasterLockType.Unlock)
+                if (entity.KmkLockType != MasterLockType.None ||
+                    entity.MgrLockType != MasterLockType.None ||
+                    entity.BuLockType != MasterLockType.None)
                 {
                     entity = null;
                 }

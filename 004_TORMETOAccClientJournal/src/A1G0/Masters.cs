@@ -79,7 +79,7 @@ namespace TORMETO.Acc.Client.Journal.A1G0
                     m_HojoSimpleDictionary_Id.Add(hojoSimple.Id, hojoSimple);
                     // Name_Sho entries are grouped under CyuId as branches. All other types are
                     // grouped under KmkId as sub-accounts.
-                    if (hojoSimple.HojoType == HojoType.Name_Sho)
+                    if (hojoSimple.HojoType == HojoType.Sho)
                     {
                         if (!m_ShoListDictionary_CyuId.ContainsKey(hojoSimple.CyuId))
                         {

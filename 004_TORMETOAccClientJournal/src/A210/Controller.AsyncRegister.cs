@@ -328,7 +328,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                 #region 参考情報と予約データ情報の更新
 
                 // 参考入力の場合は予約データ情報を更新する
-                if (result.Target.Header.AuxiliaryInputMode == AuxiliaryInputMode.Reference)
+                if (result.Target.Header.AuxiliaryInputMode == AuxiliaryInputMode.Reserve)
                 {
                     // 入力済みの予約仕訳を取得し直す
                     var getReserveResult = CPReserveFactory.Create().Get(ClientInfo.CallerId, result.Target.ReserveId, false);
@@ -549,7 +549,7 @@ namespace TORMETO.Acc.Client.Journal.A210
 
                 // 参考貸借情報を取得
                 // 合わせて、返す必要があるので、キープしておく
-                if (journalWorkerState.Result.Target.Header.AuxiliaryInputMode == AuxiliaryInputMode.Reference &&
+                if (journalWorkerState.Result.Target.Header.AuxiliaryInputMode == AuxiliaryInputMode.Reserve &&
                     journalWorkerState.Result.Target.ReserveId != 0)
                 {
 

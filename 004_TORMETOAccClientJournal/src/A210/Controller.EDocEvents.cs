@@ -317,10 +317,10 @@ namespace TORMETO.Acc.Client.Journal.A210
             BEInputSlipData inputSlipData = userState.ModifiedEntity.DataList.First(data => data.LineNumber == lineNumber);
             BEHojo drHojo = JournalMasters.GetHojo(inputSlipData.DrHojoId);
             BEHojo crHojo = JournalMasters.GetHojo(inputSlipData.CrHojoId);
-            String drHojoName = drHojo != null && drHojo.HojoType == HojoType.Normal
+            String drHojoName = drHojo != null && drHojo.HojoType == HojoType.Hojo
                     ? drHojo.FormalName
                     : String.Empty;
-            String crHojoName = crHojo != null && crHojo.HojoType == HojoType.Normal
+            String crHojoName = crHojo != null && crHojo.HojoType == HojoType.Hojo
                     ? crHojo.FormalName
                     : String.Empty;
             // Only normal-type sub-accounts are named; empty names are dropped so one side alone
@@ -380,7 +380,7 @@ namespace TORMETO.Acc.Client.Journal.A210
             /* リンク情報の作成 */
             BEEDocLink metaData = new BEEDocLink
             {
-                LinkType = EDocLinkType.InputSlip,
+                LinkType = EDocLinkType.Journal,
                 LinkId = userState.ModifiedEntity.Header.Id,
                 LinkDetailId = userState.EDocItems.First(eDocItem => eDocItem.DocumentItem.Equals(e.Item)).LinkDetailId,
                 URL = e.Item.Url

@@ -34,7 +34,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                     .Find(this.ClientInfo.CallerId,
                           new BEEDocLinkCondition()
                           {
-                              LinkType = EDocLinkType.InputSlip,
+                              LinkType = EDocLinkType.Journal,
                               LinkId = ModifiedEntity.Header.Id,
                               LinkDetailId = linkDetailId,
                               URL = e.Item.Url
@@ -80,7 +80,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                 // item is queued for a fresh upload against the new row, so a duplicate key turns
                 // into a re-registration.
                 if (changeLinkResult.ErrorCode == ErrorCode.GetErrorCodeString(FunctionType.Duplication,
-                    ErrorType.UniqueError, "BCEDL"))
+                    ErrorType.CodeUnique, "BCEDL"))
                 //重複エラーは登録処理を行う。
                 {
                     // State, line number and detail ID must all be set before the batch job runs,
@@ -208,7 +208,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                     CPEDocLinkFactory.Create().
                         Find(this.ClientInfo.CallerId, new BEEDocLinkCondition()
                                                            {
-                                                               LinkType = EDocLinkType.InputSlip,
+                                                               LinkType = EDocLinkType.Journal,
                                                                LinkId = ModifiedEntity.Header.Id,
                                                                LinkDetailId = newLinkDetailId,
                                                                URL = e.Item.Url
@@ -249,7 +249,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                 if (changeLinkResult.Status == BusinessStatus.Error)
                 {
                     if (changeLinkResult.ErrorCode == ErrorCode.GetErrorCodeString(FunctionType.Duplication,
-                        ErrorType.UniqueError, "BCEDL"))
+                        ErrorType.CodeUnique, "BCEDL"))
                     //重複エラーは登録処理を行う。
                     {
                         eDocItem.State = DocumentItemState.AddingToUpload;
@@ -320,7 +320,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                         .Find(this.ClientInfo.CallerId,
                               new BEEDocLinkCondition()
                               {
-                                  LinkType = EDocLinkType.InputSlip,
+                                  LinkType = EDocLinkType.Journal,
                                   LinkId = modified.Header.Id
                               });
                 if (findResult.Status == BusinessStatus.Error)
@@ -583,7 +583,7 @@ namespace TORMETO.Acc.Client.Journal.A210
             public EDocBatchJobUserState(BEInputSlip selectedEntity, BEInputSlip modifiedEntity, IEnumerable<JournalEDocItem> eDocItems)
             {
                 // Any null argument throws before a snapshot is taken.
-                ObjectNullValidator.ExecuteThrowException(NullExceptionType.ParameterIllegal, selectedEntity, modifiedEntity, eDocItems);
+                ObjectNullValidator.ExecuteThrowException(NullExceptionType.ArgumentNull, selectedEntity, modifiedEntity, eDocItems);
 
                 // The slips are cloned and the item list copied, so the batch job sees a snapshot
                 // that later edits on the screen do not change.

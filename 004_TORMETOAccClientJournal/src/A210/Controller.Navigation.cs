@@ -22,7 +22,7 @@ namespace TORMETO.Acc.Client.Journal.A210 {
 			// With update-time ordering the step is a range on the header id past the last shown
 			// slip. Other orderings pass the last id as an anchor and set the direction instead;
 			// true here means forward.
-			if (SearchCondition.OrderBy == BEInputSlipCondition.OrderByType.UpdateTime) {
+			if (SearchCondition.OrderBy == BEInputSlipCondition.OrderByType.Id) {
 				SearchCondition.HeaderId = m_PrevSearchJournalHeaderId;
 				SearchCondition.HeaderIdOperator = WhereQueryOperator.IsGreaterThanOrEqual;
 			} else {
@@ -36,12 +36,12 @@ namespace TORMETO.Acc.Client.Journal.A210 {
 			switch (ClientInfo.ProgramId) {
 				case "A210":
 				case "A220":
-					SearchCondition.JournalClass = JournalClass.K_Gene;
+					SearchCondition.JournalClass = JournalClass.Normal;
 					this.SearchCondition.JournalClassOperator = WhereQueryOperator.IsEqualTo;
 					break;
 				case "A710":
 				case "A720":
-					SearchCondition.JournalClassCollection.Add(JournalClass.K_Gene);
+					SearchCondition.JournalClassCollection.Add(JournalClass.Normal);
 					SearchCondition.JournalClassCollection.Add(JournalClass.InputOnly);
 					SearchCondition.JournalClassOperator = WhereQueryOperator.IsContainedInCollection;
 					break;
@@ -101,7 +101,7 @@ namespace TORMETO.Acc.Client.Journal.A210 {
 				SetHeaderLabelText(result.Target.SlipState);
 				// Editing is enabled only for slips that are unlocked and belong to the current
 				// term.
-				bool isEnable = (result.Target.Header.LockType != MasterLockType.Locked) && CurrentTermEntitySelected;
+				bool isEnable = (result.Target.Header.LockType != MasterLockType.Reference) && CurrentTermEntitySelected;
 				MainForm.ChangeControlsEnabled(false, isEnable);
 			} else {
 				MainForm.ChangeControlsEnabled(true, true);
@@ -123,7 +123,7 @@ namespace TORMETO.Acc.Client.Journal.A210 {
 		public override void PreviousJournal() {
 			// Same as NextJournal, but with a bound below the last shown slip and direction false, which
 			// steps backward.
-			if (SearchCondition.OrderBy == BEInputSlipCondition.OrderByType.UpdateTime) {
+			if (SearchCondition.OrderBy == BEInputSlipCondition.OrderByType.Id) {
 				SearchCondition.HeaderId = m_PrevSearchJournalHeaderId;
 				SearchCondition.HeaderIdOperator = WhereQueryOperator.IsLessThanOrEqual;
 			} else {
@@ -135,12 +135,12 @@ namespace TORMETO.Acc.Client.Journal.A210 {
 			switch (ClientInfo.ProgramId) {
 				case "A210":
 				case "A220":
-					SearchCondition.JournalClass = JournalClass.K_Gene;
+					SearchCondition.JournalClass = JournalClass.Normal;
 					this.SearchCondition.JournalClassOperator = WhereQueryOperator.IsEqualTo;
 					break;
 				case "A710":
 				case "A720":
-					SearchCondition.JournalClassCollection.Add(JournalClass.K_Gene);
+					SearchCondition.JournalClassCollection.Add(JournalClass.Normal);
 					SearchCondition.JournalClassCollection.Add(JournalClass.InputOnly);
 					SearchCondition.JournalClassOperator = WhereQueryOperator.IsContainedInCollection;
 					break;
@@ -186,7 +186,7 @@ namespace TORMETO.Acc.Client.Journal.A210 {
 			}
 			if (result.Target.SlipState != SlipState.None) {
 				SetHeaderLabelText(result.Target.SlipState);
-				bool isEnable = (result.Target.Header.LockType != MasterLockType.Locked) && CurrentTermEntitySelected;
+				bool isEnable = (result.Target.Header.LockType != MasterLockType.Reference) && CurrentTermEntitySelected;
 				MainForm.ChangeControlsEnabled(false, isEnable);
 			} else {
 				MainForm.ChangeControlsEnabled(true, true);
@@ -234,14 +234,14 @@ namespace TORMETO.Acc.Client.Journal.A210 {
 			// Locked managers, business units and accounts are kept out of the dialog's choices.
 			// Subsidiary and other lists are passed through unfiltered.
 			conditionData.MgrList.AddRange(base.MgrList.FindAll(new Predicate<BEMgr>(delegate(BEMgr mgr) {
-					return mgr.MgrLockType != MasterLockType.Locked;
+					return mgr.MgrLockType != MasterLockType.Reference;
 			})));
 			conditionData.BuList.AddRange(base.BuList.FindAll(new Predicate<BEBu>(delegate(BEBu bu) {
-					return bu.BuLockType != MasterLockType.Locked;
+					return bu.BuLockType != MasterLockType.Reference;
 			})));
 			conditionData.KmkAttributeGroupList.AddRange(base.KmkAttributeGroupList);//選択科目グループのフィルタはできないため
 			conditionData.KmkList.AddRange(base.KmkList.FindAll(new Predicate<BEKmk>(delegate(BEKmk kmk) {
-				return kmk.KmkLockType != MasterLockType.Locked;
+				return kmk.KmkLockType != MasterLockType.Reference;
 			})));
 			conditionData.HojoList.AddRange(base.HojoList);
 			conditionData.MonthRangeList.AddRange(XComp.MonthRanges);
@@ -321,12 +321,12 @@ namespace TORMETO.Acc.Client.Journal.A210 {
 			switch (ClientInfo.ProgramId) {
 				case "A210":
 				case "A220":
-					SearchCondition.JournalClass = JournalClass.K_Gene;
+					SearchCondition.JournalClass = JournalClass.Normal;
 					this.SearchCondition.JournalClassOperator = WhereQueryOperator.IsEqualTo;
 					break;
 				case "A710":
 				case "A720":
-					SearchCondition.JournalClassCollection.Add(JournalClass.K_Gene);
+					SearchCondition.JournalClassCollection.Add(JournalClass.Normal);
 					SearchCondition.JournalClassCollection.Add(JournalClass.InputOnly);
 					SearchCondition.JournalClassOperator = WhereQueryOperator.IsContainedInCollection;
 					break;
@@ -464,7 +464,7 @@ namespace TORMETO.Acc.Client.Journal.A210 {
 				}
 				if (result.Target.SlipState != SlipState.None) {
 					SetHeaderLabelText(result.Target.SlipState);
-					bool isEnable = (result.Target.Header.LockType != MasterLockType.Locked) && CurrentTermEntitySelected;
+					bool isEnable = (result.Target.Header.LockType != MasterLockType.Reference) && CurrentTermEntitySelected;
 					MainForm.ChangeControlsEnabled(false, isEnable);
 				} else {
 					MainForm.ChangeControlsEnabled(true, true);

@@ -29,7 +29,7 @@ namespace TORMETO.Acc.Client.Journal.A210
         {
             // Only unlocked masters are offered, for both the current and previous lists. The
             // previous lists may be null and then pass through as null.
-            return new SearchDialog(ClientInfo.ProgramId, ClientInfo, PreviousAreaErrorMessage, MgrList.FindAll(target => target.MgrLockType == MasterLockType.UnLock), PreviousMgrList?.FindAll(target => target.MgrLockType == MasterLockType.UnLock), BuList.FindAll(target => target.BuLockType == MasterLockType.UnLock), PreviousBuList?.FindAll(target => target.BuLockType == MasterLockType.UnLock), KmkList.FindAll(target => target.KmkLockType == MasterLockType.UnLock), PreviousKmkList?.FindAll(target => target.KmkLockType == MasterLockType.UnLock), HojoList.FindAll(target => target.KmkLockType == MasterLockType.UnLock), PreviousHojoList?.FindAll(target => target.KmkLockType == MasterLockType.UnLock), LogOnUser);
+            return new SearchDialog(ClientInfo.ProgramId, ClientInfo, PreviousAreaErrorMessage, MgrList.FindAll(target => target.MgrLockType == MasterLockType.None), PreviousMgrList?.FindAll(target => target.MgrLockType == MasterLockType.None), BuList.FindAll(target => target.BuLockType == MasterLockType.None), PreviousBuList?.FindAll(target => target.BuLockType == MasterLockType.None), KmkList.FindAll(target => target.KmkLockType == MasterLockType.None), PreviousKmkList?.FindAll(target => target.KmkLockType == MasterLockType.None), HojoList.FindAll(target => target.KmkLockType == MasterLockType.None), PreviousHojoList?.FindAll(target => target.KmkLockType == MasterLockType.None), LogOnUser);
         }
 
         private void OnCellsEnableChangeRequired(EventArgs e)
@@ -137,7 +137,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                     !String.IsNullOrEmpty(beInputSlipData.Summary) ||
                     (checkAllItem && !String.IsNullOrEmpty(beInputSlipData.Number1)) ||
                     (checkAllItem && !String.IsNullOrEmpty(beInputSlipData.Number2)) ||
-                    (checkAllItem && beInputSlipData.InTranType != InTranType.HaveNotSet))
+                    (checkAllItem && beInputSlipData.InTranType != InTranType.None))
                 {
                     beInputSlipData.HeaderId = beInputSlip.Header.Id;
                     addEntries.Add(beInputSlipData);
@@ -162,7 +162,7 @@ namespace TORMETO.Acc.Client.Journal.A210
             activeEntity.TaxOrgMoneyCalcedByAs = false;
 
             // 伝票承認機能
-            if (this.XComp.Comp.JournalApprovalMode == JournalApprovalMode.Use)
+            if (this.XComp.Comp.JournalApprovalMode == JournalApprovalMode.Approval)
             {
                 // 読み込んだ時の状態が承認待ちなら、変更対象レコードの状態が変わってしまうので、
                 // 前提状態は、常に「起票」で書き換えすること
@@ -171,10 +171,10 @@ namespace TORMETO.Acc.Client.Journal.A210
             else
             {
                 // 伝票承認機能を使わない場合の前提状態は、常に「承認」で書き換えすること
-                activeEntity.Header.State = JournalState.Approved;
+                activeEntity.Header.State = JournalState.Registered;
             }
             // 修正の場合で、指定した日付が現在の会計期間になければ、登録や削除は不可
-            if (SlipState == SlipState.Modifying && !ConfirmCurrentTerm(activeEntity.Header.Date))
+            if (SlipState == SlipState.Modifiable && !ConfirmCurrentTerm(activeEntity.Header.Date))
             {
                 slipState = SlipState.ModifyInError;
             }
@@ -370,8 +370,8 @@ namespace TORMETO.Acc.Client.Journal.A210
             SearchCondition.InputProgramClassOperator = WhereQueryOperator.In;
             SearchCondition.InputProgramClassCollection.Add(InputProgramClass.Buy);                 // 買掛金伝票
             SearchCondition.InputProgramClassCollection.Add(InputProgramClass.Sale);                // 売掛金伝票
-            SearchCondition.InputProgramClassCollection.Add(InputProgramClass.Cash);                // 出納帳伝票
-            SearchCondition.InputProgramClassCollection.Add(InputProgramClass.Work);                // 仕訳伝票
+            SearchCondition.InputProgramClassCollection.Add(InputProgramClass.Genkin);                // 出納帳伝票
+            SearchCondition.InputProgramClassCollection.Add(InputProgramClass.Kokuyo);                // 仕訳伝票
             SearchCondition.InputProgramClassCollection.Add(InputProgramClass.Reverse);             // 戻し仕訳伝票
             SearchCondition.InputProgramClassCollection.Add(InputProgramClass.InitialForAsset);     // 期首残高伝票(固定資産)
             SearchCondition.InputProgramClassCollection.Add(InputProgramClass.CarryOver);           // 科目繰越伝票
@@ -606,13 +606,13 @@ namespace TORMETO.Acc.Client.Journal.A210
             var entityResult = CPJournalFactory.Create().Get(ClientInfo.CallerId, kickInfoJournal.JournalHeaderId, true, false);
             if (entityResult.Status == BusinessStatus.Error)
             {
-                if (entityResult.ErrorCode == ErrorCode.GetErrorCodeString(FunctionType.UpdateType, ErrorType.HasBeenDeleted, "BCJNL"))
+                if (entityResult.ErrorCode == ErrorCode.GetErrorCodeString(FunctionType.Modify, ErrorType.Exist, "BCJNL"))
                 {
                     // 削除されていた場合、検索から遷移しても結果は同じなので、終了する
                     MainForm.Close();
                     return;
                 }
-                else if (entityResult.ErrorCode == ErrorCode.GetErrorCodeString(FunctionType.UpdateType, ErrorType.HasBeenEdit, "BCJNL"))
+                else if (entityResult.ErrorCode == ErrorCode.GetErrorCodeString(FunctionType.Modify, ErrorType.NotUpdate, "BCJNL"))
                 {
                     // 編集状態になっていた場合、検索から遷移しても結果は同じなので、編集状態チェックはスルー
                     useEditState = true;
@@ -644,7 +644,7 @@ namespace TORMETO.Acc.Client.Journal.A210
 
             UpdateActiveEntity(beInputSlip, beInputSlip.SlipState);
             // メイン画面へ反映
-            if (beInputSlip.SlipState != SlipState.Modifying
+            if (beInputSlip.SlipState != SlipState.Modifiable
                 || (beInputSlip.Header.InputMode == JournalInputMode.RegularJournal &&
                         beInputSlip.Header.InputProgramClass == InputProgramClass.Was))
             {

@@ -67,7 +67,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                     {
                         case "A210":
                         case "A710":
-                            ModifiedEntity.Header.InputProgramClass = InputProgramClass.EntryInput;
+                            ModifiedEntity.Header.InputProgramClass = InputProgramClass.Kokuyo;
                             break;
                         case "A220":
                         case "A720":
@@ -214,7 +214,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                     // journal lock is released later, by Unlock().
                     UnlockReserve();
                     //予約仕訳明細単位の場合は
-                    if (result.Target.Header.AuxiliaryInputMode == AuxiliaryInputMode.Manually && result.Target.ReserveId != 0)
+                    if (result.Target.Header.AuxiliaryInputMode == AuxiliaryInputMode.Normal && result.Target.ReserveId != 0)
                     {
                         BusinessEntityWithLockResult<BEReserve> getReserveResult =
                             CPReserveFactory.Create().Get(
@@ -344,8 +344,8 @@ namespace TORMETO.Acc.Client.Journal.A210
                         targetId == SelectedEntity.Header.OldId;
                 });
                 MainForm.ChangeReferState();
-                target.SlipState = SlipState.Delete;
-                UpdateActiveEntity(target, SlipState.Delete);
+                target.SlipState = SlipState.Deleted;
+                UpdateActiveEntity(target, SlipState.Deleted);
                 MainForm.SetHeaderLabelInfoMessage(string.Format("この{0}は修正または削除されています", MasterName));
                 MainForm.ChangeControlsEnabled(false, false);
                 if (IsLaunchedByReport)
@@ -449,7 +449,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                             }
                             // Bu ids are validated only when Bu management is in use; otherwise
                             // they are left as they are.
-                            if (XComp.Comp.BuManageMode != BuManageMode.NonUse)
+                            if (XComp.Comp.BuManageMode != BuManageMode.NotManage)
                             {
                                         if (JournalMasters.GetBu(entity.DrBuId, true) == null)
                                         {
@@ -557,20 +557,20 @@ namespace TORMETO.Acc.Client.Journal.A210
             newEntity.Header.Number = 0;
             newEntity.TaxOrgMoneyCalcedByAs = false;
 
-            if (this.XComp.Comp.JournalApprovalMode == JournalApprovalMode.Approval1)
+            if (this.XComp.Comp.JournalApprovalMode == JournalApprovalMode.Approval)
             {
                 newEntity.Header.State = JournalState.Temporary;
             }
             else
             {
-                newEntity.Header.State = JournalState.Finished;
+                newEntity.Header.State = JournalState.Registered;
             }
 
             switch (this.ClientInfo.ProgramId)
             {
                 case "A210":
                 case "A710":
-                    newEntity.Header.InputProgramClass = InputProgramClass.EntryInput;
+                    newEntity.Header.InputProgramClass = InputProgramClass.Kokuyo;
                     break;
                 case "A220":
                 case "A720":
@@ -605,18 +605,18 @@ namespace TORMETO.Acc.Client.Journal.A210
             BEInputSlip entity = base.CreateInitialEntity();
             entity.TaxOrgMoneyCalcedByAs = false;
 
-            if (this.XComp.Comp.JournalApprovalMode == JournalApprovalMode.Approval1)
+            if (this.XComp.Comp.JournalApprovalMode == JournalApprovalMode.Approval)
             {
                 entity.Header.State = JournalState.Temporary;
             }
             else
             {
-                entity.Header.State = JournalState.Finished;
+                entity.Header.State = JournalState.Registered;
             }
 
             // The current Mgr is kept only while it is unlocked; otherwise the user's initial Mgr
             // is used.
-            if (Mgr != null && Mgr.MgrLockType == MasterLockType.Unlocked)
+            if (Mgr != null && Mgr.MgrLockType == MasterLockType.None)
             {
                 entity.Header.MgrId = MgrId;
             }
@@ -630,7 +630,7 @@ namespace TORMETO.Acc.Client.Journal.A210
             {
                 case "A210":
                 case "A710":
-                    entity.Header.InputProgramClass = InputProgramClass.EntryInput;
+                    entity.Header.InputProgramClass = InputProgramClass.Kokuyo;
                     break;
                 case "A220":
                 case "A720":
@@ -641,7 +641,7 @@ namespace TORMETO.Acc.Client.Journal.A210
             {
                 case "A210":
                 case "A220":
-                    entity.Header.JournalClass = JournalClass.Voucher;
+                    entity.Header.JournalClass = JournalClass.Normal;
                     break;
                 case "A710":
                 case "A720":

@@ -412,7 +412,7 @@ namespace TORMETO.Acc.Client.Journal.A210
             TormetoBusinessErrorBox.Show(this.MainForm, this.ErrorJournalResult, this.ClientInfo.Caption);
             // Only an exclusive-lock error that carries a message rolls the screen back. Other
             // errors leave the slip shown.
-            if (this.ErrorJournalResult.ErrorCode == ErrorCode.GetErrorCodeString(FunctionType.CurrentSelect, ErrorType.SoftExclusiveErrorWithMessage, "BCJNL"))  //エラーメッセージ付き排他エラーのとき
+            if (this.ErrorJournalResult.ErrorCode == ErrorCode.GetErrorCodeString(FunctionType.CurrentSelect, ErrorType.Lock, "BCJNL"))  //エラーメッセージ付き排他エラーのとき
             {
                 // 表示しようとした伝票を取り消す
                 this.Undo(false);
@@ -645,12 +645,12 @@ namespace TORMETO.Acc.Client.Journal.A210
             UpdateActiveEntity(getResult.Target, getResult.Target.SlipState);
 
             // 編集できない状態の伝票
-            if (getResult.Target.SlipState != SlipState.Normal)
+            if (getResult.Target.SlipState != SlipState.Modifiable)
             {
                 this.SetHeaderLabelText(getResult.Target.SlipState);
                 // A partial lock leaves the header editable while the details stay disabled.
                 // MasterLockType.All disables both.
-                bool headerEnabled = getResult.Target.Header.LockType != MasterLockType.All;
+                bool headerEnabled = getResult.Target.Header.LockType != MasterLockType.None;
                 this.MainForm.ChangeControlsEnabled(false, headerEnabled);
                 // The slip cannot be edited in this state, so the lock is released right away and
                 // false is returned.

@@ -134,7 +134,7 @@ namespace TORMETO.Acc.Client.Journal.A210
 			printHeader.Title = PaperTitle.Name;
 
 			// 事業帳票区分
-			if (ConditionData.Comp.BuManageMode != BuManageMode.None)
+			if (ConditionData.Comp.BuManageMode != BuManageMode.NotManage)
 			{
 				// 「事業／」を表示する
 				printHeader.DrBu = TermTool.事業_区分抜き_半角ｶﾅ;
@@ -380,7 +380,7 @@ namespace TORMETO.Acc.Client.Journal.A210
 				{
 					BEInputDatePrintBody newData = new BEInputDatePrintBody();
 					newData.DenpId = iPage;
-					newData.Type = BusinessEntity.DataType.Data;
+					newData.Type = BusinessEntity.DataType.Normal;
 					newData.DenpDate = IntDate.Today;
 					newData.DenpNum = iPage;
 					// Codes are padded to the company's own code lengths so the sample matches the
@@ -416,7 +416,7 @@ namespace TORMETO.Acc.Client.Journal.A210
 				BEInputDatePrintBody newTotalData = new BEInputDatePrintBody();
 				// Every page total carries slip id 1, while detail rows carry the page number.
 				newTotalData.DenpId = 1;
-				newTotalData.Type = BusinessEntity.DataType.PageTotal;
+				newTotalData.Type = BusinessEntity.DataType.Total;
 				newTotalData.DrTotal = money;
 				newTotalData.CrTotal = money;
 				newTotalData.TotalLabel = "合\u3000\u3000計";
@@ -542,7 +542,7 @@ namespace TORMETO.Acc.Client.Journal.A210
 
 		protected override PaperTitleType UsePaperTitleType
 		{
-			get { return PaperTitleType.仕訳帳; }
+			get { return PaperTitleType.A320_仕訳帳; }
 		}
 		#endregion
 

@@ -210,7 +210,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                 if (context.Item.Name == "DenpNum")
                 {
                     // 伝票番号管理区分がキャッシュ型かどうか
-                    if (base.Comp.JournalNumberMode == JournalNumberMode.Cache)
+                    if (base.Comp.JournalNumberMode == JournalNumberMode.NotUse)
                     {
                         context.Item.Value = null;
                         return;
@@ -264,7 +264,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                 if (headerList == null || headerList[0] == null) { return; }
 
                 // 伝票番号管理区分がキャッシュ型かどうかで印字する項目の制御
-                if (base.Comp.JournalNumberMode == JournalNumberMode.Cache)
+                if (base.Comp.JournalNumberMode == JournalNumberMode.NotUse)
                 {
                     if (context.Item.Name == "JournalNumber")
                     {
@@ -755,7 +755,7 @@ namespace TORMETO.Acc.Client.Journal.A210
             #region 摘要キューが残っている時の赤伝方式
             // While summary lines from the previous detail are still queued, an empty record is
             // printed so that only the leftover summary text appears on this row.
-            if (cloneWork.Type == DataType.Default && this.IsRemText)
+            if (cloneWork.Type == DataType.Normal && this.IsRemText)
             {
                 context.Record = new BEInputDatePrintBody();
             }
@@ -763,7 +763,7 @@ namespace TORMETO.Acc.Client.Journal.A210
             #region 罫線を切り替えるだけの処理
             switch (cloneWork.Type)
             {
-                case DataType.Default:
+                case DataType.Normal:
                     context.RowType = "Default";
                     break;
                 case DataType.Total:
@@ -1124,10 +1124,10 @@ namespace TORMETO.Acc.Client.Journal.A210
             {
                 body.DetailCount = detailCount;
             }
-            body.Type = DataType.Default;
+            body.Type = DataType.Normal;
             body.DenpId = inputSlip.Header.Id;
             body.DenpDate = inputSlip.Header.Date;
-            if (conditionData.Comp.JournalNumberMode == JournalNumberMode.Cache)
+            if (conditionData.Comp.JournalNumberMode == JournalNumberMode.NotUse)
             {
                 // In Cache numbering mode the number is set to 0 and then hidden in both the
                 // header and the detail rows.
@@ -1234,7 +1234,7 @@ namespace TORMETO.Acc.Client.Journal.A210
             {
                 // In PLOnly mode the department is left out for balance sheet accounts; an unknown
                 // account still shows it.
-                if (conditionData.Comp.BuManageMode != BuManageMode.PLOnly || drKmk == null || !drKmk.IsBS(base.Comp.ProductType))
+                if (conditionData.Comp.BuManageMode != BuManageMode.PLKmk || drKmk == null || !drKmk.IsBS(base.Comp.ProductType))
                 {
                     body.DrBuCode = drBu.Code;
                     body.DrBuName = drBu.Name;
@@ -1309,7 +1309,7 @@ namespace TORMETO.Acc.Client.Journal.A210
             }
             if (BuDict.TryGetValue(data.CrBuId, out crBu) && conditionData.Comp.BuManageMode != BuManageMode.SinHan)
             {
-                if (conditionData.Comp.BuManageMode != BuManageMode.PLOnly || crKmk == null || !crKmk.IsBS(base.Comp.ProductType))
+                if (conditionData.Comp.BuManageMode != BuManageMode.PLKmk || crKmk == null || !crKmk.IsBS(base.Comp.ProductType))
                 {
                     body.CrBuCode = crBu.Code;
                     body.CrBuName = crBu.Name;

@@ -72,10 +72,10 @@ namespace TORMETO.Acc.Client.Journal.A210
                 this.m_TaxCalcModeSettingInfoList.InitializeListItem(rowIndex);
                 this.m_InTranSettings[rowIndex].Manual = newData.InTranType != InTranType.Auto;
 
-                this.Controller.AddBudgetBalanceKmkDict(this.Controller.JournalMasters.GetKmk(newData.DrKmkId), DrCrMode.Debit);
-                this.Controller.AddBudgetBalanceHojoDict(this.Controller.JournalMasters.GetHojo(newData.DrHojoId), DrCrMode.Debit);
-                this.Controller.AddBudgetBalanceKmkDict(this.Controller.JournalMasters.GetKmk(newData.CrKmkId), DrCrMode.Credit);
-                this.Controller.AddBudgetBalanceHojoDict(this.Controller.JournalMasters.GetHojo(newData.CrHojoId), DrCrMode.Credit);
+                this.Controller.AddBudgetBalanceKmkDict(this.Controller.JournalMasters.GetKmk(newData.DrKmkId), DrCrMode.Dr);
+                this.Controller.AddBudgetBalanceHojoDict(this.Controller.JournalMasters.GetHojo(newData.DrHojoId), DrCrMode.Dr);
+                this.Controller.AddBudgetBalanceKmkDict(this.Controller.JournalMasters.GetKmk(newData.CrKmkId), DrCrMode.Cr);
+                this.Controller.AddBudgetBalanceHojoDict(this.Controller.JournalMasters.GetHojo(newData.CrHojoId), DrCrMode.Cr);
             }
             this.Table.RefreshCellValues();
             this.Controller.BeginChanged();

@@ -65,7 +65,7 @@ namespace TORMETO.Acc.Client.Journal.A210
 			// 内訳科目を取得
 			BEHojo beHojo = this.Controller.JournalMasters.GetHojo(code, beKmk.Id);
 			// Only the Detail type is accepted, which is the mirror of ValidateHojo.
-			if (beHojo == null || beHojo.HojoType != HojoType.Detail)
+			if (beHojo == null || beHojo.HojoType != HojoType.Cyu)
 			{
 				return false;
 			}
@@ -90,14 +90,14 @@ namespace TORMETO.Acc.Client.Journal.A210
 			BEHojo beParentHojo = this.Controller.JournalMasters.GetHojo(hojoId);
 			// Only a Detail (breakdown) parent can own detailed breakdowns. A Simple sub-account
 			// always rejects this input.
-			if (beParentHojo == null || beParentHojo.HojoType != HojoType.Detail)
+			if (beParentHojo == null || beParentHojo.HojoType != HojoType.Cyu)
 			{
 				return false;
 			}
 			// 詳細内訳科目を取得
 			BEHojo beHojo = this.Controller.JournalMasters.GetSho(code, beParentHojo.Id);
 			// The lookup is scoped to the parent's Id, and only the Extra type is accepted.
-			if (beHojo == null || beHojo.HojoType != HojoType.Extra)
+			if (beHojo == null || beHojo.HojoType != HojoType.Sho)
 			{
 				return false;
             }
@@ -591,7 +591,7 @@ namespace TORMETO.Acc.Client.Journal.A210
 					((TORMETO.Controls.TormetoView)this.Table).BodyColumns.GetCell(TORMETO.Acc.ClTools.Cells.DrCyuCode).Enabled		= JournalCommonTools.GetCyuEnabled(target01);
 					((TORMETO.Controls.TormetoView)this.Table).BodyColumns.GetCell(TORMETO.Acc.ClTools.Cells.DrTaxClassCode).Enabled	= JournalCommonTools.GetTaxClassEnabled(target01);
                     // 部門管理が「なし」のときはセルの初期化はしない
-                    if (this.Controller.XComp.Comp.BuManageMode != BuManageMode.None)
+                    if (this.Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
                     {
                         ((TORMETO.Controls.TormetoView)this.Table).BodyColumns.GetCell(TORMETO.Acc.ClTools.Cells.DrBuCode).Enabled = JournalCommonTools.GetBuEnabled(target01, this.Controller.XComp.Comp);
                     }
@@ -613,7 +613,7 @@ namespace TORMETO.Acc.Client.Journal.A210
 				((TORMETO.Controls.TormetoView)this.Table).BodyColumns.GetCell(TORMETO.Acc.ClTools.Cells.DrShoCode).Enabled   = false;
 				((TORMETO.Controls.TormetoView)this.Table).BodyColumns.GetCell(TORMETO.Acc.ClTools.Cells.DrTaxClassCode).Enabled = false;
                 // 部門管理が「なし」のときはセルの初期化はしない
-                if (this.Controller.XComp.Comp.BuManageMode != BuManageMode.None)
+                if (this.Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
                 {
                     ((TORMETO.Controls.TormetoView)this.Table).BodyColumns.GetCell(TORMETO.Acc.ClTools.Cells.DrBuCode).Enabled = false;
                 }
@@ -630,7 +630,7 @@ namespace TORMETO.Acc.Client.Journal.A210
 					((TORMETO.Controls.TormetoView)this.Table).BodyColumns.GetCell(TORMETO.Acc.ClTools.Cells.CrCyuCode).Enabled		= JournalCommonTools.GetCyuEnabled(target01);
 					((TORMETO.Controls.TormetoView)this.Table).BodyColumns.GetCell(TORMETO.Acc.ClTools.Cells.CrTaxClassCode).Enabled	= JournalCommonTools.GetTaxClassEnabled(target01);
                     // 部門管理が「なし」のときはセルの初期化はしない
-                    if (this.Controller.XComp.Comp.BuManageMode != BuManageMode.None)
+                    if (this.Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
                     {
 				        ((TORMETO.Controls.TormetoView)this.Table).BodyColumns.GetCell(TORMETO.Acc.ClTools.Cells.CrBuCode).Enabled		= JournalCommonTools.GetBuEnabled(target01, this.Controller.XComp.Comp);
                     }
@@ -652,7 +652,7 @@ namespace TORMETO.Acc.Client.Journal.A210
 				((TORMETO.Controls.TormetoView)this.Table).BodyColumns.GetCell(TORMETO.Acc.ClTools.Cells.CrCyuCode).Enabled		= false;
 				((TORMETO.Controls.TormetoView)this.Table).BodyColumns.GetCell(TORMETO.Acc.ClTools.Cells.CrTaxClassCode).Enabled 	= false;
                 // 部門管理が「なし」のときはセルの初期化はしない
-                if (this.Controller.XComp.Comp.BuManageMode != BuManageMode.None)
+                if (this.Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
                 {
                     ((TORMETO.Controls.TormetoView)this.Table).BodyColumns.GetCell(TORMETO.Acc.ClTools.Cells.CrBuCode).Enabled = false;
                 }
@@ -706,7 +706,7 @@ namespace TORMETO.Acc.Client.Journal.A210
             {
                 // 相手無しで全角スペースが入力されても相手科目が取れない場合は、入力不可で決定すれば終わりになる。
                 if (drCr == TORMETO.Acc.BusinessEntity.DrCrMode.Dr
-                    && programClass == TORMETO.Acc.BusinessEntity.InputProgramClass.Ginou
+                    && programClass == TORMETO.Acc.BusinessEntity.InputProgramClass.Kokuyo
                     && this.Controller.RefAndInputSetting.IsInputRemByCode == false)
                 {
                     // Only the debit side in Ginou, with memos entered as free text, moves focus
@@ -749,7 +749,7 @@ namespace TORMETO.Acc.Client.Journal.A210
             // toward tax, department and amount. Renzoku always goes toward the amount.
             switch (programClass)
             {
-                case InputProgramClass.Ginou:
+                case InputProgramClass.Kokuyo:
                     if (drCr == DrCrMode.Dr)
                     {
                         return GetNextCellName_TaxAndBuAndRem(drCr, beKmk);
@@ -758,7 +758,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                     {
                         return GetNextCellName_TaxAndBuAndMoney(drCr, beKmk);
                     }
-                case InputProgramClass.Renzoku:
+                case InputProgramClass.Rensou:
                     return GetNextCellName_TaxAndBuAndMoney(drCr, beKmk);
                 default:
                     // Only Ginou and Renzoku are supported. Any other program class throws instead
@@ -783,7 +783,7 @@ namespace TORMETO.Acc.Client.Journal.A210
             {
                 // 相手無しで全角スペースが入力されても相手科目が取れない場合は、入力不可で決定すれば終わりになる。
                 if (drCr == TORMETO.Acc.BusinessEntity.DrCrMode.Dr
-                    && programClass == TORMETO.Acc.BusinessEntity.InputProgramClass.Ginou
+                    && programClass == TORMETO.Acc.BusinessEntity.InputProgramClass.Kokuyo
                     && this.Controller.RefAndInputSetting.IsInputRemByCode == false)
                 {
                     return TORMETO.Acc.ClTools.Cells.RemText;
@@ -792,7 +792,7 @@ namespace TORMETO.Acc.Client.Journal.A210
             }
 
             // 補助にぶら下がっている小科目が存在し、必ず小科目のフォーカスを当ててエラーにする
-            if (beHojo.HojoType == HojoType.Detail && beHojo.ShoCount > 1)
+            if (beHojo.HojoType == HojoType.Cyu && beHojo.ShoCount > 1)
             {
                 return drcrDefine.BodyShoCodeName;
             }
@@ -802,7 +802,7 @@ namespace TORMETO.Acc.Client.Journal.A210
             TORMETO.Acc.BusinessEntity.BEKmk beKmk = this.Controller.JournalMasters.GetKmk(beHojo.KmkId, false);
             switch (programClass)
             {
-                case InputProgramClass.Ginou:
+                case InputProgramClass.Kokuyo:
                     if (drCr == DrCrMode.Dr)
                     {
                         return GetNextCellName_TaxAndBuAndRem(drCr, beKmk);
@@ -811,7 +811,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                     {
                         return GetNextCellName_TaxAndBuAndMoney(drCr, beKmk);
                     }
-                case InputProgramClass.Renzoku:
+                case InputProgramClass.Rensou:
                     return GetNextCellName_TaxAndBuAndMoney(drCr, beKmk);
                 default:
                     throw new TORMETO.BaseFramework.TormetoArgumentException("想定してない入力プログラムが指定されました。");

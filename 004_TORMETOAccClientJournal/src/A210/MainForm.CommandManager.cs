@@ -490,19 +490,19 @@ namespace TORMETO.Acc.Client.Journal.A210
             // leaves the remembered value unchanged.
             if (commandItem == CommandItemJournalClassBegin)
             {
-                Controller.LastSelectJournalClass = JournalClass.FromOpeningEntry;
+                Controller.LastSelectJournalClass = JournalClass.Begin;
             }
             else if (commandItem == CommandItemJournalClassClosing1)
             {
-                Controller.LastSelectJournalClass = JournalClass.FromClosingEntry1;
+                Controller.LastSelectJournalClass = JournalClass.Close1;
             }
             else if (commandItem == CommandItemJournalClassClosing2)
             {
-                Controller.LastSelectJournalClass = JournalClass.FromClosingEntry2;
+                Controller.LastSelectJournalClass = JournalClass.Close2;
             }
             else if (commandItem == CommandItemJournalClassClosing3)
             {
-                Controller.LastSelectJournalClass = JournalClass.FromClosingEntry3;
+                Controller.LastSelectJournalClass = JournalClass.Close3;
             }
         }
 

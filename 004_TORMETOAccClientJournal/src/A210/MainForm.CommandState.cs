@@ -74,9 +74,9 @@ namespace TORMETO.Acc.Client.Journal.A210
                 // GetClipboardInputSlipList returns one tax-calculation flag entry per pasted row.
                 // Tax is recalculated only for the sides the flags ask for.
                 if ( list[ j ].DrCalc )
-                    this.CalcTax( rowIndex, DrCrMode.Debit );
+                    this.CalcTax( rowIndex, DrCrMode.Dr );
                 if ( list[ j ].CrCalc )
-                    this.CalcTax( rowIndex, DrCrMode.Credit );
+                    this.CalcTax( rowIndex, DrCrMode.Cr );
 
                 /* 行別設定情報 */
                 this.m_InTranSettings[ rowIndex ].Manual = newData.InTranType != InTranType.Auto;
@@ -85,12 +85,12 @@ namespace TORMETO.Acc.Client.Journal.A210
                 #region 予算照会残高表示用 科目、補助、集計単位の課税区分を格納
                 // The budget-balance lookups are updated for both sides of every pasted row. The
                 // sub-account and the ShoId value both go into the Hojo dictionary.
-                this.Controller.AddBudgetBalanceKmkDict( this.Controller.JournalMasters.GetKmk( newData.DrKmkId ), DrCrMode.Debit );
-                this.Controller.AddBudgetBalanceHojoDict( this.Controller.JournalMasters.GetHojo( newData.DrHojoId ), DrCrMode.Debit );
-                this.Controller.AddBudgetBalanceHojoDict( this.Controller.JournalMasters.GetHojo( newData.DrShoId ), DrCrMode.Debit );
-                this.Controller.AddBudgetBalanceKmkDict( this.Controller.JournalMasters.GetKmk( newData.CrKmkId ), DrCrMode.Credit );
-                this.Controller.AddBudgetBalanceHojoDict( this.Controller.JournalMasters.GetHojo( newData.CrHojoId ), DrCrMode.Credit );
-                this.Controller.AddBudgetBalanceHojoDict( this.Controller.JournalMasters.GetHojo( newData.CrShoId ), DrCrMode.Credit );
+                this.Controller.AddBudgetBalanceKmkDict( this.Controller.JournalMasters.GetKmk( newData.DrKmkId ), DrCrMode.Dr );
+                this.Controller.AddBudgetBalanceHojoDict( this.Controller.JournalMasters.GetHojo( newData.DrHojoId ), DrCrMode.Dr );
+                this.Controller.AddBudgetBalanceHojoDict( this.Controller.JournalMasters.GetHojo( newData.DrShoId ), DrCrMode.Dr );
+                this.Controller.AddBudgetBalanceKmkDict( this.Controller.JournalMasters.GetKmk( newData.CrKmkId ), DrCrMode.Cr );
+                this.Controller.AddBudgetBalanceHojoDict( this.Controller.JournalMasters.GetHojo( newData.CrHojoId ), DrCrMode.Cr );
+                this.Controller.AddBudgetBalanceHojoDict( this.Controller.JournalMasters.GetHojo( newData.CrShoId ), DrCrMode.Cr );
                 #endregion
             }
 

@@ -494,7 +494,7 @@ namespace TORMETO.Acc.Client.Journal.A210
         {
 
             //伝番自動採番
-            if (this.Controller.XComp.Comp.JournalNumberMode == JournalNumberMode.Auto)//自動の場合
+            if (this.Controller.XComp.Comp.JournalNumberMode == JournalNumberMode.Monthly)//自動の場合
             {
                 // A number is drawn only when none is set yet, so re-saving a numbered slip keeps
                 // its number.

@@ -1962,7 +1962,7 @@ namespace TORMETO.Acc.Client.Journal.A210 {
 			this.CodeSetMgr.AllowCodeTextFlags = TORMETO.Controls.AllowTextFlags.BCDKO;
 			this.CodeSetMgr.AutoLabelText = true;
 			this.CodeSetMgr.AutoTopMargin = false;
-			this.CodeSetMgr.CodeSetType = TORMETO.Acc.UIParts.CodeSet.CodeSetTypeEnum.FixedLabel;
+			this.CodeSetMgr.CodeSetType = TORMETO.Acc.UIParts.CodeSet.CodeSetTypeEnum.Mgr;
 			this.CodeSetMgr.FillZeroFlag = true;
 			this.CodeSetMgr.FillZeroLength = 3;
 			this.CodeSetMgr.FilterCodeTextFlags = TORMETO.Controls.AllowTextFlags.Digit;

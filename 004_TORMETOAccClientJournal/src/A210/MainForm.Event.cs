@@ -152,12 +152,12 @@ namespace TORMETO.Acc.Client.Journal.A210
                         if (args.CellName == "DrBuCode")
                         {
                             // 借方部門コードセルにユーザーの変更操作がおこなわれたら
-                            this.SetMasterBu(args.Point.Y, DrCrMode.Debit, (BEBu)null, true, true);
+                            this.SetMasterBu(args.Point.Y, DrCrMode.Dr, (BEBu)null, true, true);
                         }
                         else if (args.CellName == "CrBuCode")
                         {
                             // 貸方部門コードセルにユーザーの変更操作がおこなわれたら
-                            this.SetMasterBu(args.Point.Y, DrCrMode.Credit, (BEBu)null, true, true);
+                            this.SetMasterBu(args.Point.Y, DrCrMode.Cr, (BEBu)null, true, true);
                         }
                     }
                 }
@@ -186,7 +186,7 @@ namespace TORMETO.Acc.Client.Journal.A210
 
                                 // The sub-account is set before the small category, because the
                                 // small-category lookup depends on drHojo.Id.
-                                this.SetMasterHojo(args.Point.Y, DrCrMode.Debit, drHojo, false);
+                                this.SetMasterHojo(args.Point.Y, DrCrMode.Dr, drHojo, false);
                                 // 補助があれば小分類は自動セットする
                                 if (drHojo != null && drHojo.ShoCount == 1
                                     && this.m_BEInputSlip.DataList[args.Point.Y].DrShoId == 0)
@@ -194,7 +194,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                                     // GetShoListByCyuId is given the sub-account id, so the Hojo
                                     // record is used here as the middle-category key.
                                     List<BEHojo> drShoList = this.Controller.JournalMasters.GetShoListByCyuId(drHojo.Id);
-                                    this.SetMasterSho(args.Point.Y, DrCrMode.Debit, drShoList[0]);
+                                    this.SetMasterSho(args.Point.Y, DrCrMode.Dr, drShoList[0]);
                                 }
                             }
                         }
@@ -209,14 +209,14 @@ namespace TORMETO.Acc.Client.Journal.A210
                             {
                                 BEHojo crHojo = this.Controller.JournalMasters.GetHojoListByKmkId(crKmk.Id)[0];
 
-                                this.SetMasterHojo(args.Point.Y, DrCrMode.Credit, crHojo, false);
+                                this.SetMasterHojo(args.Point.Y, DrCrMode.Cr, crHojo, false);
 
                                 // 補助があれば小分類は自動セットする
                                 if (crHojo != null && crHojo.ShoCount == 1
                                     && this.m_BEInputSlip.DataList[args.Point.Y].CrShoId == 0)
                                 {
                                     List<BEHojo> crShoList = this.Controller.JournalMasters.GetShoListByCyuId(crHojo.Id);
-                                    this.SetMasterSho(args.Point.Y, DrCrMode.Credit, crShoList[0]);
+                                    this.SetMasterSho(args.Point.Y, DrCrMode.Cr, crShoList[0]);
                                 }
                             }
                         }
@@ -337,8 +337,8 @@ namespace TORMETO.Acc.Client.Journal.A210
 
                     // The amount is stored before tax is calculated, because CalcTax reads it from
                     // the row.
-                    this.SetMoney(args.Point.Y, DrCrMode.Debit, drAmount);
-                    this.CalcTax(args.Point.Y, DrCrMode.Debit);
+                    this.SetMoney(args.Point.Y, DrCrMode.Dr, drAmount);
+                    this.CalcTax(args.Point.Y, DrCrMode.Dr);
                 }
                 else if (args.CellName == "CrMoney")
                 {
@@ -349,8 +349,8 @@ namespace TORMETO.Acc.Client.Journal.A210
                         decimal.TryParse(textBoxText, out crAmount);
                     }
 
-                    this.SetMoney(args.Point.Y, DrCrMode.Credit, crAmount);
-                    this.CalcTax(args.Point.Y, DrCrMode.Credit);
+                    this.SetMoney(args.Point.Y, DrCrMode.Cr, crAmount);
+                    this.CalcTax(args.Point.Y, DrCrMode.Cr);
                 }
                 else if (args.CellName == "DrTaxMoney")
                 {
@@ -363,7 +363,7 @@ namespace TORMETO.Acc.Client.Journal.A210
 
                     // The row's existing tax calculation mode is passed on, so editing the tax
                     // amount does not change how tax is calculated.
-                    this.SetTaxMoney(args.Point.Y, DrCrMode.Debit, drTaxAmount, this.m_BEInputSlip.DataList[args.Point.Y].DrTaxCalcMode);
+                    this.SetTaxMoney(args.Point.Y, DrCrMode.Dr, drTaxAmount, this.m_BEInputSlip.DataList[args.Point.Y].DrTaxCalcMode);
                 }
                 else if (args.CellName == "CrTaxMoney")
                 {
@@ -374,7 +374,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                         decimal.TryParse(textBoxText, out crTaxAmount);
                     }
 
-                    this.SetTaxMoney(args.Point.Y, DrCrMode.Credit, crTaxAmount, this.m_BEInputSlip.DataList[args.Point.Y].CrTaxCalcMode);
+                    this.SetTaxMoney(args.Point.Y, DrCrMode.Cr, crTaxAmount, this.m_BEInputSlip.DataList[args.Point.Y].CrTaxCalcMode);
                 }
                 else if (args.CellName == "Number1")
                 {
@@ -518,7 +518,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                     // same row first; otherwise the account's initial department is used.
                     if(this.Controller.RefAndInputSetting.IsMatchBuCopy)
                     {
-                        bu = this.Controller.JournalMasters.GetBu(this.GetBuId(args.Point.Y, (drCrMode == DrCrMode.Debit ? DrCrMode.Credit : DrCrMode.Debit)), true);
+                        bu = this.Controller.JournalMasters.GetBu(this.GetBuId(args.Point.Y, (drCrMode == DrCrMode.Dr ? DrCrMode.Cr : DrCrMode.Dr)), true);
                     }
 
                     if(bu == null)
@@ -540,7 +540,7 @@ namespace TORMETO.Acc.Client.Journal.A210
 
                         // In A210 and A710 the debit side continues to the cell after the
                         // department; otherwise focus goes straight to that side's amount.
-                        if (drCrMode == DrCrMode.Debit && (this.ProgramId == "A210" || this.ProgramId == "A710"))
+                        if (drCrMode == DrCrMode.Dr && (this.ProgramId == "A210" || this.ProgramId == "A710"))
                         {
                             this.m_NextCellName = this.GetNextFocusCellName(args.Point.Y, "DrBuCode", true);
                         }

@@ -46,23 +46,23 @@ namespace TORMETO.Acc.Client.Journal.A210
                 /* 科目コード項目からの移動 */
                 if (focusedCellName == "DrKmkCode")
                 {
-                    nextFocusCellName = GetNextCellName_Kmk(row, DrCrMode.Debit, InputProgramClass.Kokuyo);
+                    nextFocusCellName = GetNextCellName_Kmk(row, DrCrMode.Dr, InputProgramClass.Kokuyo);
                 }
 
                 if (focusedCellName == "CrKmkCode")
                 {
-                    nextFocusCellName = GetNextCellName_Kmk(row, DrCrMode.Credit, InputProgramClass.Kokuyo);
+                    nextFocusCellName = GetNextCellName_Kmk(row, DrCrMode.Cr, InputProgramClass.Kokuyo);
                 }
 
                 /* 補助項目からの移動 */
                 else if (focusedCellName == "DrHojoCode" || focusedCellName == "DrCyuCode")
                 {
-                    nextFocusCellName = GetNextCellName_Hojo(row, DrCrMode.Debit, InputProgramClass.Kokuyo);
+                    nextFocusCellName = GetNextCellName_Hojo(row, DrCrMode.Dr, InputProgramClass.Kokuyo);
                 }
 
                 else if (focusedCellName == "CrHojoCode" || focusedCellName == "CrCyuCode")
                 {
-                    nextFocusCellName = GetNextCellName_Hojo(row, DrCrMode.Credit, InputProgramClass.Kokuyo);
+                    nextFocusCellName = GetNextCellName_Hojo(row, DrCrMode.Cr, InputProgramClass.Kokuyo);
                 }
 
                 /* 補助枝番項目からの移動 */
@@ -70,12 +70,12 @@ namespace TORMETO.Acc.Client.Journal.A210
                 {
                     // In this entry style the debit sub-branch path ends at the remark and the
                     // credit path ends at CrMoney. The two sides therefore use different helpers.
-                    nextFocusCellName = GetNextCellName_TaxAndBuAndRem(DrCrMode.Debit, drKmk);
+                    nextFocusCellName = GetNextCellName_TaxAndBuAndRem(DrCrMode.Dr, drKmk);
                 }
 
                 else if (focusedCellName == "CrShoCode")
                 {
-                    nextFocusCellName = GetNextCellName_TaxAndBuAndMoney(DrCrMode.Credit, crKmk);
+                    nextFocusCellName = GetNextCellName_TaxAndBuAndMoney(DrCrMode.Cr, crKmk);
                 }
 
                 /* 税区分項目からの移動 */
@@ -247,7 +247,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                 {
                     // GetHojo can return null here. In that case the branch-number field is
                     // skipped and focus lands on DrCyuCode.
-                    BEHojo drHojo = controller.JournalMasters.GetHojo(GetHojoId(row, DrCrMode.Debit));
+                    BEHojo drHojo = controller.JournalMasters.GetHojo(GetHojoId(row, DrCrMode.Dr));
                     if (drHojo != null && drHojo.ShoCount > 0)
                     {
                         nextFocusCellName = "DrShoCode";
@@ -271,7 +271,7 @@ namespace TORMETO.Acc.Client.Journal.A210
             {
                 if (crKmk != null && crKmk.CyuCount > 0)
                 {
-                    BEHojo crHojo = controller.JournalMasters.GetHojo(GetHojoId(row, DrCrMode.Credit));
+                    BEHojo crHojo = controller.JournalMasters.GetHojo(GetHojoId(row, DrCrMode.Cr));
                     if (crHojo != null && crHojo.ShoCount > 0)
                     {
                         nextFocusCellName = "CrShoCode";
@@ -303,7 +303,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                 }
                 else if (drKmk != null && drKmk.CyuCount > 0)
                 {
-                    BEHojo drHojo = controller.JournalMasters.GetHojo(GetHojoId(row, DrCrMode.Debit));
+                    BEHojo drHojo = controller.JournalMasters.GetHojo(GetHojoId(row, DrCrMode.Dr));
                     if (drHojo != null && drHojo.ShoCount > 0)
                     {
                         nextFocusCellName = "DrShoCode";
@@ -332,7 +332,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                 }
                 else if (crKmk != null && crKmk.CyuCount > 0)
                 {
-                    BEHojo crHojo = controller.JournalMasters.GetHojo(GetHojoId(row, DrCrMode.Credit));
+                    BEHojo crHojo = controller.JournalMasters.GetHojo(GetHojoId(row, DrCrMode.Cr));
                     if (crHojo != null && crHojo.ShoCount > 0)
                     {
                         nextFocusCellName = "CrShoCode";
@@ -368,7 +368,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                 }
                 else if (drKmk != null && drKmk.CyuCount > 0)
                 {
-                    BEHojo drHojo = controller.JournalMasters.GetHojo(GetHojoId(row, DrCrMode.Debit));
+                    BEHojo drHojo = controller.JournalMasters.GetHojo(GetHojoId(row, DrCrMode.Dr));
                     if (drHojo != null && drHojo.ShoCount > 0)
                     {
                         nextFocusCellName = "DrShoCode";
@@ -405,7 +405,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                     }
                     else if (drKmk != null && drKmk.CyuCount > 0)
                     {
-                        BEHojo drHojo = controller.JournalMasters.GetHojo(GetHojoId(row, DrCrMode.Debit));
+                        BEHojo drHojo = controller.JournalMasters.GetHojo(GetHojoId(row, DrCrMode.Dr));
                         if (drHojo != null && drHojo.ShoCount > 0)
                         {
                             nextFocusCellName = "DrShoCode";
@@ -442,7 +442,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                 }
                 else if (crKmk != null && crKmk.CyuCount > 0)
                 {
-                    BEHojo crHojo = controller.JournalMasters.GetHojo(GetHojoId(row, DrCrMode.Credit));
+                    BEHojo crHojo = controller.JournalMasters.GetHojo(GetHojoId(row, DrCrMode.Cr));
                     if (crHojo != null && crHojo.ShoCount > 0)
                     {
                         nextFocusCellName = "CrShoCode";
@@ -541,9 +541,9 @@ namespace TORMETO.Acc.Client.Journal.A210
         {
             switch (drCr)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     return this.m_DrDefine;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     return this.m_CrDefine;
                 default:
                     throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
@@ -579,34 +579,34 @@ namespace TORMETO.Acc.Client.Journal.A210
                 /* 科目コード項目からの移動 */
                 if (focusedCellName == "DrKmkCode")
                 {
-                    nextFocusCellName = GetNextCellName_Kmk(row, DrCrMode.Debit, InputProgramClass.Rensou);
+                    nextFocusCellName = GetNextCellName_Kmk(row, DrCrMode.Dr, InputProgramClass.Rensou);
                 }
 
                 else if (focusedCellName == "CrKmkCode")
                 {
-                    nextFocusCellName = GetNextCellName_Kmk(row, DrCrMode.Credit, InputProgramClass.Rensou);
+                    nextFocusCellName = GetNextCellName_Kmk(row, DrCrMode.Cr, InputProgramClass.Rensou);
                 }
 
                 /* 補助項目からの移動 */
                 else if (focusedCellName == "DrHojoCode" || focusedCellName == "DrCyuCode")
                 {
-                    nextFocusCellName = GetNextCellName_Hojo(row, DrCrMode.Debit, InputProgramClass.Rensou);
+                    nextFocusCellName = GetNextCellName_Hojo(row, DrCrMode.Dr, InputProgramClass.Rensou);
                 }
 
                 else if (focusedCellName == "CrHojoCode" || focusedCellName == "CrCyuCode")
                 {
-                    nextFocusCellName = GetNextCellName_Hojo(row, DrCrMode.Credit, InputProgramClass.Rensou);
+                    nextFocusCellName = GetNextCellName_Hojo(row, DrCrMode.Cr, InputProgramClass.Rensou);
                 }
 
                 /* 補助枝番項目からの移動 */
                 else if (focusedCellName == "DrShoCode")
                 {
-                    nextFocusCellName = GetNextCellName_TaxAndBuAndMoney(DrCrMode.Debit, drKmk);
+                    nextFocusCellName = GetNextCellName_TaxAndBuAndMoney(DrCrMode.Dr, drKmk);
                 }
 
                 else if (focusedCellName == "CrShoCode")
                 {
-                    nextFocusCellName = GetNextCellName_TaxAndBuAndMoney(DrCrMode.Credit, crKmk);
+                    nextFocusCellName = GetNextCellName_TaxAndBuAndMoney(DrCrMode.Cr, crKmk);
                 }
 
                 /* 税区分項目からの移動 */
@@ -757,7 +757,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                     }
                     else if (drKmk.CyuCount > 0)
                     {
-                        BEHojo drHojo = controller.JournalMasters.GetHojo(GetHojoId(row, DrCrMode.Debit));
+                        BEHojo drHojo = controller.JournalMasters.GetHojo(GetHojoId(row, DrCrMode.Dr));
                         if (drHojo != null && drHojo.ShoCount > 0)
                         {
                             nextFocusCellName = "DrShoCode";
@@ -786,7 +786,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                     }
                     else if (crKmk.CyuCount > 0)
                     {
-                        BEHojo crHojo = controller.JournalMasters.GetHojo(GetHojoId(row, DrCrMode.Credit));
+                        BEHojo crHojo = controller.JournalMasters.GetHojo(GetHojoId(row, DrCrMode.Cr));
                         if (crHojo != null && crHojo.ShoCount > 0)
                         {
                             nextFocusCellName = "CrShoCode";
@@ -821,7 +821,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                     }
                     else if (drKmk.CyuCount > 0)
                     {
-                        BEHojo drHojo = controller.JournalMasters.GetHojo(GetHojoId(row, DrCrMode.Debit));
+                        BEHojo drHojo = controller.JournalMasters.GetHojo(GetHojoId(row, DrCrMode.Dr));
                         if (drHojo != null && drHojo.ShoCount > 0)
                         {
                             nextFocusCellName = "DrShoCode";
@@ -853,7 +853,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                     }
                     else if (crKmk.CyuCount > 0)
                     {
-                        BEHojo crHojo = controller.JournalMasters.GetHojo(GetHojoId(row, DrCrMode.Credit));
+                        BEHojo crHojo = controller.JournalMasters.GetHojo(GetHojoId(row, DrCrMode.Cr));
                         if (crHojo != null && crHojo.ShoCount > 0)
                         {
                             nextFocusCellName = "CrShoCode";
@@ -903,7 +903,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                     }
                     else if (drKmk.CyuCount > 0)
                     {
-                        BEHojo drHojo = controller.JournalMasters.GetHojo(GetHojoId(row, DrCrMode.Debit));
+                        BEHojo drHojo = controller.JournalMasters.GetHojo(GetHojoId(row, DrCrMode.Dr));
                         if (drHojo != null && drHojo.ShoCount > 0)
                         {
                             nextFocusCellName = "DrShoCode";
@@ -939,7 +939,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                     }
                     else if (crKmk.CyuCount > 0)
                     {
-                        BEHojo crHojo = controller.JournalMasters.GetHojo(GetHojoId(row, DrCrMode.Credit));
+                        BEHojo crHojo = controller.JournalMasters.GetHojo(GetHojoId(row, DrCrMode.Cr));
                         if (crHojo != null && crHojo.ShoCount > 0)
                         {
                             nextFocusCellName = "CrShoCode";

@@ -80,7 +80,7 @@ namespace TORMETO.Acc.Client.Journal.A210
 				{
 					// A header with a NoEntry lock gets its header controls disabled too.
 					// Otherwise only the slip body is locked.
-					var isHeaderValid = m_BEInputSlip.Header.LockType != MasterLockType.NoEntry;
+					var isHeaderValid = m_BEInputSlip.Header.LockType != MasterLockType.Input;
 					ChangeControlsEnabled(false, isHeaderValid);
 					if (this.Controller.SlipState == SlipState.Discarded)
 					{
@@ -126,7 +126,7 @@ namespace TORMETO.Acc.Client.Journal.A210
 					return;
 				}
 
-				if (this.Controller.SelectedEntity.Header.LockType == MasterLockType.NoEntry)
+				if (this.Controller.SelectedEntity.Header.LockType == MasterLockType.Input)
 				{
 					return;
 				}
@@ -166,7 +166,7 @@ namespace TORMETO.Acc.Client.Journal.A210
 			// クライアントから呼び出された場合の、データの更新を不可にする場合
 			if ((Controller.IsLaunchedByClient) && (!Controller.ModifiableEntity))
 			{
-				var isHeaderValid = m_BEInputSlip.Header.LockType != MasterLockType.NoEntry;
+				var isHeaderValid = m_BEInputSlip.Header.LockType != MasterLockType.Input;
 				ChangeControlsEnabled(false, isHeaderValid);
 				if (Controller.SlipState == SlipState.Discarded)
 				{
@@ -197,7 +197,7 @@ namespace TORMETO.Acc.Client.Journal.A210
 			if (this.Controller.IsLaunchedByErrorJournal)
 			{
 				Controller.RefreshBudgetBalanceCondition();
-				if (Controller.Comp.JournalNumberMode == Acc.BusinessEntity.JournalNumberMode.Manual && Controller.JournalNumber != 0)
+				if (Controller.Comp.JournalNumberMode == Acc.BusinessEntity.JournalNumberMode.Manually && Controller.JournalNumber != 0)
 				{
 					// While the number is being written, IsInitializing is set so the text change
 					// is treated as initialization. The previous value is always restored, even if
@@ -223,7 +223,7 @@ namespace TORMETO.Acc.Client.Journal.A210
 
 			// Department items are refreshed only when a managing unit is set and the company uses
 			// department management.
-			if (Controller.Mgr != null && Controller.Comp.BuManageMode != BuManageMode.NoBu)
+			if (Controller.Mgr != null && Controller.Comp.BuManageMode != BuManageMode.NotManage)
 			{
 				UpdateRefDialogBuItem();
 				Controller.InitialBu = Controller.JournalMasters.GetInitialBu(Controller.MgrId);
@@ -278,7 +278,7 @@ namespace TORMETO.Acc.Client.Journal.A210
 				}
 				//事業コンポ対応
 				// セッティング用メニューの表示非表示を分ける
-				if (Controller.XComp.Comp.BuManageMode == BuManageMode.NoBu)
+				if (Controller.XComp.Comp.BuManageMode == BuManageMode.NotManage)
 				{
 					this.CommandItemInitBuSetting.Visible = false;
 					this.CommandItemInitBuSetting.Enabled = false;
@@ -391,7 +391,7 @@ namespace TORMETO.Acc.Client.Journal.A210
 				}
 				else
 				{
-					if (this.Controller.XComp.Comp.JournalNumberMode == JournalNumberMode.Manual)
+					if (this.Controller.XComp.Comp.JournalNumberMode == JournalNumberMode.Manually)
 					{
 						//伝票No.入力方法>手入力
 						LabeledTextBoxDenpNum.AllowTextFlags = AllowTextFlags.HalfSizeNumber;
@@ -503,7 +503,7 @@ namespace TORMETO.Acc.Client.Journal.A210
 			// Per-row tax mode settings are reset for all table rows, not just for the rows that
 			// hold data.
 			m_TaxCalcModeSettingInfoList.InitializeListItems(Table.DataRowCount);
-			if (this.Controller.XComp.Comp.JournalNumberMode == JournalNumberMode.Manual)
+			if (this.Controller.XComp.Comp.JournalNumberMode == JournalNumberMode.Manually)
 			{
 				this.LabeledTextBoxDenpNum.Text = string.Empty;
 			}
@@ -535,7 +535,7 @@ namespace TORMETO.Acc.Client.Journal.A210
 			// The number box is read in search mode unless numbering comes from EDI, and always in
 			// manual numbering mode. In the automatic modes the box shows "自動" and is not parsed.
 			if ((this.Controller.IsSearchModeOn && (this.Controller.XComp.Comp.JournalNumberMode != JournalNumberMode.AutoFromEdi))
-				|| (this.Controller.XComp.Comp.JournalNumberMode == JournalNumberMode.Manual))
+				|| (this.Controller.XComp.Comp.JournalNumberMode == JournalNumberMode.Manually))
 			{
 				int journalNumber = 0;
 				// An empty or non-numeric entry leaves journalNumber at 0, so the header number
@@ -549,7 +549,7 @@ namespace TORMETO.Acc.Client.Journal.A210
 			{
 				case "A210":
 				case "A220":
-					beInputSlip.Header.JournalClass = JournalClass.Saguri;
+					beInputSlip.Header.JournalClass = JournalClass.Normal;
 					break;
 				case "A710":
 				case "A720":
@@ -680,7 +680,7 @@ namespace TORMETO.Acc.Client.Journal.A210
 			condition.ConditionData = new ConditionData();
 			var list = this.Controller.CurrentTermEntitySelected ? this.Controller.MgrList : this.Controller.PreviousMgrList;
 			condition.ConditionData.MgrList.AddRange(
-				list.FindAll(mgr => mgr.MgrLockType != MasterLockType.NoEntry)
+				list.FindAll(mgr => mgr.MgrLockType != MasterLockType.Input)
 			);
 			CodeSetMgr.PredicateMgr = this.PredicateMgr;
 			CodeSetMgr.BindingEntity = condition;

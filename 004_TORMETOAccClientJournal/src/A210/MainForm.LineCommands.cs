@@ -653,9 +653,9 @@ namespace TORMETO.Acc.Client.Journal.A210
                 dialog.ZoomTargetMasterItems.Add( new ZoomTargetMasterItem() { MasterType = MasterType.Saki, IsNew = true } );
 
                 // 部門管理ありの時、部門を追加
-                if ( this.Controller.XComp.Comp.BuManageMode != BuManageMode.None && this.Controller.ClientInfo.AppAlias != "Jiman" )
+                if ( this.Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage && this.Controller.ClientInfo.AppAlias != "Jiman" )
                 {
-                    dialog.ZoomTargetMasterItems.Add( new ZoomTargetMasterItem() { MasterType = MasterType.Busyo, IsNew = true } );
+                    dialog.ZoomTargetMasterItems.Add( new ZoomTargetMasterItem() { MasterType = MasterType.Bu, IsNew = true } );
                 }
 
                 dialog.ZoomTargetMasterItems.Add( new ZoomTargetMasterItem() { MasterType = MasterType.Dummy1, IsNew = true } );
@@ -681,7 +681,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                         {
                             // 借方補助
                             dialog.ZoomTargetMasterItems.Add(
-                                new ZoomTargetMasterItem() { MasterType = drHojoData.HojoType == HojoType.Torihiki ? MasterType.Hojo : MasterType.Ko, IsNew = false, Id = drHojoData.Id, Code = drHojoData.Code, Name = drHojoData.Name } );
+                                new ZoomTargetMasterItem() { MasterType = drHojoData.HojoType == HojoType.Hojo ? MasterType.Hojo : MasterType.Ko, IsNew = false, Id = drHojoData.Id, Code = drHojoData.Code, Name = drHojoData.Name } );
 
                             // 借方科目、借方補助、借方補助先すべてあり
                             if (drShoData != null)
@@ -713,7 +713,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                                 {
                                     // 貸方補助
                                     dialog.ZoomTargetMasterItems.Add(
-                                        new ZoomTargetMasterItem() { MasterType = crHojoData.HojoType == HojoType.Torihiki ? MasterType.Hojo : MasterType.Ko, IsNew = false, Id = crHojoData.Id, Code = crHojoData.Code, Name = crHojoData.Name } );
+                                        new ZoomTargetMasterItem() { MasterType = crHojoData.HojoType == HojoType.Hojo ? MasterType.Hojo : MasterType.Ko, IsNew = false, Id = crHojoData.Id, Code = crHojoData.Code, Name = crHojoData.Name } );
 
                                     // 貸方科目、貸方補助、貸方補助先すべてあり
                                     if (crShoData != null)
@@ -749,9 +749,9 @@ namespace TORMETO.Acc.Client.Journal.A210
             switch( journalClass )
             {
                 case JournalClass.Begin: OnJournalClass( this.CommandItemJournalClassBegin ); break;
-                case JournalClass.Closing1 : OnJournalClass( this.CommandItemJournalClassClosing1 ); break;
-                case JournalClass.Closing2 : OnJournalClass( this.CommandItemJournalClassClosing2 ); break;
-                case JournalClass.Closing3 : OnJournalClass( this.CommandItemJournalClassClosing3 ); break;
+                case JournalClass.Close1 : OnJournalClass( this.CommandItemJournalClassClosing1 ); break;
+                case JournalClass.Close2 : OnJournalClass( this.CommandItemJournalClassClosing2 ); break;
+                case JournalClass.Close3 : OnJournalClass( this.CommandItemJournalClassClosing3 ); break;
             }
         }
 
@@ -775,17 +775,17 @@ namespace TORMETO.Acc.Client.Journal.A210
             else if( item == this.CommandItemJournalClassClosing1 )
             {
                 ToolStripDropDownButtonJournalClass.Image = Resources.Acc_決算1;
-                this.SelectedJournalClass = JournalClass.Closing1;
+                this.SelectedJournalClass = JournalClass.Close1;
             }
             else if( item == this.CommandItemJournalClassClosing2 )
             {
                 ToolStripDropDownButtonJournalClass.Image = Resources.Acc_決算2;
-                this.SelectedJournalClass = JournalClass.Closing2;
+                this.SelectedJournalClass = JournalClass.Close2;
             }
             else if( item == this.CommandItemJournalClassClosing3 )
             {
                 ToolStripDropDownButtonJournalClass.Image = Resources.Acc_決算3;
-                this.SelectedJournalClass = JournalClass.Closing3;
+                this.SelectedJournalClass = JournalClass.Close3;
             }
             
             // 見出し情報の仕訳区分にも設定

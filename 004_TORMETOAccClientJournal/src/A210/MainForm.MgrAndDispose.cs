@@ -55,7 +55,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                 }
             }
             // 部門管理するならば部門参照ダイアログ表示設定
-            if (Controller.Comp.BuManageMode != BuManageMode.部門管理しない && Controller.Mgr != null)
+            if (Controller.Comp.BuManageMode != BuManageMode.NotManage && Controller.Mgr != null)
             {
                 this.UpdateRefDialogBuItem();
                 // 初期表示会計課の初期部門を取得(帳票表示時に本会計課で抽出するため)
@@ -84,7 +84,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                 {
                     data.DrBuId = 0;
                     data.CrBuId = 0;
-                    if (Controller.Comp.BuManageMode != BuManageMode.部門管理しない)
+                    if (Controller.Comp.BuManageMode != BuManageMode.NotManage)
                     {
                         Table.SetCellValue(row, "DrBuCode", string.Empty);
                         Table.SetCellValue(row, "DrBuText", string.Empty);

@@ -30,7 +30,7 @@ namespace TORMETO.Acc.Client.Journal.A210
 			// Without a current term selected, the previous term's manager list is offered.
 			var targetMgrList = Controller.CurrentTermEntitySelected ? Controller.MgrList : Controller.PreviousMgrList;
 			// Locked managers are left out of the choices.
-			condition.MgrList.AddRange(targetMgrList.FindAll(mgr => mgr.MgrLockType != MasterLockType.IsLocked));
+			condition.MgrList.AddRange(targetMgrList.FindAll(mgr => mgr.MgrLockType != MasterLockType.Reference));
 
 			// 表示する管理の絞り込み条件
 			ConditionEx MgrCondition = new ConditionEx();
@@ -176,7 +176,7 @@ namespace TORMETO.Acc.Client.Journal.A210
 			CalcMoney();
 			// Remark controls are enabled only in the current term and when the slip header is not
 			// locked.
-			bool isEnabledRemControl = Controller.CurrentTermEntitySelected && m_BEInputSlip.Header.LockType != MasterLockType.IsLocked;
+			bool isEnabledRemControl = Controller.CurrentTermEntitySelected && m_BEInputSlip.Header.LockType != MasterLockType.Reference;
 			ChangeControlsEnabled(this.Controller.ModifiableEntity, isEnabledRemControl);
 		}
 
@@ -271,7 +271,7 @@ namespace TORMETO.Acc.Client.Journal.A210
 
             switch (inputProgram)
             {
-                case InputProgramClass.A210:
+                case InputProgramClass.Kokuyo:
                     if (drCr == DrCrMode.Dr)
                     {
                         return this.GetNextCellName_TaxAndBuAndRem(drCr, targetBeKmk);
@@ -381,7 +381,7 @@ namespace TORMETO.Acc.Client.Journal.A210
 					}
 				}
 
-				if (targetCyu.HojoType == HojoType.UseHojo && targetHojo != null)
+				if (targetCyu.HojoType == HojoType.Cyu && targetHojo != null)
 				{
 					// 小分類を設定する
 					if (targetCyu.ShoCount > 1 || targetCyu.Id == hojoId)
@@ -409,12 +409,12 @@ namespace TORMETO.Acc.Client.Journal.A210
 			this.ControlCellsEnabled(row);
 
 			// Program ids other than the four listed fall back to A210 behaviour.
-			InputProgramClass? inputProgram = InputProgramClass.A210;
+			InputProgramClass? inputProgram = InputProgramClass.Kokuyo;
             switch (this.ProgramId)
             {
                 case "A210":
                 case "A710":
-                    inputProgram = InputProgramClass.A210;
+                    inputProgram = InputProgramClass.Kokuyo;
                     break;
                 case "A220":
                 case "A720":
@@ -451,7 +451,7 @@ namespace TORMETO.Acc.Client.Journal.A210
 					}
                     // For A210 debit entry focus moves past the department cell; every other case
                     // jumps to that side's amount cell.
-                    if (drCr == DrCrMode.Dr && inputProgram == InputProgramClass.A210)
+                    if (drCr == DrCrMode.Dr && inputProgram == InputProgramClass.Kokuyo)
                     {
                         nextCellName = this.GetNextFocusCellName(row, "DrBuCode", true);
                     }
@@ -495,7 +495,7 @@ namespace TORMETO.Acc.Client.Journal.A210
 
 			switch (base.RefDialogHojoEx.SetItemType)
 			{
-				case SetItemType.Address:
+				case SetItemType.Adress:
 					{
 						// 住所を設定する
 						text = targetHojo.Address1 + " " + targetHojo.Address2;
@@ -507,7 +507,7 @@ namespace TORMETO.Acc.Client.Journal.A210
 						text = targetHojo.Name;
 						break;
 					}
-				case SetItemType.Tel:
+				case SetItemType.TelephoneNumber:
 					{
 						// 電話番号を設定する
 						text = targetHojo.Tel;

@@ -322,9 +322,9 @@ namespace TORMETO.Acc.Client.Journal.A210
             //自動仕訳表示
             List<BEAuto> listAuto = Controller.AutoList.FindAll(delegate(BEAuto auto)
             {
-                return auto.MgrLockType == MasterLockType.Active
-                    && auto.BuLockType == MasterLockType.Active
-                    && auto.KmkLockType == MasterLockType.Active
+                return auto.MgrLockType == MasterLockType.None
+                    && auto.BuLockType == MasterLockType.None
+                    && auto.KmkLockType == MasterLockType.None
                     && (auto.MgrId == 0 || auto.MgrId == Controller.MgrId);
             });
 
@@ -374,15 +374,15 @@ namespace TORMETO.Acc.Client.Journal.A210
             listRsv = Controller.ReserveList.FindAll(delegate(BEReserve beReserve)
             {
                 //マスタロック中の定型仕訳をのぞく
-                if (beReserve.MgrLockType != MasterLockType.Active
-                    || beReserve.BuLockType != MasterLockType.Active
-                    || beReserve.KmkLockType != MasterLockType.Active)
+                if (beReserve.MgrLockType != MasterLockType.None
+                    || beReserve.BuLockType != MasterLockType.None
+                    || beReserve.KmkLockType != MasterLockType.None)
                 {
                     return false;
                 }
 
                 //確定済の定型仕訳をのぞく
-                if (beReserve.Type == ReserveJournalType.Standard)
+                if (beReserve.Type == ReserveJournalType.None)
                 {
                     // A standard recurring entry counts as finished once it has a last
                     // registration date; other types count as finished when a total count is set
@@ -487,7 +487,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                 dialog.ShowDialog(this);
 
                 BEJournalLabel beLabel = null;
-                if (dialog.LabelDialogResult == LabelDialogResult.OK)
+                if (dialog.LabelDialogResult == LabelDialogResult.Update)
                 {
                     if (Controller.State == JournalClientState.New)
                     {

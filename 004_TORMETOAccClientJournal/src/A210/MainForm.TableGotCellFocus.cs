@@ -137,7 +137,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                                     if (beTaxClass != null)
                                     {
                                         TaxCalcMode taxCalcMode = TaxCalcMode.SOTOZEI; //消費税の計算区分は、非強制で固定
-                                        TaxRoundType taxRoundType = GetTaxRoundType(args.Point.Y, DrCrMode.CR);
+                                        TaxRoundType taxRoundType = GetTaxRoundType(args.Point.Y, DrCrMode.Cr);
 
                                         // The calculation mode is fixed to SOTOZEI, so tax is
                                         // computed on the gross amount as if added on top. The
@@ -148,8 +148,8 @@ namespace TORMETO.Acc.Client.Journal.A210
                                         bengi -= taxMoney;
                                     }
 
-                                    SetMoney(args.Point.Y, DrCrMode.CR, bengi);
-                                    SetTaxMoney(args.Point.Y, DrCrMode.CR, taxMoney, TaxCalcMode.GYAKU);
+                                    SetMoney(args.Point.Y, DrCrMode.Cr, bengi);
+                                    SetTaxMoney(args.Point.Y, DrCrMode.Cr, taxMoney, TaxCalcMode.GYAKU);
                                     // The computed tax is kept as the original tax figure for the
                                     // credit side, next to the tax money set just above.
                                     m_BEInputSlip.DataList[args.Point.Y].CrTaxOrgMoney = taxMoney;
@@ -158,9 +158,9 @@ namespace TORMETO.Acc.Client.Journal.A210
                                 }
                                 else
                                 {                                    //貸方金額に便宜上の金額をセットする
-                                    SetMoney(args.Point.Y, DrCrMode.CR, bengi);
+                                    SetMoney(args.Point.Y, DrCrMode.Cr, bengi);
 
-                                    CalcTax(args.Point.Y, DrCrMode.CR); //貸方金額がセットされて、税抜き計算する
+                                    CalcTax(args.Point.Y, DrCrMode.Cr); //貸方金額がセットされて、税抜き計算する
                                     isCalc = true;
                                 }
                             }

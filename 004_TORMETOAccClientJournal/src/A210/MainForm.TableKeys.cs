@@ -42,11 +42,11 @@ namespace TORMETO.Acc.Client.Journal.A210
                 {
                     if (args.CellName == "DrKmkCode")
                     {
-                        SetMasterKmk(args.Point.Y, DrCrMode.Debit, null, false);
-                        SetMasterHojo(args.Point.Y, DrCrMode.Debit, null, false);
-                        SetMasterSho(args.Point.Y, DrCrMode.Debit, null);
-                        SetMasterBu(args.Point.Y, DrCrMode.Debit, null, false, false);
-                        SetMasterTaxClass(args.Point.Y, DrCrMode.Debit, null);
+                        SetMasterKmk(args.Point.Y, DrCrMode.Dr, null, false);
+                        SetMasterHojo(args.Point.Y, DrCrMode.Dr, null, false);
+                        SetMasterSho(args.Point.Y, DrCrMode.Dr, null);
+                        SetMasterBu(args.Point.Y, DrCrMode.Dr, null, false, false);
+                        SetMasterTaxClass(args.Point.Y, DrCrMode.Dr, null);
 
                         // Focus order depends on the program's column layout. For ids not listed,
                         // focus stays where it is.
@@ -65,11 +65,11 @@ namespace TORMETO.Acc.Client.Journal.A210
                     }
                     else
                     {
-                        SetMasterKmk(args.Point.Y, DrCrMode.Credit, null, false);
-                        SetMasterHojo(args.Point.Y, DrCrMode.Credit, null, false);
-                        SetMasterSho(args.Point.Y, DrCrMode.Credit, null);
-                        SetMasterBu(args.Point.Y, DrCrMode.Credit, null, false, false);
-                        SetMasterTaxClass(args.Point.Y, DrCrMode.Credit, null);
+                        SetMasterKmk(args.Point.Y, DrCrMode.Cr, null, false);
+                        SetMasterHojo(args.Point.Y, DrCrMode.Cr, null, false);
+                        SetMasterSho(args.Point.Y, DrCrMode.Cr, null);
+                        SetMasterBu(args.Point.Y, DrCrMode.Cr, null, false, false);
+                        SetMasterTaxClass(args.Point.Y, DrCrMode.Cr, null);
                         SetCellFocus(args.Point.Y, "CrMoney");
                     }
                     AllChange = true;
@@ -82,13 +82,13 @@ namespace TORMETO.Acc.Client.Journal.A210
                     if (args.TextSelectionStart == 0 && args.TextSelectionLength == 0
                         || args.TextSelectionLength == this.Controller.XComp.Comp.BuCodeLength)
                     {
-                        DrCrMode DrCrMode = (args.CellName == "DrBuCode") ? DrCrMode.Debit : DrCrMode.Credit;
+                        DrCrMode DrCrMode = (args.CellName == "DrBuCode") ? DrCrMode.Dr : DrCrMode.Cr;
                         BEBu Bu = null;
                         // With department copy on, take the opposite side's department first, and
                         // fall back to the account's initial department when there is none.
                         if (this.Controller.RefAndInputSetting.IsMatchBuCopy)
                         {
-                            Bu = this.Controller.JournalMasters.GetBu(GetBuId(args.Point.Y, (DrCrMode == DrCrMode.Debit) ? DrCrMode.Credit : DrCrMode.Debit), true);
+                            Bu = this.Controller.JournalMasters.GetBu(GetBuId(args.Point.Y, (DrCrMode == DrCrMode.Dr) ? DrCrMode.Cr : DrCrMode.Dr), true);
                         }
                         if (Bu == null)
                         {
@@ -107,8 +107,8 @@ namespace TORMETO.Acc.Client.Journal.A210
                 {
                     // Clear the amount, its tax and the original tax together, so no stale tax
                     // stays on a zero amount.
-                    SetMoney(args.Point.Y, DrCrMode.Debit, decimal.Zero);
-                    SetTaxMoney(args.Point.Y, DrCrMode.Debit, decimal.Zero,
+                    SetMoney(args.Point.Y, DrCrMode.Dr, decimal.Zero);
+                    SetTaxMoney(args.Point.Y, DrCrMode.Dr, decimal.Zero,
                             m_BEInputSlip.DataList[args.Point.Y].DrTaxCalcMode);
                     m_BEInputSlip.DataList[args.Point.Y].DrTaxOrgMoney = decimal.Zero;
 
@@ -118,11 +118,11 @@ namespace TORMETO.Acc.Client.Journal.A210
                         case "A710":
                             // In these programs, clearing the debit amount also clears the whole
                             // debit account set.
-                            SetMasterKmk(args.Point.Y, DrCrMode.Debit, null, false);
-                            SetMasterHojo(args.Point.Y, DrCrMode.Debit, null, false);
-                            SetMasterSho(args.Point.Y, DrCrMode.Debit, null);
-                            SetMasterBu(args.Point.Y, DrCrMode.Debit, null, false, false);
-                            SetMasterTaxClass(args.Point.Y, DrCrMode.Debit, null);
+                            SetMasterKmk(args.Point.Y, DrCrMode.Dr, null, false);
+                            SetMasterHojo(args.Point.Y, DrCrMode.Dr, null, false);
+                            SetMasterSho(args.Point.Y, DrCrMode.Dr, null);
+                            SetMasterBu(args.Point.Y, DrCrMode.Dr, null, false, false);
+                            SetMasterTaxClass(args.Point.Y, DrCrMode.Dr, null);
                             MoveFocusNextCell(args.Point.Y, args.CellName);
                             break;
 
@@ -136,8 +136,8 @@ namespace TORMETO.Acc.Client.Journal.A210
                 }
                 else if (args.CellName == "CrMoney")
                 {
-                    SetMoney(args.Point.Y, DrCrMode.Credit, decimal.Zero);
-                    SetTaxMoney(args.Point.Y, DrCrMode.Credit, decimal.Zero,
+                    SetMoney(args.Point.Y, DrCrMode.Cr, decimal.Zero);
+                    SetTaxMoney(args.Point.Y, DrCrMode.Cr, decimal.Zero,
                             m_BEInputSlip.DataList[args.Point.Y].CrTaxCalcMode);
                     m_BEInputSlip.DataList[args.Point.Y].CrTaxOrgMoney = decimal.Zero;
 
@@ -297,19 +297,19 @@ namespace TORMETO.Acc.Client.Journal.A210
 
                         }
                         // 借方の表示のみ変わるので、タイプは借方のみ送る
-                        SetTaxMoney(args.Point.Y, DrCrMode.Debit, taxMoney,
+                        SetTaxMoney(args.Point.Y, DrCrMode.Dr, taxMoney,
                                 TaxCalcMode.IceExcluded);
                         // Keep the original tax figure in line with the computed one, so later
                         // recalculation starts from this value.
                         m_BEInputSlip.DataList[args.Point.Y].DrTaxOrgMoney = taxMoney;
-                        SetMoney(args.Point.Y, DrCrMode.Debit, Money);
+                        SetMoney(args.Point.Y, DrCrMode.Dr, Money);
                     }
                     else
                     {
                         // When the row is not in inclusive mode, the copied amount is stored as is
                         // and CalcTax derives the tax from it.
-                        SetMoney(args.Point.Y, DrCrMode.Debit, Money);
-                        CalcTax(args.Point.Y, DrCrMode.Debit);
+                        SetMoney(args.Point.Y, DrCrMode.Dr, Money);
+                        CalcTax(args.Point.Y, DrCrMode.Dr);
                     }
                     AllChange = true;
                 }
@@ -394,20 +394,20 @@ namespace TORMETO.Acc.Client.Journal.A210
 
                             // Credit is set here and set again below with the same Money. The
                             // second call is the one that always runs.
-                            SetMoney(args.Point.Y, DrCrMode.Credit, Money);
+                            SetMoney(args.Point.Y, DrCrMode.Cr, Money);
                         }
                         // 貸方の表示のみ変わるので、タイプは貸方のみ送る
-                        SetTaxMoney(args.Point.Y, DrCrMode.Credit, taxMoney,
+                        SetTaxMoney(args.Point.Y, DrCrMode.Cr, taxMoney,
                                 TaxCalcMode.IceExcluded);
                         // Same as the debit side: the original tax figure follows the computed
                         // tax.
                         m_BEInputSlip.DataList[args.Point.Y].CrTaxOrgMoney = taxMoney;
-                        SetMoney(args.Point.Y, DrCrMode.Credit, Money);
+                        SetMoney(args.Point.Y, DrCrMode.Cr, Money);
                     }
                     else
                     {
-                        SetMoney(args.Point.Y, DrCrMode.Credit, Money);
-                        CalcTax(args.Point.Y, DrCrMode.Credit);
+                        SetMoney(args.Point.Y, DrCrMode.Cr, Money);
+                        CalcTax(args.Point.Y, DrCrMode.Cr);
                     }
                     AllChange = true;
                 }
@@ -532,7 +532,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                 }
 
                 // 部門管理モードが「部門を適用する」だったら
-                if (this.Controller.XComp.Comp.BuManageMode != BuManageMode.None)
+                if (this.Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
                 {
                     if (e.CellName == "DrBuCode")
                     {

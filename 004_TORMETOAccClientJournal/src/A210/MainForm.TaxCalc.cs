@@ -38,13 +38,13 @@ namespace TORMETO.Acc.Client.Journal.A210
                 return;
 
             // 伝票データの初期化
-            if (drCr == DrCrMode.Debit)
+            if (drCr == DrCrMode.Dr)
                 m_BEInputSlip.DataList[row].DrTaxOrgMoney = 0;
             else
                 m_BEInputSlip.DataList[row].CrTaxOrgMoney = 0;
 
             // 処理対象データ情報
-            if (drCr == DrCrMode.Debit)
+            if (drCr == DrCrMode.Dr)
             {
                 // 処理対象：借方
                 kmkId = this.m_BEInputSlip.DataList[row].DrKmkId;
@@ -70,7 +70,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                 }
                 taxRoundType = this.GetTaxRoundType(row, drCr, kmk);
             }
-            else if (drCr == DrCrMode.Credit)
+            else if (drCr == DrCrMode.Cr)
             {
                 // 処理対象：貸方
                 kmkId = this.m_BEInputSlip.DataList[row].CrKmkId;
@@ -119,7 +119,7 @@ namespace TORMETO.Acc.Client.Journal.A210
             SetTaxMoney(row, drCr, tax, taxCalcMode);
 
             // 計算した消費税金額を保持
-            if (drCr == DrCrMode.Debit)
+            if (drCr == DrCrMode.Dr)
                 m_BEInputSlip.DataList[row].DrTaxOrgMoney = tax;
             else
                 m_BEInputSlip.DataList[row].CrTaxOrgMoney = tax;
@@ -420,8 +420,8 @@ namespace TORMETO.Acc.Client.Journal.A210
             // tax-included on every row.
             for (int i = 0; i < m_BEInputSlip.DataList.Count; i++)
             {
-                CalcTax(i, DrCrMode.Debit, true);
-                CalcTax(i, DrCrMode.Credit, true);
+                CalcTax(i, DrCrMode.Dr, true);
+                CalcTax(i, DrCrMode.Cr, true);
             }
         }
 
@@ -726,9 +726,9 @@ namespace TORMETO.Acc.Client.Journal.A210
         {
             switch (drCr)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     return this.m_BEInputSlip.DataList[row].DrKmkId;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     return this.m_BEInputSlip.DataList[row].CrKmkId;
                 default:
                     // Only Debit and Credit are valid. Any other value throws instead of reading
@@ -741,9 +741,9 @@ namespace TORMETO.Acc.Client.Journal.A210
         {
             switch (drCr)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     return this.m_BEInputSlip.DataList[row].DrHojoId;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     return this.m_BEInputSlip.DataList[row].CrHojoId;
                 default:
                     throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
@@ -754,9 +754,9 @@ namespace TORMETO.Acc.Client.Journal.A210
         {
             switch (drCr)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     return this.m_BEInputSlip.DataList[row].DrShoId;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     return this.m_BEInputSlip.DataList[row].CrShoId;
                 default:
                     throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
@@ -773,10 +773,10 @@ namespace TORMETO.Acc.Client.Journal.A210
 
             switch (drCr)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     this.m_BEInputSlip.DataList[row].DrShoId = shoId;
                     break;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     this.m_BEInputSlip.DataList[row].CrShoId = shoId;
                     break;
                 default:

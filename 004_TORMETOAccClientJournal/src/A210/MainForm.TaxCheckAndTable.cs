@@ -243,7 +243,7 @@ namespace TORMETO.Acc.Client.Journal.A210
             {
                 case "A210": // A210：振替伝票（入力原紙）、A710：振替伝票（入力原紙・テスト）
                 case "A710":
-                    programClass = InputProgramClass.Furikae;
+                    programClass = InputProgramClass.Kokuyo;
                     break;
 
                 case "A220": // A220：管理伝票（入力原紙）、A720：管理伝票（入力原紙・テスト）
@@ -294,7 +294,7 @@ namespace TORMETO.Acc.Client.Journal.A210
             BETaxClass taxClass = null;
             switch (drCr)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
 
                     // 科目変更で借方設定項目を初期化
                     {
@@ -336,7 +336,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                         taxClass = JournalCommonTools.SwitchTaxClassForInvoice(taxClass.Id, LabeledDate.IntDate, drReferenceHojoId, Controller.JournalMasters);
                     }
 
-                    SetMasterTaxClass(row, DrCrMode.Debit, taxClass);
+                    SetMasterTaxClass(row, DrCrMode.Dr, taxClass);
 
                     // 「税区分」フィールドでの消費税計算方式設定で利用されます
                     if (!m_TaxCalcModeSettingInfoList[row].IsManualSetting_Dr)
@@ -357,7 +357,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                     if (kmk.HojoCount == 1 && setAutoHojo)
                     {
                         // 科目に対する補助情報が1件の場合に自動で補助をセットする
-                        var beHojo = Controller.JournalMasters.GetHojoListByKmkId(kmk.Id).FindAll(target => target.HojoType == HojoType.Normal)[0];
+                        var beHojo = Controller.JournalMasters.GetHojoListByKmkId(kmk.Id).FindAll(target => target.HojoType == HojoType.Hojo)[0];
                         SetMasterHojo(row, drCr, beHojo, true);
                     }
                     else if (kmk.CyuCount == 1 && setAutoHojo)
@@ -368,7 +368,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                     }
                     break;
 
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
 
                     // 科目変更で貸方設定項目を初期化
                     {
@@ -406,7 +406,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                         taxClass = JournalCommonTools.SwitchTaxClassForInvoice(taxClass.Id, LabeledDate.IntDate, crReferenceHojoId, Controller.JournalMasters);
                     }
 
-                    SetMasterTaxClass(row, DrCrMode.Credit, taxClass);
+                    SetMasterTaxClass(row, DrCrMode.Cr, taxClass);
 
                     // 「税区分」フィールドでの消費税計算方式設定で利用されます
                     if (!m_TaxCalcModeSettingInfoList[row].IsManualSetting_Cr)
@@ -427,7 +427,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                     if (kmk.HojoCount == 1 && setAutoHojo)
                     {
                         // 科目に対する補助情報が1件の場合に自動で補助をセットする
-                        var beHojo = Controller.JournalMasters.GetHojoListByKmkId(kmk.Id).FindAll(target => target.HojoType == HojoType.Normal)[0];
+                        var beHojo = Controller.JournalMasters.GetHojoListByKmkId(kmk.Id).FindAll(target => target.HojoType == HojoType.Hojo)[0];
                         SetMasterHojo(row, drCr, beHojo, true);
                     }
                     else if (kmk.CyuCount == 1 && setAutoHojo)
@@ -474,7 +474,7 @@ namespace TORMETO.Acc.Client.Journal.A210
             {
                 // An UnClassified result never replaces a transition type the row already has. It
                 // is applied only to rows that have none.
-                if (suitableInTran == InTranType.UnClassified)
+                if (suitableInTran == InTranType.None)
                 {
                     return;
                 }

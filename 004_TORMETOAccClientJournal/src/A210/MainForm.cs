@@ -358,7 +358,7 @@ namespace TORMETO.Acc.Client.Journal.A210
             // not locked. The handler reads m_BEInputSlip.Header, so a slip must be loaded before
             // the controller raises CellsEnableChangeRequired.
             this.ChangeControlsEnabled(this.Controller.ModifiableEntity,
-                this.Controller.CurrentTermEntitySelected && this.m_BEInputSlip.Header.LockType != MasterLockType.Lock);
+                this.Controller.CurrentTermEntitySelected && this.m_BEInputSlip.Header.LockType != MasterLockType.Reference);
         }
         #endregion
 
@@ -393,13 +393,13 @@ namespace TORMETO.Acc.Client.Journal.A210
                     || ((this.ProgramId == "A220" || this.ProgramId == "A720") &&
                         (focusInputName == "RemCode" || focusInputName == "RemText" || focusInputName == "Number1" || focusInputName == "Number2")))
                 {//貸方入力欄にフォーカスがある場合は貸方        
-                    return DrCrMode.CrMode;
+                    return DrCrMode.Cr;
                 }
                 else
                 {//それ以外であれば借方
                     // Every other input name falls back to debit mode, including debit cells,
                     // header cells and an empty or unknown name.
-                    return DrCrMode.DrMode;
+                    return DrCrMode.Dr;
                 }
             }
         }
@@ -460,7 +460,7 @@ namespace TORMETO.Acc.Client.Journal.A210
                 BEReserve reserve = new BEReserve();
                 // The reservation is always of the Normal type. The logged-on user is added as its
                 // only reserve user.
-                reserve.Type = ReserveJournalType.Normal;
+                reserve.Type = ReserveJournalType.None;
                 // The reservation takes the controller's MgrId, the same as the automatic journal
                 // template.
                 reserve.MgrId = this.Controller.MgrId;

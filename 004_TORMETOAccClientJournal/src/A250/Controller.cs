@@ -283,23 +283,23 @@ namespace TORMETO.Acc.Client.Journal.A250
             //初期状態では、内税額の計算は相殺科目しか参照していない。
             entity.TaxOrgMoneyCalcedByAs = false;
             
-            if (XComp.Comp.JournalApprovalMode == JournalApprovalMode.ApprovalMode) 
+            if (XComp.Comp.JournalApprovalMode == JournalApprovalMode.Approval) 
             {
-                entity.Header.State = JournalState.Blank;    // 未承認
+                entity.Header.State = JournalState.Temporary;    // 未承認
             }
             else
             {
-                entity.Header.State = JournalState.Accepted; // 承認済
+                entity.Header.State = JournalState.Registered; // 承認済
             }
 
             entity.Header.Date = DefaultDate;
             switch (ClientInfo.ProgramId)
             {
                 case "A230":
-                    entity.Header.InputProgramClass = InputProgramClass.A230;
+                    entity.Header.InputProgramClass = InputProgramClass.Genkin;
                     break;
                 case "A240":
-                    entity.Header.InputProgramClass = InputProgramClass.A240;
+                    entity.Header.InputProgramClass = InputProgramClass.Yokin;
                     break;
                 default:
                     throw new TormetoArgumentException("想定していない入力プログラムが渡されました。");
@@ -721,7 +721,7 @@ namespace TORMETO.Acc.Client.Journal.A250
                 }
                 else
                 {
-                    mgrBuCondition.Type = MainForm.MainBu.IsGroup ? MgrBuConditionType.Group : MgrBuConditionType.Bu;
+                    mgrBuCondition.Type = MainForm.MainBu.IsGroup ? MgrBuConditionType.MgrGroup : MgrBuConditionType.Bu;
                     mgrBuCondition.Id = MainForm.MainBu.BuId;
                 }
 
@@ -730,7 +730,7 @@ namespace TORMETO.Acc.Client.Journal.A250
 
                 //索引を使用した検索が可能であること。索引は以下の項目を含む：
                 //主キー＋借方科目ID＋貸方科目ID＋借方補でも区分＋貸方補助区分
-                SearchCondition.OrderBy = BEInputSlipCondition.OrderByType.IdSort;
+                SearchCondition.OrderBy = BEInputSlipCondition.OrderByType.Id;
 
                 //指定した条件に絞られた仕訳IDリストを取得
                 CPJournal journalProxy = CPJournalFactory.Create();
@@ -1049,7 +1049,7 @@ namespace TORMETO.Acc.Client.Journal.A250
 
             // Only entries in the Duplicate state stay locked for editing. For any other state the
             // lock is released at once and false is returned.
-            if (result.Target.SlipState != SlipState.Duplicate)
+            if (result.Target.SlipState != SlipState.Modifiable)
             {
                 SetHeaderLabelText(result.Target.SlipState);
 
@@ -1096,20 +1096,20 @@ namespace TORMETO.Acc.Client.Journal.A250
             if (activeEntity != null)
             {
                 activeEntity.TaxOrgMoneyCalcedByAs = false;
-                if (XComp.Comp.JournalApprovalMode == JournalApprovalMode.ApprovalMode)
+                if (XComp.Comp.JournalApprovalMode == JournalApprovalMode.Approval)
                 {
-                    activeEntity.Header.State = JournalState.Blank;    // 未承認
+                    activeEntity.Header.State = JournalState.Temporary;    // 未承認
                 }
                 else
                 {
-                    activeEntity.Header.State = JournalState.Accepted; // 承認済
+                    activeEntity.Header.State = JournalState.Registered; // 承認済
                 }
 
                 SelectedEntity = activeEntity;
                 ModifiedEntity = CreateCloneEntity(activeEntity);
                 // Only entries in the Duplicate state can be edited. The null branch below also
                 // puts the screen into the Duplicate state.
-                ModifiableEntity = (slipState == SlipState.Duplicate);
+                ModifiableEntity = (slipState == SlipState.Modifiable);
                 SlipState = slipState;
                 MainForm.UpdateLocalEntity(ModifiedEntity);
 
@@ -1128,7 +1128,7 @@ namespace TORMETO.Acc.Client.Journal.A250
                 SelectedEntity = null;
                 ModifiedEntity = null;
                 ModifiableEntity = false;
-                SlipState = SlipState.Duplicate;
+                SlipState = SlipState.Modifiable;
 
                 //予測残表示中に予測残表示指定された行のデータを削除した時は、予測残表示を削除してよいので、
                 //予測残集計条件をクリアする。
@@ -1268,7 +1268,7 @@ namespace TORMETO.Acc.Client.Journal.A250
                 // A null entry is a slot whose block has not loaded yet, and it is shown in the
                 // Duplicate state.
                 var slipState = inputSlip == null ?
-                    SlipState.Duplicate : // 仕訳理想状態を作る確定前AR2
+                    SlipState.Modifiable : // 仕訳理想状態を作る確定前AR2
                     inputSlip.SlipState;
                 UpdateActiveEntity(inputSlip, slipState);
                 MainForm.ChangeReferState();
@@ -1511,14 +1511,14 @@ namespace TORMETO.Acc.Client.Journal.A250
             BusinessEntityResult<List<BEInputSlip>> result = blockFindResult.Result;
             result.Target.ForEach(inputSlip =>
             {
-                if (inputSlip.SlipState == SlipState.Duplicate)
+                if (inputSlip.SlipState == SlipState.Modifiable)
                 {
 
                     //他の入力プログラムで入力された仕訳は状態を変更する
-                    if ((ClientInfo.ProgramId == "A230" && inputSlip.Header.InputProgramClass != InputProgramClass.A230) ||
-                        (ClientInfo.ProgramId == "A240" && inputSlip.Header.InputProgramClass != InputProgramClass.A240))
+                    if ((ClientInfo.ProgramId == "A230" && inputSlip.Header.InputProgramClass != InputProgramClass.Genkin) ||
+                        (ClientInfo.ProgramId == "A240" && inputSlip.Header.InputProgramClass != InputProgramClass.Yokin))
                     {
-                        inputSlip.SlipState = SlipState.OutSourceAuto;
+                        inputSlip.SlipState = SlipState.AnotherInputProgram;
                     }
                 }
             });

@@ -25,7 +25,7 @@ namespace TORMETO.Acc.Client.Journal.A250
         {
             // A new line starts with these three SlipState flags combined; clearing one needs a
             // bitwise operation, not plain assignment.
-            SlipState = SlipState.Decide | SlipState.StampFix | SlipState.Fix;
+            SlipState = SlipState.Modifiable | SlipState.Modifiable | SlipState.Modifiable;
             // Text fields start empty instead of null so display and comparison code can use them
             // without null checks.
             Summary = string.Empty;

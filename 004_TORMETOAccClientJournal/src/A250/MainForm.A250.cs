@@ -112,14 +112,14 @@ namespace TORMETO.Acc.Client.Journal.A250
             BEHojo hojo = this.Controller.JournalMasters.GetHojo(m_DisplayEntity.MatchHojoId);
             // A normal sub-account goes to HojoCode, while a customer sub-account goes to CyuCode.
             // Both share HojoText.
-            if (hojo != null && hojo.HojoType == HojoType.Normal)
+            if (hojo != null && hojo.HojoType == HojoType.Hojo)
             {
                 SetCellValue(row, "HojoCode", hojo.Code);
 
                 SetCellValue(row, "HojoText", hojo.Name);
 
             }
-            else if (hojo != null && hojo.HojoType == HojoType.Cusotmer)
+            else if (hojo != null && hojo.HojoType == HojoType.Cyu)
             {
                 SetCellValue(row, "CyuCode", hojo.Code);
 

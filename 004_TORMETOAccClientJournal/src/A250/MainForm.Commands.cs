@@ -69,7 +69,7 @@ namespace TORMETO.Acc.Client.Journal.A250
                             // A department group that is locked at manager or department level
                             // counts as deleted, even though it may still be in BuGroupList.
                             buDeleted = !this.Controller.BuGroupList
-                                .Where(buGroup => buGroup.MgrLockType != MasterLockType.Locked && buGroup.BuLockType != MasterLockType.Locked)
+                                .Where(buGroup => buGroup.MgrLockType != MasterLockType.Reference && buGroup.BuLockType != MasterLockType.Reference)
                                 .Any(buGroup => buGroup.Id == MainBu.BuId);
                         }
                         else
@@ -486,7 +486,7 @@ namespace TORMETO.Acc.Client.Journal.A250
                 if (Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage && Controller.ClientInfo.AppAlias != "Jiman")
                 {
               // 部門グループ
-              form.ZoomTargetMasterItems.Add(new ZoomTargetMasterItem() { MasterType = MasterType.BuGroup, IsNew = true });
+              form.ZoomTargetMasterItems.Add(new ZoomTargetMasterItem() { MasterType = MasterType.Bu, IsNew = true });
                 }
                 // 部署
                 form.ZoomTargetMasterItems.Add(new ZoomTargetMasterItem() { MasterType = MasterType.Syozoku, IsNew = true });
@@ -494,7 +494,7 @@ namespace TORMETO.Acc.Client.Journal.A250
                 form.ZoomTargetMasterItems.Add(new ZoomTargetMasterItem() { MasterType = MasterType.Tanto, IsNew = true });
 
                 // 「コピーメンテナンス」
-                if (m_DisplayEntity.SlipState != SlipState.Empty)
+                if (m_DisplayEntity.SlipState != SlipState.None)
                 {
                     var mainKmk = Controller.JournalMasters.GetKmk(m_DisplayEntity.MainKmkId, true);
                     var mainHojo = Controller.JournalMasters.GetHojo(m_DisplayEntity.MainHojoId);
@@ -549,7 +549,7 @@ namespace TORMETO.Acc.Client.Journal.A250
                                     // 相手先 or 取引先
                                     form.ZoomTargetMasterItems.Add(new ZoomTargetMasterItem()
                                     {
-                                        MasterType = (pairHojo.HojoType == HojoType.Normal) ? MasterType.Aite : MasterType.Torihiki,
+                                        MasterType = (pairHojo.HojoType == HojoType.Hojo) ? MasterType.Aite : MasterType.Torihiki,
                                         IsNew = false,
                                         Id = pairHojo.Id,
                                         Code = pairHojo.Code,

@@ -46,7 +46,7 @@ namespace TORMETO.Acc.Client.Journal.A250
 
                 BEJournalLabel beLabel = null;
 
-                if (dlg.LabelDialogResult == LabelDialogResult.Decide)
+                if (dlg.LabelDialogResult == LabelDialogResult.Update)
                 {
                     // An entry that has not been registered yet only holds the label in memory and
                     // marks the form changed. Registered entries are sent to the controller along
@@ -492,7 +492,7 @@ namespace TORMETO.Acc.Client.Journal.A250
             if (updateType == UpdateLineTotalMoneyType.Register)
             {
                 // 仮の行かどうか
-                bool isTemporary = updateEntity.Header.State == JournalState.Tentative;
+                bool isTemporary = updateEntity.Header.State == JournalState.Temporary;
 
                 // 仮の行なら金額を0とする
                 if (isTemporary)

@@ -662,7 +662,7 @@ namespace TORMETO.Acc.Client.Journal.A250
 			// Swaps only between DrSide and CrSide; any other mode value becomes DrSide.
 			// beforeIsLeft is read first because the side to clear depends on the layout before
 			// the swap.
-			this.m_DisplayEntity.MainDrCrMode = this.m_DisplayEntity.MainDrCrMode == DrCrMode.DrSide ? DrCrMode.CrSide : DrCrMode.DrSide;
+			this.m_DisplayEntity.MainDrCrMode = this.m_DisplayEntity.MainDrCrMode == DrCrMode.Dr ? DrCrMode.Cr : DrCrMode.Dr;
 
 			if (beforeIsLeft)
 			{
@@ -702,11 +702,11 @@ namespace TORMETO.Acc.Client.Journal.A250
 			int taxclassId = 0;
 			if (this.MainKmk.HojoCount > 0)
 			{
-				taxclassId = m_DisplayEntity.MainDrCrMode == DrCrMode.DrSide ? this.MainHojo.DrTaxClassId : this.MainHojo.CrTaxClassId;
+				taxclassId = m_DisplayEntity.MainDrCrMode == DrCrMode.Dr ? this.MainHojo.DrTaxClassId : this.MainHojo.CrTaxClassId;
 			}
 			else
 			{
-				taxclassId = m_DisplayEntity.MainDrCrMode == DrCrMode.DrSide ? this.MainKmk.DrTaxClassId : this.MainKmk.CrTaxClassId;
+				taxclassId = m_DisplayEntity.MainDrCrMode == DrCrMode.Dr ? this.MainKmk.DrTaxClassId : this.MainKmk.CrTaxClassId;
 			}
 			BETaxClass mainTaxClass =ClTool.SwitchTaxClass(taxclassId, m_DisplayEntity.Date,this.Controller.TaxClassList);
 
@@ -726,11 +726,11 @@ namespace TORMETO.Acc.Client.Journal.A250
 						// The match side takes the tax class of the side opposite the main side:
 						// when the main side is debit, the match account's credit class is used,
 						// and the reverse.
-						matchTaxclassId = m_DisplayEntity.MainDrCrMode == DrCrMode.DrSide ? hojo.CrTaxClassId : hojo.DrTaxClassId;
+						matchTaxclassId = m_DisplayEntity.MainDrCrMode == DrCrMode.Dr ? hojo.CrTaxClassId : hojo.DrTaxClassId;
 					}
 					else
 					{
-						matchTaxclassId = this.m_DisplayEntity.MainDrCrMode == DrCrMode.DrSide ? kmk.CrTaxClassId : kmk.DrTaxClassId;
+						matchTaxclassId = this.m_DisplayEntity.MainDrCrMode == DrCrMode.Dr ? kmk.CrTaxClassId : kmk.DrTaxClassId;
 					}
 				}
 				else if (kmk.CyuCount > 0)
@@ -745,26 +745,26 @@ namespace TORMETO.Acc.Client.Journal.A250
 							BEHojo sho = this.Controller.JournalMasters.GetHojo(this.m_DisplayEntity.MatchShoId);
 							if (sho != null)
 							{
-								matchTaxclassId = m_DisplayEntity.MainDrCrMode == DrCrMode.DrSide ? sho.CrTaxClassId : sho.DrTaxClassId;
+								matchTaxclassId = m_DisplayEntity.MainDrCrMode == DrCrMode.Dr ? sho.CrTaxClassId : sho.DrTaxClassId;
 							}
 							else
 							{
-								matchTaxclassId = m_DisplayEntity.MainDrCrMode == DrCrMode.DrSide ? hojo.CrTaxClassId : hojo.DrTaxClassId;
+								matchTaxclassId = m_DisplayEntity.MainDrCrMode == DrCrMode.Dr ? hojo.CrTaxClassId : hojo.DrTaxClassId;
 							}
 						}
 						else
 						{
-							matchTaxclassId = m_DisplayEntity.MainDrCrMode == DrCrMode.DrSide ? hojo.CrTaxClassId : hojo.DrTaxClassId;
+							matchTaxclassId = m_DisplayEntity.MainDrCrMode == DrCrMode.Dr ? hojo.CrTaxClassId : hojo.DrTaxClassId;
 						}
 					}
 					else
 					{
-						matchTaxclassId = this.m_DisplayEntity.MainDrCrMode == DrCrMode.DrSide ? kmk.CrTaxClassId : kmk.DrTaxClassId;
+						matchTaxclassId = this.m_DisplayEntity.MainDrCrMode == DrCrMode.Dr ? kmk.CrTaxClassId : kmk.DrTaxClassId;
 					}
 				}
 				else
 				{
-					matchTaxclassId = this.m_DisplayEntity.MainDrCrMode == DrCrMode.DrSide ? kmk.CrTaxClassId : kmk.DrTaxClassId;
+					matchTaxclassId = this.m_DisplayEntity.MainDrCrMode == DrCrMode.Dr ? kmk.CrTaxClassId : kmk.DrTaxClassId;
 				}
 			}
 			BETaxClass matchTaxClass = ClTool.SwitchTaxClass(matchTaxclassId, m_DisplayEntity.Date, this.Controller.TaxClassList);

@@ -54,7 +54,7 @@ namespace TORMETO.Acc.Client.Journal.A250
         private void SetCodeSetBuDefaultValue()
         {
             // Only BuMode uses the department code set; every other mode leaves it untouched.
-            if (Controller.Comp.BuManageMode != BuManageMode.BuMode)
+            if (Controller.Comp.BuManageMode != BuManageMode.AllKmk)
                 return;
 
             // A missing Mgr means the line belongs to no one, so department 0 is selected and the
@@ -255,14 +255,14 @@ namespace TORMETO.Acc.Client.Journal.A250
             beInputSlip.Header.Date = m_DisplayEntity.Date;
 
             // 伝票番号入力可能モードであるか、伝票番号手入力中であれば、DBのRetrieve前にセットしておく
-            if (Controller.IsSearchModeOn || Controller.XComp.Comp.JournalNumberMode == JournalNumberMode.SetNumber)
+            if (Controller.IsSearchModeOn || Controller.XComp.Comp.JournalNumberMode == JournalNumberMode.Manually)
             {
                 this.Controller.JournalNumber = m_DisplayEntity.JournalNumber;
                 beInputSlip.Header.Number = this.Controller.JournalNumber;
             }
 
             // 仕訳区分は「A250：伝票入力」特有
-            beInputSlip.Header.JournalClass = JournalClass.Journal;
+            beInputSlip.Header.JournalClass = JournalClass.Normal;
 
             // 管理区分はコントローラーの管理区分を設定
             beInputSlip.Header.MgrId = Controller.MgrId;
@@ -295,7 +295,7 @@ namespace TORMETO.Acc.Client.Journal.A250
             // データの貸借区分が決定したのでそれに応じて登録対象変数へのセットを行う
             switch (m_DisplayEntity.MainDrCrMode)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     inputSlipData.DrKmkId = m_DisplayEntity.MainKmkId;
                     inputSlipData.DrHojoId = m_DisplayEntity.MainHojoId;
                     // The main side never carries a Sho ID; only the counter side takes
@@ -377,7 +377,7 @@ namespace TORMETO.Acc.Client.Journal.A250
                     }
                     break;
 
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     inputSlipData.CrKmkId = m_DisplayEntity.MainKmkId;
                     inputSlipData.CrHojoId = m_DisplayEntity.MainHojoId;
                     inputSlipData.CrShoId = 0;
@@ -514,7 +514,7 @@ namespace TORMETO.Acc.Client.Journal.A250
             Controller.State = JournalClientState.Insert;
 
             // 画面右上のラベル
-            HeaderLabel.State = LabelStateType.AddNew;
+            HeaderLabel.State = LabelStateType.New;
             HeaderLabel.LeftText = string.Empty;
         }
 
@@ -544,19 +544,19 @@ namespace TORMETO.Acc.Client.Journal.A250
             if (ProgramId == "A230")
             {
                 // 登録画面の場合は同じ用途ロックがかかっているもの以外は全部出す
-                conditionData.KmkList.AddRange(Controller.KmkList.FindAll(delegate(BEKmk kmk) { return kmk.KmkLockType == MasterLockType.Normal && CheckKmkAtt(JournalBookType.Journal, kmk); }));
+                conditionData.KmkList.AddRange(Controller.KmkList.FindAll(delegate(BEKmk kmk) { return kmk.KmkLockType == MasterLockType.None && CheckKmkAtt(JournalBookType.Journal, kmk); }));
             }
             else if (ProgramId == "A240")
             {
                 // 出納帳の場合は入力用に同じ用途ロックがかかっているもの以外は全部出す
-                conditionData.KmkList.AddRange(Controller.KmkList.FindAll(delegate(BEKmk kmk) { return kmk.KmkLockType == MasterLockType.Normal && CheckKmkAtt(JournalBookType.Checkbook, kmk); }));
+                conditionData.KmkList.AddRange(Controller.KmkList.FindAll(delegate(BEKmk kmk) { return kmk.KmkLockType == MasterLockType.None && CheckKmkAtt(JournalBookType.Checkbook, kmk); }));
             }
             conditionData.HojoList.AddRange(Controller.HojoList);
-            conditionData.MgrList.AddRange(Controller.MgrList.FindAll(delegate(BEMgr mgr) { return mgr.MgrLockType == Acc.BusinessEntity.MasterLockType.Normal; }));
-            conditionData.BuList.AddRange(Controller.BuList.FindAll(delegate(BEBu bu) { return bu.BuLockType == MasterLockType.Normal; }));
+            conditionData.MgrList.AddRange(Controller.MgrList.FindAll(delegate(BEMgr mgr) { return mgr.MgrLockType == Acc.BusinessEntity.MasterLockType.None; }));
+            conditionData.BuList.AddRange(Controller.BuList.FindAll(delegate(BEBu bu) { return bu.BuLockType == MasterLockType.None; }));
             // Department groups are left out only when disabled; a lock that is not Disable still
             // lets them show.
-            conditionData.BuGroupList.AddRange(Controller.BuGroupList.FindAll(delegate(BEBuGroup buGroup) { return buGroup.BuLockType != MasterLockType.Disable && buGroup.MgrLockType != MasterLockType.Disable; }));
+            conditionData.BuGroupList.AddRange(Controller.BuGroupList.FindAll(delegate(BEBuGroup buGroup) { return buGroup.BuLockType != MasterLockType.None && buGroup.MgrLockType != MasterLockType.None; }));
             conditionData.Comp = Controller.XComp.Comp;
 
             cond.ConditionData = conditionData;
@@ -589,7 +589,7 @@ namespace TORMETO.Acc.Client.Journal.A250
             this.CodeSetBu.BindData(TORMETO.Controls.DataBindingDirection.EntityToForm);
 
             // ここでリサイズを行う
-            bool loadBu = Controller.XComp.Comp.BuManageMode == BuManageMode.BuMode;
+            bool loadBu = Controller.XComp.Comp.BuManageMode == BuManageMode.AllKmk;
             // The panel height changes only when visibility is about to change, so calling this
             // again does not shrink or grow the panel twice.
             if (this.CodeSetBu.Visible && loadBu == false)
@@ -613,12 +613,12 @@ namespace TORMETO.Acc.Client.Journal.A250
                 switch (Controller.XComp.Comp.BuManageMode)
                 {
                     case BuManageMode.DoubleMode:
-                    case BuManageMode.DisableMode:      // ここには来ないけど
+                    case BuManageMode.NotManage:      // ここには来ないけど
                         // 二重、使用しない設定の場合、部門は無視するので無効
                         this.CodeSetBu.Enabled = false;
                         this.CodeSetBu.Visible = false;
                         break;
-                    case BuManageMode.BuMode:
+                    case BuManageMode.AllKmk:
                         // 一重にもかかわらず、残高科目が部門を使用するしない設定でも入力可能部門を持っているときだけ残高科目は部門を入力させる
                         this.CodeSetBu.Enabled = JournalCommonTools.GetBuEnabled(MainKmk, Controller.XComp.Comp);
                         this.CodeSetBu.Visible = true;
@@ -674,7 +674,7 @@ namespace TORMETO.Acc.Client.Journal.A250
             // takes the maximum.
             nameLength = Math.Max(40, nameLength);  // 暫定的に固定40文字
 
-            if (this.Controller.XComp.Comp.BuManageMode == BuManageMode.BuMode)
+            if (this.Controller.XComp.Comp.BuManageMode == BuManageMode.AllKmk)
             {
                 // 壁紙と同じ設定を使わないと取得した部門が入力出来ないことがあるので壁紙から取得する
                 codeLength = Math.Max(this.CodeSetBu.LimitLength, codeLength);

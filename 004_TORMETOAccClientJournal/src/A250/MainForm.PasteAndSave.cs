@@ -62,7 +62,7 @@ namespace TORMETO.Acc.Client.Journal.A250
                 // Blank rows are filled with '*' at each field's width and keep the same column
                 // count as data rows. A pasted blank row then fails code lookups instead of
                 // shifting fields.
-                if (displayEntity.SlipState == SlipState.Blank)//空白行
+                if (displayEntity.SlipState == SlipState.None)//空白行
                 {
                     clipboardText.Append(string.Empty.PadLeft(taxCodeLength, '*') + "\t");//0消費税区分コード
                     clipboardText.Append(string.Empty.PadLeft(taxNameLength, '*') + "\t");//1消費税区分名

@@ -43,7 +43,7 @@ namespace TORMETO.Acc.Client.Journal.A250
                 // account on the other side, with the branch only on the counter side. Any mode
                 // other than Borrowings, Both included, places the main account on the credit
                 // side.
-                if (m_DisplayEntity.MainDrCrMode == DrCrMode.Borrowings)
+                if (m_DisplayEntity.MainDrCrMode == DrCrMode.Dr)
                 {
                     //主科目借方
                     data.DrKmkId = m_DisplayEntity.MainKmkId;
@@ -166,7 +166,7 @@ namespace TORMETO.Acc.Client.Journal.A250
             switch (refEntityExBase.EntityType)
             {
                 //科目参照
-                case EntityType.Kamoku:
+                case EntityType.Kmk:
                     rel_kmk = master.GetKmk(refEntityExBase.Id, false);
                     break;
                 //補助参照
@@ -176,7 +176,7 @@ namespace TORMETO.Acc.Client.Journal.A250
                     rel_kmk = master.GetKmk(rel_hojo.KmkId, false);
                     break;
                 //枝番参照
-                case EntityType.Edaban:
+                case EntityType.Sho:
                     // A branch is itself stored as a sub-account record; its parent account and
                     // parent intermediate entry are reached through KmkId and CyuId.
                     rel_sho = master.GetHojo(refEntityExBase.Id);
@@ -228,17 +228,17 @@ namespace TORMETO.Acc.Client.Journal.A250
             BEKmk crKmk = null;
             switch (m_DisplayEntity.MainDrCrMode)
             {
-                case DrCrMode.Loan:
+                case DrCrMode.Cr:
                     //主科目貸方の場合
                     drKmk = master.GetKmk(m_DisplayEntity.MatchKmkId, false);
                     crKmk = master.GetKmk(m_DisplayEntity.MainKmkId, false);
                     break;
-                case DrCrMode.Borrowings:
+                case DrCrMode.Dr:
                     //主科目借方の場合
                     crKmk = master.GetKmk(m_DisplayEntity.MatchKmkId, false);
                     drKmk = master.GetKmk(m_DisplayEntity.MainKmkId, false);
                     break;
-                case DrCrMode.Both:
+                case DrCrMode.None:
                     break;
                 default:
                     throw new TormetoArgumentException("貸借区分が不正です。");
@@ -352,7 +352,7 @@ namespace TORMETO.Acc.Client.Journal.A250
 
             switch (RefDialogHojoEx.SetItemType)
             {
-                case SetItemType.Summary:
+                case SetItemType.Adress:
                     // The two address parts are joined with a single space, for example "A" and
                     // "B" give "A B".
                     value = be_Hojo.Address1 + " " + be_Hojo.Address2;
@@ -360,7 +360,7 @@ namespace TORMETO.Acc.Client.Journal.A250
                 case SetItemType.Name:
                     value = be_Hojo.Name;
                     break;
-                case SetItemType.Tel:
+                case SetItemType.TelephoneNumber:
                     value = be_Hojo.Tel;
                     break;
                 case SetItemType.Fax:
@@ -741,10 +741,10 @@ namespace TORMETO.Acc.Client.Journal.A250
                 SetMoney(
                     inputRow,
                     entry.DrMoney,
-                    DefineLeftRight(DrCrMode.Borrowings));
+                    DefineLeftRight(DrCrMode.Dr));
 
                 // 主科目を借方に設定
-                m_DisplayEntity.MainDrCrMode = DrCrMode.Borrowings;
+                m_DisplayEntity.MainDrCrMode = DrCrMode.Dr;
             }
             else
             {//貸方(科目不一致)
@@ -825,10 +825,10 @@ namespace TORMETO.Acc.Client.Journal.A250
                 SetMoney(
                     inputRow,
                     entry.CrMoney,
-                    DefineLeftRight(DrCrMode.Loan));
+                    DefineLeftRight(DrCrMode.Cr));
 
                 // 主科目を貸方に設定
-                m_DisplayEntity.MainDrCrMode = DrCrMode.Loan;
+                m_DisplayEntity.MainDrCrMode = DrCrMode.Cr;
             }
             //ラベル関連
             m_DisplayEntity.LabelId = entry.LabelId;

@@ -538,9 +538,9 @@ namespace TORMETO.Acc.Client.Journal.A250
             {
                 // Only standard entries whose department, account and manager lock types are all
                 // CreateName are offered.
-                if (auto.BuLockType != MasterLockType.CreateName || 
-                    auto.KmkLockType != MasterLockType.CreateName || 
-                    auto.MgrLockType != MasterLockType.CreateName)
+                if (auto.BuLockType != MasterLockType.None || 
+                    auto.KmkLockType != MasterLockType.None || 
+                    auto.MgrLockType != MasterLockType.None)
                 {
                     return false;
                 }

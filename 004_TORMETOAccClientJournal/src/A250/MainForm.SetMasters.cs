@@ -36,7 +36,7 @@ namespace TORMETO.Acc.Client.Journal.A250
 			Table.BodyColumns.GetCell("LeftTaxMoney").Enabled = true;
 			Table.BodyColumns.GetCell("RightTaxMoney").Enabled = true;
 			// 部門の制御
-			if (Controller.XComp.Comp.BuManageMode != BuManageMode.Management)
+			if (Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
 			{
 				// The main department cell stays editable only while no department is chosen or a
 				// group is chosen. A single fixed department locks it.
@@ -50,7 +50,7 @@ namespace TORMETO.Acc.Client.Journal.A250
 				Table.BodyColumns.GetCell("HojoCode").Enabled = JournalCommonTools.GetHojoEnabled(beMatchKmk);
 				Table.BodyColumns.GetCell("CyuCode").Enabled = JournalCommonTools.GetCyuEnabled(beMatchKmk);
 				// 枝番の制御
-				if (Controller.XComp.Comp.BuManageMode != BuManageMode.Management)
+				if (Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
 				{
 					Table.BodyColumns.GetCell("BuCode").Enabled = JournalCommonTools.GetBuEnabled(beMatchKmk, Controller.XComp.Comp);
 				}
@@ -79,7 +79,7 @@ namespace TORMETO.Acc.Client.Journal.A250
 				Table.BodyColumns.GetCell("CyuCode").Enabled = false;
 				Table.BodyColumns.GetCell("ShoCode").Enabled = false;
 				Table.BodyColumns.GetCell("TaxClassCode").Enabled = false;
-				if (Controller.XComp.Comp.BuManageMode != BuManageMode.Management)
+				if (Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
 				{
 					Table.BodyColumns.GetCell("BuCode").Enabled = false;
 				}
@@ -88,9 +88,9 @@ namespace TORMETO.Acc.Client.Journal.A250
 			}
 
 			//伝票番号の制御
-			if (Controller.XComp.Comp.JournalNumberMode == JournalNumberMode.Increment
+			if (Controller.XComp.Comp.JournalNumberMode == JournalNumberMode.Manually
 				|| (Table.IsInsertingRow == false
-				&& Controller.XComp.Comp.JournalNumberMode != JournalNumberMode.NumberLocking))
+				&& Controller.XComp.Comp.JournalNumberMode != JournalNumberMode.NotUse))
 			{
 				Table.BodyColumns.GetCell("JournalNum").Enabled = true;
 				Table.BodyColumns.GetCell("JournalNum").AllowTextFlags = AllowTextFlags.Number;
@@ -223,8 +223,8 @@ namespace TORMETO.Acc.Client.Journal.A250
 				}
 
 				// 税区分をデフォルトに戻す
-				DrCrMode matchDrCrMode = (m_DisplayEntity.MainDrCrMode == DrCrMode.Debit) ? DrCrMode.Credit : DrCrMode.Debit;
-				if (matchDrCrMode == DrCrMode.Debit)
+				DrCrMode matchDrCrMode = (m_DisplayEntity.MainDrCrMode == DrCrMode.Dr) ? DrCrMode.Cr : DrCrMode.Dr;
+				if (matchDrCrMode == DrCrMode.Dr)
 				{
 					// 相手科目の科目
 					clsTargetTaxClass = ClCommon.ClTool.SwitchTaxClass(kmk.DrTaxClassId, m_DisplayEntity.Date, Controller.TaxClassList);
@@ -243,7 +243,7 @@ namespace TORMETO.Acc.Client.Journal.A250
 				if (setAutoMainTaxClass)
 				{
 					// 本科目の枝番
-					if (m_DisplayEntity.MainDrCrMode == DrCrMode.Debit)
+					if (m_DisplayEntity.MainDrCrMode == DrCrMode.Dr)
 					{
 						if (MainHojo != null)
 						{
@@ -393,8 +393,8 @@ namespace TORMETO.Acc.Client.Journal.A250
 					ChangeDrCr(true);
 				}
 
-				DrCrMode matchDrCrMode = (m_DisplayEntity.MainDrCrMode == DrCrMode.Debit) ? DrCrMode.Credit : DrCrMode.Debit;
-				if (matchDrCrMode == DrCrMode.Debit)
+				DrCrMode matchDrCrMode = (m_DisplayEntity.MainDrCrMode == DrCrMode.Dr) ? DrCrMode.Cr : DrCrMode.Dr;
+				if (matchDrCrMode == DrCrMode.Dr)
 				{
 					clsTargetTaxClass = ClCommon.ClTool.SwitchTaxClass(hojo.DrTaxClassId, m_DisplayEntity.Date, Controller.TaxClassList);
 				}
@@ -481,8 +481,8 @@ namespace TORMETO.Acc.Client.Journal.A250
 					ChangeDrCr(true);
 				}
 
-				DrCrMode matchDrCrMode = (m_DisplayEntity.MainDrCrMode == DrCrMode.Debit) ? DrCrMode.Credit : DrCrMode.Debit;
-				if (matchDrCrMode == DrCrMode.Debit)
+				DrCrMode matchDrCrMode = (m_DisplayEntity.MainDrCrMode == DrCrMode.Dr) ? DrCrMode.Cr : DrCrMode.Dr;
+				if (matchDrCrMode == DrCrMode.Dr)
 				{
 					clsTargetTaxClass = ClCommon.ClTool.SwitchTaxClass(sho.DrTaxClassId, m_DisplayEntity.Date, Controller.TaxClassList);
 				}

@@ -510,7 +510,7 @@ namespace TORMETO.Acc.Client.Journal.A250
       // 科目により補助区分を絞り込む。
       BEHojo hojo = Controller.JournalMasters.GetHojo(code, kmk.Id);
       // Only a sub-account of type BuName is accepted here.
-      if (hojo == null || hojo.HojoType != HojoType.BuName)
+      if (hojo == null || hojo.HojoType != HojoType.Cyu)
         return false;
 
       // セットする
@@ -531,12 +531,12 @@ namespace TORMETO.Acc.Client.Journal.A250
       BEHojo parentHojo = Controller.JournalMasters.GetHojo(hojoId);
       // A small item needs a BuName parent already set, and the item itself must be of type
       // SyoName.
-      if (parentHojo == null || parentHojo.HojoType != HojoType.BuName)
+      if (parentHojo == null || parentHojo.HojoType != HojoType.Cyu)
         return false;
 
       // 補助により内訳区分を絞り込む。
       BEHojo hojo = Controller.JournalMasters.GetSho(code, parentHojo.Id);
-      if (hojo == null || hojo.HojoType != HojoType.SyoName)
+      if (hojo == null || hojo.HojoType != HojoType.Sho)
         return false;
 
       // セットする

@@ -48,7 +48,7 @@ namespace TORMETO.Acc.Client.Journal.A250
                 // A stored number is shown unless the company clears all numbers. Otherwise, with
                 // auto-numbering on, the cell shows the "自動" placeholder, but never on an error
                 // line. RowIndex must be valid in m_LineTotalMoneyList.
-                if (this.Controller.XComp.Comp.JournalNumberMode != JournalNumberMode.AllClear && number != 0)
+                if (this.Controller.XComp.Comp.JournalNumberMode != JournalNumberMode.NotUse && number != 0)
                 {
                     args.NewValue = number;
                 }
@@ -62,7 +62,7 @@ namespace TORMETO.Acc.Client.Journal.A250
             {
                 #region 課税区分コード
 
-                if (beInputSlip.MainDrCrMode == DrCrMode.Debit)
+                if (beInputSlip.MainDrCrMode == DrCrMode.Dr)
                 {
                     BETaxClass tax = this.Controller.JournalMasters.GetTaxClass(beInputSlip.DataList[0].DrTaxClassId);
                     args.NewValue = tax == null ? string.Empty : tax.Code;
@@ -78,7 +78,7 @@ namespace TORMETO.Acc.Client.Journal.A250
             {
                 #region 課税区分名称
 
-                if (beInputSlip.MainDrCrMode == DrCrMode.Debit)
+                if (beInputSlip.MainDrCrMode == DrCrMode.Dr)
                 {
                     BETaxClass tax = this.Controller.JournalMasters.GetTaxClass(beInputSlip.DataList[0].DrTaxClassId);
                     args.NewValue = tax == null ? string.Empty : tax.Name;
@@ -96,7 +96,7 @@ namespace TORMETO.Acc.Client.Journal.A250
 
                 // The Main* cells read the same side as MainDrCrMode. This mirrors the
                 // counter-account cells further down.
-                if (beInputSlip.MainDrCrMode == DrCrMode.Debit)
+                if (beInputSlip.MainDrCrMode == DrCrMode.Dr)
                 {
                     // A department is shown only when the account on that side has departments
                     // enabled for the company. If not, the cell is not assigned at all, unlike a
@@ -122,7 +122,7 @@ namespace TORMETO.Acc.Client.Journal.A250
             {
                 #region 部門名称
 
-                if (beInputSlip.MainDrCrMode == DrCrMode.Debit)
+                if (beInputSlip.MainDrCrMode == DrCrMode.Dr)
                 {
                     if (JournalCommonTools.GetBuEnabled(this.Controller.JournalMasters.GetKmk(beInputSlip.DataList[0].DrKmkId, false), this.Controller.XComp.Comp))
                     {
@@ -148,7 +148,7 @@ namespace TORMETO.Acc.Client.Journal.A250
                 // The counter-account cells (account, sub-account, affiliation, department, tax
                 // class) read the side opposite to MainDrCrMode. With a Debit main side they show
                 // the credit fields, and with a Credit main side the debit fields.
-                if (beInputSlip.MainDrCrMode == DrCrMode.Debit)
+                if (beInputSlip.MainDrCrMode == DrCrMode.Dr)
                 {
                     BEKmk kmk = this.Controller.JournalMasters.GetKmk(beInputSlip.DataList[0].CrKmkId, false);
                     args.NewValue = kmk == null ? string.Empty : kmk.Code;
@@ -165,7 +165,7 @@ namespace TORMETO.Acc.Client.Journal.A250
             {
                 #region 科目名称
 
-                if (beInputSlip.MainDrCrMode == DrCrMode.Debit)
+                if (beInputSlip.MainDrCrMode == DrCrMode.Dr)
                 {
                     BEKmk kmk = this.Controller.JournalMasters.GetKmk(beInputSlip.DataList[0].CrKmkId, false);
                     args.NewValue = kmk == null ? string.Empty : kmk.Name;
@@ -185,7 +185,7 @@ namespace TORMETO.Acc.Client.Journal.A250
                 // The sub-account and the note code share one id (CrHojoId/DrHojoId). HojoType
                 // decides which of the two code cells shows it, and the other cell gets an empty
                 // string.
-                if (beInputSlip.MainDrCrMode == DrCrMode.Debit)
+                if (beInputSlip.MainDrCrMode == DrCrMode.Dr)
                 {
                     BEHojo hojo = this.Controller.JournalMasters.GetHojo(beInputSlip.DataList[0].CrHojoId);
                     args.NewValue = hojo == null ? string.Empty : hojo.HojoType == HojoType.Hojo ? hojo.Code : string.Empty;
@@ -202,7 +202,7 @@ namespace TORMETO.Acc.Client.Journal.A250
             {
                 #region 注コード
 
-                if (beInputSlip.MainDrCrMode == DrCrMode.Debit)
+                if (beInputSlip.MainDrCrMode == DrCrMode.Dr)
                 {
                     BEHojo hojo = this.Controller.JournalMasters.GetHojo(beInputSlip.DataList[0].CrHojoId);
                     args.NewValue = hojo == null ? string.Empty : hojo.HojoType == HojoType.Cyu ? hojo.Code : string.Empty;
@@ -221,7 +221,7 @@ namespace TORMETO.Acc.Client.Journal.A250
 
                 // Unlike the code cells, the name is shown whatever the HojoType is. So a
                 // note-type entry still fills this cell.
-                if (beInputSlip.MainDrCrMode == DrCrMode.Debit)
+                if (beInputSlip.MainDrCrMode == DrCrMode.Dr)
                 {
                     BEHojo hojo = this.Controller.JournalMasters.GetHojo(beInputSlip.DataList[0].CrHojoId);
                     args.NewValue = hojo == null ? string.Empty : hojo.Name;
@@ -238,7 +238,7 @@ namespace TORMETO.Acc.Client.Journal.A250
             {
                 #region 所属コード
 
-                if (beInputSlip.MainDrCrMode == DrCrMode.Debit)
+                if (beInputSlip.MainDrCrMode == DrCrMode.Dr)
                 {
                     // Affiliation is also looked up through GetHojo, but by the Sho id, and no
                     // HojoType filter is applied.
@@ -257,7 +257,7 @@ namespace TORMETO.Acc.Client.Journal.A250
             {
                 #region 所属名称
 
-                if (beInputSlip.MainDrCrMode == DrCrMode.Debit)
+                if (beInputSlip.MainDrCrMode == DrCrMode.Dr)
                 {
                     BEHojo CC = this.Controller.JournalMasters.GetHojo(beInputSlip.DataList[0].CrShoId);
                     args.NewValue = CC == null ? string.Empty : CC.Name;
@@ -276,7 +276,7 @@ namespace TORMETO.Acc.Client.Journal.A250
 
                 // Same rule as MainBuCode, but for the counter side. Note that the enablement
                 // check uses the counter-side account (CrKmkId when the main side is Debit).
-                if (beInputSlip.MainDrCrMode == DrCrMode.Debit)
+                if (beInputSlip.MainDrCrMode == DrCrMode.Dr)
                 {
                     if (JournalCommonTools.GetBuEnabled(this.Controller.JournalMasters.GetKmk(beInputSlip.DataList[0].CrKmkId, false), this.Controller.XComp.Comp))
                     {
@@ -299,7 +299,7 @@ namespace TORMETO.Acc.Client.Journal.A250
             {
                 #region 部門名称
 
-                if (beInputSlip.MainDrCrMode == DrCrMode.Debit)
+                if (beInputSlip.MainDrCrMode == DrCrMode.Dr)
                 {
                     if (JournalCommonTools.GetBuEnabled(this.Controller.JournalMasters.GetKmk(beInputSlip.DataList[0].CrKmkId, false), this.Controller.XComp.Comp))
                     {
@@ -322,7 +322,7 @@ namespace TORMETO.Acc.Client.Journal.A250
             {
                 #region 課税区分コード
 
-                if (beInputSlip.MainDrCrMode == DrCrMode.Debit)
+                if (beInputSlip.MainDrCrMode == DrCrMode.Dr)
                 {
                     BETaxClass tax = this.Controller.JournalMasters.GetTaxClass(beInputSlip.DataList[0].CrTaxClassId);
                     args.NewValue = tax == null ? string.Empty : tax.Code;
@@ -339,7 +339,7 @@ namespace TORMETO.Acc.Client.Journal.A250
             {
                 #region 課税区分名称
 
-                if (beInputSlip.MainDrCrMode == DrCrMode.Debit)
+                if (beInputSlip.MainDrCrMode == DrCrMode.Dr)
                 {
                     BETaxClass tax = this.Controller.JournalMasters.GetTaxClass(beInputSlip.DataList[0].CrTaxClassId);
                     args.NewValue = tax == null ? string.Empty : tax.Name;
@@ -361,7 +361,7 @@ namespace TORMETO.Acc.Client.Journal.A250
 
                 // The amount always comes from the main side. A zero amount leaves the cell unset
                 // rather than showing 0.
-                if (beInputSlip.MainDrCrMode == DrCrMode.Debit)
+                if (beInputSlip.MainDrCrMode == DrCrMode.Dr)
                 {
                     if (beInputSlip.DataList[0].DrMoney != 0)
                     {
@@ -388,7 +388,7 @@ namespace TORMETO.Acc.Client.Journal.A250
                 // The mark follows the tax money that is actually shown. It checks the main side's
                 // tax first and, if that is zero, the other side's. OffSide gives "(" and FlipFlop
                 // gives ">". Any other mode, or zero tax on both sides, leaves the cell unset.
-                if (beInputSlip.MainDrCrMode == DrCrMode.Debit)
+                if (beInputSlip.MainDrCrMode == DrCrMode.Dr)
                 {
                     if (beInputSlip.DataList[0].DrTaxMoney != 0)
                     {
@@ -453,7 +453,7 @@ namespace TORMETO.Acc.Client.Journal.A250
 
                 // Tax money prefers the main side and falls back to the other side. For example,
                 // with a Debit main side, DrTaxMoney 0 and CrTaxMoney 80, the cell shows 80.
-                if (beInputSlip.MainDrCrMode == DrCrMode.Debit)
+                if (beInputSlip.MainDrCrMode == DrCrMode.Dr)
                 {
                     if (beInputSlip.DataList[0].DrTaxMoney != 0)
                     {
@@ -485,7 +485,7 @@ namespace TORMETO.Acc.Client.Journal.A250
                 if (isLeft)
                     return;
 
-                if (beInputSlip.MainDrCrMode == DrCrMode.Debit)
+                if (beInputSlip.MainDrCrMode == DrCrMode.Dr)
                 {
                     if (beInputSlip.DataList[0].DrMoney != 0)
                     {
@@ -510,7 +510,7 @@ namespace TORMETO.Acc.Client.Journal.A250
                 if (isLeft)
                     return;
 
-                if (beInputSlip.MainDrCrMode == DrCrMode.Debit)
+                if (beInputSlip.MainDrCrMode == DrCrMode.Dr)
                 {
                     if (beInputSlip.DataList[0].DrTaxMoney != 0)
                     {
@@ -573,7 +573,7 @@ namespace TORMETO.Acc.Client.Journal.A250
                 if (isLeft)
                     return;
 
-                if (beInputSlip.MainDrCrMode == DrCrMode.Debit)
+                if (beInputSlip.MainDrCrMode == DrCrMode.Dr)
                 {
                     if (beInputSlip.DataList[0].DrTaxMoney != 0)
                     {

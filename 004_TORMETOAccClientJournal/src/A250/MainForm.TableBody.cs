@@ -39,7 +39,7 @@ namespace TORMETO.Acc.Client.Journal.A250
       // toward the shared code width only in the wide style when departments are in use.
       if(((JournalControllerCore)Controller).DisplaySlipStyle == DisplaySlipStyle.Wide)
       {
-        if(((JournalControllerCore)Controller).XComp.Comp.BuManageMode != BuManageMode.NoUse)
+        if(((JournalControllerCore)Controller).XComp.Comp.BuManageMode != BuManageMode.NotManage)
         {
           iMaxCommonLength = Math.Max(((JournalControllerCore)Controller).XComp.Comp.BuCodeLength, iMaxCommonLength);
         }
@@ -60,7 +60,7 @@ namespace TORMETO.Acc.Client.Journal.A250
       // in its own column and is left out.
       if(((JournalControllerCore)Controller).DisplaySlipStyle == DisplaySlipStyle.Wide)
       {
-        if(((JournalControllerCore)Controller).XComp.Comp.BuManageMode != BuManageMode.NoUse)
+        if(((JournalControllerCore)Controller).XComp.Comp.BuManageMode != BuManageMode.NotManage)
         {
           fMaxCommonLen = Math.Max(((JournalControllerCore)Controller).XComp.Comp.BuCodeLength + 2, fMaxCommonLen);
         }
@@ -93,7 +93,7 @@ namespace TORMETO.Acc.Client.Journal.A250
           // buWidth.
           fDate = iMaxCommonLength + iMaxHojoLength + 5;
 
-          if (((JournalControllerCore)Controller).XComp.Comp.BuManageMode != BuManageMode.NoUse)
+          if (((JournalControllerCore)Controller).XComp.Comp.BuManageMode != BuManageMode.NotManage)
           {
             // The department column is the department code length plus 2, but never narrower than
             // 8. For example, a length of 4 gives 8, and a length of 10 gives 12. When departments
@@ -152,7 +152,7 @@ namespace TORMETO.Acc.Client.Journal.A250
           // Without departments, the tax class code is centred vertically at row 0.5 between two
           // borderless blanks, and it is not editable. With departments, it moves to row 0 and the
           // department code takes row 1.
-          if (((JournalControllerCore)Controller).XComp.Comp.BuManageMode == BuManageMode.NoUse)
+          if (((JournalControllerCore)Controller).XComp.Comp.BuManageMode == BuManageMode.NotManage)
           {
             cell = JournalCommonTools.CreateBodyCell_Blank("Blank" + m_BlankNum.ToString(), 0, 0);
             m_BlankNum++;
@@ -266,7 +266,7 @@ namespace TORMETO.Acc.Client.Journal.A250
           column = new TormetoColumn("Tax", buWidth);
           // The same split is used for the line-level tax class as for the main tax class above.
           // It must stay in step with that block so both columns keep the same height layout.
-          if (((JournalControllerCore)Controller).XComp.Comp.BuManageMode == BuManageMode.NoUse)
+          if (((JournalControllerCore)Controller).XComp.Comp.BuManageMode == BuManageMode.NotManage)
           {
             cell = JournalCommonTools.CreateBodyCell_Blank("Blank" + m_BlankNum.ToString(), 0, 0);
             m_BlankNum++;
@@ -454,7 +454,7 @@ namespace TORMETO.Acc.Client.Journal.A250
           break;
 
         case DisplaySlipStyle.Wide:
-          if (((JournalControllerCore)Controller).XComp.Comp.BuManageMode != BuManageMode.NoUse)
+          if (((JournalControllerCore)Controller).XComp.Comp.BuManageMode != BuManageMode.NotManage)
           {
             // With a department code in use, the second term always wins, because iMaxHojoLength
             // is fixed at 14 at this point. Worked example: with a longest code of 8, the terms
@@ -533,7 +533,7 @@ namespace TORMETO.Acc.Client.Journal.A250
           // The department row sits at row 3, below journal number, and exists only when
           // departments are used. The matching blank must be added with it so the row has a
           // background cell.
-          if (((JournalControllerCore)Controller).XComp.Comp.BuManageMode != BuManageMode.NoUse)
+          if (((JournalControllerCore)Controller).XComp.Comp.BuManageMode != BuManageMode.NotManage)
           {
             cell = JournalCommonTools.CreateBodyCell_Blank("Blank" + m_BlankNum.ToString(), 0, 3);
             m_BlankNum++;
@@ -628,7 +628,7 @@ namespace TORMETO.Acc.Client.Journal.A250
           // The fourth row, holding the department code and its name, is added only when
           // departments are used. fDate in the wide style already allows for it through the larger
           // minimum.
-          if (((JournalControllerCore)Controller).XComp.Comp.BuManageMode != BuManageMode.NoUse)
+          if (((JournalControllerCore)Controller).XComp.Comp.BuManageMode != BuManageMode.NotManage)
           {
             cell = JournalCommonTools.CreateBodyCell_Blank("Blank" + m_BlankNum.ToString(), 0, 3);
             m_BlankNum++;

@@ -39,7 +39,7 @@ namespace TORMETO.Acc.Client.Journal.A250
                 // An explicit number is shown only when the company's numbering mode is not
                 // Continuity and the entry already has a nonzero number; otherwise the cell shows
                 // the auto label, except on error lines.
-                if ((this.Controller.XComp.Comp.JournalNumberMode != JournalNumberMode.Continuity)
+                if ((this.Controller.XComp.Comp.JournalNumberMode != JournalNumberMode.NotUse)
                     && (num != 0))
                 {
                     args.NewValue = num;

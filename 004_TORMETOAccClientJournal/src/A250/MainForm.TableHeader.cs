@@ -266,7 +266,7 @@ namespace TORMETO.Acc.Client.Journal.A250
                     break;
                 }
 
-                if (Controller.InputSlipList[index].SlipState == SlipState.Delete)
+                if (Controller.InputSlipList[index].SlipState == SlipState.Deleted)
                 {
 
                     // Even rows take the normal back colour and odd rows take the alternate
@@ -335,7 +335,7 @@ namespace TORMETO.Acc.Client.Journal.A250
                 case DisplaySlipStyle.Double:
                     // Double style needs a fourth text line only when departments are managed, to
                     // hold the department code.
-                    Table.BodyTextHeight = (Controller.XComp.Comp.BuManageMode == BuManageMode.NoUse) ? 3 : 4;
+                    Table.BodyTextHeight = (Controller.XComp.Comp.BuManageMode == BuManageMode.NotManage) ? 3 : 4;
                     break;
             }
             //---ヘッダの初期化
@@ -407,7 +407,7 @@ namespace TORMETO.Acc.Client.Journal.A250
                         // 5 + 14 + 5 = 24 wide.
                         width = length + nameLength + 5;
 
-                        if (Controller.XComp.Comp.BuManageMode != BuManageMode.NoUse)
+                        if (Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
                         {
                             // With departments, the column must fit the department code plus 2,
                             // but is never narrower than 8. Example: a department code length of 4
@@ -421,7 +421,7 @@ namespace TORMETO.Acc.Client.Journal.A250
 
                         //---日付
                         var columnDateSingle = new TormetoColumn("Date", 17);
-                        if (Controller.XComp.Comp.JournalNumberMode == JournalNumberMode.Day)
+                        if (Controller.XComp.Comp.JournalNumberMode == JournalNumberMode.DateIncrementMode)
                         {
                             cell = new TormetoCell("日付", CellType.Text);
                         }
@@ -450,7 +450,7 @@ namespace TORMETO.Acc.Client.Journal.A250
                         var columnMainTaxSingle = new TormetoColumn("MainTax", widthTaxTable);
                         // The tax column sits to the left of the account and is captioned like the
                         // tax column to its right. Both columns use widthTaxTable.
-                        if (Controller.XComp.Comp.BuManageMode == BuManageMode.NoUse)
+                        if (Controller.XComp.Comp.BuManageMode == BuManageMode.NotManage)
                         {
                             cell = new TormetoCell("税", CellType.Text);
                             cell.TextHeight = 1;
@@ -499,7 +499,7 @@ namespace TORMETO.Acc.Client.Journal.A250
 
                         //税込み区分
                         var columnTaxSingle = new TormetoColumn("Tax", widthTaxTable);
-                        if (Controller.XComp.Comp.BuManageMode == BuManageMode.NoUse)
+                        if (Controller.XComp.Comp.BuManageMode == BuManageMode.NotManage)
                         {
                             cell = new TormetoCell("税", CellType.Text);
                             cell.TextHeight = 1;
@@ -532,7 +532,7 @@ namespace TORMETO.Acc.Client.Journal.A250
                     {
                         float width;
 
-                        if (Controller.XComp.Comp.BuManageMode != BuManageMode.NoUse)
+                        if (Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
                         {
                             // In Double style the department code also counts toward the code
                             // width. The width is then the larger of two sums. Example: code width
@@ -550,9 +550,9 @@ namespace TORMETO.Acc.Client.Journal.A250
                         //---日付行
                         TormetoColumn columnDateDouble = new TormetoColumn("Date", width);
                         TormetoCell cell;
-                        if (Controller.XComp.Comp.BuManageMode == BuManageMode.NoUse)
+                        if (Controller.XComp.Comp.BuManageMode == BuManageMode.NotManage)
                         {
-                            if (Controller.XComp.Comp.JournalNumberMode == JournalNumberMode.Day)
+                            if (Controller.XComp.Comp.JournalNumberMode == JournalNumberMode.DateIncrementMode)
                             {
                                 cell = new TormetoCell("日付／税区分", CellType.Text);
                             }
@@ -563,7 +563,7 @@ namespace TORMETO.Acc.Client.Journal.A250
                         }
                         else
                         {
-                            if (Controller.XComp.Comp.JournalNumberMode == JournalNumberMode.Day)
+                            if (Controller.XComp.Comp.JournalNumberMode == JournalNumberMode.DateIncrementMode)
                             {
                                 cell = new TormetoCell(AccCommonTableDefine.HeaderString.DateTaxBuText, CellType.Text);
                             }
@@ -589,7 +589,7 @@ namespace TORMETO.Acc.Client.Journal.A250
 
                         //---科目行
                         TormetoColumn columnKmkDouble = new TormetoColumn("Kmk", width);
-                        if (Controller.XComp.Comp.BuManageMode == BuManageMode.NoUse)
+                        if (Controller.XComp.Comp.BuManageMode == BuManageMode.NotManage)
                         {
                             cell = new TormetoCell("科目／税区分", CellType.Text);
                         }

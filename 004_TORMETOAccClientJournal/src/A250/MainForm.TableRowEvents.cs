@@ -325,7 +325,7 @@ namespace TORMETO.Acc.Client.Journal.A250
                 {
                     e.TipText = JournalCommonTools.GetTaxClassPopupText(displayEntity.MatchTaxClassId, this.Controller.TaxClassList);
                 }
-                if (this.Controller.XComp.Comp.BuManageMode != BuManageMode.Invalid)
+                if (this.Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
                 {
                     if (e.CellName == MainBuCodeCell && displayEntity.MainBuId != 0)
                     {
@@ -419,7 +419,7 @@ namespace TORMETO.Acc.Client.Journal.A250
                         }
                     }
                 }
-                else if (this.Controller.InputSlipList.Count > args.RowIndex && this.Controller.InputSlipList[args.RowIndex].SlipState == SlipState.ModifyPurpose &&
+                else if (this.Controller.InputSlipList.Count > args.RowIndex && this.Controller.InputSlipList[args.RowIndex].SlipState == SlipState.Modifiable &&
                     this.Controller.InputSlipList[args.RowIndex].Header.Id != 0)
                 {
                     this.ControlCellsEnabled();
@@ -569,7 +569,7 @@ namespace TORMETO.Acc.Client.Journal.A250
                             // Line totals are refreshed only when the label is not in the Loaded
                             // state, or when the slip list has grown past the cached totals. This
                             // keeps m_LineTotalMoneyList indexable by row.
-                            if (StateLabel.State != LabelStateType.Loaded || this.Controller.InputSlipList.Count > this.m_LineTotalMoneyList.Count)
+                            if (StateLabel.State != LabelStateType.Refer || this.Controller.InputSlipList.Count > this.m_LineTotalMoneyList.Count)
                             {
                                 this.UpdateLineTotalMoney(UpdateLineTotalMoneyType.Register, this.Controller.InputSlipList[args.RowIndex]);
                             }

@@ -51,7 +51,7 @@ namespace TORMETO.Acc.Client.Journal.A250
             // side, the debit fields describe the main account and the credit fields describe the
             // counter account; in credit mode the roles swap. Every later block follows this same
             // swap.
-            if (beInputSlip.MainDrCrMode == DrCrMode.Debit)
+            if (beInputSlip.MainDrCrMode == DrCrMode.Dr)
             {
                 kmk = Controller.JournalMasters.GetKmk(beInputSlip.DataList[0].DrKmkId, false);
                 matchKmk = Controller.JournalMasters.GetKmk(beInputSlip.DataList[0].CrKmkId, false);
@@ -85,7 +85,7 @@ namespace TORMETO.Acc.Client.Journal.A250
             //主・税区分
             BETaxClass poTaxClass = null;
 
-            if (beInputSlip.MainDrCrMode == DrCrMode.Debit)
+            if (beInputSlip.MainDrCrMode == DrCrMode.Dr)
             {
                 poTaxClass = Controller.JournalMasters.GetTaxClass(beInputSlip.DataList[0].DrTaxClassId); //BEID
             }
@@ -115,7 +115,7 @@ namespace TORMETO.Acc.Client.Journal.A250
             if (JournalCommonTools.GetBuEnabled(kmk, Controller.XComp.Comp) == true)
             {
                 BEBu poBu = null;
-                if (beInputSlip.MainDrCrMode == DrCrMode.Debit)
+                if (beInputSlip.MainDrCrMode == DrCrMode.Dr)
                 {
                     poBu = Controller.JournalMasters.GetBu(beInputSlip.DataList[0].DrBuId, false); //BEID
                 }
@@ -159,7 +159,7 @@ namespace TORMETO.Acc.Client.Journal.A250
             // The counter account's sub-account is read from the side opposite the main account.
             // Its type decides the cell: a customer goes to HojoCode and a subcontractor goes to
             // CyuCode. Both share HojoText.
-            if (beInputSlip.MainDrCrMode == DrCrMode.Debit)
+            if (beInputSlip.MainDrCrMode == DrCrMode.Dr)
             {
                 poHojo = Controller.JournalMasters.GetHojo(beInputSlip.DataList[0].CrHojoId); //BEID
             }
@@ -170,12 +170,12 @@ namespace TORMETO.Acc.Client.Journal.A250
 
             // For a customer or subcontractor, only the matching code cell is written, so the
             // other code cell keeps its old value. Only the final branch clears both.
-            if (poHojo != null && poHojo.HojoType == HojoType.Cust)
+            if (poHojo != null && poHojo.HojoType == HojoType.Hojo)
             {
                 SetCellValue(row, "HojoCode", poHojo.Code);
                 SetCellValue(row, "HojoText", poHojo.Name);
             }
-            else if (poHojo != null && poHojo.HojoType == HojoType.Subcon)
+            else if (poHojo != null && poHojo.HojoType == HojoType.Cyu)
             {
                 SetCellValue(row, "CyuCode", poHojo.Code);
                 SetCellValue(row, "HojoText", poHojo.Name);
@@ -189,7 +189,7 @@ namespace TORMETO.Acc.Client.Journal.A250
 
             //相手・科目の集計補助
             BEHojo poSho = null;
-            if (beInputSlip.MainDrCrMode == DrCrMode.Debit)
+            if (beInputSlip.MainDrCrMode == DrCrMode.Dr)
             {
                 poSho = Controller.JournalMasters.GetHojo(beInputSlip.DataList[0].CrShoId); //BEID
             }
@@ -213,7 +213,7 @@ namespace TORMETO.Acc.Client.Journal.A250
             if (JournalCommonTools.GetBuEnabled(matchKmk, Controller.XComp.Comp) == true)
             {
                 BEBu poBu = null;
-                if (beInputSlip.MainDrCrMode == DrCrMode.Debit)
+                if (beInputSlip.MainDrCrMode == DrCrMode.Dr)
                 {
                     poBu = Controller.JournalMasters.GetBu(beInputSlip.DataList[0].CrBuId, false); //BEID
                 }
@@ -242,7 +242,7 @@ namespace TORMETO.Acc.Client.Journal.A250
             //相手・税区分
             BETaxClass poTaxClassCr = null;
 
-            if (beInputSlip.MainDrCrMode == DrCrMode.Debit)
+            if (beInputSlip.MainDrCrMode == DrCrMode.Dr)
             {
                 poTaxClassCr = Controller.JournalMasters.GetTaxClass(beInputSlip.DataList[0].CrTaxClassId); //BEID
             }
@@ -268,7 +268,7 @@ namespace TORMETO.Acc.Client.Journal.A250
             }
 
             //左・右 金額
-            if (beInputSlip.MainDrCrMode == DrCrMode.Debit)
+            if (beInputSlip.MainDrCrMode == DrCrMode.Dr)
             {
                 if (beInputSlip.DataList[0].DrMoney != 0.0M)
                 {
@@ -301,7 +301,7 @@ namespace TORMETO.Acc.Client.Journal.A250
             //左・右 消費税端数計算方法
             TaxCalcMode taxCalcMode;
 
-            if (beInputSlip.MainDrCrMode == DrCrMode.Debit)
+            if (beInputSlip.MainDrCrMode == DrCrMode.Dr)
             {
                 if (beInputSlip.DataList[0].DrTaxMoney != 0.0M)
                 {
@@ -374,7 +374,7 @@ namespace TORMETO.Acc.Client.Journal.A250
             celValue = null;
 
             //左・右 消費税額
-            if (beInputSlip.MainDrCrMode == DrCrMode.Debit)
+            if (beInputSlip.MainDrCrMode == DrCrMode.Dr)
             {
                 if (beInputSlip.DataList[0].DrTaxMoney != 0.0M)
                 {
@@ -659,7 +659,7 @@ namespace TORMETO.Acc.Client.Journal.A250
             if (!tryAsyncRegister || !this.Controller.IsAsyncRegister)
             {
                 if (refleshTable
-                    && Controller.XComp.Comp.JournalNumberMode != JournalNumberMode.Passive)
+                    && Controller.XComp.Comp.JournalNumberMode != JournalNumberMode.Manually)
                 {
                     SetCellValue(Table.InputRow, "JournalNum", Controller.JournalNumber.ToString());
                 }
@@ -718,7 +718,7 @@ namespace TORMETO.Acc.Client.Journal.A250
 
             switch (beInputSlip.MainDrCrMode)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     displaySlip.MainBuId = beInputSlip.DataList[0].DrBuId;
                     displaySlip.MainTaxClassId = beInputSlip.DataList[0].DrTaxClassId;
                     displaySlip.MainTaxCalcMode = beInputSlip.DataList[0].DrTaxCalcMode;
@@ -756,7 +756,7 @@ namespace TORMETO.Acc.Client.Journal.A250
                         displaySlip.TaxMoney = beInputSlip.DataList[0].CrTaxMoney;
                     }
                     break;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     displaySlip.MainBuId = beInputSlip.DataList[0].CrBuId;
                     displaySlip.MainTaxClassId = beInputSlip.DataList[0].CrTaxClassId;
                     displaySlip.MainTaxCalcMode = beInputSlip.DataList[0].CrTaxCalcMode;
@@ -809,18 +809,18 @@ namespace TORMETO.Acc.Client.Journal.A250
 
             // 計算科目の加算リストの作成
             Controller.AddBudgetBalanceKmkDict(
-                Controller.JournalMasters.GetKmk(calcSlip.DataList[0].DrKmkId, false), DrCrMode.Debit);
+                Controller.JournalMasters.GetKmk(calcSlip.DataList[0].DrKmkId, false), DrCrMode.Dr);
             Controller.AddBudgetBalanceHojoDict(
-                Controller.JournalMasters.GetHojo(calcSlip.DataList[0].DrHojoId), DrCrMode.Debit);
+                Controller.JournalMasters.GetHojo(calcSlip.DataList[0].DrHojoId), DrCrMode.Dr);
             Controller.AddBudgetBalanceHojoDict(
-                Controller.JournalMasters.GetHojo(calcSlip.DataList[0].DrShoId), DrCrMode.Debit);
+                Controller.JournalMasters.GetHojo(calcSlip.DataList[0].DrShoId), DrCrMode.Dr);
 
             Controller.AddBudgetBalanceKmkDict(
-                Controller.JournalMasters.GetKmk(calcSlip.DataList[0].CrKmkId, false), DrCrMode.Credit);
+                Controller.JournalMasters.GetKmk(calcSlip.DataList[0].CrKmkId, false), DrCrMode.Cr);
             Controller.AddBudgetBalanceHojoDict(
-                Controller.JournalMasters.GetHojo(calcSlip.DataList[0].CrHojoId), DrCrMode.Credit);
+                Controller.JournalMasters.GetHojo(calcSlip.DataList[0].CrHojoId), DrCrMode.Cr);
             Controller.AddBudgetBalanceHojoDict(
-                Controller.JournalMasters.GetHojo(calcSlip.DataList[0].CrShoId), DrCrMode.Credit);
+                Controller.JournalMasters.GetHojo(calcSlip.DataList[0].CrShoId), DrCrMode.Cr);
             Controller.CalculateBudgetBalance();
 
 
@@ -901,14 +901,14 @@ namespace TORMETO.Acc.Client.Journal.A250
                     switch (this.Controller.XComp.Comp.ProductType)
                     {
                         //会社別属性の取得
-                        case NpcProductType.Gcs:
-                            ret = beKmk.IsGroupType(NpcKmkAttributeGroupType.JournalBSDrGcs);
+                        case NpcProductType.Koeki20:
+                            ret = beKmk.IsGroupType(NpcKmkAttributeGroupType.Koeki20_貸借対照表_資産_流動資産_現金預金_現金);
                             break;
-                        case NpcProductType.Cw:
-                            ret = beKmk.IsGroupType(NpcKmkAttributeGroupType.JournalBSDrCw);
+                        case NpcProductType.Syafuku23:
+                            ret = beKmk.IsGroupType(NpcKmkAttributeGroupType.Syafuku23_貸借対照表_資産_流動資産_現金預金_現金);
                             break;
-                        case NpcProductType.Gc:
-                            ret = beKmk.IsGroupType(NpcKmkAttributeGroupType.JournalBSDrGc);
+                        case NpcProductType.Koeki62:
+                            ret = beKmk.IsGroupType(NpcKmkAttributeGroupType.Koeki62_貸借対照表_資産_流動資産_現金預金_現金);
                             break;
                         default:
                             throw new TormetoException(
@@ -920,14 +920,14 @@ namespace TORMETO.Acc.Client.Journal.A250
 
                     switch (this.Controller.XComp.Comp.ProductType)
                     {
-                        case NpcProductType.Gcs:
-                            ret = beKmk.IsGroupType(NpcKmkAttributeGroupType.JournalCrGcs);
+                        case NpcProductType.Koeki20:
+                            ret = beKmk.IsGroupType(NpcKmkAttributeGroupType.Koeki20_貸借対照表_資産_流動資産_現金預金_預金);
                             break;
-                        case NpcProductType.Cw:
-                            ret = beKmk.IsGroupType(NpcKmkAttributeGroupType.JournalCrCw);
+                        case NpcProductType.Syafuku23:
+                            ret = beKmk.IsGroupType(NpcKmkAttributeGroupType.Syafuku23_貸借対照表_資産_流動資産_現金預金_預金);
                             break;
-                        case NpcProductType.Gc:
-                            ret = beKmk.IsGroupType(NpcKmkAttributeGroupType.JournalCrGc);
+                        case NpcProductType.Koeki62:
+                            ret = beKmk.IsGroupType(NpcKmkAttributeGroupType.Koeki62_貸借対照表_資産_流動資産_現金預金_預金);
                             break;
                         default:
                             throw new TormetoException(
@@ -956,11 +956,11 @@ namespace TORMETO.Acc.Client.Journal.A250
                     // liability book, a credit-side main account goes on the left. Any other book
                     // type throws.
                     bLeftRight = (mainDrCrMode
-                        == DrCrMode.Debit);
+                        == DrCrMode.Dr);
                     break;
                 case JournalBookType.Liability:
                     bLeftRight = (mainDrCrMode
-                        == DrCrMode.Credit);
+                        == DrCrMode.Cr);
                     break;
                 default:
                     throw new TormetoArgumentException(

@@ -617,7 +617,7 @@ namespace TORMETO.Acc.Client.Journal.A250
             this.Table.CellIamgeList.Images.AddRange(ResourceManager.GetInTranBitmapList().ToArray());
 
             // 事業コードセットに値を再セットする為にリストもセットする
-            if (this.Controller.Mgr != null && this.Controller.Comp.BuManageMode != BuManageMode.NotUsed)
+            if (this.Controller.Mgr != null && this.Controller.Comp.BuManageMode != BuManageMode.NotManage)
             {
                 this.RefDialogBu.Items.Clear();
                 this.RefDialogBu.Items.AddRange(this.Controller.JournalMasters.GetFilteredBuExList(this.Controller.MgrId));
@@ -640,7 +640,7 @@ namespace TORMETO.Acc.Client.Journal.A250
             {
                 // The business-unit initial-setting command is shown only when business units are
                 // managed.
-                if (this.Controller.XComp.Comp.BuManageMode == BuManageMode.NotUsed)
+                if (this.Controller.XComp.Comp.BuManageMode == BuManageMode.NotManage)
                 {
                     this.CommandItemInitBuSetting.Visible = false;
                     this.CommandItemInitBuSetting.Enabled = false;

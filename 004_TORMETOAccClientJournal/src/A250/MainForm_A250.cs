@@ -516,7 +516,7 @@ namespace TORMETO.Acc.Client.Journal.A250
 
 			// The initial department is not reloaded while loading runs asynchronously or when no
 			// management code is chosen.
-			if (this.Controller.XComp.Comp.BuManageMode != BuManageMode.NotUse)
+			if (this.Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
 			{
 				if (this.Controller.Mgr != null
 					&& !this.Controller.IsAsyncLoading)
@@ -525,7 +525,7 @@ namespace TORMETO.Acc.Client.Journal.A250
 						(this.Controller.MgrId, false);
 				}
 
-				if (this.Controller.XComp.Comp.BuManageMode == BuManageMode.Fix)
+				if (this.Controller.XComp.Comp.BuManageMode == BuManageMode.AllKmk)
 				{
 					// 部門コードセットにデータバインドされてなかったら設定する
 					if (this.CodeSetBu.BindingEntity == null)
@@ -534,7 +534,7 @@ namespace TORMETO.Acc.Client.Journal.A250
 
 						// 廃止となっていない部門を部門コードセットに設定する
 						codeSetBuData.BuList.AddRange(this.Controller.BuList.FindAll
-							(bu => bu.BuLockType == MasterLockType.NotLocked));
+							(bu => bu.BuLockType == MasterLockType.None));
 
 						this.CodeSetBu.BindingEntity = new ConditionEx() { ConditionData = codeSetBuData };
 						this.CodeSetBu.ClientProcess = this.Controller.ClientInfo;

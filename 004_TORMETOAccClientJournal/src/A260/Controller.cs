@@ -139,10 +139,10 @@ namespace TORMETO.Acc.Client.Journal.A260
         public override BEInputSlip CreateInitialEntity()
         {
             BEInputSlip slip = base.CreateInitialEntity();
-            slip.Header.State = this.Comp.JournalApprovalMode == JournalApprovalMode.Enabled ? JournalState.Draft : JournalState.Fix;
+            slip.Header.State = this.Comp.JournalApprovalMode == JournalApprovalMode.Approval ? JournalState.Temporary : JournalState.Registered;
             slip.Header.MgrId = this.Mgr != null && this.Mgr.MgrLockType == MasterLockType.None ? this.MgrId : this.LogOnUser.InitMgrId;
             slip.Header.InputProgramClass = InputProgramClass.Genkin;
-            slip.Header.JournalClass = JournalClass.現金出納帳;
+            slip.Header.JournalClass = JournalClass.Normal;
             slip.Header.Date = this.DefaultDate;
             return slip;
         }

@@ -115,7 +115,7 @@ namespace TORMETO.Acc.Client.Journal.A260
 			// passes the error-message check, so Cancel leaves the caller's value untouched.
 			m_ModifiedFixItem = this.FixItem.Clone();
 			// 部門管理モードサポート対象外システムの場合は、デフォルト部門を更新しない
-            if (m_Controller.Comp.BuManageMode != BuManageMode.Nothing)
+            if (m_Controller.Comp.BuManageMode != BuManageMode.NotManage)
             {
                 m_Controller.InitialBu = m_Controller.JournalMasters.GetInitialBu(m_ModifiedFixItem.MgrId, false);
             }
@@ -138,7 +138,7 @@ namespace TORMETO.Acc.Client.Journal.A260
 
 			// 部門項目の設定行数が増えたら、ここにも取得処理を追加する。
             if (m_DisplayRowCountType == DisplaySlipStyle.DisplaySingleRow &&
-                m_Controller.XComp.Comp.BuManageMode != BuManageMode.Nothing)
+                m_Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
             {
                 // In the single-row layout the department code shares the account column, so its
                 // length also counts.
@@ -151,7 +151,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     // Two-row example: code width 6 plus title width 14 plus 5 gives an account
                     // column of 25.
                     colmunKmkWidth = maxCodeColumnWidth + maxTitileColumnWidth + 5;
-                    if (m_Controller.XComp.Comp.BuManageMode != BuManageMode.Nothing)
+                    if (m_Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
                     {
                         //部門列幅を取得
                         colmunTaxWidth = Math.Max(m_Controller.XComp.Comp.BuCodeLength + 2, 8f);
@@ -162,7 +162,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     }
                     break;
                 case DisplaySlipStyle.DisplaySingleRow:
-                    if (m_Controller.XComp.Comp.BuManageMode != BuManageMode.Nothing)
+                    if (m_Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
                     {
                         //部門コードと科目コードの最大長を取得
                         maxCodeColumnWidth = Math.Max(m_Controller.XComp.Comp.BuCodeLength, maxCodeColumnWidth);
@@ -230,7 +230,7 @@ namespace TORMETO.Acc.Client.Journal.A260
 		protected override void OnClosed(EventArgs e)
 		{
 			// 部門管理モードサポート対象外システムの場合は、デフォルト部門を更新しない
-            if (m_Controller.Comp.BuManageMode != BuManageMode.Nothing)
+            if (m_Controller.Comp.BuManageMode != BuManageMode.NotManage)
             {
                 // The initial department is recomputed from the controller's project, not the
                 // edited one, so a cancelled edit leaves it as before.
@@ -317,7 +317,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                 case DisplaySlipStyle.DisplaySingleRow:
                     //部門管理なしで行数３行、部門管理ありで行数４行
                     Table.BodyTextHeight = m_Controller.XComp.Comp.BuManageMode ==
-                                BuManageMode.Nothing ?
+                                BuManageMode.NotManage ?
                                 3 :
                                 4;
                     break;
@@ -332,7 +332,7 @@ namespace TORMETO.Acc.Client.Journal.A260
             maxTitleWidth = Math.Max(m_Controller.XComp.Comp.ShoCodeLength + 2, maxTitleWidth);
 
             if (m_DisplayRowCountType == DisplaySlipStyle.DisplaySingleRow && m_Controller.XComp.Comp.BuManageMode !=
-                                BuManageMode.Nothing)
+                                BuManageMode.NotManage)
             {
                 maxTitleWidth = Math.Max(m_Controller.XComp.Comp.BuCodeLength + 2,
                                             maxTitleWidth);
@@ -372,7 +372,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     Table.HeadColumns.Add(column);
 
                     column = new TormetoColumn("DrTax", colmunTaxWidth);
-                    if (m_Controller.XComp.Comp.BuManageMode == BuManageMode.Nothing)
+                    if (m_Controller.XComp.Comp.BuManageMode == BuManageMode.NotManage)
                     {
                         cell = new TormetoCell("税", CellType.BodyCell);
                         cell.CellStyle.Alignment = StringAlignment.Center;
@@ -402,7 +402,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     Table.HeadColumns.Add(column);
 
                     column = new TormetoColumn("CrTax", colmunTaxWidth);
-                    if (m_Controller.XComp.Comp.BuManageMode == BuManageMode.Nothing)
+                    if (m_Controller.XComp.Comp.BuManageMode == BuManageMode.NotManage)
                     {
                         cell = new TormetoCell("税", CellType.BodyCell);
                         cell.CellStyle.Alignment = StringAlignment.Center;
@@ -495,7 +495,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     #endregion
                     #region 借方税区分
                     column = new TormetoColumn("DrTax", colmunTaxWidth);
-                    if (m_Controller.XComp.Comp.BuManageMode == BuManageMode.Nothing)
+                    if (m_Controller.XComp.Comp.BuManageMode == BuManageMode.NotManage)
                     {
                         cell = JournalCommonTools.CreateBodyCell_Blank("Blank" + m_BlankNum, 0, 0);
                         m_BlankNum++;
@@ -590,7 +590,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     #endregion
                     #region 貸方税区分
                     column = new TormetoColumn("CrTax", colmunTaxWidth);
-                    if (m_Controller.XComp.Comp.BuManageMode == BuManageMode.Nothing)
+                    if (m_Controller.XComp.Comp.BuManageMode == BuManageMode.NotManage)
                     {
                         cell = JournalCommonTools.CreateBodyCell_Blank("Blank" + m_BlankNum, 0, 0);
                         m_BlankNum++;
@@ -658,7 +658,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     #region 借方科目の列
                     column = new TormetoColumn("DrKmk", colmunKmkWidth);
                     //列の見出しセルを作成
-                    if (m_Controller.XComp.Comp.BuManageMode == BuManageMode.Nothing)
+                    if (m_Controller.XComp.Comp.BuManageMode == BuManageMode.NotManage)
                     {
                         cell = new TormetoCell("借方科目／税区分", CellType.BodyCell);
 
@@ -677,7 +677,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     #region 貸方科目の列
                     column = new TormetoColumn("CrKmk", colmunKmkWidth);
                     //列の見出しセルを作成
-                    if (m_Controller.XComp.Comp.BuManageMode == BuManageMode.Nothing)
+                    if (m_Controller.XComp.Comp.BuManageMode == BuManageMode.NotManage)
                     {
                         cell = new TormetoCell("貸方科目／税区分", CellType.BodyCell);
 
@@ -786,7 +786,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     cell.Partner = "DrShoCode";
                     column.Cells.Add(cell);
 
-                    if (m_Controller.XComp.Comp.BuManageMode != BuManageMode.Nothing)
+                    if (m_Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
                     {
                         cell = JournalCommonTools.CreateBodyCell_Blank("Blank" + m_BlankNum, 0, 3);
                         m_BlankNum++;
@@ -869,7 +869,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     cell.Partner = "CrTaxClassCode";
                     cell.TextWidth = colmunKmkWidth - maxTitleWidth - 16f;
                     column.Cells.Add(cell);
-                    if (m_Controller.XComp.Comp.BuManageMode != BuManageMode.Nothing)
+                    if (m_Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
                     {
                         cell = JournalCommonTools.CreateBodyCell_Blank("Blank" + m_BlankNum, 0, 3);
                         m_BlankNum++;
@@ -907,7 +907,7 @@ namespace TORMETO.Acc.Client.Journal.A260
             }
 
             m_RefDialogMgr = new AccRefDialog<BEMgr>(m_Controller.ClientInfo);
-            m_RefDialogMgr.SortColumnType = RefColumnType.EntityCode;
+            m_RefDialogMgr.SortColumnType = RefColumnType.Code;
             m_RefDialogMgr.StartPosition = FormStartPosition.Manual;	// リスト上に表示するので
             m_RefDialogMgr.AutoStartPosition = false;					// リストのサイズ変更時、この値が自動でtrueになるので、falseでセットする。
             m_RefDialogMgr.VisibleChanged += RefDialog_VisibleChanged;
@@ -918,13 +918,13 @@ namespace TORMETO.Acc.Client.Journal.A260
                 delegate(BEMgr mgr)
                 {
                     // Only projects with an input lock type can be chosen.
-                    return mgr.MgrLockType == MasterLockType.INPUT;
+                    return mgr.MgrLockType == MasterLockType.None;
                 });
             m_RefDialogMgr.Items.AddRange(filteredMgrList);
 
             m_RefDialogEx = new AccRefDialog<BERefEntityEx>(m_Controller.ClientInfo);
             m_RefDialogEx.EnableExtension = true;
-            m_RefDialogEx.SortColumnType = RefColumnType.EntityCode;
+            m_RefDialogEx.SortColumnType = RefColumnType.Code;
             m_RefDialogEx.StartPosition = FormStartPosition.Manual;	// リスト上に表示するので
             m_RefDialogEx.AutoStartPosition = false;				// リストのサイズ変更時、この値が自動でtrueになるので、falseでセットする。
             m_RefDialogEx.ExtensionSetting.KmkCodeLength = m_Controller.XComp.Comp.KmkCodeLength;
@@ -942,7 +942,7 @@ namespace TORMETO.Acc.Client.Journal.A260
             List<BEHojo> hojoList = m_Controller.HojoList.FindAll(
                 delegate(BEHojo hojo)
                 {
-                    return hojo.KmkLockType == MasterLockType.INPUT &&
+                    return hojo.KmkLockType == MasterLockType.None &&
                            filteredKmkSet.Contains(hojo.KmkId);
                 });
 
@@ -956,7 +956,7 @@ namespace TORMETO.Acc.Client.Journal.A260
             m_RefDialogEx.UpdateKmkFilter(m_Controller.KmkAttributeGroupList);
 
             m_RefDialogTax = new AccRefDialog<BETaxClass>(m_Controller.ClientInfo);
-            m_RefDialogTax.SortColumnType = RefColumnType.EntityCode;
+            m_RefDialogTax.SortColumnType = RefColumnType.Code;
             m_RefDialogTax.StartPosition = FormStartPosition.Manual;	// リスト上に表示するので
             m_RefDialogTax.AutoStartPosition = false;					// リストのサイズ変更時、この値が自動でtrueになるので、falseでセットする。
             m_RefDialogTax.ShowAllEntityCheckBoxEnabled = true;			// 表示用のチェックボックスを使用する。
@@ -967,7 +967,7 @@ namespace TORMETO.Acc.Client.Journal.A260
             m_RefDialogTax.FormClosed += RefDialog_FormClosed;
 
             m_RefDialogBu = new AccRefDialog<BEBuEx>(m_Controller.ClientInfo);
-            m_RefDialogBu.SortColumnType = RefColumnType.EntityCode;
+            m_RefDialogBu.SortColumnType = RefColumnType.Code;
             m_RefDialogBu.StartPosition = FormStartPosition.Manual;	// リスト上に表示するので
             m_RefDialogBu.AutoStartPosition = false;				// リストのサイズ変更時、この値が自動でtrueになるので、falseでセットする。
             // "Show all" is usable only when the user has a department group. For this app ID it
@@ -1018,7 +1018,7 @@ namespace TORMETO.Acc.Client.Journal.A260
             //科目が設定された場合、科目のデフォルト税区分を貸借区分に合わせてセットする
             //返されるリストは事業者に合わせた情報になるので、ここではコンポーネントで自前にフィルタを行わないほうがいい
             BETaxClass taxClass = m_Controller.JournalMasters.GetTaxClass(
-                    ((drCr == DrCrMode.Debit) ? kmk.DrTaxClassId : kmk.CrTaxClassId));
+                    ((drCr == DrCrMode.Dr) ? kmk.DrTaxClassId : kmk.CrTaxClassId));
             //税区分自動設定
             SetMasterTaxClass(drCr, taxClass);
 
@@ -1066,7 +1066,7 @@ namespace TORMETO.Acc.Client.Journal.A260
 
             // Normal sub-accounts and intermediate items share the BEHojo type but show their code
             // in different cells. The name cell is shared.
-            if (hojo.HojoType == HojoType.Normal)
+            if (hojo.HojoType == HojoType.Hojo)
             {
                 Table.SetCellValue(0, define.BodyHojoCodeName, hojo.Code);
             }
@@ -1080,7 +1080,7 @@ namespace TORMETO.Acc.Client.Journal.A260
             //補助科目が設定された場合、補助科目のデフォルト税区分を貸借区分に合わせてセットする
             //返されるリストは事業者に合わせた情報になるので、ここではコンポーネントで自前にフィルタを行わないほうがいい
             BETaxClass taxClass = m_Controller.JournalMasters.GetTaxClass(
-                        (drCr == DrCrMode.Debit) ? hojo.DrTaxClassId : hojo.CrTaxClassId);
+                        (drCr == DrCrMode.Dr) ? hojo.DrTaxClassId : hojo.CrTaxClassId);
             SetMasterTaxClass(drCr, taxClass);
 
             if (hojo.ShoCount ==
@@ -1117,7 +1117,7 @@ namespace TORMETO.Acc.Client.Journal.A260
             //小補助科目が設定された場合、小補助科目のデフォルト税区分を貸借区分に合わせてセットする
             //返されるリストは事業者に合わせた情報になるので、ここではコンポーネントで自前にフィルタを行わないほうがいい
             BETaxClass taxClass = m_Controller.JournalMasters.GetTaxClass(
-                        (drCr == DrCrMode.Debit) ? sho.DrTaxClassId : sho.CrTaxClassId);
+                        (drCr == DrCrMode.Dr) ? sho.DrTaxClassId : sho.CrTaxClassId);
             SetMasterTaxClass(drCr, taxClass);
         }
 
@@ -1175,10 +1175,10 @@ namespace TORMETO.Acc.Client.Journal.A260
             if (mgr == null)
             {
                 // 部門管理モードサポート対象外システムの場合は、デフォルト部門を更新しない
-                if (m_Controller.XComp.Comp.BuManageMode != BuManageMode.Nothing)
+                if (m_Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
                 {
-                    SetMasterBu(DrCrMode.Debit, null, false, false);
-                    SetMasterBu(DrCrMode.Credit, null, false, false);
+                    SetMasterBu(DrCrMode.Dr, null, false, false);
+                    SetMasterBu(DrCrMode.Cr, null, false, false);
                 }
                 Table.SetCellValue(row, "MgrCode", string.Empty);
                 if (m_Controller.DisplaySlipStyle == DisplaySlipStyle.DisplaySingleRow)
@@ -1198,7 +1198,7 @@ namespace TORMETO.Acc.Client.Journal.A260
 
                 //貸借の部門は必ずクリアする
                 // 部門管理モードサポート対象外システムの場合は、デフォルト部門を更新しない
-                if (m_Controller.XComp.Comp.BuManageMode != BuManageMode.Nothing)
+                if (m_Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
                 {
                     // Departments depend on the project, so switching projects always clears any
                     // department chosen under the old one.
@@ -1226,7 +1226,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                 }
             }
             // 部門管理モードサポート対象外システムの場合は、デフォルト部門を更新しない
-            if (m_Controller.Comp.BuManageMode != BuManageMode.Nothing)
+            if (m_Controller.Comp.BuManageMode != BuManageMode.NotManage)
             {
                 // The controller's initial department is recomputed on every project change, and
                 // again on load and close. This keeps it in step with the project being edited.
@@ -1341,7 +1341,7 @@ namespace TORMETO.Acc.Client.Journal.A260
             // Intermediate items are looked up in the same table as sub-accounts, so the type is
             // checked to reject a normal sub-account code typed into this cell.
             if (cyu == null ||
-                cyu.HojoType != HojoType.Intermediate)
+                cyu.HojoType != HojoType.Cyu)
             {
                 return false;
             }
@@ -1363,7 +1363,7 @@ namespace TORMETO.Acc.Client.Journal.A260
             // side.
             BEHojo cyu = m_Controller.JournalMasters.GetHojo(hojoId);
             if (cyu == null ||
-                cyu.HojoType != HojoType.Intermediate)
+                cyu.HojoType != HojoType.Cyu)
             {
                 return false;
             }
@@ -1449,9 +1449,9 @@ namespace TORMETO.Acc.Client.Journal.A260
         {
             switch (drCr)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     return m_ModifiedFixItem.DrKmkId;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     return m_ModifiedFixItem.CrKmkId;
                 default:
                     throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
@@ -1467,10 +1467,10 @@ namespace TORMETO.Acc.Client.Journal.A260
         {
             switch (drCr)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     m_ModifiedFixItem.DrKmkId = id;
                     break;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     m_ModifiedFixItem.CrKmkId = id;
                     break;
                 default:
@@ -1487,9 +1487,9 @@ namespace TORMETO.Acc.Client.Journal.A260
         {
             switch (drCr)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     return m_ModifiedFixItem.DrHojoId;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     return m_ModifiedFixItem.CrHojoId;
                 default:
                     throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
@@ -1505,10 +1505,10 @@ namespace TORMETO.Acc.Client.Journal.A260
         {
             switch (drCr)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     m_ModifiedFixItem.DrHojoId = id;
                     break;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     m_ModifiedFixItem.CrHojoId = id;
                     break;
                 default:
@@ -1525,9 +1525,9 @@ namespace TORMETO.Acc.Client.Journal.A260
         {
             switch (drCr)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     return m_ModifiedFixItem.DrShoId;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     return m_ModifiedFixItem.CrShoId;
                 default:
                     throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
@@ -1544,10 +1544,10 @@ namespace TORMETO.Acc.Client.Journal.A260
         {
             switch (drCr)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     m_ModifiedFixItem.DrShoId = id;
                     break;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     m_ModifiedFixItem.CrShoId = id;
                     break;
                 default:
@@ -1564,9 +1564,9 @@ namespace TORMETO.Acc.Client.Journal.A260
         {
             switch (drCr)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     return m_ModifiedFixItem.DrBuId;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     return m_ModifiedFixItem.CrBuId;
                 default:
                     throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
@@ -1582,10 +1582,10 @@ namespace TORMETO.Acc.Client.Journal.A260
         {
             switch (drCr)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     m_ModifiedFixItem.DrBuId = id;
                     break;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     m_ModifiedFixItem.CrBuId = id;
                     break;
                 default:
@@ -1602,9 +1602,9 @@ namespace TORMETO.Acc.Client.Journal.A260
         {
             switch (drCr)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     return m_ModifiedFixItem.DrTaxClassId;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     return m_ModifiedFixItem.CrTaxClassId;
                 default:
                     throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
@@ -1620,10 +1620,10 @@ namespace TORMETO.Acc.Client.Journal.A260
         {
             switch (drCr)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     m_ModifiedFixItem.DrTaxClassId = id;
                     break;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     m_ModifiedFixItem.CrTaxClassId = id;
                     break;
                 default:
@@ -1641,18 +1641,18 @@ namespace TORMETO.Acc.Client.Journal.A260
             if (cellName == "DrKmkCode" || cellName == "DrHojoCode" || cellName == "DrCyuCode" ||
                 cellName == "DrShoCode" || cellName == "DrTaxClassCode" || cellName == "DrBuCode")
             {
-                return DrCrMode.Debit;
+                return DrCrMode.Dr;
             }
 
             if (cellName == "CrKmkCode" || cellName == "CrHojoCode" || cellName == "CrCyuCode" ||
                 cellName == "CrShoCode" || cellName == "CrTaxClassCode" || cellName == "CrBuCode")
             {
-                return DrCrMode.Credit;
+                return DrCrMode.Cr;
             }
 
             // Names outside these twelve cells give Unknown. The ID getters and setters throw on
             // Unknown, so callers must pass a debit or credit cell name.
-            return DrCrMode.Unknown;
+            return DrCrMode.None;
         }
         #endregion
 
@@ -1811,7 +1811,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                 BEHojo hojo = m_Controller.JournalMasters.GetHojo(hojoId);
                 if (hojo != null)
                 {
-                    if (hojo.HojoType == HojoType.Normal)
+                    if (hojo.HojoType == HojoType.Hojo)
                     {
                         BERefEntityEx entity = new BERefEntityEx();
                         entity.Id = hojo.Id;
@@ -1820,7 +1820,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                         entity.ParentEntityType = EntityType.Kmk;
                         return entity;
                     }
-                    if (hojo.HojoType == HojoType.Intermediate)
+                    if (hojo.HojoType == HojoType.Cyu)
                     {
                         BERefEntityEx entity = new BERefEntityEx();
                         entity.Id = hojo.Id;
@@ -2023,7 +2023,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                         SetMasterHojo(drCr, hojo, true);
                     }
                 }
-                if (hojo.HojoType == HojoType.Intermediate && sho != null)
+                if (hojo.HojoType == HojoType.Cyu && sho != null)
                 {
                     //階層補助科目として設定されている場合は中分類も補助科目として選択できるようになっている
                     // もしくは、中分類科目が再設定された場合も設定済みの中分類科目IDと一致するので、データセットしても構わない。
@@ -2059,8 +2059,8 @@ namespace TORMETO.Acc.Client.Journal.A260
                 BEBu matchBuCopyBu = null;
                 if (m_Controller.RefAndInputSetting.IsMatchBuCopy)
                 {
-                    matchBuCopyBu = m_Controller.JournalMasters.GetBu(GetBuId(drCr == DrCrMode.Debit ? DrCrMode.Credit
-                               :       DrCrMode.Debit), true);
+                    matchBuCopyBu = m_Controller.JournalMasters.GetBu(GetBuId(drCr == DrCrMode.Dr ? DrCrMode.Cr
+                               :       DrCrMode.Dr), true);
                 }
                 // 反対側の部門がなければ初期部門を使う
                 if (matchBuCopyBu == null)
@@ -2079,7 +2079,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                         SetMasterBu(drCr, matchBuCopyBu, false, true);
                     }
                     // 部門が設定されたので、借方なら貸方科目へ、貸方なら次のコントロールへ移動する
-                    if (drCr == DrCrMode.Debit)
+                    if (drCr == DrCrMode.Dr)
                     {
                         nextCellName = "CrKmkCode";
                     }
@@ -2289,7 +2289,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     Table.BodyColumns.GetCell("DrCyuCode").Enabled = JournalCommonTools.GetCyuEnabled(drKmk);
                     Table.BodyColumns.GetCell("DrTaxClassCode").Enabled = JournalCommonTools.GetTaxClassEnabled(drKmk);
                     // 部門管理モードサポート対象外システムの場合は、部門の入力可否を変更しない
-                    if (m_Controller.XComp.Comp.BuManageMode != BuManageMode.Nothing)
+                    if (m_Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
                     {
                         Table.BodyColumns.GetCell("DrBuCode").Enabled = JournalCommonTools.GetBuEnabled(drKmk, m_Controller.XComp.Comp);
                     }
@@ -2302,7 +2302,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                 Table.BodyColumns.GetCell("DrShoCode").Enabled = false;
                 Table.BodyColumns.GetCell("DrTaxClassCode").Enabled = false;
                 // 部門管理モードサポート対象外システムの場合は、部門の入力可否を変更しない
-                if (m_Controller.XComp.Comp.BuManageMode != BuManageMode.Nothing)
+                if (m_Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
                 {
                     Table.BodyColumns.GetCell("DrBuCode").Enabled = JournalCommonTools.GetBuEnabled(null,m_Controller.XComp.Comp);
                 }
@@ -2317,7 +2317,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     Table.BodyColumns.GetCell("CrCyuCode").Enabled = JournalCommonTools.GetCyuEnabled(crKmk);
                     Table.BodyColumns.GetCell("CrTaxClassCode").Enabled = JournalCommonTools.GetTaxClassEnabled(crKmk);
                     // 部門管理モードサポート対象外システムの場合は、部門の入力可否を変更しない
-                    if (m_Controller.XComp.Comp.BuManageMode != BuManageMode.Nothing)
+                    if (m_Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
                     {
                         Table.BodyColumns.GetCell("CrBuCode").Enabled = JournalCommonTools.GetBuEnabled(crKmk,m_Controller.XComp.Comp);
                     }
@@ -2330,7 +2330,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                 Table.BodyColumns.GetCell("CrShoCode").Enabled = false;
                 Table.BodyColumns.GetCell("CrTaxClassCode").Enabled = false;
                 // 部門管理モードサポート対象外システムの場合は、部門の入力可否を変更しない
-                if (m_Controller.XComp.Comp.BuManageMode != BuManageMode.Nothing)
+                if (m_Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
                 {
                     Table.BodyColumns.GetCell("CrBuCode").Enabled = JournalCommonTools.GetBuEnabled(null,m_Controller.XComp.Comp);
                 }
@@ -2363,7 +2363,7 @@ namespace TORMETO.Acc.Client.Journal.A260
             if (m_ModifiedFixItem.MgrId == 0)
             {
                 // 部門管理モードサポート対象外システムの場合は、部門の入力可否を変更しない
-                if (m_Controller.XComp.Comp.BuManageMode != BuManageMode.Nothing)
+                if (m_Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
                 {
                     // 部門は科目の状態で設定する
                     Table.BodyColumns.GetCell("DrBuCode").Enabled = JournalCommonTools.GetBuEnabled(null, m_Controller.XComp.Comp);
@@ -2428,7 +2428,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     {
                         if (drKmk.CyuCount == 1)
                         {
-                            BEHojo hojo = m_Controller.JournalMasters.GetHojo(GetHojoId(DrCrMode.Debit));
+                            BEHojo hojo = m_Controller.JournalMasters.GetHojo(GetHojoId(DrCrMode.Dr));
                             if (hojo != null && hojo.ShoCount > 1)
                             {
                                 return "DrShoCode";
@@ -2471,7 +2471,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     {
                         if (crKmk.CyuCount == 1)
                         {
-                            BEHojo hojo = m_Controller.JournalMasters.GetHojo(GetHojoId(DrCrMode.Credit));
+                            BEHojo hojo = m_Controller.JournalMasters.GetHojo(GetHojoId(DrCrMode.Cr));
                             if (hojo != null && hojo.ShoCount > 1)
                             {
                                 return "CrShoCode";
@@ -2506,10 +2506,10 @@ namespace TORMETO.Acc.Client.Journal.A260
                         focusedCellName == "DrCyuCode")
                 {
                     //小補助なしの小中分類科目の動きの追加
-                    BEHojo drHojo = m_Controller.JournalMasters.GetHojo(GetHojoId(DrCrMode.Debit));
+                    BEHojo drHojo = m_Controller.JournalMasters.GetHojo(GetHojoId(DrCrMode.Dr));
 
                     if (drHojo != null &&
-                        drHojo.HojoType == HojoType.Intermediate &&
+                        drHojo.HojoType == HojoType.Cyu &&
                         drHojo.ShoCount > 1)
                     {
                         return "DrShoCode";
@@ -2532,10 +2532,10 @@ namespace TORMETO.Acc.Client.Journal.A260
                         focusedCellName == "CrCyuCode")
                 {
                     //小補助なしの小中分類科目の動きの追加
-                    BEHojo crHojo = m_Controller.JournalMasters.GetHojo(this.GetHojoId(DrCrMode.Credit));
+                    BEHojo crHojo = m_Controller.JournalMasters.GetHojo(this.GetHojoId(DrCrMode.Cr));
 
                     if (crHojo != null &&
-                        crHojo.HojoType == HojoType.Intermediate &&
+                        crHojo.HojoType == HojoType.Cyu &&
                         crHojo.ShoCount > 1)
                     {
                         return "CrShoCode";
@@ -2622,7 +2622,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     {
                         if (drKmk != null && drKmk.CyuCount > 0)
                         {
-                            BEHojo hojo = m_Controller.JournalMasters.GetHojo(GetHojoId(DrCrMode.Debit));
+                            BEHojo hojo = m_Controller.JournalMasters.GetHojo(GetHojoId(DrCrMode.Dr));
                             if (hojo != null && hojo.ShoCount > 0)
                             {
                                 newCellName = "DrShoCode";
@@ -2664,7 +2664,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     }
                     else if (drKmk != null && drKmk.CyuCount > 0)
                     {
-                        BEHojo hojo = m_Controller.JournalMasters.GetHojo(GetHojoId(DrCrMode.Debit));
+                        BEHojo hojo = m_Controller.JournalMasters.GetHojo(GetHojoId(DrCrMode.Dr));
                         if (hojo != null && hojo.ShoCount > 0)
                         {
                             newCellName = "DrShoCode";
@@ -2687,7 +2687,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     }
                     else if (crKmk != null && crKmk.CyuCount > 0)
                     {
-                        BEHojo hojo = m_Controller.JournalMasters.GetHojo(GetHojoId(DrCrMode.Credit));
+                        BEHojo hojo = m_Controller.JournalMasters.GetHojo(GetHojoId(DrCrMode.Cr));
                         if (hojo != null && hojo.ShoCount > 0)
                         {
                             newCellName = "CrShoCode";
@@ -2717,7 +2717,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                         }
                         else if (drKmk != null && drKmk.CyuCount > 0)
                         {
-                            BEHojo hojo = m_Controller.JournalMasters.GetHojo(GetHojoId(DrCrMode.Debit));
+                            BEHojo hojo = m_Controller.JournalMasters.GetHojo(GetHojoId(DrCrMode.Dr));
                             if (hojo != null && hojo.ShoCount > 0)
                             {
                                 newCellName = "DrShoCode";
@@ -2738,7 +2738,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     }
                     else if (drKmk != null && drKmk.CyuCount > 0)
                     {
-                        BEHojo hojo = m_Controller.JournalMasters.GetHojo(GetHojoId(DrCrMode.Debit));
+                        BEHojo hojo = m_Controller.JournalMasters.GetHojo(GetHojoId(DrCrMode.Dr));
                         if (hojo != null && hojo.ShoCount > 0)
                         {
                             newCellName = "DrShoCode";
@@ -2767,7 +2767,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                         }
                         else if (crKmk != null && crKmk.CyuCount > 0)
                         {
-                            BEHojo hojo = m_Controller.JournalMasters.GetHojo(GetHojoId(DrCrMode.Credit));
+                            BEHojo hojo = m_Controller.JournalMasters.GetHojo(GetHojoId(DrCrMode.Cr));
                             if (hojo != null && hojo.ShoCount > 0)
                             {
                                 newCellName = "CrShoCode";
@@ -2788,7 +2788,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     }
                     else if (crKmk != null && crKmk.CyuCount > 0)
                     {
-                        BEHojo hojo = m_Controller.JournalMasters.GetHojo(GetHojoId(DrCrMode.Credit));
+                        BEHojo hojo = m_Controller.JournalMasters.GetHojo(GetHojoId(DrCrMode.Cr));
                         if (hojo != null && hojo.ShoCount > 0)
                         {
                             newCellName = "CrShoCode";
@@ -2868,7 +2868,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                 {
                     newCellName = define.BodyBuCodeName;
                 }
-                else if (drCr == DrCrMode.Debit)
+                else if (drCr == DrCrMode.Dr)
                 {
                     newCellName = "CrKmkCode";
                 }
@@ -2888,9 +2888,9 @@ namespace TORMETO.Acc.Client.Journal.A260
         {
             switch (drCr)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     return m_DrDefine;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     return m_CrDefine;
                 default:
                     throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
@@ -3156,8 +3156,8 @@ namespace TORMETO.Acc.Client.Journal.A260
                     // 部門コピーフラグ
                     if (m_Controller.RefAndInputSetting.IsMatchBuCopy)
                     {
-                        initialBu = m_Controller.JournalMasters.GetBu(GetBuId(drCr == DrCrMode.Debit ? DrCrMode.Credit :
-                            DrCrMode.Debit), true);
+                        initialBu = m_Controller.JournalMasters.GetBu(GetBuId(drCr == DrCrMode.Dr ? DrCrMode.Cr :
+                            DrCrMode.Dr), true);
                     }
                     // 反対側の部門がなければ初期部門を使う
                     if (initialBu == null)
@@ -3176,7 +3176,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                         }
                         // After a department is filled, the debit side jumps to the credit account
                         // and the credit side leaves the table, skipping the department cell.
-                        if (drCr == DrCrMode.Debit)
+                        if (drCr == DrCrMode.Dr)
                         {
                             m_NextCellName = "CrKmkCode";
                         }
@@ -3297,29 +3297,29 @@ namespace TORMETO.Acc.Client.Journal.A260
                 SetMasterMgr(null);
                 // These repeat the department clearing that SetMasterMgr(null) does only when
                 // department management is on. Here it is unconditional.
-                SetMasterBu(DrCrMode.Debit, null, false, false);
-                SetMasterBu(DrCrMode.Credit, null, false, false);
+                SetMasterBu(DrCrMode.Dr, null, false, false);
+                SetMasterBu(DrCrMode.Cr, null, false, false);
             }
             else if (args.CellName == "DrKmkCode" || args.CellName == "CrKmkCode")
             {
                 if (args.CellName == "DrKmkCode")
                 {
                     // 値をブランクにする。
-                    SetMasterKmk(DrCrMode.Debit, null, false);
-                    SetMasterHojo(DrCrMode.Debit, null, false);
-                    SetMasterSho(DrCrMode.Debit, null);
-                    SetMasterBu(DrCrMode.Debit, null, false, false);
-                    SetMasterTaxClass(DrCrMode.Debit, null);
+                    SetMasterKmk(DrCrMode.Dr, null, false);
+                    SetMasterHojo(DrCrMode.Dr, null, false);
+                    SetMasterSho(DrCrMode.Dr, null);
+                    SetMasterBu(DrCrMode.Dr, null, false, false);
+                    SetMasterTaxClass(DrCrMode.Dr, null);
                     SetCellFocus(args.Point.Y, "CrKmkCode");
                 }
                 else
                 {
                     // 値をブランクにする。
-                    SetMasterKmk(DrCrMode.Credit, null, false);
-                    SetMasterHojo(DrCrMode.Credit, null, false);
-                    SetMasterSho(DrCrMode.Credit, null);
-                    SetMasterBu(DrCrMode.Credit, null, false, false);
-                    SetMasterTaxClass(DrCrMode.Credit, null);
+                    SetMasterKmk(DrCrMode.Cr, null, false);
+                    SetMasterHojo(DrCrMode.Cr, null, false);
+                    SetMasterSho(DrCrMode.Cr, null);
+                    SetMasterBu(DrCrMode.Cr, null, false, false);
+                    SetMasterTaxClass(DrCrMode.Cr, null);
                     Control control = GetNextControl(Table, true);
                     if (control != null)
                     {
@@ -3425,22 +3425,22 @@ namespace TORMETO.Acc.Client.Journal.A260
             else if (args.Name == "DrHojoCode")
             {
                 BEHojo drHojo = m_Controller.JournalMasters.GetHojo(m_ModifiedFixItem.DrHojoId);
-                args.NewValue = (drHojo != null && drHojo.HojoType == HojoType.Normal) ? drHojo.Code : string.Empty;
+                args.NewValue = (drHojo != null && drHojo.HojoType == HojoType.Hojo) ? drHojo.Code : string.Empty;
             }
             else if (args.Name == "CrHojoCode")
             {
                 BEHojo crHojo = m_Controller.JournalMasters.GetHojo(m_ModifiedFixItem.CrHojoId);
-                args.NewValue = (crHojo != null && crHojo.HojoType == HojoType.Normal) ? crHojo.Code : string.Empty;
+                args.NewValue = (crHojo != null && crHojo.HojoType == HojoType.Hojo) ? crHojo.Code : string.Empty;
             }
             else if (args.Name == "DrCyuCode")
             {
                 BEHojo drHojo = m_Controller.JournalMasters.GetHojo(m_ModifiedFixItem.DrHojoId);
-                args.NewValue = (drHojo != null && drHojo.HojoType == HojoType.Intermediate) ? drHojo.Code : string.Empty;
+                args.NewValue = (drHojo != null && drHojo.HojoType == HojoType.Cyu) ? drHojo.Code : string.Empty;
             }
             else if (args.Name == "CrCyuCode")
             {
                 BEHojo crHojo = m_Controller.JournalMasters.GetHojo(m_ModifiedFixItem.CrHojoId);
-                args.NewValue = (crHojo != null && crHojo.HojoType == HojoType.Intermediate) ? crHojo.Code : string.Empty;
+                args.NewValue = (crHojo != null && crHojo.HojoType == HojoType.Cyu) ? crHojo.Code : string.Empty;
             }
             else if (args.Name == "DrHojoText")
             {
@@ -3568,7 +3568,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     e.TipText = JournalCommonTools.GetTaxClassPopupText(m_ModifiedFixItem.CrTaxClassId, m_Controller.TaxClassList);
                 }
                 // 部門管理モードサポート対象外システムの場合は、部門のヒントを表示しない
-                if (m_Controller.XComp.Comp.BuManageMode != BuManageMode.Nothing)
+                if (m_Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
                 {
                     if (e.CellName == "DrBuCode")
                     {

@@ -448,7 +448,7 @@ namespace TORMETO.Acc.Client.Journal.A260
         {
             // In manual numbering with no number yet, the next number for the line's date is
             // fetched. A returned zero is forced to 1 so a saved slip never has number 0.
-            if (((JournalControllerCore)base.Controller).XComp.Comp.JournalNumberMode == JournalNumberMode.Manual
+            if (((JournalControllerCore)base.Controller).XComp.Comp.JournalNumberMode == JournalNumberMode.Manually
                     && ((JournalControllerCore)base.Controller).JournalNumber == 0)
             {
                 IntDate date = (IntDate)((TormetoView)TableInput).GetCellValue(0, "Date");

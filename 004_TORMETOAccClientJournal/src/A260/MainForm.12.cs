@@ -75,7 +75,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     if (this.Controller.MgrId != 0)
                     {
                         var debitKmk = this.Controller.JournalMasters.GetKmk(
-                        GetKmkId(DrCrMode.Debit), true);
+                        GetKmkId(DrCrMode.Dr), true);
 
                         if (debitKmk != null && JournalCommonTools.GetBuEnabled(debitKmk, this.Controller.XComp.Comp))
                         {
@@ -92,11 +92,11 @@ namespace TORMETO.Acc.Client.Journal.A260
 
                             // Debit and credit are handled on their own. A side whose account has
                             // departments disabled for the company keeps the cleared id of 0.
-                            SetMasterBu(0, DrCrMode.Debit, bu, showHeaderInitialMgrName, true);
+                            SetMasterBu(0, DrCrMode.Dr, bu, showHeaderInitialMgrName, true);
                         }
 
                         var creditKmk = this.Controller.JournalMasters.GetKmk(
-                            GetKmkId(DrCrMode.Credit), true);
+                            GetKmkId(DrCrMode.Cr), true);
 
                         if (creditKmk != null && JournalCommonTools.GetBuEnabled(creditKmk, this.Controller.XComp.Comp))
                         {
@@ -108,7 +108,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                                     this.Controller.GetInitialBuId(creditKmk.Id), true);
                             }
 
-                            SetMasterBu(0, DrCrMode.Credit, bu, showHeaderInitialMgrName, true);
+                            SetMasterBu(0, DrCrMode.Cr, bu, showHeaderInitialMgrName, true);
                         }
                     }
                 }
@@ -929,7 +929,7 @@ namespace TORMETO.Acc.Client.Journal.A260
 
                 // Department tooltips are shown only when the company does not disable department
                 // management.
-                if (this.Controller.XComp.Comp.BuManageMode != BuManageMode.Disable)
+                if (this.Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
                 {
                     if (e.CellName == "DrBuCode")
                     {

@@ -80,7 +80,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                         // A stored number is shown only in automatic numbering mode; otherwise the
                         // cell shows the auto label when the controller's auto mode is on, or
                         // stays empty.
-                        if (Controller.XComp.Comp.JournalNumberMode == JournalNumberMode.Auto
+                        if (Controller.XComp.Comp.JournalNumberMode == JournalNumberMode.Monthly
                             && number != 0)
                             args.NewValue = number;
                         else
@@ -119,13 +119,13 @@ namespace TORMETO.Acc.Client.Journal.A260
                 case "DrHojoCode":
                     {
                         BEHojo hojo = Controller.JournalMasters.GetHojo(CurrentSlip.InputSlip.DataList[0].DrHojoId);
-                        args.NewValue = (hojo == null || hojo.HojoType != HojoType.Normal) ? string.Empty : hojo.Code;
+                        args.NewValue = (hojo == null || hojo.HojoType != HojoType.Hojo) ? string.Empty : hojo.Code;
                         break;
                     }
                 case "CrHojoCode":
                     {
                         BEHojo hojo = Controller.JournalMasters.GetHojo(CurrentSlip.InputSlip.DataList[0].CrHojoId);
-                        args.NewValue = (hojo == null || hojo.HojoType != HojoType.Normal) ? string.Empty : hojo.Code;
+                        args.NewValue = (hojo == null || hojo.HojoType != HojoType.Hojo) ? string.Empty : hojo.Code;
                         break;
                     }
                 // The Hojo id holds either a sub-account or an intermediate account: the Cyu
@@ -133,13 +133,13 @@ namespace TORMETO.Acc.Client.Journal.A260
                 case "DrCyuCode":
                     {
                         BEHojo hojo = Controller.JournalMasters.GetHojo(CurrentSlip.InputSlip.DataList[0].DrHojoId);
-                        args.NewValue = (hojo == null || hojo.HojoType != HojoType.Summary) ? string.Empty : hojo.Code;
+                        args.NewValue = (hojo == null || hojo.HojoType != HojoType.Cyu) ? string.Empty : hojo.Code;
                         break;
                     }
                 case "CrCyuCode":
                     {
                         BEHojo hojo = Controller.JournalMasters.GetHojo(CurrentSlip.InputSlip.DataList[0].CrHojoId);
-                        args.NewValue = (hojo == null || hojo.HojoType != HojoType.Summary) ? string.Empty : hojo.Code;
+                        args.NewValue = (hojo == null || hojo.HojoType != HojoType.Cyu) ? string.Empty : hojo.Code;
                         break;
                     }
                 case "DrHojoText":

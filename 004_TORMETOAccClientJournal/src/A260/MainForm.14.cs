@@ -661,7 +661,7 @@ namespace TORMETO.Acc.Client.Journal.A260
             else if (args.CellName == "JournalNum")
             {
                 //伝票番号
-                if (Controller.XComp.Comp.JournalNumberMode == JournalNumberMode.Branch && Controller.JournalNumber == 0)
+                if (Controller.XComp.Comp.JournalNumberMode == JournalNumberMode.Manually && Controller.JournalNumber == 0)
                 {
                     // In Branch numbering a number is assigned the first time the cell gets focus.
                     // A result of 0 becomes 1, and the value is always written to row 0 because

@@ -42,10 +42,10 @@ namespace TORMETO.Acc.Client.Journal.A260
                     SetMasterMgr(args.Point.Y, null);
 
                     // 部門をクリアする
-                    SetMasterBu(args.Point.Y, DrCrMode.Debit, null, false, false);
+                    SetMasterBu(args.Point.Y, DrCrMode.Dr, null, false, false);
                     // Clearing the management department also clears both the debit and credit
                     // departments on the row.
-                    SetMasterBu(args.Point.Y, DrCrMode.Credit, null, false, false);
+                    SetMasterBu(args.Point.Y, DrCrMode.Cr, null, false, false);
                 }
                 // 科目コードの列で処理
                 else if (args.CellName == "DrKmkCode" || args.CellName == "CrKmkCode")
@@ -54,20 +54,20 @@ namespace TORMETO.Acc.Client.Journal.A260
                     if (args.CellName == "DrKmkCode")
                     {
                         // 借方科目のデータをクリアする
-                        SetMasterKmk(args.Point.Y, DrCrMode.Debit, null, false);
+                        SetMasterKmk(args.Point.Y, DrCrMode.Dr, null, false);
 
                         // 補助、集計を含む補助科目のクリアと列制御を行う
-                        SetMasterHojo(args.Point.Y, DrCrMode.Debit, null, false);
+                        SetMasterHojo(args.Point.Y, DrCrMode.Dr, null, false);
                         // Clearing an account also clears the items that depend on it
                         // (sub-account, miscellaneous sub-account, department and tax class)
                         // before focus moves on.
-                        SetMasterSho(args.Point.Y, DrCrMode.Debit, null);
+                        SetMasterSho(args.Point.Y, DrCrMode.Dr, null);
 
                         // 部門をクリアする
-                        SetMasterBu(args.Point.Y, DrCrMode.Debit, null, false, false);
+                        SetMasterBu(args.Point.Y, DrCrMode.Dr, null, false, false);
 
                         // 課税区分をクリアし、列制御を行う
-                        SetMasterTaxClass(args.Point.Y, DrCrMode.Debit, null);
+                        SetMasterTaxClass(args.Point.Y, DrCrMode.Dr, null);
 
                         // 移動先列にフォーカスする
                         SetCellFocus(args.Point.Y, "CrKmkCode");
@@ -75,17 +75,17 @@ namespace TORMETO.Acc.Client.Journal.A260
                     else
                     {
                         // 貸方科目の行で処理
-                        SetMasterKmk(args.Point.Y, DrCrMode.Credit, null, false);
+                        SetMasterKmk(args.Point.Y, DrCrMode.Cr, null, false);
 
                         // 補助、集計を含む補助科目のクリアと列制御を行う
-                        SetMasterHojo(args.Point.Y, DrCrMode.Credit, null, false);
-                        SetMasterSho(args.Point.Y, DrCrMode.Credit, null);
+                        SetMasterHojo(args.Point.Y, DrCrMode.Cr, null, false);
+                        SetMasterSho(args.Point.Y, DrCrMode.Cr, null);
 
                         // 部門をクリアする
-                        SetMasterBu(args.Point.Y, DrCrMode.Credit, null, false, false);
+                        SetMasterBu(args.Point.Y, DrCrMode.Cr, null, false, false);
 
                         // 課税区分をクリアし、列制御を行う
-                        SetMasterTaxClass(args.Point.Y, DrCrMode.Credit, null);
+                        SetMasterTaxClass(args.Point.Y, DrCrMode.Cr, null);
 
                         // 移動先列にフォーカスする
                         SetCellFocus(args.Point.Y, "Money");
@@ -99,7 +99,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                         || (args.TextSelectionLength == this.Controller.XComp.Comp.BuCodeLength))
                     {
                         // 借方／貸方の違いを取得
-                        DrCrMode drcrMode = args.CellName == "DrBuCode" ? DrCrMode.Debit : DrCrMode.Credit;
+                        DrCrMode drcrMode = args.CellName == "DrBuCode" ? DrCrMode.Dr : DrCrMode.Cr;
 
                         // 設定する部門
                         BEBu be_bu = null;
@@ -109,7 +109,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                         {
                             // コピーマッチング用に反対側の部門を求める
                             be_bu
-                                = this.Controller.JournalMasters.GetBu(GetBuId(drcrMode == DrCrMode.Debit ? DrCrMode.Credit : DrCrMode.Debit), true);
+                                = this.Controller.JournalMasters.GetBu(GetBuId(drcrMode == DrCrMode.Dr ? DrCrMode.Cr : DrCrMode.Dr), true);
                         }
 
                         // 上記で取得していない場合
@@ -141,10 +141,10 @@ namespace TORMETO.Acc.Client.Journal.A260
                     SetMoney(args.Point.Y, 0);
 
                     // 課税金額の再計算
-                    CalcTax(args.Point.Y, DrCrMode.Debit);
+                    CalcTax(args.Point.Y, DrCrMode.Dr);
                     // Clearing the amount recalculates tax on both sides so the tax amounts do not
                     // keep values based on the old amount.
-                    CalcTax(args.Point.Y, DrCrMode.Credit);
+                    CalcTax(args.Point.Y, DrCrMode.Cr);
 
                     // カレントセルを移動する
                     MoveFocusNextCell(args.Point.Y, args.CellName);
@@ -216,7 +216,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                 }
 
                 // 部門を管理している場合
-                if (this.Controller.XComp.Comp.BuManageMode != BuManageMode.Nothing)
+                if (this.Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
                 {
                     // 借方部門コードの列の場合
                     if (e.CellName == "DrBuCode")
@@ -305,7 +305,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                 var designation_o = m_BEInputSlip.Header.Number;
 
                 // 伝票番号の採番方法が指定の時
-                if (this.Controller.XComp.Comp.JournalNumberMode == JournalNumberMode.Designation
+                if (this.Controller.XComp.Comp.JournalNumberMode == JournalNumberMode.Manually
                     && designation_o != 0)
                 {
                     // 指定番号を表示する
@@ -346,25 +346,25 @@ namespace TORMETO.Acc.Client.Journal.A260
                 BEHojo be_hojo = this.Controller.JournalMasters.GetHojo(m_BEInputSlip.DataList[args.RowIndex].DrHojoId);
                 // Only a normal-type sub-account fills this code cell. A summary-type one fills
                 // the Cyu cell instead, while the Text cells show the name of either type.
-                args.NewValue = be_hojo != null && be_hojo.HojoType == HojoType.Normal ? be_hojo.Code : string.Empty;
+                args.NewValue = be_hojo != null && be_hojo.HojoType == HojoType.Hojo ? be_hojo.Code : string.Empty;
             }
             else if (args.Name == "CrHojoCode")
             {
                 // 貸方補助科目のコードを設定する
                 var be_hojo = this.Controller.JournalMasters.GetHojo(m_BEInputSlip.DataList[args.RowIndex].CrHojoId);
-                args.NewValue = be_hojo != null && be_hojo.HojoType == HojoType.Normal ? be_hojo.Code : string.Empty;
+                args.NewValue = be_hojo != null && be_hojo.HojoType == HojoType.Hojo ? be_hojo.Code : string.Empty;
             }
             else if (args.Name == "DrCyuCode")
             {
                 // 補助科目のデータを設定する
                 var be_hojo = this.Controller.JournalMasters.GetHojo(m_BEInputSlip.DataList[args.RowIndex].DrHojoId);
-                args.NewValue = be_hojo != null && be_hojo.HojoType == HojoType.Summary ? be_hojo.Code : string.Empty;
+                args.NewValue = be_hojo != null && be_hojo.HojoType == HojoType.Cyu ? be_hojo.Code : string.Empty;
             }
             else if (args.Name == "CrCyuCode")
             {
                 // 補助科目のデータを設定する
                 var be_hojo = this.Controller.JournalMasters.GetHojo(m_BEInputSlip.DataList[args.RowIndex].CrHojoId);
-                args.NewValue = be_hojo != null && be_hojo.HojoType == HojoType.Summary ? be_hojo.Code : string.Empty;
+                args.NewValue = be_hojo != null && be_hojo.HojoType == HojoType.Cyu ? be_hojo.Code : string.Empty;
             }
             else if (args.Name == "DrHojoText")
             {

@@ -16,9 +16,9 @@ namespace TORMETO.Acc.Client.Journal.A260
         {
             // A zero MgrId on either the entry or the controller counts as unset and matches any
             // manager.
-            return (auto.MgrLockType == MasterLockType.NOTLOCK &&
-                auto.BuLockType == MasterLockType.NOTLOCK &&
-                auto.KmkLockType == MasterLockType.NOTLOCK &&
+            return (auto.MgrLockType == MasterLockType.None &&
+                auto.BuLockType == MasterLockType.None &&
+                auto.KmkLockType == MasterLockType.None &&
                 auto.DataList.Count == 1 &&
                 (auto.MgrId == 0 || ((JournalControllerCore)Controller).MgrId == 0 ||
                  auto.MgrId == ((JournalControllerCore)Controller).MgrId));

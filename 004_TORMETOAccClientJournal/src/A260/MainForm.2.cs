@@ -127,7 +127,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                 || cellName == "DrTaxClassCode"
                 || cellName == "DrBuCode")
             {
-                return DrCrMode.TYPE_DR;
+                return DrCrMode.Dr;
             }
             else if (cellName == "CrKmkCode"
                 || cellName == "CrHojoCode"
@@ -136,9 +136,9 @@ namespace TORMETO.Acc.Client.Journal.A260
                 || cellName == "CrTaxClassCode"
                 || cellName == "CrBuCode")
             {
-                return DrCrMode.TYPE_CR;
+                return DrCrMode.Cr;
             }
-            return DrCrMode.TYPE_NULL;
+            return DrCrMode.None;
         }
 
         /// <summary>
@@ -169,15 +169,15 @@ namespace TORMETO.Acc.Client.Journal.A260
             JournalMasters master = Controller.JournalMasters;
             switch (selectedData.EntityType)
             {
-                case EntityType.KMK:
+                case EntityType.Kmk:
                     kmk = master.GetKmk(selectedData.Id, false);
                     break;
-                case EntityType.HOJO:
-                case EntityType.CYU:
+                case EntityType.Hojo:
+                case EntityType.Cyu:
                     hojo = master.GetHojo(selectedData.Id);
                     kmk = master.GetKmk(hojo.KmkId, false);
                     break;
-                case EntityType.SHO:
+                case EntityType.Sho:
                     sho = master.GetHojo(selectedData.Id);
                     kmk = master.GetKmk(sho.KmkId, false);
                     hojo = master.GetHojo(sho.CyuId);
@@ -208,7 +208,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                         this.SetMasterHojo(row, drCr, hojo, true);
                     }
                 }
-                if (hojo.HojoType == HojoType.CYU)
+                if (hojo.HojoType == HojoType.Cyu)
                 {
                     if (sho != null)
                     {
@@ -248,7 +248,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                 BEBu bu = null;
                 if (Controller.RefAndInputSetting.IsMatchBuCopy)
                 {
-                    bu = Controller.JournalMasters.GetBu(GetBuId(drCr == DrCrMode.TYPE_DR ? DrCrMode.TYPE_CR : DrCrMode.TYPE_DR), true);
+                    bu = Controller.JournalMasters.GetBu(GetBuId(drCr == DrCrMode.Dr ? DrCrMode.Cr : DrCrMode.Dr), true);
                 }
                 if (bu == null)
                 {
@@ -262,7 +262,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     {
                         this.SetMasterBu(row, drCr, bu, false, true);
                     }
-                    if (drCr == DrCrMode.TYPE_DR)
+                    if (drCr == DrCrMode.Dr)
                     {
                         nextFocusCellName = "CrKmkCode";
                     }
@@ -300,7 +300,7 @@ namespace TORMETO.Acc.Client.Journal.A260
             }
             else if (hojo != null && sho == null)
             {
-                if (hojo.HojoType == HojoType.HOJO)
+                if (hojo.HojoType == HojoType.Hojo)
                 {
                     bodyCellName = define.BodyHojoCodeName;
                 }
@@ -386,28 +386,28 @@ namespace TORMETO.Acc.Client.Journal.A260
             string addString = string.Empty;
             switch (RefDialogHojoEx.SetItemType)
             {
-                case SetItemType.HIJI_ADDRESS:
+                case SetItemType.Adress:
                     addString = simpleHojo.Address1 + " " + simpleHojo.Address2;
                     break;
-                case SetItemType.NAME:
+                case SetItemType.Name:
                     addString = simpleHojo.Name;
                     break;
-                case SetItemType.HIJI_TEL:
+                case SetItemType.TelephoneNumber:
                     addString = simpleHojo.Tel;
                     break;
-                case SetItemType.HIJI_FAX:
+                case SetItemType.Fax:
                     addString = simpleHojo.Fax;
                     break;
-                case SetItemType.MY_NO:
+                case SetItemType.CorporationMyNumber:
                     addString = simpleHojo.CorporateMyNumber;
                     break;
-                case SetItemType.KMN_NO:
+                case SetItemType.RegistrationNumber:
                     addString = simpleHojo.RegistrationNumber;
                     break;
-                case SetItemType.KMN_BIKOU:
+                case SetItemType.TaxSpecialCaseText:
                     addString = "免税事業者等からの仕入れ";
                     break;
-                case SetItemType.MEMO:
+                case SetItemType.Memo:
                     if (simpleHojo.Memo != null)
                     {
                         addString = simpleHojo.Memo.Summary;
@@ -477,14 +477,14 @@ namespace TORMETO.Acc.Client.Journal.A260
                 // SetMasterTaxClass are skipped on a reselect.
                 if (simpleTaxClass.Id != m_BEInputSlip.DataList[row].DrTaxClassId)
                 {
-                    this.SetMasterTaxClass(row, DrCrMode.TYPE_DR, simpleTaxClass);
+                    this.SetMasterTaxClass(row, DrCrMode.Dr, simpleTaxClass);
                 }
             }
             else if (cellName == "CrTaxClassCode")
             {
                 if (simpleTaxClass.Id != m_BEInputSlip.DataList[row].CrTaxClassId)
                 {
-                    this.SetMasterTaxClass(row, DrCrMode.TYPE_CR, simpleTaxClass);
+                    this.SetMasterTaxClass(row, DrCrMode.Cr, simpleTaxClass);
                 }
             }
 
@@ -498,7 +498,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                 BEBu bu = null;
                 if (Controller.RefAndInputSetting.IsMatchBuCopy)
                 {
-                    bu = Controller.JournalMasters.GetBu(GetBuId(drCr == DrCrMode.TYPE_DR ? DrCrMode.TYPE_CR : DrCrMode.TYPE_DR), true);
+                    bu = Controller.JournalMasters.GetBu(GetBuId(drCr == DrCrMode.Dr ? DrCrMode.Cr : DrCrMode.Dr), true);
                 }
                 if (bu == null)
                 {
@@ -510,7 +510,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     {
                         this.SetMasterBu(row, drCr, bu, false, true);
                     }
-                    if (drCr == DrCrMode.TYPE_DR)
+                    if (drCr == DrCrMode.Dr)
                     {
                         nextFocusCellName = "CrKmkCode";
                     }
@@ -571,14 +571,14 @@ namespace TORMETO.Acc.Client.Journal.A260
                 // user, unlike the automatic fill elsewhere.
                 if (simpleBu.Id != m_BEInputSlip.DataList[row].DrBuId)
                 {
-                    this.SetMasterBu(row, DrCrMode.TYPE_DR, simpleBu, true, true);
+                    this.SetMasterBu(row, DrCrMode.Dr, simpleBu, true, true);
                 }
             }
             else if (cellName == "CrBuCode")
             {
                 if (simpleBu.Id != m_BEInputSlip.DataList[row].CrBuId)
                 {
-                    this.SetMasterBu(row, DrCrMode.TYPE_CR, simpleBu, true, true);
+                    this.SetMasterBu(row, DrCrMode.Cr, simpleBu, true, true);
                 }
             }
 
@@ -690,26 +690,26 @@ namespace TORMETO.Acc.Client.Journal.A260
             BEKmk drKmk = Controller.JournalMasters.GetKmk(entry.DrKmkId, false);
             // Both accounts are set before any Hojo, Bu or tax class. The later steps read the row
             // and the account, so this order matters.
-            SetMasterKmk(row, DrCrMode.TYPE_DR, drKmk, false);
+            SetMasterKmk(row, DrCrMode.Dr, drKmk, false);
 
             // 貸方科目
             BEKmk crKmk = Controller.JournalMasters.GetKmk(entry.CrKmkId, false);
-            SetMasterKmk(row, DrCrMode.TYPE_CR, crKmk, false);
+            SetMasterKmk(row, DrCrMode.Cr, crKmk, false);
 
             // 借方の補助科目の適用
             if (drKmk != null)
             {
                 BEHojo drHojo = Controller.JournalMasters.GetHojo(entry.DrHojoId);
-                SetMasterHojo(row, DrCrMode.TYPE_DR, drHojo, false);
+                SetMasterHojo(row, DrCrMode.Dr, drHojo, false);
                 if (drHojo != null)
                 {
                     BEHojo drSho = Controller.JournalMasters.GetHojo(entry.DrShoId);
-                    SetMasterSho(row, DrCrMode.TYPE_DR, drSho);
+                    SetMasterSho(row, DrCrMode.Dr, drSho);
                 }
 
                 // 借方の部門の適用
                 BEBu drBu = Controller.JournalMasters.GetBu(entry.DrBuId, false);
-                SetMasterBu(row, DrCrMode.TYPE_DR, drBu, false, JournalCommonTools.GetBuEnabled(drKmk, Controller.XComp.Comp));
+                SetMasterBu(row, DrCrMode.Dr, drBu, false, JournalCommonTools.GetBuEnabled(drKmk, Controller.XComp.Comp));
 
                 // 借方の消費税区分の適用(自動取引摘要の対象日付で判別する)
                 BETaxClass drTaxClass = ClTool.SwitchTaxClass(entry.DrTaxClassId, date, Controller.TaxClassList);
@@ -725,10 +725,10 @@ namespace TORMETO.Acc.Client.Journal.A260
                     }
                 }
                 // 参照する補助のID
-                int drHojoId = JournalCommonTools.FindReferenceHojoId(m_BEInputSlip, row, DrCrMode.TYPE_DR, Controller.JournalMasters);
+                int drHojoId = JournalCommonTools.FindReferenceHojoId(m_BEInputSlip, row, DrCrMode.Dr, Controller.JournalMasters);
                 // 適格請求書対応の税区分に変換
                 drTaxClass = JournalCommonTools.SwitchTaxClassForInvoice(drTaxClass.Id, date, drHojoId, Controller.JournalMasters);
-                SetMasterTaxClass(row, DrCrMode.TYPE_DR, drTaxClass);
+                SetMasterTaxClass(row, DrCrMode.Dr, drTaxClass);
             }
 
             // 借方手動課税方式の適用
@@ -744,16 +744,16 @@ namespace TORMETO.Acc.Client.Journal.A260
             if (crKmk != null)
             {
                 BEHojo crHojo = Controller.JournalMasters.GetHojo(entry.CrHojoId);
-                SetMasterHojo(row, DrCrMode.TYPE_CR, crHojo, false);
+                SetMasterHojo(row, DrCrMode.Cr, crHojo, false);
                 if (crHojo != null)
                 {
                     BEHojo crSho = Controller.JournalMasters.GetHojo(entry.CrShoId);
-                    SetMasterSho(row, DrCrMode.TYPE_CR, crSho);
+                    SetMasterSho(row, DrCrMode.Cr, crSho);
                 }
 
                 // 貸方の部門の適用
                 BEBu crBu = Controller.JournalMasters.GetBu(entry.CrBuId, false);
-                SetMasterBu(row, DrCrMode.TYPE_CR, crBu, false, JournalCommonTools.GetBuEnabled(crKmk, Controller.XComp.Comp));
+                SetMasterBu(row, DrCrMode.Cr, crBu, false, JournalCommonTools.GetBuEnabled(crKmk, Controller.XComp.Comp));
 
                 // 貸方の消費税区分の適用
                 BETaxClass crTaxClass = ClTool.SwitchTaxClass(entry.CrTaxClassId, date, Controller.TaxClassList);
@@ -769,10 +769,10 @@ namespace TORMETO.Acc.Client.Journal.A260
                     }
                 }
                 // 参照する補助のID
-                int crHojoId = JournalCommonTools.FindReferenceHojoId(m_BEInputSlip, row, DrCrMode.TYPE_CR, Controller.JournalMasters);
+                int crHojoId = JournalCommonTools.FindReferenceHojoId(m_BEInputSlip, row, DrCrMode.Cr, Controller.JournalMasters);
                 // 適格請求書対応の税区分に変換
                 crTaxClass = JournalCommonTools.SwitchTaxClassForInvoice(crTaxClass.Id, date, crHojoId, Controller.JournalMasters);
-                SetMasterTaxClass(row, DrCrMode.TYPE_CR, crTaxClass);
+                SetMasterTaxClass(row, DrCrMode.Cr, crTaxClass);
             }
 
             // 貸方手動課税方式の適用
@@ -794,7 +794,7 @@ namespace TORMETO.Acc.Client.Journal.A260
             UpdateInTranIcon(row, true);
             // The row counts as manually set whenever the copied transaction type is anything
             // other than 通常.
-            m_InTranSettings[row].Manual = m_BEInputSlip.DataList[row].InTranType != InTranType.通常;
+            m_InTranSettings[row].Manual = m_BEInputSlip.DataList[row].InTranType != InTranType.None;
 
             // 摘要の適用
             SetMasterRem(row, entry.Summary);
@@ -810,8 +810,8 @@ namespace TORMETO.Acc.Client.Journal.A260
             SetMoney(row, money);
             // Tax is recalculated after the amount is set, once per side, using the tax classes
             // and modes applied above.
-            CalcTax(row, DrCrMode.TYPE_DR);
-            CalcTax(row, DrCrMode.TYPE_CR);
+            CalcTax(row, DrCrMode.Dr);
+            CalcTax(row, DrCrMode.Cr);
 
             if (Controller != null)
             {

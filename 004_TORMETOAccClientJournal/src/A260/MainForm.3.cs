@@ -241,7 +241,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     break;
                 case DisplaySlipStyle.Wide:
                     // The wide style uses a fourth body line unless BuManageMode is 不要.
-                    TableView.BodyTextHeight = this.Controller.XComp.Comp.BuManageMode == BuManageMode.不要 ? 3 : 4;
+                    TableView.BodyTextHeight = this.Controller.XComp.Comp.BuManageMode == BuManageMode.NotManage ? 3 : 4;
                     break;
             }
 

@@ -45,7 +45,7 @@ namespace TORMETO.Acc.Client.Journal.A260
             subjCodeMaxLength = Math.Max((int)this.Controller.XComp.Comp.CyuCodeLength, subjCodeMaxLength);
             subjCodeMaxLength = Math.Max((int)this.Controller.XComp.Comp.ShoCodeLength, subjCodeMaxLength);
             if (this.Controller.DisplaySlipStyle == DisplaySlipStyle.Staggered &&
-                this.Controller.XComp.Comp.BuManageMode != BuManageMode.DontUse)
+                this.Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
             {
                 // The department code counts toward the width only in the stacked layout with
                 // departments enabled, because only that layout puts the department code in the
@@ -85,7 +85,7 @@ namespace TORMETO.Acc.Client.Journal.A260
             // This uses the same condition as the department check above, so the name offset and
             // the maximum width stay consistent with each other.
             if (this.Controller.DisplaySlipStyle == DisplaySlipStyle.Staggered &&
-                this.Controller.XComp.Comp.BuManageMode != BuManageMode.DontUse)
+                this.Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
             {
                 subjCodeLength = Math.Max((int)this.Controller.XComp.Comp.BuCodeLength + 2,
                                    subjCodeLength);
@@ -121,7 +121,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     // the department code length plus 2, but at least 8; for example, a length of
                     // 4 gives 8 and a length of 7 gives 9. Without departments it is 4.
                     float kamokuCellWidth = 0;
-                    if (this.Controller.XComp.Comp.BuManageMode != BuManageMode.DontUse)
+                    if (this.Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
                     {
                         kamokuCellWidth = Math.Max((float)this.Controller.XComp.Comp.BuCodeLength + 2, 8);
                     }
@@ -162,7 +162,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     cell.CellStyle.Alignment = StringAlignment.Near;
                     // The slip number is focusable and enabled only when numbering is manual.
                     // Otherwise it is laid out but left out of the focus order.
-                    if (Controller.XComp.Comp.JournalNumberMode == JournalNumberMode.Manual)
+                    if (Controller.XComp.Comp.JournalNumberMode == JournalNumberMode.Manually)
                     {
                         m_InputFocusOrderDic.Add("JournalNum", findex++);
                         cell.Enabled = true;
@@ -257,7 +257,7 @@ namespace TORMETO.Acc.Client.Journal.A260
 
                     // Without departments, only the tax class is shown, with a left border. With
                     // departments, the tax class is on row 0 and the department code is on row 1.
-                    if (this.Controller.XComp.Comp.BuManageMode == BuManageMode.DontUse)
+                    if (this.Controller.XComp.Comp.BuManageMode == BuManageMode.NotManage)
                     {
                         // 税区分（ 呼名）コード
                         cell = JournalCommonTools.CreateBodyCell_Blank("Blank" + m_BlankNum.ToString(), 0, 0);
@@ -389,7 +389,7 @@ namespace TORMETO.Acc.Client.Journal.A260
 
                     // The credit tax column mirrors the debit tax column, using Cr names in the
                     // same focus positions.
-                    if (this.Controller.XComp.Comp.BuManageMode == BuManageMode.DontUse)
+                    if (this.Controller.XComp.Comp.BuManageMode == BuManageMode.NotManage)
                     {
                         // 税区分（ 呼名）コード
                         cell = JournalCommonTools.CreateBodyCell_Blank("Blank" + m_BlankNum.ToString(), 0, 0);
@@ -512,7 +512,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                 case DisplaySlipStyle.Staggered:
 
                     // 借方＆貸方セル幅
-                    if (this.Controller.XComp.Comp.BuManageMode != BuManageMode.DontUse)
+                    if (this.Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
                     {
                         // 部門仕様有
                         drcrCellWidth = Math.Max(subjCodeMaxLength + hatChuCodeLength + 14 + 4,
@@ -559,7 +559,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                                                                            this.Controller.XComp.Comp.JournalNumberMode);
                     cell.TextWidth = 16;
                     cell.CellStyle.Alignment = StringAlignment.Near;
-                    if (Controller.XComp.Comp.JournalNumberMode == JournalNumberMode.Manual)
+                    if (Controller.XComp.Comp.JournalNumberMode == JournalNumberMode.Manually)
                     {
                         m_InputFocusOrderDic.Add("JournalNum", findex++);
                         cell.Enabled = true;
@@ -692,7 +692,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     m_InputFocusOrderDic.Add("DrTaxClassCode", findex++);
 
                     // 部門コード
-                    if (this.Controller.XComp.Comp.BuManageMode != BuManageMode.DontUse)
+                    if (this.Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
                     {
                         // Department row 3 is added only when departments are in use. Otherwise
                         // each side has only three rows.
@@ -831,7 +831,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     m_InputFocusOrderDic.Add("CrTaxClassCode", findex++);
 
                     // 部門コード
-                    if (this.Controller.XComp.Comp.BuManageMode != BuManageMode.DontUse)
+                    if (this.Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
                     {
                         cell = JournalCommonTools.CreateBodyCell_Blank("Blank" + m_BlankNum.ToString(), 0, 3);
                         m_BlankNum++;

@@ -214,7 +214,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     TableInput.BodyColumns.GetCell("DrTaxClassCode").Enabled = JournalCommonTools.GetTaxClassEnabled(drKmk);
                     // Bu cells are touched only when Bu management is on; with it off their state
                     // is left as it was.
-                    if (Controller.XComp.Comp.BuManageMode != BuManageMode.Off)
+                    if (Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
                     {
                         TableInput.BodyColumns.GetCell("DrBuCode").Enabled = JournalCommonTools.GetBuEnabled(drKmk, Controller.XComp.Comp);
                     }
@@ -229,7 +229,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                 TableInput.BodyColumns.GetCell("DrShoCode").Enabled = false;
                 TableInput.BodyColumns.GetCell("DrTaxClassCode").Enabled = false;
 
-                if (Controller.XComp.Comp.BuManageMode != BuManageMode.Off)
+                if (Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
                 {
                     TableInput.BodyColumns.GetCell("DrBuCode").Enabled = false;
                 }
@@ -243,7 +243,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     TableInput.BodyColumns.GetCell("CrHojoCode").Enabled = JournalCommonTools.GetHojoEnabled(crKmk);
                     TableInput.BodyColumns.GetCell("CrCyuCode").Enabled = JournalCommonTools.GetCyuEnabled(crKmk);
                     TableInput.BodyColumns.GetCell("CrTaxClassCode").Enabled = JournalCommonTools.GetTaxClassEnabled(crKmk);
-                    if (Controller.XComp.Comp.BuManageMode != BuManageMode.Off)
+                    if (Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
                     {
                         TableInput.BodyColumns.GetCell("CrBuCode").Enabled = JournalCommonTools.GetBuEnabled(crKmk, Controller.XComp.Comp);
                     }
@@ -256,7 +256,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                 TableInput.BodyColumns.GetCell("CrShoCode").Enabled = false;
                 TableInput.BodyColumns.GetCell("CrTaxClassCode").Enabled = false;
 
-                if (Controller.XComp.Comp.BuManageMode != BuManageMode.Off)
+                if (Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
                 {
                     TableInput.BodyColumns.GetCell("CrBuCode").Enabled = false;
                 }
@@ -265,7 +265,7 @@ namespace TORMETO.Acc.Client.Journal.A260
             //------------------------
             // 伝票番号
             //------------------------
-            if (Controller.XComp.Comp.JournalNumberMode == JournalNumberMode.RowInput)
+            if (Controller.XComp.Comp.JournalNumberMode == JournalNumberMode.Manually)
             {
                 TableInput.BodyColumns.GetCell("JournalNum").Enabled = true;
             }
@@ -277,7 +277,7 @@ namespace TORMETO.Acc.Client.Journal.A260
             //------------------------
             // 部門
             //------------------------
-            if (Controller.XComp.Comp.BuManageMode != BuManageMode.Off && Controller.MgrId == 0)
+            if (Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage && Controller.MgrId == 0)
             {
                 TableInput.BodyColumns.GetCell("DrBuCode").Enabled = false;
                 TableInput.BodyColumns.GetCell("CrBuCode").Enabled = false;
@@ -474,7 +474,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     BEHojo bhj = Controller.JournalMasters.GetHojo(GetHojoId(DrCrMode.Dr));
                     // When no Hojo is set for the side being left, Sho is skipped and the order
                     // carries on at tax class.
-                    if (bhj != null && bhj.HojoType == HojoType.Simple && bhj.ShoCount > 1)
+                    if (bhj != null && bhj.HojoType == HojoType.Cyu && bhj.ShoCount > 1)
                     {
                         return "DrShoCode";
                     }
@@ -505,7 +505,7 @@ namespace TORMETO.Acc.Client.Journal.A260
 
                     //貸方補助科目で小口選択可の場合は、小口コードを借方のフォーカスセルにする
                     BEHojo bhj = Controller.JournalMasters.GetHojo(GetHojoId(DrCrMode.Cr));
-                    if (bhj != null && bhj.HojoType == HojoType.Simple && bhj.ShoCount > 1)
+                    if (bhj != null && bhj.HojoType == HojoType.Cyu && bhj.ShoCount > 1)
                     {
                         return "CrShoCode";
                     }

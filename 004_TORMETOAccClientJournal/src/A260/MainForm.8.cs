@@ -668,11 +668,11 @@ namespace TORMETO.Acc.Client.Journal.A260
             int kmkId = GetKmkId(drCr);
             RefDialogEx.SelectedItem = GetSelectedEntity(row, drCr);
             RefDialogEx.Location = ClTool.GetPopupLocation(TableInput.RefButton);
-            RefDialogEx.ExtensionSetting.Type = EntityType.Hjo;
+            RefDialogEx.ExtensionSetting.Type = EntityType.Hojo;
             RefDialogEx.ExtensionSetting.ListViewFilter = delegate(BERefEntityEx entity)
             {
                 // Only Hojo entries that belong to the side's account are listed.
-                return entity.ParentId == kmkId && entity.EntityType == EntityType.Hjo;
+                return entity.ParentId == kmkId && entity.EntityType == EntityType.Hojo;
             };
             if (RefDialogEx.HasDisplayItems)
             {

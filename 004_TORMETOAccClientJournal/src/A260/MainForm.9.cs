@@ -52,10 +52,10 @@ namespace TORMETO.Acc.Client.Journal.A260
             // The list is narrowed to HojoHelp entries whose parent is this side's current
             // sub-account. With sub-account 0, only entries whose ParentId is 0 can match.
             this.RefDialogEx.ExtensionSetting.Type
-                = EntityType.HojoHelp;
+                = EntityType.Sho;
             this.RefDialogEx.ExtensionSetting.ListViewFilter
                 = entity => entity.ParentId == cyuId
-                        && entity.EntityType == EntityType.HojoHelp;
+                        && entity.EntityType == EntityType.Sho;
 
             //表示データ比較
             if (!RefDialogEx.HasDisplayItems)
@@ -103,7 +103,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     return new BERefEntityEx()
                     {
                         Id = shoDlg.Id,
-                        EntityType = EntityType.HojoHelp,
+                        EntityType = EntityType.Sho,
                         ParentId = shoDlg.CyuId,
                         ParentEntityType = EntityType.Cyu,
                         Target = shoDlg,
@@ -124,7 +124,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                             return new BERefEntityEx()
                             {
                                 Id = hojoDlg.Id,
-                                EntityType = EntityType.HojoHelp,
+                                EntityType = EntityType.Sho,
                                 ParentId = hojoDlg.CyuId,
                                 ParentEntityType = EntityType.Cyu,
                                 Target = hojoDlg,
@@ -144,7 +144,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                 {
                     // Only the two sub-account types tested here produce a selection, as a Hojo
                     // entity or a Cyu entity. Any other type falls through to the account step.
-                    if (hojoDlg.HojoType == HojoType.AnyMeanNoSum)
+                    if (hojoDlg.HojoType == HojoType.Hojo)
                     {
                         return new BERefEntityEx()
                         {
@@ -156,7 +156,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                         };
                     }
 
-                    if (hojoDlg.HojoType == HojoType.AnyMeanSum)
+                    if (hojoDlg.HojoType == HojoType.Cyu)
                     {
                         return new BERefEntityEx()
                         {
@@ -178,7 +178,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     BEHojo hojoDlg = Controller.JournalMasters.GetHojo(drCr == DrCrMode.Dr ? dataLine.DrHojoId : dataLine.CrHojoId);
                     if (hojoDlg != null)
                     {
-                        if (hojoDlg.HojoType == HojoType.AnyMeanNoSum)
+                        if (hojoDlg.HojoType == HojoType.Hojo)
                         {
                             return new BERefEntityEx()
                             {
@@ -190,7 +190,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                             };
                         }
 
-                        if (hojoDlg.HojoType == HojoType.AnyMeanSum)
+                        if (hojoDlg.HojoType == HojoType.Cyu)
                         {
                             return new BERefEntityEx()
                             {
@@ -576,9 +576,9 @@ namespace TORMETO.Acc.Client.Journal.A260
             var autoList = this.Controller.AutoList.FindAll(auto =>
             {
                 // 部門・勘定科目が明細一つであることを条件にする
-                return auto.MgrLockType == MasterLockType.Keep
-                    && auto.BuLockType == MasterLockType.Keep
-                    && auto.KmkLockType == MasterLockType.Keep
+                return auto.MgrLockType == MasterLockType.None
+                    && auto.BuLockType == MasterLockType.None
+                    && auto.KmkLockType == MasterLockType.None
                     && auto.DataList.Count == 1
                     && (auto.MgrId == 0 || this.Controller.MgrId == 0 || auto.MgrId == this.Controller.MgrId)
                     ;
@@ -643,7 +643,7 @@ namespace TORMETO.Acc.Client.Journal.A260
 
                 BEJournalLabel addResult = null;
 
-                if (labelDialog.LabelDialogResult == LabelDialogResult.OK)
+                if (labelDialog.LabelDialogResult == LabelDialogResult.Update)
                 {
                     // A new slip is changed in memory and marked changed. In search-result and
                     // modify states the change is passed to the controller with the slip index and

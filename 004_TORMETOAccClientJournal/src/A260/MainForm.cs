@@ -161,7 +161,7 @@ namespace TORMETO.Acc.Client.Journal.A260
             if (Controller.JournalMasters.GetMgr(Controller.MgrId, false) != null)
             {
                 this.UpdateKmkWindLock();
-                if (Controller.Comp.BuManageMode != BuManageMode.使用しない)
+                if (Controller.Comp.BuManageMode != BuManageMode.NotManage)
                 {
                     base.UpdateRefDialogBuItem();
                     Controller.InitialBu = Controller.JournalMasters.GetInitialBu(Controller.MgrId, false);
@@ -275,7 +275,7 @@ namespace TORMETO.Acc.Client.Journal.A260
             if (!this.IsHandleCreated || this.IsDisposed)
                 return;
 
-            if (Controller.XComp.Comp.BuManageMode == BuManageMode.使用しない)
+            if (Controller.XComp.Comp.BuManageMode == BuManageMode.NotManage)
             {
                 this.CommandItemInitBuSetting.Visible = false;
                 this.CommandItemInitBuSetting.Enabled = false;
@@ -329,12 +329,12 @@ namespace TORMETO.Acc.Client.Journal.A260
 
             // The slip number is carried over only in sequential numbering mode. The controller
             // also keeps it as the current journal number.
-            if (Controller.XComp.Comp.JournalNumberMode == JournalNumberMode.連番制)
+            if (Controller.XComp.Comp.JournalNumberMode == JournalNumberMode.Manually)
             {
                 slip.Header.Number = m_BEInputSlip.Header.Number;
                 Controller.JournalNumber = m_BEInputSlip.Header.Number;
             }
-            slip.Header.JournalClass = JournalClass.現金出納帳;
+            slip.Header.JournalClass = JournalClass.Normal;
 
             // A cash-book slip holds exactly one line. Any lines already in the entity are dropped
             // and replaced by the first line of the working slip. UpdateLocalEntity must have run
@@ -425,7 +425,7 @@ namespace TORMETO.Acc.Client.Journal.A260
             m_InTranSettings.Initialize(TableInput.DataRowCount);
             for (var i = 0; i < m_BEInputSlip.DataList.Count; ++i)
             {
-                m_InTranSettings[i].Existing = m_BEInputSlip.DataList[i].InTranType != InTranType.未使用;
+                m_InTranSettings[i].Existing = m_BEInputSlip.DataList[i].InTranType != InTranType.None;
             }
 
             // Pads the working slip up to exactly one data line; with one or more lines the count
@@ -583,7 +583,7 @@ namespace TORMETO.Acc.Client.Journal.A260
         {
             Controller.State = JournalClientState.Refer;
 
-            HeaderLabel.State = LabelStateType.参照;
+            HeaderLabel.State = LabelStateType.Refer;
             SetHeaderLabelLeftText();
 
             // Focus moves to the list only when it is elsewhere, so a cell already focused inside
@@ -595,7 +595,7 @@ namespace TORMETO.Acc.Client.Journal.A260
 
             // This overrides the 参照 state set above when search mode is on. The earlier assignment
             // still applies while SetHeaderLabelLeftText runs.
-            HeaderLabel.State = Controller.IsSearchModeOn ? LabelStateType.検索表示 : LabelStateType.参照;
+            HeaderLabel.State = Controller.IsSearchModeOn ? LabelStateType.ReferSearch : LabelStateType.Refer;
 
             Controller.IsEditing = false;
             Controller.EndChanged();
@@ -611,11 +611,11 @@ namespace TORMETO.Acc.Client.Journal.A260
             m_InTranSettings.Initialize(TableInput.DataRowCount);
             for (var i = 0; i < m_BEInputSlip.DataList.Count; ++i)
             {
-                m_InTranSettings[i].Existing = m_BEInputSlip.DataList[i].InTranType != InTranType.未使用;
+                m_InTranSettings[i].Existing = m_BEInputSlip.DataList[i].InTranType != InTranType.None;
             }
 
             base.ChangeModifyState();
-            HeaderLabel.State = Controller.IsSearchModeOn ? LabelStateType.検索変更 : LabelStateType.変更;
+            HeaderLabel.State = Controller.IsSearchModeOn ? LabelStateType.ModifySearch : LabelStateType.Modify;
             this.SetHeaderLabelLeftText();
         }
 

@@ -194,7 +194,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     colWidth = kmkLength + kasLen + 5;
 
                     projWidth = 0;
-                    if (Controller.XComp.Comp.BuManageMode == BuManageMode.Task)
+                    if (Controller.XComp.Comp.BuManageMode == BuManageMode.AllKmk)
                     {
                         // In Task mode the tax column is widened to hold the Bu code plus 2, with
                         // a minimum of 8. For example, a BuCodeLength of 3 gives 8 and a length of
@@ -209,7 +209,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     TormetoColumn tormetoCol = new TormetoColumn("Date", 19f);
 
                     TormetoCell tormetoCell = null;
-                    if (Controller.XComp.Comp.JournalNumberMode == JournalNumberMode.Mgr)
+                    if (Controller.XComp.Comp.JournalNumberMode == JournalNumberMode.NotUse)
                     {
                         tormetoCell = new TormetoCell(AccCommonTableDefine.HeaderString.MgrDateText);
                     }
@@ -237,7 +237,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     TableInput.HeadColumns.Add(tormetoCol);
 
                     tormetoCol = new TormetoColumn("DrTax", projWidth);
-                    if (Controller.XComp.Comp.BuManageMode == BuManageMode.Task)
+                    if (Controller.XComp.Comp.BuManageMode == BuManageMode.AllKmk)
                     {
                         tormetoCell = new TormetoCell(AccCommonTableDefine.HeaderString.TaxAndBuShortText);
                         tormetoCell.TextHeight = 1;
@@ -270,7 +270,7 @@ namespace TORMETO.Acc.Client.Journal.A260
 
 
                     tormetoCol = new TormetoColumn("CrTax", projWidth);
-                    if (Controller.XComp.Comp.BuManageMode == BuManageMode.Task)
+                    if (Controller.XComp.Comp.BuManageMode == BuManageMode.AllKmk)
                     {
                         tormetoCell = new TormetoCell(AccCommonTableDefine.HeaderString.TaxAndBuShortText);
                         tormetoCell.TextHeight = 1;
@@ -319,7 +319,7 @@ namespace TORMETO.Acc.Client.Journal.A260
 
                 case DisplaySlipStyle.ByLine:    // １仕訳一行表示
 
-                    if (Controller.XComp.Comp.BuManageMode == BuManageMode.Task)
+                    if (Controller.XComp.Comp.BuManageMode == BuManageMode.AllKmk)
                     {
                         kmkLength = Math.Max(Controller.XComp.Comp.BuCodeLength, kmkLength);
                         // Here the Bu code length can widen kmkLength. The width is the larger of
@@ -338,7 +338,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                         AllowUserResize = true
                     };
 
-                    if (Controller.XComp.Comp.JournalNumberMode == JournalNumberMode.Mgr)
+                    if (Controller.XComp.Comp.JournalNumberMode == JournalNumberMode.NotUse)
                     {
                         tormetoCell = new TormetoCell(AccCommonTableDefine.HeaderString.MgrDateText);
                     }
@@ -355,7 +355,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     TableInput.HeadColumns.Add(tormetoCol);
 
                     tormetoCol = new TormetoColumn("DrKmk", colWidth);
-                    if (Controller.XComp.Comp.BuManageMode == BuManageMode.Task)
+                    if (Controller.XComp.Comp.BuManageMode == BuManageMode.AllKmk)
                     {
                         tormetoCell = new TormetoCell(AccCommonTableDefine.HeaderString.DrKmkAndTaxAndBuText);
                     }
@@ -372,7 +372,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     TableInput.HeadColumns.Add(tormetoCol);
 
                     tormetoCol = new TormetoColumn("CrKmk", colWidth);
-                    if (Controller.XComp.Comp.BuManageMode == BuManageMode.Task)
+                    if (Controller.XComp.Comp.BuManageMode == BuManageMode.AllKmk)
                     {
                         tormetoCell = new TormetoCell(AccCommonTableDefine.HeaderString.CrKmkAndTaxAndBuText);
                     }

@@ -238,7 +238,7 @@ namespace TORMETO.Acc.Client.Journal.A260
 			if (mgr == null)
 			{
 				//部門処理
-				if (Controller.XComp.Comp.BuManageMode != TORMETO.Acc.BusinessEntity.BuManageMode.None)
+				if (Controller.XComp.Comp.BuManageMode != TORMETO.Acc.BusinessEntity.BuManageMode.NotManage)
 				{
 					//部門クリア
 					SetMasterBu(row, TORMETO.Acc.BusinessEntity.DrCrMode.Dr, null, false, false);
@@ -266,7 +266,7 @@ namespace TORMETO.Acc.Client.Journal.A260
 				Controller.Mgr = mgr;
 
 				//部門処理
-				if (Controller.XComp.Comp.BuManageMode != TORMETO.Acc.BusinessEntity.BuManageMode.None)
+				if (Controller.XComp.Comp.BuManageMode != TORMETO.Acc.BusinessEntity.BuManageMode.NotManage)
 				{
 					// Only on new or duplicated slips does choosing a manager clear both
 					// departments of the row. In other states the existing departments are kept.

@@ -33,7 +33,7 @@ namespace TORMETO.Acc.Client.Journal.A260
 
             // The BuCode length only affects the width in the WithBu layout with management on,
             // because only that layout puts BuCode in the account column.
-            if (Controller.DisplaySlipStyle == DisplaySlipStyle.WithBu && Controller.XComp.Comp.BuManageMode != BuManageMode.None)
+            if (Controller.DisplaySlipStyle == DisplaySlipStyle.WithBu && Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
             {
                 KmkCodeWidth = Math.Max(Controller.XComp.Comp.BuCodeLength, KmkCodeWidth);
             }
@@ -48,7 +48,7 @@ namespace TORMETO.Acc.Client.Journal.A260
 
             // This mirrors the rule above so that BuText lines up with the other text cells when
             // it is added on row 3.
-            if (Controller.DisplaySlipStyle == DisplaySlipStyle.WithBu && Controller.XComp.Comp.BuManageMode != BuManageMode.None)
+            if (Controller.DisplaySlipStyle == DisplaySlipStyle.WithBu && Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
             {
                 KmkTextWidth = Math.Max(Controller.XComp.Comp.BuCodeLength + 2, KmkTextWidth);
             }
@@ -79,7 +79,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     // therefore at least the BuCode length plus 2, and never less than 8. Example:
                     // a length of 4 gives 8, and 10 gives 12. Without management it only holds the
                     // tax class code, so it is 4 wide.
-                    if (Controller.XComp.Comp.BuManageMode != BuManageMode.None)
+                    if (Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
                     {
                         TaxWidth = Math.Max(Controller.XComp.Comp.BuCodeLength + 2, 8);
                     }
@@ -178,7 +178,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     pcColumn = new TormetoColumn("DrTax", TaxWidth);
                     // Without management the tax column has a single row 0 cell. Its blank has no
                     // border, so the narrow column draws without cell lines.
-                    if (Controller.XComp.Comp.BuManageMode == BuManageMode.None)
+                    if (Controller.XComp.Comp.BuManageMode == BuManageMode.NotManage)
                     {
                         pcCell = JournalCommonTools.CreateBodyCell_Blank("Blank" + m_BlankNum.ToString(), 0, 0);
                         m_BlankNum++;
@@ -277,7 +277,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     pcColumn = new TormetoColumn("CrTax", TaxWidth);
                     // This follows the same rules as the debit tax column, so both sides keep an
                     // identical shape.
-                    if (Controller.XComp.Comp.BuManageMode == BuManageMode.None)
+                    if (Controller.XComp.Comp.BuManageMode == BuManageMode.NotManage)
                     {
                         pcCell = JournalCommonTools.CreateBodyCell_Blank("Blank" + m_BlankNum.ToString(), 0, 0);
                         m_BlankNum++;
@@ -378,7 +378,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     TableView.BodyColumns.Add(pcColumn);
                     break;
                 case DisplaySlipStyle.WithBu:
-                    if (Controller.XComp.Comp.BuManageMode != BuManageMode.None)
+                    if (Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
                     {
                         // When codes are managed the column takes the wider of two layouts, so the
                         // tax class name beside the account text always has room. Example:
@@ -519,7 +519,7 @@ namespace TORMETO.Acc.Client.Journal.A260
 
                     // With management a fourth row is added to the account column for BuCode and
                     // BuText, placed on row 3.
-                    if (Controller.XComp.Comp.BuManageMode != BuManageMode.None)
+                    if (Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
                     {
                         pcCell = JournalCommonTools.CreateBodyCell_Blank("Blank" + m_BlankNum.ToString(), 0, 3);
                         m_BlankNum++;
@@ -610,7 +610,7 @@ namespace TORMETO.Acc.Client.Journal.A260
 
                     // This mirrors the debit side so that both account columns have the same row
                     // count.
-                    if (Controller.XComp.Comp.BuManageMode != BuManageMode.None)
+                    if (Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
                     {
                         pcCell = JournalCommonTools.CreateBodyCell_Blank("Blank" + m_BlankNum.ToString(), 0, 3);
                         m_BlankNum++;

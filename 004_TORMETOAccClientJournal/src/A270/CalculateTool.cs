@@ -184,7 +184,7 @@ namespace TORMETO.Acc.Client.Journal.A270
                         {
                             // This mirrors the direct check with the roles swapped. When the
                             // indirect layout has priority, the indirect item is always posted.
-                            if (m_CfPaperType == CfPaperType.Indirect || // 間接法優先
+                            if (m_CfPaperType == CfPaperType.InDirect || // 間接法優先
                             // 共通科目のときはスキップ
                             (!this.IsCfCommonKmk(drCfIndirectKmk2)     // 間接法項目が共通科目でないかつ
                             && //   && は || よりも優先順位が高い
@@ -230,7 +230,7 @@ namespace TORMETO.Acc.Client.Journal.A270
                         BEKmk crCfIndirectKmk2;
                         if (m_KmkDictionary.TryGetValue(relationalKmkId.CrCfIndirectKmkId, out crCfIndirectKmk2))
                         {
-                            if (m_CfPaperType == CfPaperType.Indirect || // 間接法優先
+                            if (m_CfPaperType == CfPaperType.InDirect || // 間接法優先
                             // 共通科目のときはスキップ
                             (!this.IsCfCommonKmk(crCfIndirectKmk2)     // 間接法項目が共通科目でないかつ
                             && //   && は || よりも優先順位が高い
@@ -256,7 +256,7 @@ namespace TORMETO.Acc.Client.Journal.A270
                             // The adjustment item is posted with negated amounts on both sides.
                             // For example, a debit of 1,000 becomes an adjustment debit of -1,000,
                             // which offsets the cash-flow amount.
-                            if (m_CfPaperType == CfPaperType.Indirect || // 間接法優先
+                            if (m_CfPaperType == CfPaperType.InDirect || // 間接法優先
                                 // 共通科目のときはスキップ
                                 (!this.IsCfCommonKmk(adjustmentKmk)))        // 調整科目が共通科目でない
                             {
@@ -344,7 +344,7 @@ namespace TORMETO.Acc.Client.Journal.A270
                             BEKmk drCfIndirectKmk2;
                             if (m_KmkDictionary.TryGetValue(drTaxKmk.DrCfIndirectKmkId, out drCfIndirectKmk2))
                             {
-                                if (m_CfPaperType == CfPaperType.Indirect || // 間接法優先
+                                if (m_CfPaperType == CfPaperType.InDirect || // 間接法優先
                                 // 共通科目のときはスキップ
                                 (!this.IsCfCommonKmk(drCfIndirectKmk2)     // 間接法項目が共通科目でないかつ
                                 && //   && は || よりも優先順位が高い
@@ -418,7 +418,7 @@ namespace TORMETO.Acc.Client.Journal.A270
                             BEKmk crCfIndirectKmk2;
                             if (m_KmkDictionary.TryGetValue(crTaxKmk.CrCfIndirectKmkId, out crCfIndirectKmk2))
                             {
-                                if (m_CfPaperType == CfPaperType.Indirect || // 間接法優先
+                                if (m_CfPaperType == CfPaperType.InDirect || // 間接法優先
                                     // 共通科目のときはスキップ
                                     (!this.IsCfCommonKmk(crCfIndirectKmk2)     // 間接法項目が共通科目でないかつ
                                     && //   && は || よりも優先順位が高い
@@ -572,7 +572,7 @@ namespace TORMETO.Acc.Client.Journal.A270
             {
                 //仮払消費税は1つのみ
                 if (m_KaribaraiZei == null
-                    && targetKmk.SpecialMode == KmkSpecialMode.KaribaraiZei)
+                    && targetKmk.SpecialMode == KmkSpecialMode.TaxPaid)
                 {
                     m_KaribaraiZei = targetKmk;
                     return;
@@ -580,7 +580,7 @@ namespace TORMETO.Acc.Client.Journal.A270
 
                 //仮受消費税は1つのみ
                 if (m_KariukeZei == null
-                    && targetKmk.SpecialMode == KmkSpecialMode.KariukeZei)
+                    && targetKmk.SpecialMode == KmkSpecialMode.TaxReceived)
                 {
                     m_KariukeZei = targetKmk;
                 }

@@ -150,7 +150,7 @@ namespace TORMETO.Acc.Client.Journal.A270
                 this.KmkList.ForEach(kmk =>
                 {
                     // 振替科目
-                    if (kmk.IsExpansionType(KmkExpansionFlags.JournalEntry))
+                    if (kmk.IsExpansionType(KmkExpansionFlags.仕訳使用可))
                     {
                         this.NormalKmkList.Add(kmk);
                     }
@@ -181,7 +181,7 @@ namespace TORMETO.Acc.Client.Journal.A270
             switch (this.XComp.Comp.ProductType)
             {
                 case NpcProductType.Npc:
-                    return (kmk.IsExpansionType(KmkExpansionFlags.JournalEntry)
+                    return (kmk.IsExpansionType(KmkExpansionFlags.仕訳使用可)
                         || (kmk.IsGroupType(NpcKmkAttributeGroupType.Nyushukkin_JixSeikyuKmk)
                             && (!kmk.IsGroupType(NpcKmkAttributeGroupType.Nyushukkin_KamittyosenKmk))
                             && (!kmk.IsGroupType(NpcKmkAttributeGroupType.Nyushukkin_KaijitoKmk)))
@@ -189,12 +189,12 @@ namespace TORMETO.Acc.Client.Journal.A270
                             && (!kmk.IsGroupType(NpcKmkAttributeGroupType.Nyushukkin_GenkinGoSendgetuKmk))));
                 case NpcProductType.NpcKyodan:
                     return
-                        kmk.IsExpansionType(KmkExpansionFlags.JournalEntry)
+                        kmk.IsExpansionType(KmkExpansionFlags.仕訳使用可)
                         || (kmk.IsGroupType(NpcKmkAttributeGroupType.Kyo_NyushukinSeikyuKmk)
                             && (!kmk.IsGroupType(NpcKmkAttributeGroupType.Kyo_Kisankin_ChokinJikoKmk))
                             && (!kmk.IsGroupType(NpcKmkAttributeGroupType.Kyo_Zantei_KifuKoukenChou_SeidoKmk)));
                 case NpcProductType.NpcDokuji:
-                    return kmk.IsExpansionType(KmkExpansionFlags.JournalEntry);
+                    return kmk.IsExpansionType(KmkExpansionFlags.仕訳使用可);
                 default:
                     // Only the three product types above are supported. Any other value throws.
                     throw new TormetoException("想定していない製品種別が渡されました。");
@@ -220,7 +220,7 @@ namespace TORMETO.Acc.Client.Journal.A270
         {
             return new BEKmkCondition()
             {
-                KmkGroupLevel = KmkGroupLevel.MenuKmk,
+                KmkGroupLevel = KmkGroupLevel.None,
                 Pattern = this.Comp.DefaultKmkAttributePattern,
                 ByCache = true,
                 RequireWindLock = false,
@@ -266,14 +266,14 @@ namespace TORMETO.Acc.Client.Journal.A270
             }
 
             // 仕訳状態が「修正・削除」によっても「仲間無」に戻されていない場合
-            if (result.Target.SlipState != SlipState.InTrade)
+            if (result.Target.SlipState != SlipState.AnotherInputProgram)
             {
                 this.ExclusiveRecord = result.ExclusiveRecord;
             }
 
             switch (result.Target.SlipState)
             {
-                case SlipState.OK:
+                case SlipState.Modifiable:
                     this.MainForm.ChangeControlsEnabled(true);
                     this.UpdateActiveEntity(result.Target, result.Target.SlipState);
                     return true;
@@ -585,7 +585,7 @@ namespace TORMETO.Acc.Client.Journal.A270
             {
                 this.m_SearchDialog.Dispose();
             }
-            this.m_SearchDialog = new SearchDialogWithResult(this.ClientInfo, this.XComp.Comp.BuManageMode != BuManageMode.None);
+            this.m_SearchDialog = new SearchDialogWithResult(this.ClientInfo, this.XComp.Comp.BuManageMode != BuManageMode.NotManage);
 
             // 検索条件セット
             this.m_SearchDialog.BindingEntity = data;
@@ -621,7 +621,7 @@ namespace TORMETO.Acc.Client.Journal.A270
 
                 switch (result.Target.SlipState)
                 {
-                    case SlipState.OK:
+                    case SlipState.Modifiable:
                         this.MainForm.ChangeControlsEnabled(true);
                         break;
                     default:
@@ -675,15 +675,15 @@ namespace TORMETO.Acc.Client.Journal.A270
             entity.TaxOrgMoneyCalcedByAs = false;
 
             // 初期値は「未承認」もしくは「承認」
-            if (this.XComp.Comp.JournalApprovalMode == JournalApprovalMode.MirrorSlip)
+            if (this.XComp.Comp.JournalApprovalMode == JournalApprovalMode.Approval)
             {
                 // 伝票承認機能有＝未承認
-                entity.Header.State = JournalState.MiSyounin;
+                entity.Header.State = JournalState.Temporary;
             }
             else
             {
                 // 伝票承認機能無＝承認
-                entity.Header.State = JournalState.Syounin;
+                entity.Header.State = JournalState.Registered;
             }
 
             entity.Header.MgrId = this.LogOnUser.InitMgrId; // 初期表示部門
@@ -705,15 +705,15 @@ namespace TORMETO.Acc.Client.Journal.A270
             activeEntity.TaxOrgMoneyCalcedByAs = false;
 
             // 初期値は「未承認」もしくは「承認」
-            if (this.XComp.Comp.JournalApprovalMode == JournalApprovalMode.MirrorSlip)
+            if (this.XComp.Comp.JournalApprovalMode == JournalApprovalMode.Approval)
             {
                 // 伝票承認機能有＝未承認
-                activeEntity.Header.State = JournalState.MiSyounin;
+                activeEntity.Header.State = JournalState.Temporary;
             }
             else
             {
                 // 伝票承認機能無＝承認
-                activeEntity.Header.State = JournalState.Syounin;
+                activeEntity.Header.State = JournalState.Registered;
             }
 
             base.UpdateActiveEntity(activeEntity, slipState);
@@ -921,7 +921,7 @@ namespace TORMETO.Acc.Client.Journal.A270
                         BusinessStatus flagBuSituation = BusinessStatus.Success;
 
                         // 事業所が使用可能かどうか
-                        if (this.Comp.BuManageMode != BuManageMode.None && bu == null)
+                        if (this.Comp.BuManageMode != BuManageMode.NotManage && bu == null)
                         {
                             flagBuSituation = BusinessStatus.Error;
                         }
@@ -939,7 +939,7 @@ namespace TORMETO.Acc.Client.Journal.A270
                             // The column count must match the dialog, which is built with
                             // business-unit columns only when BuManageMode is not None (see
                             // SearchTrade).
-                            if (this.XComp.Comp.BuManageMode == BuManageMode.None)
+                            if (this.XComp.Comp.BuManageMode == BuManageMode.NotManage)
                             {
                                 sortItem = new ListViewResultSortItem(target.Date, target.Number, mgr.Name, string.Empty, string.Empty);
                                 this.m_SearchDialog.AddSearchResultListItem(
@@ -1067,7 +1067,7 @@ namespace TORMETO.Acc.Client.Journal.A270
                 }
 
                 // ロック取得失敗
-                if (result.ErrorCode == ErrorCode.GetErrorCodeString(FunctionType.Get, ErrorType.Exclusive, "BCJNL"))
+                if (result.ErrorCode == ErrorCode.GetErrorCodeString(FunctionType.Get, ErrorType.Lock, "BCJNL"))
                 {
                     isOnlyReference = true;
                 }
@@ -1084,7 +1084,7 @@ namespace TORMETO.Acc.Client.Journal.A270
             var entity = result.Target;
 
             // 仕訳状態が「修正・削除」によっても「仲間無」に戻されていない場合
-            if (result.Target.SlipState != SlipState.InTrade)
+            if (result.Target.SlipState != SlipState.AnotherInputProgram)
             {
                 this.ExclusiveRecord = result.ExclusiveRecord;
             }
@@ -1092,7 +1092,7 @@ namespace TORMETO.Acc.Client.Journal.A270
             this.UpdateActiveEntity(entity, entity.SlipState);
             // For a non-OK slip, controls are disabled and the screen switched to reference before
             // the label is set. The lock is then released, because the slip cannot be edited.
-            if (entity.SlipState != SlipState.OK)
+            if (entity.SlipState != SlipState.Modifiable)
             {
                 this.MainForm.ChangeControlsEnabled(false);
                 this.MainForm.ChangeReferState();

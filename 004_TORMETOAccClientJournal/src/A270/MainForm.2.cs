@@ -66,7 +66,7 @@ namespace TORMETO.Acc.Client.Journal.A270
             CodeSetBu.BindData(DataBindingDirection.ToViewControl);
 
             // 部門コードセット及び項目摘要コードセットのレイアウト再構築
-            bool isBuManageMode = Controller.XComp.Comp.BuManageMode != BuManageMode.None;      // 部門管理モード
+            bool isBuManageMode = Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage;      // 部門管理モード
             // The panel height only changes when visibility actually flips. Repeated calls in the
             // same mode leave the height unchanged, so it cannot shrink or grow twice.
             if (CodeSetBu.Visible && !isBuManageMode)
@@ -89,7 +89,7 @@ namespace TORMETO.Acc.Client.Journal.A270
             EditCodeSetRem.ClientProcess = this;
             EditCodeSetRem.BindingEntity = conditionEx;
             EditCodeSetRem.BindData(DataBindingDirection.ToViewControl);
-            if (Controller.XComp.Comp.BuManageMode != BuManageMode.None)
+            if (Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
             {
                 // The code length is at least 4, plus 2. For example, a LimitLength of 3 gives 6,
                 // and a LimitLength of 8 gives 10. Without department management the limit stays
@@ -108,11 +108,11 @@ namespace TORMETO.Acc.Client.Journal.A270
             // The income-and-expenditure table exists for both the Cf and Syusi editions, but the
             // direct-method table exists only for Cf. The indirect-method table is not refreshed
             // here.
-            if ((Controller.ProductType == NpcProductType.Cf) || (Controller.ProductType == NpcProductType.Syusi))
+            if ((Controller.ProductType == NpcProductType.Npc) || (Controller.ProductType == NpcProductType.NpcKyodan))
             {
                 TableSyushi.RefreshCellValues();                    // 仕訳テーブル(収支)表示更新
             }
-            if (Controller.ProductType == NpcProductType.Cf)
+            if (Controller.ProductType == NpcProductType.Npc)
             {
                 TableCfDirect.RefreshCellValues();                  // 仕訳テーブル(CF-直接法)表示更新
             }
@@ -152,7 +152,7 @@ namespace TORMETO.Acc.Client.Journal.A270
                     EditCodeSetRem.LabelMaxTextLength = 19;
                 }
 
-                if (Controller.ProductType == NpcProductType.SimpleAccount)
+                if (Controller.ProductType == NpcProductType.NpcDokuji)
                 {
                     // 収支データ集計及び資金収支計算書作成ボタンの制御
                     CommandItemCalculateOutputSyushiAndCashFlow.Enabled = false;
@@ -187,17 +187,17 @@ namespace TORMETO.Acc.Client.Journal.A270
             // case here, or OnCreateControl will fail.
             switch (Controller.ProductType)
             {
-                case NpcProductType.Cf:
+                case NpcProductType.Npc:
                     // タブページを表示状態にする。
                     TabControl.TabPageVisible(new List<TabPage>
                         { TabPageJournal, TabPageJournalSyushi, TabPageJournalCfDirect, TabPageJournalCfIndirect });
                     break;
-                case NpcProductType.SimpleAccount:
+                case NpcProductType.NpcDokuji:
                     // タブページを表示状態にする。
                     TabControl.TabPageVisible(new List<TabPage>
                         { TabPageJournal });
                     break;
-                case NpcProductType.Syusi:
+                case NpcProductType.NpcKyodan:
                     // タブページを表示状態にする。
                     TabControl.TabPageVisible(new List<TabPage>
                         { TabPageJournal, TabPageJournalSyushi });
@@ -691,7 +691,7 @@ namespace TORMETO.Acc.Client.Journal.A270
 
             // The same edition rules as RefrectMaster decide which tables are built. Each table is
             // laid out header, body, then footer, and is then updated.
-            if ((Controller.ProductType == NpcProductType.Cf) || (Controller.ProductType == NpcProductType.Syusi))
+            if ((Controller.ProductType == NpcProductType.Npc) || (Controller.ProductType == NpcProductType.NpcKyodan))
             {
                 // ヘッダー部の整列
                 InitializeHeader(TableSyushi);
@@ -702,7 +702,7 @@ namespace TORMETO.Acc.Client.Journal.A270
                 TableSyushi.UpdateTable();
             }
 
-            if (Controller.ProductType == NpcProductType.Cf)
+            if (Controller.ProductType == NpcProductType.Npc)
             {
                 // ヘッダー部の整列
                 InitializeHeader(TableCfDirect);

@@ -169,12 +169,12 @@ namespace TORMETO.Acc.Client.Journal.A270
             this.m_BlankNum++;
             // On the main tab the blank cell partners the tax class cell below it. Other tabs have
             // no tax class cell, so the blank falls back to the account code cell.
-            cell.Partner = journalTabPageName == JournalTabPageName.JournalMain ? "DrTaxClassCode" : "KmkCode";
+            cell.Partner = journalTabPageName == JournalTabPageName.Journal ? "DrTaxClassCode" : "KmkCode";
             cell.CellStyle.BorderSide = CellBorderSide.None;
             column.Cells.Add(cell);
             // Tax class cells exist only on the main tab. On the other tabs this column holds just
             // the blank cell.
-            if (journalTabPageName == JournalTabPageName.JournalMain)
+            if (journalTabPageName == JournalTabPageName.Journal)
             {
                 cell = JournalCommonTools.CreateBodyCell_TaxClassCode("DrTaxClassCode", 0, 0);
                 // The debit tax class cell partners KmkCode, like the credit one below.
@@ -191,10 +191,10 @@ namespace TORMETO.Acc.Client.Journal.A270
             column = new TormetoColumn("CrTax", 8);
             cell = JournalCommonTools.CreateBodyCell_Blank("Blank" + this.m_BlankNum, 0, 0);
             this.m_BlankNum++;
-            cell.Partner = journalTabPageName == JournalTabPageName.JournalMain ? "CrTaxClassCode" : "KmkCode";
+            cell.Partner = journalTabPageName == JournalTabPageName.Journal ? "CrTaxClassCode" : "KmkCode";
             cell.CellStyle.BorderSide = CellBorderSide.None;
             column.Cells.Add(cell);
-            if (journalTabPageName == JournalTabPageName.JournalMain)
+            if (journalTabPageName == JournalTabPageName.Journal)
             {
                 cell = JournalCommonTools.CreateBodyCell_TaxClassCode("CrTaxClassCode", 0, 0);
                 cell.Partner = "KmkCode";
@@ -275,7 +275,7 @@ namespace TORMETO.Acc.Client.Journal.A270
 
             // Only tabs other than the main tab get a fifth row comparing the fund amount with the
             // tab's own total.
-            if (journalTabPageName != JournalTabPageName.JournalMain)
+            if (journalTabPageName != JournalTabPageName.Journal)
             {
                 string diffText = string.Empty;
                 // Syushi and CfDirect label the row as the fund minus the tab's term. CfIndirect
@@ -347,7 +347,7 @@ namespace TORMETO.Acc.Client.Journal.A270
             tormetoRowCell = new TormetoRowCell(cell.Name);
             tormetoRowCol.Cells.Add(tormetoRowCell);
 
-            if (journalTabPageName != JournalTabPageName.JournalMain)
+            if (journalTabPageName != JournalTabPageName.Journal)
             {
                 // This cell is built only when the fifth title row exists, so footer rows stay
                 // aligned with their titles.
@@ -417,7 +417,7 @@ namespace TORMETO.Acc.Client.Journal.A270
 
             // This matches the extra debit cell on non-main tabs so both columns have the same
             // number of rows.
-            if (journalTabPageName != JournalTabPageName.JournalMain)
+            if (journalTabPageName != JournalTabPageName.Journal)
             {
                 cell = JournalCommonTools.CreateBodyCell_Blank("Blank" + this.m_BlankNum, 0, 4);
                 this.m_BlankNum++;
@@ -439,7 +439,7 @@ namespace TORMETO.Acc.Client.Journal.A270
             TormetoTable table = GetTable(journalTabPageName);
             // A slip in the Elapse state is fully read only. Every data row and every registered
             // footer cell is locked, whatever the lock state of each account.
-            if (beInputSlip.SlipState == SlipState.Elapse)
+            if (beInputSlip.SlipState == SlipState.BeforeJournalLockDate)
             {
                 // Rows are walked by DataRowCount, not by the display list, so rows without an
                 // entity are locked too. Missing row objects are created already locked.
@@ -579,8 +579,8 @@ namespace TORMETO.Acc.Client.Journal.A270
                 // The Syushi table is restyled only for IPALUS and PCAIX, and the cash flow tables
                 // only for IPALUS. The same column indices from the main table are used on each of
                 // them.
-                if (this.Controller.ProductType == NpcProductType.IPALUS
-                    || this.Controller.ProductType == NpcProductType.PCAIX)
+                if (this.Controller.ProductType == NpcProductType.Npc
+                    || this.Controller.ProductType == NpcProductType.NpcKyodan)
                 {
                     this.TableSyushi.HeadColumns[this.m_DrMoneyColumnIndex].Style
                         = new TORMETO.Controls.TormetoColumnStyle(
@@ -591,7 +591,7 @@ namespace TORMETO.Acc.Client.Journal.A270
                         DefaultLabelStyle.TableTitleForeColor,
                         DefaultLabelStyle.TableTitleBackColor);
                 }
-                if (this.Controller.ProductType == NpcProductType.IPALUS)
+                if (this.Controller.ProductType == NpcProductType.Npc)
                 {
                     this.TableCfDirect.HeadColumns[this.m_DrMoneyColumnIndex].Style
                         = new TORMETO.Controls.TormetoColumnStyle(
@@ -626,8 +626,8 @@ namespace TORMETO.Acc.Client.Journal.A270
                     = new TORMETO.Controls.TormetoColumnStyle(
                     DefaultLabelStyle.TableTitleSelectionForeColor,
                     DefaultLabelStyle.TableTitleSelectionBackColor);
-                if (this.Controller.ProductType == NpcProductType.IPALUS
-                    || this.Controller.ProductType == NpcProductType.PCAIX)
+                if (this.Controller.ProductType == NpcProductType.Npc
+                    || this.Controller.ProductType == NpcProductType.NpcKyodan)
                 {
                     this.TableSyushi.HeadColumns[this.m_DrMoneyColumnIndex].Style
                         = new TORMETO.Controls.TormetoColumnStyle(
@@ -638,7 +638,7 @@ namespace TORMETO.Acc.Client.Journal.A270
                         DefaultLabelStyle.TableTitleSelectionForeColor,
                         DefaultLabelStyle.TableTitleSelectionBackColor);
                 }
-                if (this.Controller.ProductType == NpcProductType.IPALUS)
+                if (this.Controller.ProductType == NpcProductType.Npc)
                 {
                     this.TableCfDirect.HeadColumns[this.m_DrMoneyColumnIndex].Style
                         = new TORMETO.Controls.TormetoColumnStyle(

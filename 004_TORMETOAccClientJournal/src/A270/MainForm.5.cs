@@ -50,7 +50,7 @@ namespace TORMETO.Acc.Client.Journal.A270
                     // With BuManageMode.All, BS accounts take the common department and other
                     // accounts take the selected one. With None, every line takes the common
                     // department. Any other mode uses the selected department for every line.
-                    if (this.Controller.XComp.Comp.BuManageMode == BuManageMode.All)
+                    if (this.Controller.XComp.Comp.BuManageMode == BuManageMode.AllKmk)
                     {
                         BEKmk kamoku = this.Controller.JournalMasters.GetKmk(beInputSlipData.DrKmkId, false);
                         // An account that cannot be found falls through to the selected
@@ -65,7 +65,7 @@ namespace TORMETO.Acc.Client.Journal.A270
                             beInputSlipData.DrBuId = buId;
                         }
                     }
-                    else if (this.Controller.XComp.Comp.BuManageMode == BuManageMode.None)
+                    else if (this.Controller.XComp.Comp.BuManageMode == BuManageMode.NotManage)
                     {
                         beInputSlipData.DrBuId = bu.Id;
                     }
@@ -103,7 +103,7 @@ namespace TORMETO.Acc.Client.Journal.A270
                     beInputSlipData.CrTaxClassId = entity.CrTaxClassId;
                     beInputSlipData.CrTaxCalcMode = this.m_TaxCalcMode;
 
-                    if (this.Controller.XComp.Comp.BuManageMode == BuManageMode.All)
+                    if (this.Controller.XComp.Comp.BuManageMode == BuManageMode.AllKmk)
                     {
                         BEKmk kamoku = this.Controller.JournalMasters.GetKmk(beInputSlipData.CrKmkId, false);
                         if (kamoku != null && kamoku.IsBS(productType))
@@ -116,7 +116,7 @@ namespace TORMETO.Acc.Client.Journal.A270
                             beInputSlipData.CrBuId = buId;
                         }
                     }
-                    else if (this.Controller.XComp.Comp.BuManageMode == BuManageMode.None)
+                    else if (this.Controller.XComp.Comp.BuManageMode == BuManageMode.NotManage)
                     {
                         beInputSlipData.CrBuId = bu.Id;
                     }
@@ -215,7 +215,7 @@ namespace TORMETO.Acc.Client.Journal.A270
 
             // The department is required whenever departments are managed; in None mode the
             // conversion supplies the common department instead.
-            if (this.Controller.Comp.BuManageMode != BuManageMode.None && !(this.CodeSetBu.SelectedData is BEBuEx))
+            if (this.Controller.Comp.BuManageMode != BuManageMode.NotManage && !(this.CodeSetBu.SelectedData is BEBuEx))
             {
                 TormetoMessageBox.ShowExclamation(this, ExclamationMessage.NoBuSelected, this.ProgramName);
                 this.CodeSetBu.Focus();
@@ -245,7 +245,7 @@ namespace TORMETO.Acc.Client.Journal.A270
 
                     // Only BS-type accounts enter the debit/credit balance check; the other totals
                     // are used only for the fund checks further down.
-                    if (drKmk.IsExpansionType(KmkExpansionFlags.BS))
+                    if (drKmk.IsExpansionType(KmkExpansionFlags.期首残使用可))
                     {
                         drMoneyTotal += drMoney;
                     }
@@ -291,7 +291,7 @@ namespace TORMETO.Acc.Client.Journal.A270
                         crMoney += beInputSlipData.CrTaxMoney;
                     }
 
-                    if (crKmk.IsExpansionType(KmkExpansionFlags.BS))
+                    if (crKmk.IsExpansionType(KmkExpansionFlags.期首残使用可))
                     {
                         crMoneyTotal += crMoney;
                     }
@@ -342,13 +342,13 @@ namespace TORMETO.Acc.Client.Journal.A270
 
             // The income/outgo fund check does not apply to Class2 products, and the two CF checks
             // apply only to Class1.
-            if (this.Controller.Comp.ProductType != NpcProductType.Class2)
+            if (this.Controller.Comp.ProductType != NpcProductType.NpcDokuji)
             {
                 // 入出科目
                 shikinFundControlError = (drShikinFundTotal - crShikinFundTotal) + (drShikinMoneyTotal - crShikinMoneyTotal) != 0;
             }
 
-            if (this.Controller.Comp.ProductType == NpcProductType.Class1)
+            if (this.Controller.Comp.ProductType == NpcProductType.Npc)
             {
                 // CF直接
                 cfDirectFundControlError = (drCfFundTotal - crCfFundTotal) + (drCfDirectMoneyTotal - crCfDirectMoneyTotal) != 0;
@@ -669,13 +669,13 @@ namespace TORMETO.Acc.Client.Journal.A270
             // and Class3; both CF tabs only for Class1.
             this.TaxBothCore(JournalTabPageName.Journal);
             
-            if (this.Controller.ProductType == NpcProductType.Class1 || this.Controller.ProductType == NpcProductType.Class3)
+            if (this.Controller.ProductType == NpcProductType.Npc || this.Controller.ProductType == NpcProductType.NpcKyodan)
             {
                 // 入出
                 this.TaxBothCore(JournalTabPageName.JournalSyushi);
             }
 
-            if (this.Controller.ProductType == NpcProductType.Class1)
+            if (this.Controller.ProductType == NpcProductType.Npc)
             {
                 // CF直接
                 this.TaxBothCore(JournalTabPageName.JournalCfDirect);
@@ -693,7 +693,7 @@ namespace TORMETO.Acc.Client.Journal.A270
             // search stops early for product types that lack the later tabs.
             if (inputCell == null)
             {
-                if (this.Controller.ProductType == NpcProductType.Class2)
+                if (this.Controller.ProductType == NpcProductType.NpcDokuji)
                 {
                     return;
                 }
@@ -702,7 +702,7 @@ namespace TORMETO.Acc.Client.Journal.A270
 
                 if (inputCell == null)
                 {
-                    if (this.Controller.ProductType == NpcProductType.Class3)
+                    if (this.Controller.ProductType == NpcProductType.NpcKyodan)
                     {
                         return;
                     }

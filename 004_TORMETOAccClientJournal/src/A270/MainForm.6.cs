@@ -154,7 +154,7 @@ namespace TORMETO.Acc.Client.Journal.A270
 
 			// 製品がCFPlus・収支入力の場合はPriorityCFを表示
 			CfPaperType cfPaperType = CfPaperType.DontIntegrate;
-			if (this.Controller.Comp.ProductType == NpcProductType.CfPlus)
+			if (this.Controller.Comp.ProductType == NpcProductType.Npc)
 			 {
 				bool yesButton = true;
 				if (!TormetoMessageBox.ShowConfirm(this, MessageDefine.PriorityCfKmk,
@@ -193,7 +193,7 @@ namespace TORMETO.Acc.Client.Journal.A270
 				// tab. Any other product has no conversion tabs, so it throws.
 				switch (this.Controller.ProductType)
 				 {
-					case NpcProductType.CfPlus:
+					case NpcProductType.Npc:
 						// For each tab, the list is updated first, then the grid is redrawn, then
 						// the totals are recalculated from the updated list.
 						this.UpdateDisplayEntity(entity, this.m_SyushiDisplayEntityList);
@@ -208,7 +208,7 @@ namespace TORMETO.Acc.Client.Journal.A270
 						this.TableCfIndirect.RefreshCellValues();
 						this.CalcMoney(JournalTabPageName.JournalCfIndirect);
 						break;
-					case NpcProductType.Syushi:
+					case NpcProductType.NpcKyodan:
 						this.UpdateDisplayEntity(entity, this.m_SyushiDisplayEntityList);
 						this.TableSyushi.RefreshCellValues();
 						this.CalcMoney(JournalTabPageName.JournalSyushi);
@@ -282,20 +282,20 @@ namespace TORMETO.Acc.Client.Journal.A270
 				this.Table.ValidateInputCellValue();
 				return;
 			}
-			if ((this.Controller.ProductType == NpcProductType.CfPlus ||
-				this.Controller.ProductType == NpcProductType.Syushi) &&
+			if ((this.Controller.ProductType == NpcProductType.Npc ||
+				this.Controller.ProductType == NpcProductType.NpcKyodan) &&
 				this.TableSyushi.ContainsFocus)
 			 {
 				this.TableSyushi.ValidateInputCellValue();
 				return;
 			}
-			if (this.Controller.ProductType == NpcProductType.CfPlus &&
+			if (this.Controller.ProductType == NpcProductType.Npc &&
 				this.TableCfDirect.ContainsFocus)
 			 {
 				this.TableCfDirect.ValidateInputCellValue();
 				return;
 			}
-			if (this.Controller.ProductType == NpcProductType.CfPlus &&
+			if (this.Controller.ProductType == NpcProductType.Npc &&
 				this.TableCfIndirect.ContainsFocus)
 			 {
 				this.TableCfIndirect.ValidateInputCellValue();

@@ -28,7 +28,7 @@ namespace TORMETO.Acc.Client.Journal.A270
 			this.Controller.Mgr = selectedMgr;
 
 			//部門選択用データの更新
-			if (this.Controller.XComp.Comp.BuManageMode != BuManageMode.Close)
+			if (this.Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
 			{
 				// The flag is read after Mgr is assigned, so it reflects the new selection; with
 				// no group the department list is rebound unfiltered, cleared and disabled.

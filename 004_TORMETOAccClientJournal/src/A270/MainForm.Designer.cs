@@ -1120,7 +1120,7 @@ namespace TORMETO.Acc.Client.Journal.A270
             this.CodeSetMgr.AllowCodeTextFlags = ((TORMETO.Controls.AllowTextFlags)(TORMETO.Controls.AllowTextFlags.Alphabet));
             this.CodeSetMgr.AutoLabelText = true;
             this.CodeSetMgr.AutoTopMargin = false;
-            this.CodeSetMgr.CodeSetType = TORMETO.Acc.UIParts.CodeSet.CodeSetTypeEnum.経理管理区分;
+            this.CodeSetMgr.CodeSetType = TORMETO.Acc.UIParts.CodeSet.CodeSetTypeEnum.Mgr;
             this.CodeSetMgr.FillZeroFlag = true;
             this.CodeSetMgr.FillZeroLength = 3;
             this.CodeSetMgr.FilterCodeTextFlags = ((TORMETO.Controls.AllowTextFlags)(TORMETO.Controls.AllowTextFlags.VariableByte));
@@ -1186,7 +1186,7 @@ namespace TORMETO.Acc.Client.Journal.A270
             this.CodeSetBu.AllowCodeTextFlags = ((TORMETO.Controls.AllowTextFlags)(527));
             this.CodeSetBu.AutoLabelText = true;
             this.CodeSetBu.AutoTopMargin = false;
-            this.CodeSetBu.CodeSetType = TORMETO.Acc.UIParts.CodeSet.CodeSetTypeEnum.部門;
+            this.CodeSetBu.CodeSetType = TORMETO.Acc.UIParts.CodeSet.CodeSetTypeEnum.Bu;
             this.CodeSetBu.FillZeroFlag = true;
             this.CodeSetBu.FillZeroLength = 3;
             this.CodeSetBu.FilterCodeTextFlags = ((TORMETO.Controls.AllowTextFlags)(TORMETO.Controls.AllowTextFlags.VariableByte));

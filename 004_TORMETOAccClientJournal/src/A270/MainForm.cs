@@ -276,12 +276,12 @@ namespace TORMETO.Acc.Client.Journal.A270
 
             //NOTE:　計算はテーブル作成後でないと出来ない。
             CalcMoney(JournalTabPageName.Journal);
-            if (m_Controller.ProductType == NpcProductType.NPCone
-                || m_Controller.ProductType == NpcProductType.NPCoop)
+            if (m_Controller.ProductType == NpcProductType.Npc
+                || m_Controller.ProductType == NpcProductType.NpcKyodan)
             {
                 CalcMoney(JournalTabPageName.JournalSyushi);
             }
-            if (m_Controller.ProductType == NpcProductType.NPCone)
+            if (m_Controller.ProductType == NpcProductType.Npc)
             {
                 CalcMoney(JournalTabPageName.JournalCfDirect);
                 CalcMoney(JournalTabPageName.JournalCfIndirect);
@@ -296,15 +296,15 @@ namespace TORMETO.Acc.Client.Journal.A270
                     // A slip that is already in the new-or-deleted state when the form opens also
                     // gets the foot row of every shown table locked. These are the same tables the
                     // edition builds.
-                    if (this.m_Controller.SlipState == SlipState.NewCreateOrDelete) //起動初めから削除データの場合はテーブルをロック
+                    if (this.m_Controller.SlipState == SlipState.Deleted) //起動初めから削除データの場合はテーブルをロック
                     {
                         LockFootRow(Table);
-                        if (m_Controller.ProductType == NpcProductType.NPCone
-                           || m_Controller.ProductType == NpcProductType.NPCoop)
+                        if (m_Controller.ProductType == NpcProductType.Npc
+                           || m_Controller.ProductType == NpcProductType.NpcKyodan)
                         {
                             LockFootRow(TableSyushi);
                         }
-                        if (m_Controller.ProductType == NpcProductType.NPCone)
+                        if (m_Controller.ProductType == NpcProductType.Npc)
                         {
                             LockFootRow(TableCfDirect);
                             LockFootRow(TableCfIndirect);
@@ -364,13 +364,13 @@ namespace TORMETO.Acc.Client.Journal.A270
             // the counts are set.
             Table.DataRowCount = this.m_DisplayEntityList.Count;
             
-            if (m_Controller.ProductType == NpcProductType.NPCone
-                || m_Controller.ProductType == NpcProductType.NPCoop)
+            if (m_Controller.ProductType == NpcProductType.Npc
+                || m_Controller.ProductType == NpcProductType.NpcKyodan)
             {
                 InitializeDisplayEntity(slip, this.m_SyushiDisplayEntityList, this.m_Controller.SyushiKmkList);
                 TableSyushi.DataRowCount = m_SyushiDisplayEntityList.Count;
             }
-            if (m_Controller.ProductType == NpcProductType.NPCone)
+            if (m_Controller.ProductType == NpcProductType.Npc)
             {
                 var cfEntityList = new List<A270DisplayEntity>();
                 // Both cash-flow lists are cleared before they are refilled, so loading again does
@@ -419,12 +419,12 @@ namespace TORMETO.Acc.Client.Journal.A270
             // A slip with no lines uses the department remembered in m_BuId when it is nonzero.
             // Otherwise it uses the manager's common department.
             if (slip.DataList.Count == 0) CodeSetBu.SetSelectedData((m_BuId != 0 ? m_BuId : buId), false);
-            else if (this.m_Controller.XComp.Comp.BuManageMode == BuManageMode.PopupRegulation)
+            else if (this.m_Controller.XComp.Comp.BuManageMode == BuManageMode.AllKmk)
             {
                 int buId2 = 0;
                 // Only debit accounts whose attribute flags include every bit of kmkAttribute
                 // count here: Journal for NPCone, CashFlow for other editions.
-                JournalKmkAttribute kmkAttribute = m_Controller.ProductType == NpcProductType.NPCone ? JournalKmkAttribute.Journal : JournalKmkAttribute.CashFlow;
+                JournalKmkAttribute kmkAttribute = m_Controller.ProductType == NpcProductType.Npc ? JournalKmkAttribute.Journal : JournalKmkAttribute.CashFlow;
                 // The predicate assigns buId2 only after the first two tests pass, so a matching
                 // line always leaves its nonzero debit department in buId2. If no line matches,
                 // Find returns null and the login manager's common department is used instead.
@@ -452,7 +452,7 @@ namespace TORMETO.Acc.Client.Journal.A270
 
             // The summary is taken from the first line only. A deleted or new slip always starts
             // with an empty summary.
-            if (slip.DataList.Count > 0 && slip.SlipState != SlipState.NewCreateOrDelete)
+            if (slip.DataList.Count > 0 && slip.SlipState != SlipState.Deleted)
             {
                 EditCodeSetRem.EditText = slip.DataList[0].Summary;
             }
@@ -491,12 +491,12 @@ namespace TORMETO.Acc.Client.Journal.A270
             // Locks are set up only for the tabs the edition shows, the same set that was filled
             // above.
             InitializeTableLock(slip, JournalTabPageName.Journal);
-            if (m_Controller.ProductType == NpcProductType.NPCone
-                || m_Controller.ProductType == NpcProductType.NPCoop)
+            if (m_Controller.ProductType == NpcProductType.Npc
+                || m_Controller.ProductType == NpcProductType.NpcKyodan)
             {
                 InitializeTableLock(slip, JournalTabPageName.JournalSyushi);
             }
-            if (m_Controller.ProductType == NpcProductType.NPCone)
+            if (m_Controller.ProductType == NpcProductType.Npc)
             {
                 InitializeTableLock(slip, JournalTabPageName.JournalCfDirect);
                 InitializeTableLock(slip, JournalTabPageName.JournalCfIndirect);
@@ -541,8 +541,8 @@ namespace TORMETO.Acc.Client.Journal.A270
             this.m_Controller.JournalNumber = inputNumber;
 
             slip.Header.Number = this.m_Controller.JournalNumber;
-            slip.Header.JournalClass = JournalClass.SyanaiTorihikiSiwake;
-            slip.Header.AuxiliaryInputMode = AuxiliaryInputMode.OnlyCreate;
+            slip.Header.JournalClass = JournalClass.Normal;
+            slip.Header.AuxiliaryInputMode = AuxiliaryInputMode.Normal;
 
             this.EditCodeSetRem.CheckItem(false);
 
@@ -556,13 +556,13 @@ namespace TORMETO.Acc.Client.Journal.A270
             slip.DataList.Clear();
             slip.DataList.AddRange(ConvertDisplayEntityToSlip(buId, mgrId, this.EditCodeSetRem.EditText, GetDisplayEntityList(JournalTabPageName.Journal)));
 
-            if (m_Controller.ProductType == NpcProductType.NPCone
-                || m_Controller.ProductType == NpcProductType.NPCoop)
+            if (m_Controller.ProductType == NpcProductType.Npc
+                || m_Controller.ProductType == NpcProductType.NpcKyodan)
             {
                 slip.DataList.AddRange(ConvertDisplayEntityToSlip(buId, mgrId, this.EditCodeSetRem.EditText, GetDisplayEntityList(JournalTabPageName.JournalSyushi)));
             }
 
-            if (m_Controller.ProductType == NpcProductType.NPCone)
+            if (m_Controller.ProductType == NpcProductType.Npc)
             {
                 // Direct and indirect rows are joined back into one list before conversion. Union
                 // drops any entity that compares equal to one already taken.
@@ -598,12 +598,12 @@ namespace TORMETO.Acc.Client.Journal.A270
         public override void ClearFormItemValues()
         {
             this.Table.ClearCellValues(false);
-            if (m_Controller.ProductType == NpcProductType.NPCone
-                || m_Controller.ProductType == NpcProductType.NPCoop)
+            if (m_Controller.ProductType == NpcProductType.Npc
+                || m_Controller.ProductType == NpcProductType.NpcKyodan)
             {
                 TableSyushi.ClearCellValues(false);
             }
-            if (m_Controller.ProductType == NpcProductType.NPCone)
+            if (m_Controller.ProductType == NpcProductType.Npc)
             {
                 TableCfDirect.ClearCellValues(false);
                 TableCfIndirect.ClearCellValues(false);
@@ -626,9 +626,9 @@ namespace TORMETO.Acc.Client.Journal.A270
             miniComp.ConditionData = new ConditionData();
             // Managers, departments and department groups marked MasterLocked are left out of the
             // selectable lists.
-            miniComp.ConditionData.MgrList.AddRange(m_Controller.MgrList.FindAll(mgr => { return mgr.MgrLockType != MasterLockType.MasterLocked; }));
-            miniComp.ConditionData.BuList.AddRange(m_Controller.BuList.FindAll(bu => { return bu.MgrLockType != MasterLockType.MasterLocked; }));
-            miniComp.ConditionData.BuGroupList.AddRange(m_Controller.BuGroupList.FindAll(buGroup => { return buGroup.BuLockType != MasterLockType.MasterLocked; }));
+            miniComp.ConditionData.MgrList.AddRange(m_Controller.MgrList.FindAll(mgr => { return mgr.MgrLockType != MasterLockType.Reference; }));
+            miniComp.ConditionData.BuList.AddRange(m_Controller.BuList.FindAll(bu => { return bu.MgrLockType != MasterLockType.Reference; }));
+            miniComp.ConditionData.BuGroupList.AddRange(m_Controller.BuGroupList.FindAll(buGroup => { return buGroup.BuLockType != MasterLockType.Reference; }));
             miniComp.ConditionData.Comp = m_Controller.Comp;
             miniComp.ConditionData.AreaUserList.AddRange(m_Controller.AreaUserList);
             this.CodeSetMgr.PredicateMgr = this.PredicateMgr;
@@ -638,7 +638,7 @@ namespace TORMETO.Acc.Client.Journal.A270
 
             // The department popup is bound only when department entry is not turned off for the
             // company.
-            if (m_Controller.Comp.BuManageMode != BuManageMode.EntryOff)
+            if (m_Controller.Comp.BuManageMode != BuManageMode.NotManage)
             {
                 this.CodeSetBu.PredicateBu = this.PredicateBu;
                 this.CodeSetBu.ClientProcess = this.m_Controller.ClientInfo;

@@ -106,7 +106,7 @@ namespace TORMETO.Acc.Client.Journal.A270
                 }
                 // In input mode the number range is hidden, and the dialog shrinks by that
                 // control's height to leave no gap.
-                if (this.BindingEntity.ConditionData.Comp.JournalNumberMode == JournalNumberMode.InputMode)
+                if (this.BindingEntity.ConditionData.Comp.JournalNumberMode == JournalNumberMode.Manually)
                 {
                     this.RangeTextBoxNumber.Enabled = false;
                     this.RangeTextBoxNumber.Visible = false;

@@ -125,7 +125,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             // are not managed, because MainBuCode is only created when BuManageMode is not NoBu.
             get
             {
-                if (Comp.BuManageMode == BuManageMode.NoBu)
+                if (Comp.BuManageMode == BuManageMode.NotManage)
                 {
                     return "MgrCode";
                 }
@@ -494,7 +494,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                 // Without department management the header shows remarks only. Otherwise the
                 // header also names the department matched with the remarks, which sits on line 2
                 // below.
-                cell = new TormetoCell(Comp.BuManageMode == BuManageMode.NoBu ? "摘\u3000\u3000\u3000\u3000\u3000要" : AccCommonTableDefine.HeaderString.RemAndMatchBuText, CellType.NormalLabel);
+                cell = new TormetoCell(Comp.BuManageMode == BuManageMode.NotManage ? "摘\u3000\u3000\u3000\u3000\u3000要" : AccCommonTableDefine.HeaderString.RemAndMatchBuText, CellType.NormalLabel);
                 cell.CellStyle.Alignment = StringAlignment.Center;
                 cell.CellStyle.LineAlignment = StringAlignment.Center;
                 column.Cells.Add(cell);
@@ -545,7 +545,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                 // 摘要付近（部門エリア）
                 #region 部門エリア
 
-                if (Comp.BuManageMode != BuManageMode.NoBu)
+                if (Comp.BuManageMode != BuManageMode.NotManage)
                 {
                     //振替先部門コード
                     cell = JournalCommonTools.CreateBodyCell_BuCode("MatchBuCode", 0f,
@@ -601,7 +601,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             string mgrHeaderText = AccCommonTableDefine.HeaderString.AllocationDestinationMgr;
             string nextName = "MgrCode";
 
-            if (Comp.BuManageMode != BuManageMode.NoBu)
+            if (Comp.BuManageMode != BuManageMode.NotManage)
             {
                 // The code part is never narrower than 3, even when the department code is
                 // shorter.
@@ -654,7 +654,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                 column.Cells.Add(cell);
 
                 //主部門
-                if (Comp.BuManageMode != BuManageMode.NoBu)
+                if (Comp.BuManageMode != BuManageMode.NotManage)
                 {
                     cell = JournalCommonTools.CreateBodyCell_BuCode("MainBuCode", codePositionX, 1f, Comp.BuCodeLength);
                     cell.Partner = "MgrCode";
@@ -680,7 +680,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                 cell.CellStyle.Alignment = StringAlignment.Near;
                 // The voucher number can be edited only in Manual numbering mode; in any other
                 // mode it is display only.
-                cell.Enabled = Comp.JournalNumberMode == JournalNumberMode.Manual;
+                cell.Enabled = Comp.JournalNumberMode == JournalNumberMode.Manually;
                 cell.Partner = CellBuCodeName;
                 column.Cells.Add(cell);
 

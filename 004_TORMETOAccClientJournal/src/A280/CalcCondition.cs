@@ -15,8 +15,8 @@ namespace TORMETO.Acc.Client.Journal.A280
         /// </summary>
         public CalcCondition()
         {
-            this.JournalClassFrom = JournalClass.Buy;
-            this.JournalClassTo = JournalClass.AdvancePayment;
+            this.JournalClassFrom = JournalClass.Zan;
+            this.JournalClassTo = JournalClass.Close3;
 
             this.AllocationBaseType = AllocationBaseType.None;
             // The setter is private, so callers fill this list in place and never replace it;

@@ -11,7 +11,7 @@ namespace TORMETO.Acc.Client.Journal.A280
     public class ComparerByBuId
         : IComparer<BEInputSlipData>
     {
-        private DrCrMode m_TargetDrCr = DrCrMode.Debit;
+        private DrCrMode m_TargetDrCr = DrCrMode.Dr;
 
         public ComparerByBuId(
             DrCrMode drcr)
@@ -24,12 +24,12 @@ namespace TORMETO.Acc.Client.Journal.A280
             int result = 0;
             switch (m_TargetDrCr)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     // Subtraction gives the sign for ordering; ids far enough apart to overflow
                     // int would flip the sign.
                     result = x.DrBuId - y.DrBuId;
                     break;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     result = x.CrBuId - y.CrBuId;
                     break;
                 // Any other mode treats all slips as equal, leaving order to the sort.

@@ -66,7 +66,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             }
 
             /*Check 部/事業単位の管理モード*/
-            if (Comp.BuManageMode == BuManageMode.None)
+            if (Comp.BuManageMode == BuManageMode.NotManage)
             {
                 // Only departments that are not locked become batch rows. The rows listed after
                 // UpdateMaster are what the loop below fills.
@@ -168,13 +168,13 @@ namespace TORMETO.Acc.Client.Journal.A280
             }
 
             //0：管理しない。
-            if (Comp.BuManageMode == BuManageMode.None)
+            if (Comp.BuManageMode == BuManageMode.NotManage)
             {
                 return false;
             }
 
             //1：どの科目でも入力可。
-            if (Comp.BuManageMode == BuManageMode.OnEveryKmk)
+            if (Comp.BuManageMode == BuManageMode.AllKmk)
             {
                 return true;
             }
@@ -224,7 +224,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                 select new BEBuEx()
                        {
                            Id = bu.Id,
-                           EntityType = EntityType.BU,
+                           EntityType = EntityType.Bu,
                            Target = bu
                        });
 
@@ -387,7 +387,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             this.ModifiedEntity = CreateCloneEntity(inputEntity);
             this.ModifiableEntity = true;
 
-            this.SlipState = SlipState.UserInput;
+            this.SlipState = SlipState.Modifiable;
 
             try
             {
@@ -417,7 +417,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             this.MainForm.ChangeNewState();
             // In new state the batch flag is passed through. Refer and default states use the
             // overload without it.
-            this.UpdateActiveEntity(inputEntity, SlipState.UserInput, this.IsBatchAllocation);
+            this.UpdateActiveEntity(inputEntity, SlipState.Modifiable, this.IsBatchAllocation);
 
             this.InitializeFormTabControl();
 
@@ -449,7 +449,7 @@ namespace TORMETO.Acc.Client.Journal.A280
         {
             this.IsEditing = false;
             // Editing is switched off before the entity is replaced with an empty one.
-            this.UpdateActiveEntity(new A280InputEntity(), SlipState.UserInput);
+            this.UpdateActiveEntity(new A280InputEntity(), SlipState.Modifiable);
 
             this.ClearItemValues();
 

@@ -307,7 +307,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             tempDataList.ForEach(data =>
             {
                 //配賦元：科目が登録された部を配賦先とする
-                if(Comp.BuManageMode == BuManageMode.Manage)
+                if(Comp.BuManageMode == BuManageMode.AllKmk)
                 {
                     // When departments are managed, department 0 is used in the key, so all rows
                     // of one management unit merge into a single group whatever their own

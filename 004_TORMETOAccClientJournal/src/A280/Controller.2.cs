@@ -252,8 +252,8 @@ namespace TORMETO.Acc.Client.Journal.A280
             BEHojo crHojo = this.JournalMasters.GetHojo(modifiedEntity.CrHojoId);
             // Only Normal sub-accounts give a name; any other type or a missing one counts as
             // empty.
-            string drHojoName = (drHojo != null && drHojo.HojoType == HojoType.Normal)? drHojo.FormalName : string.Empty;
-            string crHojoName = (crHojo != null && crHojo.HojoType == HojoType.Normal)? crHojo.FormalName : string.Empty;
+            string drHojoName = (drHojo != null && drHojo.HojoType == HojoType.Hojo)? drHojo.FormalName : string.Empty;
+            string crHojoName = (crHojo != null && crHojo.HojoType == HojoType.Hojo)? crHojo.FormalName : string.Empty;
             // Empty names are dropped before joining, so one side alone gives no extra space and
             // neither side gives "".
             return string.Join(" ", new string[] { drHojoName, crHojoName }.Where(hojoName => !string.IsNullOrEmpty(hojoName)));
@@ -276,7 +276,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             }
             BEEDocLink link = new BEEDocLink()
             {
-                LinkType = EDocLinkType.InputSlip,
+                LinkType = EDocLinkType.Journal,
                 LinkId = userState.ModifiedEntity.HeaderId,
                 LinkDetailId = userState.ModifiedEntity.RemId,
                 URL = e.Item.Url
@@ -383,7 +383,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             // erased; a lookup error is shown and stops the loop.
             foreach (string url in e.UnLinkedUrls)
             {
-                BusinessEntityResult<List<BEEDocLink>> resultFind = CPEDocLinkFactory.Create().Find(base.ClientInfo.CallerId, new BEEDocLinkCondition() { LinkType = EDocLinkType.InputSlip, LinkId = inputAllocation.HeaderId, LinkDetailId = inputAllocation.RemId, URL = url });
+                BusinessEntityResult<List<BEEDocLink>> resultFind = CPEDocLinkFactory.Create().Find(base.ClientInfo.CallerId, new BEEDocLinkCondition() { LinkType = EDocLinkType.Journal, LinkId = inputAllocation.HeaderId, LinkDetailId = inputAllocation.RemId, URL = url });
                 if (resultFind.Status == BusinessStatus.Error)
                 {
                     TormetoBusinessErrorBox.Show(this.MainForm, resultFind, this.MainForm.ProgramName);
@@ -446,7 +446,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             }
             if (this.EDocUploadDataArea.Enabled && State != JournalClientState.ReadRequest)
             {
-                BusinessEntityResult<List<BEEDocLink>> retFind = CPEDocLinkFactory.Create().Find(base.ClientInfo.CallerId, new BEEDocLinkCondition() { LinkType = EDocLinkType.InputSlip, LinkId = this.m_BEInputAllocation.HeaderId, LinkDetailId = this.m_BEInputAllocation.RemId });
+                BusinessEntityResult<List<BEEDocLink>> retFind = CPEDocLinkFactory.Create().Find(base.ClientInfo.CallerId, new BEEDocLinkCondition() { LinkType = EDocLinkType.Journal, LinkId = this.m_BEInputAllocation.HeaderId, LinkDetailId = this.m_BEInputAllocation.RemId });
                 if (retFind.Status == BusinessStatus.Error)
                 {
                     TormetoBusinessErrorBox.Show(this.MainForm, retFind, this.MainForm.ProgramName);

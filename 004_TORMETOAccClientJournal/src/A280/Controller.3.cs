@@ -80,7 +80,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                 {
                     this.MainForm.ShowInformationMessage(JournalCommonMessage.Information.NotSettingAllocationBaseHojo);
 
-                    using (HojoSettingDialog dialog = new HojoSettingDialog(this.ClientInfo, InputProgramClass.A282))
+                    using (HojoSettingDialog dialog = new HojoSettingDialog(this.ClientInfo, InputProgramClass.BatchAllocation))
                     {
                         dialog.AllocationBaseKmk = kmkByBaseProgramClass;
                         dialog.AllocationBaseHojo = hojoByBaseProgramClass;
@@ -136,7 +136,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                 if (isDrHojoNeeded || isCrHojoNeeded)
                 {
                     this.MainForm.ShowInformationMessage(JournalCommonMessage.Information.NotSettingAllocationBaseHojo);
-                    using (HojoSettingDialog dialog = new HojoSettingDialog(this.ClientInfo, InputProgramClass.A280))
+                    using (HojoSettingDialog dialog = new HojoSettingDialog(this.ClientInfo, InputProgramClass.DirectAllocation))
                     {
                         dialog.AllocationBaseKmk = drKmkByBaseProgramClass;
                         dialog.AllocationBaseHojo = drHojoByBaseProgramClass;
@@ -161,10 +161,10 @@ namespace TORMETO.Acc.Client.Journal.A280
 
                         // HojoId and ShoId mirror the side chosen by DrCrMode. Debit copies the Dr
                         // ids; any other mode copies the Cr ids.
-                        beInputAllocation.HojoId = beInputAllocation.DrCrMode == DrCrMode.Debit
+                        beInputAllocation.HojoId = beInputAllocation.DrCrMode == DrCrMode.Dr
                             ? beInputAllocation.DrHojoId
                             : beInputAllocation.CrHojoId;
-                        beInputAllocation.ShoId = beInputAllocation.DrCrMode == DrCrMode.Debit
+                        beInputAllocation.ShoId = beInputAllocation.DrCrMode == DrCrMode.Dr
                             ? beInputAllocation.DrShoId
                             : beInputAllocation.CrShoId;
                     }
@@ -605,11 +605,11 @@ namespace TORMETO.Acc.Client.Journal.A280
 
                 this.MainForm.ChangeReferState();
 
-                inputEntity.GetInputAllocationByKey(this.SelectedAllocationKmkUniqueKey).SlipState = SlipState.Canceled;
-                this.UpdateActiveEntity(inputEntity, SlipState.Canceled);
+                inputEntity.GetInputAllocationByKey(this.SelectedAllocationKmkUniqueKey).SlipState = SlipState.Deleted;
+                this.UpdateActiveEntity(inputEntity, SlipState.Deleted);
                 this.InitializeFormTabControl();
 
-                this.SetHeaderLabelText(SlipState.Canceled);
+                this.SetHeaderLabelText(SlipState.Deleted);
                 this.MainForm.ChangeInputControlEnabled(false);
 
                 //レポートから起動されたか
@@ -639,7 +639,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             // and to the company period. Start date is added before end date to fit the Between
             // operator.
             this.m_SearchCondition.InputProgramClass = this.IsBatchAllocation
-                ? InputProgramClass.A282 : InputProgramClass.A280;
+                ? InputProgramClass.BatchAllocation : InputProgramClass.DirectAllocation;
             this.m_SearchCondition.InputProgramClassOperator = WhereQueryOperator.Equal;
             this.m_SearchCondition.DateCollection.Add(base.XComp.Comp.StartDate);
             this.m_SearchCondition.DateCollection.Add(base.XComp.Comp.EndDate);

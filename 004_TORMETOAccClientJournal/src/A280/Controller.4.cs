@@ -115,7 +115,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                     }
 
                     // 配賦基準が設定されていれば配賦比率を計算
-                    if (tempInputAllocation.AllocationBasis != AllocationBasis.None)
+                    if (tempInputAllocation.AllocationBasis != AllocationBasis.Manual)
                     {
                         // Only the first non-empty warning across all entries is kept and shown
                         // once after the loop. The ratios for later entries are still calculated,
@@ -158,7 +158,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             // 仮科目使用モードが該当する、または明細の管理部門が配賦元と異なる
             if (beInputAllocationList != null &&
                 beInputAllocationList.Exists(inputAllocation =>
-                    inputAllocation.AllocationTempKmkUseMode == AllocationTempKmkUseMode.Even ||
+                    inputAllocation.AllocationTempKmkUseMode == AllocationTempKmkUseMode.Use ||
                     inputAllocation.DataList.Exists(data => data.MgrId != inputAllocation.MgrId)) &&
                 ShowSetInTranMessage()) {
                 inputEntity.InputAllocationList.ForEach(inputAllocation => {
@@ -355,7 +355,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             TORMETO.Acc.ClTools.JournalCommonTools.CalcMoneyByRatio(dataList
                 , inputAllocation.Money
                 , inputAllocation.TaxMoney
-                , Comp.BuManageMode != BuManageMode.None);
+                , Comp.BuManageMode != BuManageMode.NotManage);
 
             // 消費税科目なら消費税金額を0にクリア
             dataList.ForEach(data => {
@@ -520,7 +520,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             }
 
             // 部門、科目、補助マスタ情報の更新
-            if (Comp.BuManageMode == BuManageMode.None) {
+            if (Comp.BuManageMode == BuManageMode.NotManage) {
                 // Only unlocked departments, or only unlocked business units when they are
                 // managed, are passed to the batch settings.
                 BatchSettingEntity.UpdateMaster(MgrList.FindAll(mgr => mgr.MgrLockType == MasterLockType.None));
@@ -652,12 +652,12 @@ namespace TORMETO.Acc.Client.Journal.A280
             var beInputAllocation = new BEInputAllocation()
             {
                 // 配賦登録モードを設定する
-                InputProgramClass = IsBatchAllocation ? InputProgramClass.BatchAllocationInput : InputProgramClass.DirectAllocationInput,
+                InputProgramClass = IsBatchAllocation ? InputProgramClass.BatchAllocation : InputProgramClass.DirectAllocation,
                 // 伝票日付をセットする
                 Date = base.DefaultDate,
                 AllocationSplitMode = AllocationSplitMode,
                 AllocationTempKmkUseMode = AllocationTempKmkUseMode,
-                JournalClass = JournalClass.Other,
+                JournalClass = JournalClass.Normal,
                 // 伝票はまだ存在しない（入力できる）状態
                 SlipState = SlipState.NotExist,
 
@@ -826,9 +826,9 @@ namespace TORMETO.Acc.Client.Journal.A280
 
         public int GetAllocationSourceKmkId(DrCrMode drCr) {
             switch (drCr) {
-                case DrCrMode.Debtor:
+                case DrCrMode.Dr:
                     return m_BEInputAllocation.DrKmkId;
-                case DrCrMode.Creditor:
+                case DrCrMode.Cr:
                     return m_BEInputAllocation.CrKmkId;
                 default:
                     // Any mode other than debtor or creditor throws.
@@ -839,9 +839,9 @@ namespace TORMETO.Acc.Client.Journal.A280
 
         public int GetAllocationSourceHojoId(DrCrMode drCr) {
             switch (drCr) {
-                case DrCrMode.Debtor:
+                case DrCrMode.Dr:
                     return m_BEInputAllocation.DrHojoId;
-                case DrCrMode.Creditor:
+                case DrCrMode.Cr:
                     return m_BEInputAllocation.CrHojoId;
                 default:
                     throw new TORMETO.BaseFramework.TormetoArgumentException(
@@ -851,9 +851,9 @@ namespace TORMETO.Acc.Client.Journal.A280
 
         public int GetAllocationSourceShoId(DrCrMode drCr) {
             switch (drCr) {
-                case DrCrMode.Debtor:
+                case DrCrMode.Dr:
                     return m_BEInputAllocation.DrShoId;
-                case DrCrMode.Creditor:
+                case DrCrMode.Cr:
                     return m_BEInputAllocation.CrShoId;
                 default:
                     throw new TORMETO.BaseFramework.TormetoArgumentException(
@@ -863,9 +863,9 @@ namespace TORMETO.Acc.Client.Journal.A280
 
         public int GetAllocationSourceBuId(DrCrMode drCr) {
             switch (drCr) {
-                case DrCrMode.Debtor:
+                case DrCrMode.Dr:
                     return m_BEInputAllocation.DrBuId;
-                case DrCrMode.Creditor:
+                case DrCrMode.Cr:
                     return m_BEInputAllocation.CrBuId;
                 default:
                     throw new TORMETO.BaseFramework.TormetoArgumentException(
@@ -875,9 +875,9 @@ namespace TORMETO.Acc.Client.Journal.A280
 
         public int GetAllocationSourceTaxClassId(DrCrMode drCr) {
             switch (drCr) {
-                case DrCrMode.Debtor:
+                case DrCrMode.Dr:
                     return m_BEInputAllocation.DrTaxClassId;
-                case DrCrMode.Creditor:
+                case DrCrMode.Cr:
                     return m_BEInputAllocation.CrTaxClassId;
                 default:
                     throw new TORMETO.BaseFramework.TormetoArgumentException(

@@ -33,7 +33,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             // next line throws.
             BEInputSlipAllocation inputSlipAllocation = inputAllocation as BEInputSlipAllocation;
 
-            if (inputSlipAllocation.AllocationSplitMode == AllocationSplitMode.Acc)
+            if (inputSlipAllocation.AllocationSplitMode == AllocationSplitMode.Mgr)
             {
                 // Runs only while per-unit numbering is empty and per-unit-plus-division numbering
                 // holds entries, so a second call with the same mode leaves the dictionaries
@@ -167,7 +167,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             // Counts only current-period amounts for the chosen date and journal-class range,
             // excluding tax.
             zanCalcCondition.CalcWay = CalcWayForZanCalc.CalcRecordRemake;
-            zanCalcCondition.CalcTypes = CalcTypeForZanCalcFlags.Current;
+            zanCalcCondition.CalcTypes = CalcTypeForZanCalcFlags.Occur;
 
             zanCalcCondition.CalcDateFrom = CalcCondition.FromDate;
             zanCalcCondition.CalcDateTo = CalcCondition.ToDate;
@@ -175,7 +175,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             zanCalcCondition.JournalClassTo = CalcCondition.JournalClassTo;
             // 残高照会から呼ばれたもの以外は
             // 集計元に含めない
-            zanCalcCondition.ExcludedInputProgramClassList.Add(InputProgramClass.AllocationSlip);
+            zanCalcCondition.ExcludedInputProgramClassList.Add(InputProgramClass.BatchAllocation);
             // Balances are taken net of tax, so the allocated amounts do not include consumption
             // tax.
             zanCalcCondition.IsInTax = false;
@@ -334,7 +334,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             // working from history, not when editing an existing slip.
             if (State == JournalClientState.New || State == JournalClientState.History)
             {
-                MainForm.SetJournalClass(JournalClass.AllocationInput);
+                MainForm.SetJournalClass(JournalClass.Normal);
             }
 
             #endregion
@@ -415,8 +415,8 @@ namespace TORMETO.Acc.Client.Journal.A280
                     // Balances are read per management unit when division management is off, or
                     // when it is electronic and the account is a balance-sheet account. In every
                     // other case they are read per division. The cache key follows the same rule.
-                    if (Comp.BuManageMode == BuManageMode.None ||
-                        (Comp.BuManageMode == BuManageMode.Electronic && IsBSKmk(source.KmkId)))
+                    if (Comp.BuManageMode == BuManageMode.NotManage ||
+                        (Comp.BuManageMode == BuManageMode.PLKmk && IsBSKmk(source.KmkId)))
                     {
                         mgr = source.MgrId;
                     }
@@ -472,16 +472,16 @@ namespace TORMETO.Acc.Client.Journal.A280
                     BEZanCalcCondition condition = CreateZanCalcCondition();
 
                     // 管理　又は　管理＋事業部　区分「　管理：管理単位設定を’管理に設定　」
-                    if (Comp.BuManageMode == BuManageMode.None ||
-                        (Comp.BuManageMode == BuManageMode.Electronic && IsBSKmk(source.KmkId)))
+                    if (Comp.BuManageMode == BuManageMode.NotManage ||
+                        (Comp.BuManageMode == BuManageMode.PLKmk && IsBSKmk(source.KmkId)))
                     {
                         condition.MgrBuCondition.Id = source.MgrId;
-                        condition.MgrBuCondition.Type = MgrBuConditionType.MgrOnly;
+                        condition.MgrBuCondition.Type = MgrBuConditionType.Mgr;
                     }
                     else
                     {
                         condition.MgrBuCondition.Id = source.BuId;
-                        condition.MgrBuCondition.Type = MgrBuConditionType.BuOnly;
+                        condition.MgrBuCondition.Type = MgrBuConditionType.Bu;
                     }
 
                     condition.KmkConditionList.Add(new KmkCondition
@@ -623,16 +623,16 @@ namespace TORMETO.Acc.Client.Journal.A280
                     BEZanCalcCondition condition = CreateZanCalcCondition();
 
                     // 管理　又は　管理＋事業部　区分「　管理：管理単位設定を’管理に設定　」
-                    if (Comp.BuManageMode == BuManageMode.None ||
-                        (Comp.BuManageMode == BuManageMode.Electronic && IsBSKmk(kmkKey.KmkId)))
+                    if (Comp.BuManageMode == BuManageMode.NotManage ||
+                        (Comp.BuManageMode == BuManageMode.PLKmk && IsBSKmk(kmkKey.KmkId)))
                     {
                         condition.MgrBuCondition.Id = CalcCondition.MgrId;
-                        condition.MgrBuCondition.Type = MgrBuConditionType.MgrOnly;
+                        condition.MgrBuCondition.Type = MgrBuConditionType.Mgr;
                     }
                     else
                     {
                         condition.MgrBuCondition.Id = CalcCondition.BuId;
-                        condition.MgrBuCondition.Type = MgrBuConditionType.BuOnly;
+                        condition.MgrBuCondition.Type = MgrBuConditionType.Bu;
                     }
 
                     condition.KmkConditionList.Add(new KmkCondition

@@ -39,7 +39,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                 beInputAllocation.Summary = summary;
                 // Calculation account and code are copied only for non-Direct bases. Direct
                 // allocations leave them at their defaults.
-                if (beInputAllocation.AllocationBasis != TORMETO.Acc.BusinessEntity.AllocationBasis.Direct)
+                if (beInputAllocation.AllocationBasis != TORMETO.Acc.BusinessEntity.AllocationBasis.Manual)
                 {
                     beInputAllocation.CalcKmkId = beAllocationSource.CalcKmkId;
                     beInputAllocation.CalcHojoId = beAllocationSource.CalcHojoId;
@@ -82,7 +82,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                 // When units are controlled but departments are not, balance-sheet accounts are
                 // posted to the unit's common department. Every other account uses the department
                 // from the calculation condition.
-                if (Comp.BuManageMode == BuManageMode.ControlMgrNonControlBu && IsBSKmk(zanCalc.KmkId))
+                if (Comp.BuManageMode == BuManageMode.PLKmk && IsBSKmk(zanCalc.KmkId))
                 {
                     zanCalc.BuId = ((TORMETO.Acc.ClTools.JournalMasters)JournalMasters).GetCommonBu(zanCalc.MgrId, false).Id;
                 }
@@ -95,7 +95,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                 beInputAllocation.AllocationBasis = CalcCondition.AllocationBasis;
                 beInputAllocation.AllocationBasisId = CalcCondition.AllocationBasisId;
                 beInputAllocation.Summary = CalcCondition.Summary;
-                if (beInputAllocation.AllocationBasis != TORMETO.Acc.BusinessEntity.AllocationBasis.Direct)
+                if (beInputAllocation.AllocationBasis != TORMETO.Acc.BusinessEntity.AllocationBasis.Manual)
                 {
                     beInputAllocation.CalcKmkId = CalcCondition.CalcKmkId;
                     beInputAllocation.CalcHojoId = CalcCondition.CalcHojoId;
@@ -139,7 +139,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             // The amount is signed by the account's normal side, so a balance on the opposite side
             // gives a negative amount. Example: a credit account with Cr 1000 and Dr 200 gives
             // 800. Tax of Cr 80 and Dr 20 gives 60. Under TaxIn the amount becomes 860.
-            if (kmk.DrCrMode == DrCrMode.Credit)
+            if (kmk.DrCrMode == DrCrMode.Cr)
             {
                 // 貸方の場合
                 beInputAllocation.Money = zanCalc.CrMoney - zanCalc.DrMoney;
@@ -242,7 +242,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                    // The count covers all entries for the pair, with or without an account.
                    // "Single" therefore means the pair has exactly one entry in total.
                    bool singleFlag = countDict[key] == 1;
-                   if (priorKmk == PriorKmk.InputSlipKmk)
+                   if (priorKmk == PriorKmk.BaseKmk)
                    {
                        // When a pair has several entries, its account-less entry only carries the
                        // department ratio and produces no line. When the pair has a single entry,
@@ -274,7 +274,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                            data.HojoId = beAllocationSource.HojoId;
                            data.ShoId = beAllocationSource.ShoId;
                        }
-                       if (beAllocationSource.AllocationBasis == AllocationBasis.Direct)
+                       if (beAllocationSource.AllocationBasis == AllocationBasis.Manual)
                        {
                            data.BuRatio = ratioDict[key];
                            // The account ratio is taken only for entries that have an account and
@@ -305,7 +305,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                            data.ShoId = beAllocationSource.BaseShoId;
                            data.Summary = summary;
                            data.LineNumber = number;
-                           if (beAllocationSource.AllocationBasis == AllocationBasis.Direct)
+                           if (beAllocationSource.AllocationBasis == AllocationBasis.Manual)
                            {
                                data.BuRatio = ratioDict[key];
                                if (entry.KmkId != 0 && data.BuRatio != 0) data.KmkRatio = entry.ManualRatio;
@@ -331,7 +331,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                            data.ShoId = singleFlag ? beAllocationSource.ShoId : entry.ShoId;
                            data.Summary = summary;
                            data.LineNumber = number;
-                           if (beAllocationSource.AllocationBasis == AllocationBasis.Direct)
+                           if (beAllocationSource.AllocationBasis == AllocationBasis.Manual)
                            {
                                data.BuRatio = ratioDict[key];
                                if (entry.KmkId != 0 && data.BuRatio != 0) data.KmkRatio = entry.ManualRatio;
@@ -511,7 +511,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             // If departments are not managed, or slips are split by management unit only, the
             // department part of the key is forced to 0. All departments of one unit then share
             // one slip number.
-            if (Comp.BuManageMode == BuManageMode.NotControlMgrNotControlBu || AllocationSplitMode == AllocationSplitMode.Mgr)
+            if (Comp.BuManageMode == BuManageMode.NotManage || AllocationSplitMode == AllocationSplitMode.Mgr)
             {
                 // 事業を管理しない、もしくは科目属性に関係なく管理ベースの場合は、
                 // 管理-事業キーの事業は０
@@ -541,7 +541,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                 // If departments are not managed, a single line with department 0 is made.
                 // Otherwise there is one line per department of the unit, which means no lines if
                 // the unit has none.
-                List<int> buIdList = Comp.BuManageMode == BuManageMode.NotControlMgrNotControlBu ? new List<int> { 0 } :
+                List<int> buIdList = Comp.BuManageMode == BuManageMode.NotManage ? new List<int> { 0 } :
                                                                                                    BuList.Where(target => target.MgrId == mgrId).Select(bu => bu.Id).ToList();
                 buIdList.ForEach(buId =>
                 {

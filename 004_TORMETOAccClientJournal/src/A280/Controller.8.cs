@@ -85,8 +85,8 @@ namespace TORMETO.Acc.Client.Journal.A280 {
         private void SetInTran( BEInputAllocation beInputAllocation ) {
             beInputAllocation.InTranType = InTranType.Input;
             beInputAllocation.DataList.ForEach( data => {
-                if(beInputAllocation.AllocationTempKmkUseMode == AllocationTempKmkUseMode.UseTempKmkMaster) {
-                    data.TempKmkInTranType = InTranType.Self;
+                if(beInputAllocation.AllocationTempKmkUseMode == AllocationTempKmkUseMode.Use) {
+                    data.TempKmkInTranType = InTranType.None;
                 }
                 else {
                     data.TempKmkInTranType = InTranType.None;
@@ -174,7 +174,7 @@ namespace TORMETO.Acc.Client.Journal.A280 {
                 result.Target.ForEach( target => {
 
                     // 操作権限のある場合のみリストに表示する
-                    if(target.MgrLockType == MasterLockType.Enable && target.BuLockType == MasterLockType.Enable && target.KmkLockType == MasterLockType.Enable) {
+                    if(target.MgrLockType == MasterLockType.None && target.BuLockType == MasterLockType.None && target.KmkLockType == MasterLockType.None) {
                         string date = XComp.Comp.KoyomiMode == KoyomiMode.Seireki
                         ? target.Date.ToSeirekiString( "{0:yyyy}年{0,2:%M}月{0,2:%d}日" )
                         : target.Date.ToWarekiString( "{0:%g}{0,2:%y}年{0,2:%M}月{0,2:%d}日" );
@@ -261,8 +261,8 @@ namespace TORMETO.Acc.Client.Journal.A280 {
                 return -1;
             }
 
-            if(AllocationSplitMode == AllocationSplitMode.MgrMode && mgrId == 0 ||
-                AllocationSplitMode == AllocationSplitMode.BuMode && buId == 0) {
+            if(AllocationSplitMode == AllocationSplitMode.Mgr && mgrId == 0 ||
+                AllocationSplitMode == AllocationSplitMode.Bu && buId == 0) {
                 return 0;
             }
 
@@ -273,7 +273,7 @@ namespace TORMETO.Acc.Client.Journal.A280 {
             if(dictionary.ContainsKey( jKey )) {
                 number = dictionary[jKey];
             }
-            else if(Comp.JournalNumberMode == JournalNumberMode.MonthMode) {
+            else if(Comp.JournalNumberMode == JournalNumberMode.Monthly) {
 
                 // A number drawn successfully is cached for the pair so later lookups for the same
                 // manager/department reuse it instead of drawing again.
@@ -356,8 +356,8 @@ namespace TORMETO.Acc.Client.Journal.A280 {
                 return;
             }
 
-            if(AllocationSplitMode == AllocationSplitMode.MgrMode && mgrBuKey.MgrId == 0 ||
-                AllocationSplitMode == AllocationSplitMode.BuMode && mgrBuKey.BuId == 0) {
+            if(AllocationSplitMode == AllocationSplitMode.Mgr && mgrBuKey.MgrId == 0 ||
+                AllocationSplitMode == AllocationSplitMode.Bu && mgrBuKey.BuId == 0) {
                 return;
             }
 

@@ -86,20 +86,20 @@ namespace TORMETO.Acc.Client.Journal.A280
             {
                 // Department key: BuId takes part only when BuManageMode is not Single, so lines
                 // that differ only in BuId collapse into one column under Single mode.
-                var mgrBuUniqueKey = new MgrBuUniqueKey(data.MgrId, Comp.BuManageMode != BuManageMode.Single ? data.BuId : 0);
+                var mgrBuUniqueKey = new MgrBuUniqueKey(data.MgrId, Comp.BuManageMode != BuManageMode.NotManage ? data.BuId : 0);
                 if (!mgrBuUniqueKeyHashSet.Contains(mgrBuUniqueKey))
                 {
                     var mgrBuCondition = new MgrBuCondition();
                     // Under Single mode the total is asked for by MgrId, otherwise by BuId.
-                    if (Comp.BuManageMode != BuManageMode.Single)
+                    if (Comp.BuManageMode != BuManageMode.NotManage)
                     {
                         mgrBuCondition.Id = data.BuId;
-                        mgrBuCondition.Type = MgrBuConditionType.BuId;
+                        mgrBuCondition.Type = MgrBuConditionType.Bu;
                     }
                     else
                     {
                         mgrBuCondition.Id = data.MgrId;
-                        mgrBuCondition.Type = MgrBuConditionType.MgrId;
+                        mgrBuCondition.Type = MgrBuConditionType.Mgr;
                     }
 
                     // Columns are numbered from 1 in the order of first appearance. The result's
@@ -135,7 +135,7 @@ namespace TORMETO.Acc.Client.Journal.A280
         private string DefineRatioByCalc(List<BEInputSlipAllocationData> dataList, BEInputAllocation beInputAllocation, bool showMessage)
         {
             var ret = string.Empty;
-            var isBuManage = Comp.BuManageMode != BuManageMode.Single;
+            var isBuManage = Comp.BuManageMode != BuManageMode.NotManage;
 
             Dictionary<int, int> columnNumberDictionary;
             var result = CalcZanAllocationBasis(CreateCondition(beInputAllocation), CreateKmkCalculationRowEntry(beInputAllocation), CreateMgrBuPageEntryList(dataList, out columnNumberDictionary));
@@ -301,7 +301,7 @@ namespace TORMETO.Acc.Client.Journal.A280
 
         public string GetResultSettingText()
         {
-            if (m_BEInputAllocation.AllocationBasis == AllocationBasis.NotAllocation)
+            if (m_BEInputAllocation.AllocationBasis == AllocationBasis.Manual)
             {
                 return string.Empty;
             }
@@ -477,7 +477,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                     return false;
                 }
 
-                var isShowBu = Comp.BuManageMode != BuManageMode.Single;
+                var isShowBu = Comp.BuManageMode != BuManageMode.NotManage;
                 BatchSettingEntity = dialog.BatchSettingEntity.Clone();
                 // ToDictionary throws when two reflected entries share MgrId and BuId.
                 var batchSettingDataEntityDictionary = BatchSettingEntity.BatchSettingDataEntityList.Where(entity => entity.BatchReflect).ToDictionary(entity => new MgrBuUniqueKey(entity.MgrId, entity.BuId));

@@ -337,7 +337,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                 if (this.Comp.JournalNumberMode == JournalNumberMode.Undo || this.State == JournalClientState.DeleteMode)
                     return false;
 
-                return (this.Comp.JournalNumberMode == JournalNumberMode.Input) ||
+                return (this.Comp.JournalNumberMode == JournalNumberMode.Manually) ||
                     this.State == JournalClientState.InputMode || this.State == JournalClientState.ModifyMode;
             }
         }
@@ -406,7 +406,7 @@ namespace TORMETO.Acc.Client.Journal.A280
 
             // The initial department is looked up only when departments are managed; otherwise
             // InitialBu keeps its current value.
-            if (this.Comp.BuManageMode != BuManageMode.None)
+            if (this.Comp.BuManageMode != BuManageMode.NotManage)
                 this.InitialBu = this.JournalMasters.GetInitialBu(this.MgrId, false);
         }
         #endregion
@@ -523,7 +523,7 @@ namespace TORMETO.Acc.Client.Journal.A280
 
             // Without department management, or before BuList is loaded, the dictionary stays
             // empty and GetBuListByMgrId returns null.
-            if (this.Comp.BuManageMode != BuManageMode.None && this.BuList != null)
+            if (this.Comp.BuManageMode != BuManageMode.NotManage && this.BuList != null)
             {
                 this.BuList.ForEach(bu =>
                 {
@@ -660,12 +660,12 @@ namespace TORMETO.Acc.Client.Journal.A280
                 inputAllocation.CalcKmkId = 0;
                 inputAllocation.CalcHojoId = 0;
                 inputAllocation.CalcShoId = 0;
-                inputAllocation.AllocationBasis = AllocationBasis.None;
+                inputAllocation.AllocationBasis = AllocationBasis.Manual;
             }
             if (!string.IsNullOrEmpty(inputAllocation.CalculationCode) && this.JournalMasters.GetTrialBalanceBase(inputAllocation.CalculationCode) == null)
             {
                 inputAllocation.CalculationCode = string.Empty;
-                inputAllocation.AllocationBasis = AllocationBasis.None;
+                inputAllocation.AllocationBasis = AllocationBasis.Manual;
             }
 
             //借方
@@ -728,7 +728,7 @@ namespace TORMETO.Acc.Client.Journal.A280
         /// <param name="data"></param>
         public void UpdateInputAllocationDataByMasters(BEInputSlipAllocationData data)
         {
-            if (this.Comp.BuManageMode != BuManageMode.None)
+            if (this.Comp.BuManageMode != BuManageMode.NotManage)
             {
                 // Department fields are checked only when departments are managed; otherwise they
                 // are left as they are.
@@ -774,7 +774,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             // Null, not an empty list, means there is no department list for this manager. This
             // happens when departments are not managed, when mgrId is 0, or when the manager has
             // no departments.
-            if (this.Comp.BuManageMode == BuManageMode.None ||
+            if (this.Comp.BuManageMode == BuManageMode.NotManage ||
                 this.m_BuListDictionary == null ||
                 mgrId == 0 ||
                 !this.m_BuListDictionary.ContainsKey(mgrId))
@@ -800,7 +800,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             var funds = string.Empty;
             // The fund or non-fund suffix is added only outside the Kaikei product type and only
             // for accounts without ShikinFundMode set.
-            if (this.Comp.ProductType != NpcProductType.Kaikei &&
+            if (this.Comp.ProductType != NpcProductType.Unclear &&
                 !kmk.ShikinFundMode)
             {
                 funds = allocationKmkUniqueKey.FundTradeMode ? "/資金" : "/非資金";
@@ -904,7 +904,7 @@ namespace TORMETO.Acc.Client.Journal.A280
 
             // The batch settings start from unlocked managers when departments are not managed,
             // and from unlocked departments when they are.
-            if (this.Comp.BuManageMode == BuManageMode.None)
+            if (this.Comp.BuManageMode == BuManageMode.NotManage)
             {
                 this.BatchSettingEntity.Initialize(this.DefaultDate,
                     this.MgrList.FindAll(mgr => mgr.MgrLockType == MasterLockType.None));
@@ -943,7 +943,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             // SelectedEntity and ModifiedEntity are made as separate clones, so edits to the
             // working copy never change the selected entity or the caller's entity.
             base.ModifiedEntity = this.CreateCloneEntity(activeEntity);
-            base.ModifiableEntity = slipState == SlipState.Modify;
+            base.ModifiableEntity = slipState == SlipState.Modifiable;
             base.SlipState = slipState;
 
             // バッチ配賦入力の初期処理かどうかで処理の内容を切り替える。

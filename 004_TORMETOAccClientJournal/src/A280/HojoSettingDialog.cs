@@ -113,7 +113,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                 // Requires AllocationBaseKmk to be set before use; the suffix follows whether the
                 // account has sub-accounts, e.g. HojoCount 3 gives the sub-account label, 0 gives
                 // the middle-account label.
-                return  ((this.m_InputProgramClass == InputProgramClass.Allocation) ? SourceText : DrText)
+                return  ((this.m_InputProgramClass == InputProgramClass.SimpleAllocation) ? SourceText : DrText)
                              + ((this.AllocationBaseKmk.HojoCount > 0) ? "補助科目" : "中科目");
             }
         }
@@ -125,7 +125,7 @@ namespace TORMETO.Acc.Client.Journal.A280
         {
             // The prefix is the source label only in allocation input; every other input type uses
             // the debit label.
-            get { return  ((this.m_InputProgramClass == InputProgramClass.Allocation) ? SourceText : DrText) + "小科目"; }
+            get { return  ((this.m_InputProgramClass == InputProgramClass.SimpleAllocation) ? SourceText : DrText) + "小科目"; }
         }
 
         /// <summary>
@@ -198,7 +198,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                                                                   this.AllocationBaseSho);
 
                 // ラベル文言を設定
-                if (this.m_InputProgramClass == InputProgramClass.Allocation)
+                if (this.m_InputProgramClass == InputProgramClass.SimpleAllocation)
                 {
                     this.LabeledCodeSettingKmk.LabelText = "配賦元科目(&S)";
                 }
@@ -230,7 +230,7 @@ namespace TORMETO.Acc.Client.Journal.A280
 
                 // The credit control is bound only outside allocation input; in allocation input
                 // it stays unbound and is hidden by UpdateLayout.
-                if (this.m_InputProgramClass != InputProgramClass.Allocation)
+                if (this.m_InputProgramClass != InputProgramClass.SimpleAllocation)
                 {
                     // 配賦先科目のコンディションを対象科目から作成
                     ConditionEx allocationKmkCondition =
@@ -279,7 +279,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             this.AllocationBaseSho = this.LabeledCodeSettingKmk.SelectedSho;
 
             // Credit selections are read only when the credit control was used.
-            if (this.m_InputProgramClass != InputProgramClass.Allocation)
+            if (this.m_InputProgramClass != InputProgramClass.SimpleAllocation)
             {
                 this.CrAllocationBaseHojo = this.LabeledCodeSettingKmkHojoCr.SelectedHojo;
                 this.CrAllocationBaseSho = this.LabeledCodeSettingKmkHojoCr.SelectedSho;
@@ -338,8 +338,8 @@ namespace TORMETO.Acc.Client.Journal.A280
             // accounts before required sub-accounts, debit before credit.
             switch (m_InputProgramClass)
             {
-                case InputProgramClass.GeneralJournal:
-                case InputProgramClass.CashJournal:
+                case InputProgramClass.Kokuyo:
+                case InputProgramClass.Genkin:
 
 #region 借方/配賦元科目
                     // 借方科目は変更できないことを確認
@@ -416,7 +416,7 @@ namespace TORMETO.Acc.Client.Journal.A280
 #region 配賦元
                 // Allocation input checks only the source control, since the credit control is
                 // hidden.
-                case InputProgramClass.Allocation:
+                case InputProgramClass.SimpleAllocation:
                     // 配賦元科目は変更できないことを確認
                     resultKmkHojo = this.IsEqualsBaseKmkHojo(
                         LabeledCodeSettingKmk, AllocationBaseKmk, AllocationBaseHojo, DrCrMode.Source);
@@ -505,7 +505,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                 }
                 else
                 {
-                    focusCodeSetType = (baseKmk.CombineType == KmkCombineMode.CombineKmk) ? CodeSetTypeEnum.Hojo : CodeSetTypeEnum.Cyu;
+                    focusCodeSetType = (baseKmk.CombineType == KmkCombineMode.Hojo) ? CodeSetTypeEnum.Hojo : CodeSetTypeEnum.Cyu;
                 }
             }
 
@@ -571,7 +571,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             // give 300.
             int leftMargin = this.LabeledCodeSettingKmk.Location.X;
             width = (this.LabeledCodeSettingKmk.Width + (leftMargin * 2));
-            if (this.m_InputProgramClass == InputProgramClass.Allocation)
+            if (this.m_InputProgramClass == InputProgramClass.SimpleAllocation)
             {
                 this.LabeledCodeSettingKmkHojoCr.Visible = false;
                 // The hidden credit control's height and the gap above it are removed, e.g. 192 -

@@ -166,7 +166,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             {
                 // Without department management a plain manager lookup is shown; otherwise a
                 // combined manager and department lookup is used.
-                if (this.Controller.Comp.BuManageMode == BuManageMode.None)
+                if (this.Controller.Comp.BuManageMode == BuManageMode.NotManage)
                 {
                     this.ShowMgrRefDialog(i);
                 }
@@ -194,7 +194,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             }
             else if (cellName == "MainBuCode")
             {
-                this.ShowMgrBuRefDialog(i, EntityType.MainBu);
+                this.ShowMgrBuRefDialog(i, EntityType.Bu);
             }
             else if (cellName == "MatchBuCode")
             {
@@ -706,13 +706,13 @@ namespace TORMETO.Acc.Client.Journal.A280
 
             // In automatic numbering mode the number box is left untouched. Otherwise a stored
             // number of 0 means no number has been assigned yet.
-            if (this.Controller.Comp.JournalNumberMode != JournalNumberMode.AutoMode)
+            if (this.Controller.Comp.JournalNumberMode != JournalNumberMode.Monthly)
             {
                 int jnr = this.Controller.GetAllocationSourceJournalNumber();
                 if (jnr == 0)
                 {
                     // 伝票番号は空
-                    if (this.Controller.Comp.JournalNumberMode == JournalNumberMode.ManualMode)
+                    if (this.Controller.Comp.JournalNumberMode == JournalNumberMode.Manually)
                     {
                         LabeledTextBoxDenpNum.Text = string.Empty; // 伝票番号は空
                         LabeledTextBoxDenpNum.TextAlign = HorizontalAlignment.Right;
@@ -733,15 +733,15 @@ namespace TORMETO.Acc.Client.Journal.A280
                 // departments are managed and the split mode is per destination, a source
                 // department is also required.
                 if (this.Controller.GetAllocationSourceMgrId() == 0
-                    || (BuManageMode != BuManageMode.None
-                    && this.Controller.AllocationSplitMode == AllocationSplitMode.Destination
+                    || (BuManageMode != BuManageMode.NotManage
+                    && this.Controller.AllocationSplitMode == AllocationSplitMode.Bu
                     && this.Controller.GetAllocationSourceBuId() == 0))
                 {
                     // 配賦元の管理項目または部門が未指定の場合は伝票番号入力不可
                     LabeledTextBoxDenpNum.ReadOnly = true;
                     LabeledTextBoxDenpNum.TabStop = false;
                 }
-                else if (this.Controller.Comp.JournalNumberMode == JournalNumberMode.ManualMode)
+                else if (this.Controller.Comp.JournalNumberMode == JournalNumberMode.Manually)
                 {
                     LabeledTextBoxDenpNum.ReadOnly = false;
                     LabeledTextBoxDenpNum.TabStop = true;
@@ -1072,7 +1072,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                 // 修正中、かつ自動起動時以外、かつ却下状態以外の場合に利用できる様にする
                 e.CommandItem.Enabled = this.Controller.State == JournalClientState.ModifyMode
                                         && !this.Controller.IsLaunchedByClient
-                                        && this.Controller.SlipState != SlipState.Rejected;
+                                        && this.Controller.SlipState != SlipState.Disapprove;
             }
             else if (e.CommandItem == CommandItemInitBuSetting)
             {

@@ -171,7 +171,7 @@ namespace TORMETO.Acc.Client.Journal.A280
 			// 資金繰表科目にひもづいている補助一覧
 			var hojoList = this.Controller.HojoList.FindAll(hojo =>
 				{
-					return hojo.KmkLockType == MasterLockType.NotLocked &&
+					return hojo.KmkLockType == MasterLockType.None &&
 						filteredKmkSet.Contains(hojo.KmkId);
 				});
 
@@ -249,7 +249,7 @@ namespace TORMETO.Acc.Client.Journal.A280
 			LabeledDate.IntDate = (inputAllocation.Date == IntDate.Empty) ? this.Controller.DefaultDate : inputAllocation.Date;
 
 			// 伝票番号がある場合のみ伝票番号関連のコントロールを設定する
-			if (this.Controller.Comp.JournalNumberMode != JournalNumberMode.NotManage)
+			if (this.Controller.Comp.JournalNumberMode != JournalNumberMode.NotUse)
 			{
 				// 検索画面を表示した時、伝票番号を入力可能にする。
 				if (this.Controller.IsSearchModeOn)
@@ -812,7 +812,7 @@ namespace TORMETO.Acc.Client.Journal.A280
 					{
 						SetMasterHojo(row, hojo, true);
 					}
-					if (hojo.HojoType == HojoType.CyuHojo && subHojo != null)
+					if (hojo.HojoType == HojoType.Cyu && subHojo != null)
 					{
 						if (hojo.ShoCount > 1)
 						{

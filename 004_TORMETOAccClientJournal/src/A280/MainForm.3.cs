@@ -47,13 +47,13 @@ namespace TORMETO.Acc.Client.Journal.A280
             string text = string.Empty;
             switch (RefDialogHojoEx.SetItemType)
             {
-                case SetItemType.Address:
+                case SetItemType.Adress:
                     text = string.Format("{0} {1}", selecedHojo.Address1, selecedHojo.Address2);
                     break;
                 case SetItemType.Name:
                     text = selecedHojo.Name;
                     break;
-                case SetItemType.Tel:
+                case SetItemType.TelephoneNumber:
                     text = selecedHojo.Tel;
                     break;
                 case SetItemType.Fax:
@@ -748,7 +748,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             HashSet<MgrBuUniqueKey> buHashSet = new HashSet<MgrBuUniqueKey>();
 
             // 部門チェックフラグ
-            bool isBuManage = BuManageMode != BuManageMode.UnManaged;
+            bool isBuManage = BuManageMode != BuManageMode.NotManage;
             // 部門別に分割するか
             bool isSplitModeBu = Controller.AllocationSplitMode == AllocationSplitMode.Bu;
 
@@ -871,7 +871,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                 return DrCrMode.Cr;
             }
 
-            return DrCrMode.Undefined;
+            return DrCrMode.None;
         }
 
         // Mainか
@@ -1129,7 +1129,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                 // empty because both were cleared above.
                 switch (hojo.HojoType)
                 {
-                    case HojoType.Normal:
+                    case HojoType.Hojo:
                         // 通常項目なら通常項目コードに値をセット
                         SetCellValue(row, "HojoCode", hojo.Code);
                         break;
@@ -1191,7 +1191,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             var oldMgrId = GetMgrId(row);
 
             // 部門欄をクリアする
-            if (BuManageMode != BuManageMode.UnManaged && GetBuId(row, true) != 0)
+            if (BuManageMode != BuManageMode.NotManage && GetBuId(row, true) != 0)
             {
                 SetMasterMainBu(row, null, true);
             }
@@ -1209,7 +1209,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                 SetMgrId(row, mgr.Id);
 
                 // 上段の部門欄に部門が選択できる場合
-                if (BuManageMode != BuManageMode.UnManaged)
+                if (BuManageMode != BuManageMode.NotManage)
                 {
                     // 紐付くデフォルト部門を取得し、一件の場合はデフォルトで値を表示する
                     List<BEBu> buList = Controller.GetBuListByMgrId(mgr.Id);
@@ -1223,12 +1223,12 @@ namespace TORMETO.Acc.Client.Journal.A280
             // 部門Cに応じて科目の参照制限を更新する
             this.RefDialogEx.UpdateKmkWindLock(GetMgrId(row));
             // 伝票別の場合は伝票番号を次に入力できるものに再設定
-            if (Controller.AllocationSplitMode == AllocationSplitMode.Journal && GetMgrId(row) != oldMgrId)
+            if (Controller.AllocationSplitMode == AllocationSplitMode.Mgr && GetMgrId(row) != oldMgrId)
             {
                 UpdateJournalNumber(row, oldMgrId, 0);
             }
             // 部門管理しない場合は部門Cで按分率を再設定
-            if (BuManageMode == BuManageMode.UnManaged)
+            if (BuManageMode == BuManageMode.NotManage)
             {
                 UpdateBuRatio(row, oldMgrId, 0);
             }

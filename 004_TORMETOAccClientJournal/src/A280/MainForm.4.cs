@@ -171,7 +171,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             {
                 // In these two modes no group row is updated, but the layout refresh below still
                 // runs from the edited row.
-                if (Controller.Comp.BuManageMode == BuManageMode.NoManage || Controller.AllocationTempKmkUseMode == AllocationTempKmkUseMode.UseOwnSetting)
+                if (Controller.Comp.BuManageMode == BuManageMode.NotManage || Controller.AllocationTempKmkUseMode == AllocationTempKmkUseMode.NotUse)
                     return;
 
                 if (data.MgrId != mgrId)
@@ -222,13 +222,13 @@ namespace TORMETO.Acc.Client.Journal.A280
                 case InTranType.None:
                     inTranText = "設定なし";
                     break;
-                case InTranType.SameSection:
+                case InTranType.BuGroup:
                     inTranText = TermTool.事業間グループ内;
                     break;
-                case InTranType.BetweenSection:
+                case InTranType.Bu:
                     inTranText = TermTool.事業間;
                     break;
-                case InTranType.BetweenAccount:
+                case InTranType.Mgr:
                     inTranText = TermTool.会計間;
                     break;
             }
@@ -458,8 +458,8 @@ namespace TORMETO.Acc.Client.Journal.A280
             m_DataList.ForEach(data =>
             {
                 // 修正前の事業セットを使用している行
-                if ((BuManageMode == BuManageMode.NoManage && data.MgrId == oldMgrId)
-                    || (BuManageMode != BuManageMode.NoManage && data.BuId == oldBuId))
+                if ((BuManageMode == BuManageMode.NotManage && data.MgrId == oldMgrId)
+                    || (BuManageMode != BuManageMode.NotManage && data.BuId == oldBuId))
                 {
                     if (oldBuData == null || oldBuData.LineNumber > data.LineNumber)
                     {
@@ -468,10 +468,10 @@ namespace TORMETO.Acc.Client.Journal.A280
                     return;
                 }
 
-                if (BuManageMode == BuManageMode.NoManage && data.MgrId != mgrId)
+                if (BuManageMode == BuManageMode.NotManage && data.MgrId != mgrId)
                     return;
 
-                if (BuManageMode != BuManageMode.NoManage && data.BuId != buId)
+                if (BuManageMode != BuManageMode.NotManage && data.BuId != buId)
                     return;
 
                 // The ratio is inherited from the first other row in the new group. If there is
@@ -510,12 +510,12 @@ namespace TORMETO.Acc.Client.Journal.A280
 
             m_DataList.ForEach(data =>
             {
-                if (BuManageMode == BuManageMode.NoManage && data.MgrId != mgrId)
+                if (BuManageMode == BuManageMode.NotManage && data.MgrId != mgrId)
                     return;
 
                 // With business management on, both section and business must match. With it off,
                 // only the section must match.
-                if (BuManageMode != BuManageMode.NoManage && (data.MgrId != mgrId || data.BuId != buId))
+                if (BuManageMode != BuManageMode.NotManage && (data.MgrId != mgrId || data.BuId != buId))
                     return;
 
                 // With isSetAll, every other row in the group takes newBuRatio. A zero ratio also
@@ -577,8 +577,8 @@ namespace TORMETO.Acc.Client.Journal.A280
             {
                 if (TableAllocationDestination.IsInsertingRow)
                 {
-                    SetCellValue(row, "BracketRight", AccCommonTableDefine.StringDefine.GetStringBracket(MoneyColumnBracket.SmallBracket, false));
-                    SetCellValue(row, "BracketLeft", AccCommonTableDefine.StringDefine.GetStringBracket(MoneyColumnBracket.SmallBracket, true));
+                    SetCellValue(row, "BracketRight", AccCommonTableDefine.StringDefine.GetStringBracket(MoneyColumnBracket.Parenthesis, false));
+                    SetCellValue(row, "BracketLeft", AccCommonTableDefine.StringDefine.GetStringBracket(MoneyColumnBracket.Parenthesis, true));
                 }
 
                 m_DataList[row].KmkRatio = kmkRatio;
@@ -655,15 +655,15 @@ namespace TORMETO.Acc.Client.Journal.A280
             // If the edited row belongs to the allocation source's section or business, depending
             // on the split mode, its number is shared with the source. In that case the layout
             // refresh from topRowIndex is skipped.
-            bool isSameAllocationSource = (Controller.AllocationSplitMode == AllocationSplitMode.KanAndKamokuUnit && sourceMgrId == mgrId)
-                || (Controller.AllocationSplitMode == AllocationSplitMode.JigyoAndKamokuUnit && sourceBuId == buId);
+            bool isSameAllocationSource = (Controller.AllocationSplitMode == AllocationSplitMode.Mgr && sourceMgrId == mgrId)
+                || (Controller.AllocationSplitMode == AllocationSplitMode.Bu && sourceBuId == buId);
             BEInputSlipAllocationData oldNumberData = null;
 
             m_DataList.ForEach(data =>
             {
                 // 修正前の伝票番号を使用している行
-                if ((Controller.AllocationSplitMode == AllocationSplitMode.KanAndKamokuUnit && data.MgrId != sourceMgrId && data.MgrId == oldMgrId)
-                    || (Controller.AllocationSplitMode == AllocationSplitMode.JigyoAndKamokuUnit && data.BuId != sourceBuId && data.BuId == oldBuId))
+                if ((Controller.AllocationSplitMode == AllocationSplitMode.Mgr && data.MgrId != sourceMgrId && data.MgrId == oldMgrId)
+                    || (Controller.AllocationSplitMode == AllocationSplitMode.Bu && data.BuId != sourceBuId && data.BuId == oldBuId))
                 {
                     if (oldNumberData == null || oldNumberData.LineNumber > data.LineNumber)
                     {
@@ -672,10 +672,10 @@ namespace TORMETO.Acc.Client.Journal.A280
                     return;
                 }
 
-                if (Controller.AllocationSplitMode == AllocationSplitMode.KanAndKamokuUnit && data.MgrId != mgrId)
+                if (Controller.AllocationSplitMode == AllocationSplitMode.Mgr && data.MgrId != mgrId)
                     return;
 
-                if (Controller.AllocationSplitMode == AllocationSplitMode.JigyoAndKamokuUnit && data.BuId != buId)
+                if (Controller.AllocationSplitMode == AllocationSplitMode.Bu && data.BuId != buId)
                     return;
 
                 // 選択行以外の行の伝票番号を引き継ぐ
@@ -718,10 +718,10 @@ namespace TORMETO.Acc.Client.Journal.A280
             {
                 // Matches rows against the allocation source's section or business, not the
                 // selected row's. Any other split mode applies no filter and updates every row.
-                if (Controller.AllocationSplitMode == AllocationSplitMode.KanAndKamokuUnit && data.MgrId != mgrId)
+                if (Controller.AllocationSplitMode == AllocationSplitMode.Mgr && data.MgrId != mgrId)
                     return;
 
-                if (Controller.AllocationSplitMode == AllocationSplitMode.JigyoAndKamokuUnit && data.BuId != buId)
+                if (Controller.AllocationSplitMode == AllocationSplitMode.Bu && data.BuId != buId)
                     return;
 
                 data.JournalNumber = newJournalNumber;
@@ -741,15 +741,15 @@ namespace TORMETO.Acc.Client.Journal.A280
             int buId = GetBuId(row, true);
             int topRowIndex = row;
 
-            bool isSameAllocationSource = (Controller.AllocationSplitMode == AllocationSplitMode.KanAndKamokuUnit && Controller.GetAllocationSourceMgrId() == mgrId)
-                || (Controller.AllocationSplitMode == AllocationSplitMode.JigyoAndKamokuUnit && Controller.GetAllocationSourceBuId() == buId);
+            bool isSameAllocationSource = (Controller.AllocationSplitMode == AllocationSplitMode.Mgr && Controller.GetAllocationSourceMgrId() == mgrId)
+                || (Controller.AllocationSplitMode == AllocationSplitMode.Bu && Controller.GetAllocationSourceBuId() == buId);
 
             m_DataList.ForEach(data =>
             {
-                if (Controller.AllocationSplitMode == AllocationSplitMode.KanAndKamokuUnit && data.MgrId != mgrId)
+                if (Controller.AllocationSplitMode == AllocationSplitMode.Mgr && data.MgrId != mgrId)
                     return;
 
-                if (Controller.AllocationSplitMode == AllocationSplitMode.JigyoAndKamokuUnit && data.BuId != buId)
+                if (Controller.AllocationSplitMode == AllocationSplitMode.Bu && data.BuId != buId)
                     return;
 
                 // The edited row's data is not written here, since the caller already set it. The

@@ -131,7 +131,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             // by BuId. Only the first row of each group adds its BuRatio, because rows in one
             // group repeat the same ratio. For example, two rows with MgrId 3 at 40 and one with
             // MgrId 5 at 60 give a total of 100.
-            if (this.BuManageMode == BuManageMode.None)
+            if (this.BuManageMode == BuManageMode.NotManage)
             {
                 foreach (var item in m_DataList)
                 {
@@ -223,7 +223,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             string cellName = string.Empty;
 
             var kmk = Controller.JournalMasters.GetKmk(GetKmkId(row), true);
-            var isBumon = (Controller.Comp.BuManageMode != BuManageMode.None);
+            var isBumon = (Controller.Comp.BuManageMode != BuManageMode.NotManage);
 
             if (direction)
             {
@@ -363,7 +363,7 @@ namespace TORMETO.Acc.Client.Journal.A280
 
             // Only business-type sub-accounts with several detail codes go to the detail cell. All
             // others go straight to the ratio.
-            if (hojo.HojoType == HojoType.Business && hojo.ShoCount > 1)
+            if (hojo.HojoType == HojoType.Cyu && hojo.ShoCount > 1)
             {
                 return "ShoCode";
             }
@@ -418,7 +418,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             // 行に紐づく処理部門,伝票Noは入力不可
             // 部門管理で行に紐づく処理部門がない場合は上行に紐づく処理部門で
             if (GetMgrId(row) == 0
-            || (BuManageMode != BuManageMode.None && GetBuId(row, true) == 0))
+            || (BuManageMode != BuManageMode.NotManage && GetBuId(row, true) == 0))
             {
                 foreach (TormetoColumn column in TableAllocationDestination.BodyColumns)
                 {
@@ -437,7 +437,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             }
 
             // 部門管理で行に紐づく処理部門がある場合は入力制御
-            if (BuManageMode != BuManageMode.None)
+            if (BuManageMode != BuManageMode.NotManage)
             {
                 TableAllocationDestination.BodyColumns.GetCell("MainBuCode").Enabled = true;
                 TableAllocationDestination.BodyColumns.GetCell("MatchBuCode").Enabled = IsMatchBuEnabled(row);
@@ -499,7 +499,7 @@ namespace TORMETO.Acc.Client.Journal.A280
         public bool IsRatioCellEnabled(int row)
         {
             //部門管理しない場合は処理部門があれば入力可
-            if (Controller.Comp.BuManageMode == BuManageMode.None)
+            if (Controller.Comp.BuManageMode == BuManageMode.NotManage)
             {
                 return GetMgrId(row) != 0;
             }
@@ -618,7 +618,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             // without department management, are never added. The same guard is used in
             // RemoveRowColumn.
             if (inputItemType == InputItemType.JournalNumber && Controller.Comp.JournalNumberMode == JournalNumberMode.ByMainBuNumber
-                || inputItemType == InputItemType.TempKmkItem && Controller.Comp.BuManageMode == BuManageMode.None)
+                || inputItemType == InputItemType.TempKmkItem && Controller.Comp.BuManageMode == BuManageMode.NotManage)
             {
                 // 伝票No単位で管理する場合、伝票Noは追加できない
                 // 仮科目を使用しない場合(部門集計モード 且つ 部門管理モード==None)は仮科目項目を追加できない
@@ -673,7 +673,7 @@ namespace TORMETO.Acc.Client.Journal.A280
         void RemoveRowColumn(int rowIndex, InputItemType inputItemType)
         {
             if (inputItemType == InputItemType.JournalNumber && Controller.Comp.JournalNumberMode == JournalNumberMode.ByMainBuNumber
-                || inputItemType == InputItemType.TempKmkItem && Controller.Comp.BuManageMode == BuManageMode.None)
+                || inputItemType == InputItemType.TempKmkItem && Controller.Comp.BuManageMode == BuManageMode.NotManage)
             {
                 // 伝票No単位で管理する場合、伝票Noは削除できない
                 // 仮科目を使用しない場合(部門集計モード 且つ 部門管理モード==None)は仮科目項目は削除できない
@@ -807,7 +807,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                 BEJournalLabel newLabel = null;
 
                 // OKの場合は行データの修正を行う
-                if (dlg.LabelDialogResult == LabelDialogResult.OK)
+                if (dlg.LabelDialogResult == LabelDialogResult.Update)
                 {
                     // 新規のみ
                     if (this.Controller.State == JournalClientState.Normal)

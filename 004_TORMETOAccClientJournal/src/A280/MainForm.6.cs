@@ -96,7 +96,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                         errorKey = key;
                         return true;
                     }
-                    else if (BuManageMode != BuManageMode.Normal && beInputAllocation.BuId == 0)
+                    else if (BuManageMode != BuManageMode.AllKmk && beInputAllocation.BuId == 0)
                     {
                         errorMessage = String.Format("{0}に{1}が設定されていません。", "配賦元", TermTool.事業);
                         errorKey = key;
@@ -138,7 +138,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                         errorKey = key;
                         return true;
                     }
-                    else if (BuManageMode != BuManageMode.Normal && (beInputAllocation.DrBuId == 0 || beInputAllocation.CrBuId == 0))
+                    else if (BuManageMode != BuManageMode.AllKmk && (beInputAllocation.DrBuId == 0 || beInputAllocation.CrBuId == 0))
                     {
                         errorMessage = String.Format("{0}に{1}が設定されていません。", "配賦条件", TermTool.事業);
                         errorKey = key;
@@ -232,7 +232,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                     kmk = Controller.JournalMasters.GetKmk(data.KmkId, false);
 
                     // 事業の管理が有効な場合、主BU、また、完全な一対のみの場合は相手BUもチェックする
-                    if (BuManageMode != BuManageMode.Normal)
+                    if (BuManageMode != BuManageMode.AllKmk)
                     {
                         if (data.BuId == 0)
                         {

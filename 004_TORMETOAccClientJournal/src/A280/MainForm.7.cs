@@ -70,11 +70,11 @@ namespace TORMETO.Acc.Client.Journal.A280
             int kmkId = 0;
             switch (entity.EntityType)
             {
-                case EntityType.MainKamoku:
+                case EntityType.Kmk:
                     kmkId = entity.Id;
                     break;
 
-                case EntityType.CyuKamoku:
+                case EntityType.Cyu:
                 case EntityType.SubKamoku:
                     kmkId = entity.ParentId;
                     break;
@@ -131,9 +131,9 @@ namespace TORMETO.Acc.Client.Journal.A280
                     {
                         BERefEntityEx selectedItem = new BERefEntityEx();
                         selectedItem.Id = hojo.Id;
-                        selectedItem.EntityType = EntityType.CyuKamoku;
+                        selectedItem.EntityType = EntityType.Cyu;
                         selectedItem.ParentId = hojo.KmkId;
-                        selectedItem.ParentEntityType = EntityType.MainKamoku;
+                        selectedItem.ParentEntityType = EntityType.Kmk;
 
                         return selectedItem;
                     }
@@ -143,7 +143,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                         selectedItem.Id = hojo.Id;
                         selectedItem.EntityType = EntityType.SubKamoku;
                         selectedItem.ParentId = hojo.KmkId;
-                        selectedItem.ParentEntityType = EntityType.MainKamoku;
+                        selectedItem.ParentEntityType = EntityType.Kmk;
 
                         return selectedItem;
                     }
@@ -158,9 +158,9 @@ namespace TORMETO.Acc.Client.Journal.A280
                 {
                     BERefEntityEx selectedItem = new BERefEntityEx();
                     selectedItem.Id = kmk.Id;
-                    selectedItem.EntityType = EntityType.MainKamoku;
+                    selectedItem.EntityType = EntityType.Kmk;
                     selectedItem.ParentId = 0;
-                    selectedItem.ParentEntityType = EntityType.MainKamoku;
+                    selectedItem.ParentEntityType = EntityType.Kmk;
                     selectedItem.Target = kmk;
 
                     return selectedItem;

@@ -70,19 +70,19 @@ namespace TORMETO.Acc.Client.Journal.A280
             // JournalClass values not listed here leave the selection unchanged.
             switch (journalClass)
             {
-                case JournalClass.Initial:
+                case JournalClass.Begin:
                     OnJournalClass(CommandItemJournalClassBegin);
                     break;
                 case JournalClass.Normal:
                     OnJournalClass(CommandItemJournalClassNormal);
                     break;
-                case JournalClass.ClosingFirst:
+                case JournalClass.Close1:
                     OnJournalClass(CommandItemJournalClassClosing1);
                     break;
-                case JournalClass.ClosingSecond:
+                case JournalClass.Close2:
                     OnJournalClass(CommandItemJournalClassClosing2);
                     break;
-                case JournalClass.ClosingFinal:
+                case JournalClass.Close3:
                     OnJournalClass(CommandItemJournalClassClosing3);
                     break;
             }
@@ -107,7 +107,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             if (item == CommandItemJournalClassBegin)
             {
                 ToolStripDropDownButtonJournalClass.Image = Resources.Acc_月初;
-                SelectedJournalClass = JournalClass.Initial;
+                SelectedJournalClass = JournalClass.Begin;
             }
             else if (item == CommandItemJournalClassNormal)
             {
@@ -117,17 +117,17 @@ namespace TORMETO.Acc.Client.Journal.A280
             else if (item == CommandItemJournalClassClosing1)
             {
                 ToolStripDropDownButtonJournalClass.Image = Resources.Acc_決算1;
-                SelectedJournalClass = JournalClass.ClosingFirst;
+                SelectedJournalClass = JournalClass.Close1;
             }
             else if (item == CommandItemJournalClassClosing2)
             {
                 ToolStripDropDownButtonJournalClass.Image = Resources.Acc_決算2;
-                SelectedJournalClass = JournalClass.ClosingSecond;
+                SelectedJournalClass = JournalClass.Close2;
             }
             else if (item == CommandItemJournalClassClosing3)
             {
                 ToolStripDropDownButtonJournalClass.Image = Resources.Acc_決算3;
-                SelectedJournalClass = JournalClass.ClosingFinal;
+                SelectedJournalClass = JournalClass.Close3;
             }
             // The header always shows the chosen command's name, even when the item matches none
             // of the five branches.
@@ -525,7 +525,7 @@ namespace TORMETO.Acc.Client.Journal.A280
         /// </summary>
         private void UpdateLineCopy(TormetoCommandItem item)
         {
-            if (Controller == null || Controller.SelectedEntity == null || Controller.SlipState == SlipState.Unknown || Controller.SelectedEntity.InputAllocationList.Count == 0 || Controller.IsNullOrEmptySelectedKey())
+            if (Controller == null || Controller.SelectedEntity == null || Controller.SlipState == SlipState.Unkown || Controller.SelectedEntity.InputAllocationList.Count == 0 || Controller.IsNullOrEmptySelectedKey())
             {
                 item.Enabled = false;
                 return;
@@ -543,7 +543,7 @@ namespace TORMETO.Acc.Client.Journal.A280
 
         private void UpdateLineCopySource(TormetoCommandItem item)
         {
-            if (Controller == null || Controller.SelectedEntity == null || Controller.SlipState == SlipState.Unknown || Controller.SelectedEntity.InputAllocationList.Count == 0 || Controller.IsNullOrEmptySelectedKey())
+            if (Controller == null || Controller.SelectedEntity == null || Controller.SlipState == SlipState.Unkown || Controller.SelectedEntity.InputAllocationList.Count == 0 || Controller.IsNullOrEmptySelectedKey())
             {
                 item.Enabled = false;
                 return;
@@ -554,7 +554,7 @@ namespace TORMETO.Acc.Client.Journal.A280
         private void UpdateJournalCopy(TormetoCommandItem item)
         {
             // LimitedJournal slips cannot be copied, though line copy stays available for them.
-            if (Controller == null || Controller.SelectedEntity == null || Controller.SlipState == SlipState.Unknown || Controller.SlipState == SlipState.LimitedJournal || Controller.SelectedEntity.InputAllocationList.Count == 0 || Controller.IsNullOrEmptySelectedKey())
+            if (Controller == null || Controller.SelectedEntity == null || Controller.SlipState == SlipState.Unkown || Controller.SlipState == SlipState.LimitedJournal || Controller.SelectedEntity.InputAllocationList.Count == 0 || Controller.IsNullOrEmptySelectedKey())
             {
                 item.Enabled = false;
                 return;
@@ -647,7 +647,7 @@ namespace TORMETO.Acc.Client.Journal.A280
         {
             // Labels are blocked for Input, Unknown and LimitedInvoice slips. Only a single row in
             // the destination grid qualifies.
-            if (Controller == null || Controller.SlipState == SlipState.Input || Controller.SlipState == SlipState.Unknown || Controller.SlipState == SlipState.LimitedInvoice || !Controller.CanEdit())
+            if (Controller == null || Controller.SlipState == SlipState.New || Controller.SlipState == SlipState.Unkown || Controller.SlipState == SlipState.LimitedInvoice || !Controller.CanEdit())
             {
                 item.Enabled = false;
                 return;
@@ -658,7 +658,7 @@ namespace TORMETO.Acc.Client.Journal.A280
         private void UpdateInTran(TormetoCommandItem item)
         {
             // In-transaction entry needs an Edit slip outside the Find and Delete states.
-            if (Controller == null || Controller.State == JournalClientState.Delete || Controller.State == JournalClientState.Find || Controller.SlipState != SlipState.Edit || Controller.IsNullOrEmptySelectedKey())
+            if (Controller == null || Controller.State == JournalClientState.Delete || Controller.State == JournalClientState.Find || Controller.SlipState != SlipState.Modifiable || Controller.IsNullOrEmptySelectedKey())
             {
                 item.Enabled = false;
                 return;
@@ -668,7 +668,7 @@ namespace TORMETO.Acc.Client.Journal.A280
 
         private void UpdateTempKmkInTran(TormetoCommandItem item)
         {
-            if (Controller == null || Controller.State == JournalClientState.Delete || Controller.State == JournalClientState.Find || Controller.SlipState != SlipState.Edit || Controller.IsNullOrEmptySelectedKey())
+            if (Controller == null || Controller.State == JournalClientState.Delete || Controller.State == JournalClientState.Find || Controller.SlipState != SlipState.Modifiable || Controller.IsNullOrEmptySelectedKey())
             {
                 item.Enabled = false;
                 return;
@@ -677,8 +677,8 @@ namespace TORMETO.Acc.Client.Journal.A280
             // height, BuManageMode and temp-kmk mode checks apply only when the focus is in
             // TableAllocationDestination.
             item.Enabled = (TableAllocation.ContainsFocus || TableAllocationDestination.ContainsFocus 
-                && TableAllocationDestination.SelectedArea.Height == 1 && Controller.Comp.BuManageMode != BuManageMode.OptionAll
-                && Controller.AllocationTempKmkUseMode != AllocationTempKmkUseMode.DisableTempKmk);
+                && TableAllocationDestination.SelectedArea.Height == 1 && Controller.Comp.BuManageMode != BuManageMode.AllKmk
+                && Controller.AllocationTempKmkUseMode != AllocationTempKmkUseMode.NotUse);
         }
 
         private void UpdateJournalDelete(TormetoCommandItem item)
@@ -723,7 +723,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             }
             // && binds tighter than ||. New needs AutoNumber numbering, and Modify needs any mode
             // except NotInput.
-            item.Enabled = Controller.State == JournalClientState.New && Controller.Comp.JournalNumberMode == JournalNumberMode.AutoNumber || Controller.State == JournalClientState.Modify && Controller.Comp.JournalNumberMode != JournalNumberMode.NotInput;
+            item.Enabled = Controller.State == JournalClientState.New && Controller.Comp.JournalNumberMode == JournalNumberMode.Monthly || Controller.State == JournalClientState.Modify && Controller.Comp.JournalNumberMode != JournalNumberMode.NotUse;
         }
 
         private void UpdateInsert(TormetoCommandItem item)

@@ -75,7 +75,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                 {
                     if (isTemkKmk)
                     {
-                        if (this.Controller.Comp.BuManageMode != BuManageMode.無 && this.Controller.AllocationTempKmkUseMode == AllocationTempKmkUseMode.科目単位配賦)
+                        if (this.Controller.Comp.BuManageMode != BuManageMode.NotManage && this.Controller.AllocationTempKmkUseMode == AllocationTempKmkUseMode.Use)
                         {
                             for (int i = 0; i < m_DataList.Count; i++)
                             {
@@ -148,7 +148,7 @@ namespace TORMETO.Acc.Client.Journal.A280
 
             if (isTempKmk)
             {
-                if (this.Controller.Comp.BuManageMode != BuManageMode.無 && this.Controller.AllocationTempKmkUseMode == AllocationTempKmkUseMode.科目単位配賦)
+                if (this.Controller.Comp.BuManageMode != BuManageMode.NotManage && this.Controller.AllocationTempKmkUseMode == AllocationTempKmkUseMode.Use)
                 {
                     m_DataList[row].TempKmkInTranType = type;
                     this.SetCellValue(row, "TempKmkInTranName", this.GetTempKmkInTranText(type));
@@ -163,7 +163,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                     // When the temporary account is not used per account, any incoming type is
                     // replaced by NotSet and the cell is blanked, so no stale value stays on the
                     // row.
-                    m_DataList[row].TempKmkInTranType = InTranType.NotSet;
+                    m_DataList[row].TempKmkInTranType = InTranType.None;
                     this.SetCellValue(row, "TempKmkInTranName", string.Empty);
                 }
             }
@@ -204,7 +204,7 @@ namespace TORMETO.Acc.Client.Journal.A280
 
                 this.LabeledTextBoxBu.TextBackColor = SystemColors.Window;
 
-                if (this.Controller.Comp.BuManageMode == BuManageMode.無)
+                if (this.Controller.Comp.BuManageMode == BuManageMode.NotManage)
                 {
                     this.LabeledTextBoxBu.MaxLine = 1;
                     this.LabeledTextBoxBu.LabelText = TextTool.GetAllocationSourceText(TermTool.会計);
@@ -241,7 +241,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                 this.ContextMenuItemResultSetting.Text = "配賦基準の変更(&K)...";
 
                 // 事業管理なしの場合はその他の表示を非表示化
-                if (BuManageMode == BuManageMode.無)
+                if (BuManageMode == BuManageMode.NotManage)
                 {
                     this.LabelOther.Visible = false;
                     // The panel shrinks by the hidden label's height so that no empty gap is left.
@@ -263,7 +263,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                 this.EditMenu.DropDownItems.Remove(this.EditMenuItemChangeJournalNumber);
                 this.SettingMenu.DropDownItems.Remove(this.SettingMenuItemSelectKmk);
                 this.SettingMenu.DropDownItems.Remove(this.ToolStripSeparator13);
-                if (BuManageMode == BuManageMode.無)
+                if (BuManageMode == BuManageMode.NotManage)
                 {
                     this.SettingMenu.DropDownItems.Remove(this.SettingMenuItemIniBuSetting);
                 }
@@ -276,7 +276,7 @@ namespace TORMETO.Acc.Client.Journal.A280
 
                 this.FunctionBar.Commands.Remove(this.FunctionCommandSelectTargetKmk);
 
-                if (BuManageMode == BuManageMode.無)
+                if (BuManageMode == BuManageMode.NotManage)
                 {
                     this.LabelOther.Visible = false;
                     this.FlowLayoutPanelAllocationSource.Visible = false;
@@ -302,10 +302,10 @@ namespace TORMETO.Acc.Client.Journal.A280
 
             // 配賦配分
             // 仕訳種別
-            this.SetJournalClass(JournalClass.AllocationInput);
+            this.SetJournalClass(JournalClass.Normal);
 
             // 仕訳番号法
-            if (this.Controller.Comp.JournalNumberMode == JournalNumberMode.画面では入力しない)
+            if (this.Controller.Comp.JournalNumberMode == JournalNumberMode.NotUse)
             {
                 this.LabeledTextBoxDenpNum.Visible = false;
                 // With the journal number hidden, the flow breaks before the date so the layout of
@@ -525,11 +525,11 @@ namespace TORMETO.Acc.Client.Journal.A280
                 {
                     // In 取引 mode a BS account has no bu line, so the caption falls back to the
                     // accounting wording.
-                    if (this.Controller.Comp.BuManageMode == BuManageMode.取引 && kmk.IsBS(this.Controller.Comp.ProductType))
+                    if (this.Controller.Comp.BuManageMode == BuManageMode.PLKmk && kmk.IsBS(this.Controller.Comp.ProductType))
                     {
                         this.LabeledTextBoxBu.LabelText = TextTool.GetAllocationSourceText(TermTool.会計);
                     }
-                    else if (this.Controller.Comp.BuManageMode != BuManageMode.無)
+                    else if (this.Controller.Comp.BuManageMode != BuManageMode.NotManage)
                     {
                         this.LabeledTextBoxBu.LabelText = TextTool.GetAllocationSourceText(TermTool.事業_区分抜き);
 
@@ -560,7 +560,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             if (!tabChanged)
             {
                 this.SetTaxCalcMode();
-                if (this.BuManageMode != BuManageMode.無)
+                if (this.BuManageMode != BuManageMode.NotManage)
                 {
                     this.LabelOther.NameText = this.Controller.GetAllocationSourceOtherText();
                 }
@@ -691,7 +691,7 @@ namespace TORMETO.Acc.Client.Journal.A280
         private bool IsMatchBuEnabled(int row)
         {
             //事業（取引）単位管理以外は、強制1なので、この機能自体を出さない。
-            if (this.Controller.Comp.BuManageMode == BuManageMode.無)
+            if (this.Controller.Comp.BuManageMode == BuManageMode.NotManage)
             {
                 return false;
             }
@@ -705,7 +705,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             }
 
             // 仮科目未使用な場合は無視
-            if (this.Controller.AllocationTempKmkUseMode == AllocationTempKmkUseMode.配賦元で使用 && mgrId == this.Controller.GetAllocationSourceMgrId())
+            if (this.Controller.AllocationTempKmkUseMode == AllocationTempKmkUseMode.Use && mgrId == this.Controller.GetAllocationSourceMgrId())
             {
                 return false;
             }
@@ -736,8 +736,8 @@ namespace TORMETO.Acc.Client.Journal.A280
         {
             if (this.ProgramId == CustomProgramId.N220)
             {
-                this.SetTaxCalcMode(DrCrMode.DebitSide);
-                this.SetTaxCalcMode(DrCrMode.CreditSide);
+                this.SetTaxCalcMode(DrCrMode.Dr);
+                this.SetTaxCalcMode(DrCrMode.Cr);
             }
             else if (this.ProgramId == CustomProgramId.A280)
             {
@@ -769,8 +769,8 @@ namespace TORMETO.Acc.Client.Journal.A280
 
             // The direct layout keeps the debit line second from the end and the credit line last,
             // so the two calls write different rows.
-            var row = this.CalculateInfo_Direct.DataRowCount - (drCr == DrCrMode.DebitSide ? 2 : 1);
-            var headerText = drCr == DrCrMode.DebitSide ? "【 借方 : {0} 】" : "【 貸方 : {0} 】";
+            var row = this.CalculateInfo_Direct.DataRowCount - (drCr == DrCrMode.Dr ? 2 : 1);
+            var headerText = drCr == DrCrMode.Dr ? "【 借方 : {0} 】" : "【 貸方 : {0} 】";
             switch (taxCalcMode)
             {
                 case TaxCalcMode.内税自動計算:
@@ -815,7 +815,7 @@ namespace TORMETO.Acc.Client.Journal.A280
 
             // LabelOther is only filled when bu management is on, so it is cleared under the same
             // condition.
-            if (this.BuManageMode != BuManageMode.無)
+            if (this.BuManageMode != BuManageMode.NotManage)
             {
                 this.LabelOther.NameText = string.Empty;
             }
@@ -893,7 +893,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                     TormetoMessageBox.ShowExclamation(this, string.Format("{0}を指定してください。", TermTool.会計区分), this.ProgramName);
                 }
             }
-            else if (this.BuManageMode != BuManageMode.無 && this.m_InputtingData.BuId == 0)
+            else if (this.BuManageMode != BuManageMode.NotManage && this.m_InputtingData.BuId == 0)
             {
                 invalid = "BuCode";
                 if (showMessage)

@@ -276,7 +276,7 @@ namespace TORMETO.Acc.Client.Journal.AB50
         {
             // && binds tighter than ||. All always uses the department, MeishoBu uses it only for
             // non-BS accounts, and other modes never use it.
-            return buManageMode == BuManageMode.All || buManageMode == BuManageMode.MeishoBu && beKmk.IsBS(productType) == false;
+            return buManageMode == BuManageMode.AllKmk || buManageMode == BuManageMode.PLKmk && beKmk.IsBS(productType) == false;
         }
 
         /// <summary>
@@ -558,9 +558,9 @@ namespace TORMETO.Acc.Client.Journal.AB50
                 {
                     BEInputSlipHeader inputSlipHeader = new BEInputSlipHeader();
                     inputSlipHeader.Date = dataListWithDate.Key;
-                    inputSlipHeader.JournalClass = JournalClass.Journal;
-                    inputSlipHeader.InputProgramClass = InputProgramClass.入出金データの受入;
-                    inputSlipHeader.InputMode = JournalInputMode.Input;
+                    inputSlipHeader.JournalClass = JournalClass.Normal;
+                    inputSlipHeader.InputProgramClass = InputProgramClass.EBReceive;
+                    inputSlipHeader.InputMode = JournalInputMode.Manual;
                     inputSlipHeader.MgrId = dataListWithMgrId.Key;
 
                     List<BEInputSlipData> inputSlipDataList = new List<BEInputSlipData>();
@@ -573,7 +573,7 @@ namespace TORMETO.Acc.Client.Journal.AB50
                         if (ebData.InputOutputType != InputOutputType.Output && ebData.JournalSetting != null && ebData.JournalSetting.FeeType != FeeType.None)
                         {
                             // 手数料分割の場合
-                            if (ebData.JournalSetting.FeeType == FeeType.Divided && ebData.FeeClass != null)
+                            if (ebData.JournalSetting.FeeType == FeeType.FeeClass && ebData.FeeClass != null)
                             {
                                 decimal feeMoney = ebData.AdjustedFeeMoneyForFeeClass;
                                 if (feeMoney != 0)
@@ -584,7 +584,7 @@ namespace TORMETO.Acc.Client.Journal.AB50
                                 }
                             }
                             // 固定手数料の場合
-                            else if (ebData.JournalSetting.FeeType == FeeType.Fixed)
+                            else if (ebData.JournalSetting.FeeType == FeeType.FixedFee)
                             {
                                 inputSlipDataList.Add(CreateFeeSlip(ebData, ebData.JournalSetting.FixedFee, inputSlipHeader.Date, inputSlipData, masterContainer));
                             }
@@ -651,7 +651,7 @@ namespace TORMETO.Acc.Client.Journal.AB50
                     return getSwicthedTaxClassId(inputSlipData.DrTaxClassId);
                 case DrCrMode.Cr:
                     return getSwicthedTaxClassId(inputSlipData.CrTaxClassId);
-                case DrCrMode.Nothing:
+                case DrCrMode.None:
                 default:
                     throw TORMETO.Acc.BusinessEntity.AccExceptionFactory.CreateInvalidEnumException("drCrMode");
             }
@@ -692,7 +692,7 @@ namespace TORMETO.Acc.Client.Journal.AB50
                         return inputSlipData.DrHojoId;
                     }
                     return 0;
-                case DrCrMode.Nothing:
+                case DrCrMode.None:
                 default:
                     throw TORMETO.Acc.BusinessEntity.AccExceptionFactory.CreateInvalidEnumException("drCrMode");
             }
@@ -986,7 +986,7 @@ namespace TORMETO.Acc.Client.Journal.AB50
             // refresh them. Departments are loaded only when departments are managed.
             MasterFlags masterFlags = MasterFlags.Kmk | MasterFlags.HojoSimple | MasterFlags.Bank | MasterFlags.FeeClass | MasterFlags.EBBankSetting | MasterFlags.EBJournalSetting | MasterFlags.Mgr;
             if (isInitialize) masterFlags = masterFlags | MasterFlags.TaxClass | MasterFlags.KmkAttributeGroup;
-            if (this.MasterManager.Comp.BuManageMode != BuManageMode.ManageNone) masterFlags = masterFlags | MasterFlags.Bu;
+            if (this.MasterManager.Comp.BuManageMode != BuManageMode.NotManage) masterFlags = masterFlags | MasterFlags.Bu;
 
             var result = this.MasterManager.LoadMasters(masterFlags);
             if (result.Status == BusinessStatus.Error)

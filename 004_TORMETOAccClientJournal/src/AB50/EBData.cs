@@ -273,7 +273,7 @@ namespace TORMETO.Acc.Client.Journal.AB50
                 // Only a negative amount under the JournalSetting handling is flipped: with that
                 // setting -1500 becomes 1500. Without a JournalSetting, or under any other
                 // handling, the sign is kept.
-                if ((Money < 0) && (JournalSetting != null) && (JournalSetting.MinusMoneyHandingType == MinusMoneyHandingType.JournalSetting))
+                if ((Money < 0) && (JournalSetting != null) && (JournalSetting.MinusMoneyHandingType == MinusMoneyHandingType.Absolute))
                 {
                     return Math.Abs(Money);
                 }
@@ -461,7 +461,7 @@ namespace TORMETO.Acc.Client.Journal.AB50
 
                 // A fee class is only attached for bulk-processing fees. For any other fee type,
                 // AdjustedFeeMoneyForFeeClass returns 0.
-                if ((ebData.JournalSetting.FeeType == FeeType.BulkProcessing) && (feeClassDict.ContainsKey(ebData.JournalSetting.FeeClassId) == true))
+                if ((ebData.JournalSetting.FeeType == FeeType.FeeClass) && (feeClassDict.ContainsKey(ebData.JournalSetting.FeeClassId) == true))
                 {
                     ebData.FeeClass = feeClassDict[ebData.JournalSetting.FeeClassId];
                 }
@@ -1072,14 +1072,14 @@ namespace TORMETO.Acc.Client.Journal.AB50
                 switch (accountType)
                 {
                     case Zengin_Futsu:
-                        return AccountKind.Normal;      //普通
+                        return AccountKind.Ordinary;      //普通
                     case Zengin_Touza:
-                        return AccountKind.Current;     //当座
+                        return AccountKind.Checking;     //当座
                     case Zengin_Chochiku:
                     case Zengin_Tsuchi:
                     case Zengin_Teiki:
                     case Zengin_Tsumitate:
-                        return AccountKind.Others;      //その他
+                        return AccountKind.Other;      //その他
                     default:
                         throw new TormetoArgumentException("不正な 預金種目 が指定されています。");
                 }
@@ -1098,11 +1098,11 @@ namespace TORMETO.Acc.Client.Journal.AB50
                 switch (accountTypeName)
                 {
                     case Anser_Futsu:
-                        return AccountKind.Normal;      //普通
+                        return AccountKind.Ordinary;      //普通
                     case Anser_Touza:
-                        return AccountKind.Current;     //当座
+                        return AccountKind.Checking;     //当座
                     default:
-                        return AccountKind.Others;      //その他
+                        return AccountKind.Other;      //その他
                 }
             }
         }

@@ -831,7 +831,7 @@ namespace TORMETO.Acc.Client.Journal.AB50
             // Journal settings themselves are not reloaded here, only the masters the form offers
             // for selection.
             MasterFlags masterFlags = MasterFlags.Kmk | MasterFlags.HojoSimple | MasterFlags.FeeClass | MasterFlags.Mgr;
-            if (this.MasterManager.Comp.BuManageMode != BuManageMode.None)
+            if (this.MasterManager.Comp.BuManageMode != BuManageMode.NotManage)
             {
                 masterFlags |= MasterFlags.Bu;
             }
@@ -945,7 +945,7 @@ namespace TORMETO.Acc.Client.Journal.AB50
             // Departments are checked only when BuManageMode is not None, matching LoadMasters,
             // which loads Bu only in that mode.
             if (getResult.Target.BuId != default(int)
-                && this.MasterManager.Comp.BuManageMode != BuManageMode.None
+                && this.MasterManager.Comp.BuManageMode != BuManageMode.NotManage
                 && !this.MasterManager.BuList.Any(bu => bu.Id == getResult.Target.BuId))
             {
                 masterFlags |= MasterFlags.Bu;

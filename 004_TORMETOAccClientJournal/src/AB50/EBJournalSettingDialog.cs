@@ -32,8 +32,8 @@ namespace TORMETO.Acc.Client.Journal.AB50
         /// </summary>
         private List<ComboBoxItem<MinusMoneyHandingType>> m_MinusMoneyHandingTypeItemList = new List<ComboBoxItem<MinusMoneyHandingType>>
         {
-            new ComboBoxItem<MinusMoneyHandingType>(MinusMoneyHandingType.Normal, String.Format("0:{0}", TermTool.GetEnumFieldText(typeof(MinusMoneyHandingType), MinusMoneyHandingType.Normal))),
-            new ComboBoxItem<MinusMoneyHandingType>(MinusMoneyHandingType.Zenkaku, String.Format("1:{0}", TermTool.GetEnumFieldText(typeof(MinusMoneyHandingType), MinusMoneyHandingType.Zenkaku)))
+            new ComboBoxItem<MinusMoneyHandingType>(MinusMoneyHandingType.NotChange, String.Format("0:{0}", TermTool.GetEnumFieldText(typeof(MinusMoneyHandingType), MinusMoneyHandingType.NotChange))),
+            new ComboBoxItem<MinusMoneyHandingType>(MinusMoneyHandingType.Absolute, String.Format("1:{0}", TermTool.GetEnumFieldText(typeof(MinusMoneyHandingType), MinusMoneyHandingType.Absolute)))
         };
         /// <summary>
         /// Only the two fixed fee types are listed here. SetComboBoxFeeClass appends each fee class
@@ -42,7 +42,7 @@ namespace TORMETO.Acc.Client.Journal.AB50
         private List<ComboBoxItem<FeeType>> m_FeeTypeItemList = new List<ComboBoxItem<FeeType>>
         {
             new ComboBoxItem<FeeType>(FeeType.None, String.Format("0:{0}", TermTool.GetEnumFieldText(typeof(FeeType), FeeType.None))),
-            new ComboBoxItem<FeeType>(FeeType.FixedAmount, String.Format("1:{0}", TermTool.GetEnumFieldText(typeof(FeeType), FeeType.FixedAmount)))
+            new ComboBoxItem<FeeType>(FeeType.FixedFee, String.Format("1:{0}", TermTool.GetEnumFieldText(typeof(FeeType), FeeType.FixedFee)))
         };
 
         #endregion
@@ -109,7 +109,7 @@ namespace TORMETO.Acc.Client.Journal.AB50
             accCondition.Kmk = beEBJournalSetting == null ? 0 : beEBJournalSetting.KmkId;
             // The account list offers only accounts whose expansion type includes Atukaikin.
             accCondition.ConditionData.KmkList.AddRange(this.m_EBJournalSettingController.KmkList.Where(beKmk =>
-             beKmk.IsExpansionType(KmkExpansionFlags.Atukaikin)));
+             beKmk.IsExpansionType(KmkExpansionFlags.資金使用可)));
             accCondition.Hojo = beEBJournalSetting == null ? 0 : beEBJournalSetting.HojoId;
             accCondition.Sho = beEBJournalSetting == null ? 0 : beEBJournalSetting.ShoId;
             accCondition.ConditionData.HojoSimpleList.AddRange(this.m_EBJournalSettingController.HojoSimpleList);
@@ -193,14 +193,14 @@ namespace TORMETO.Acc.Client.Journal.AB50
             int count = m_FeeTypeItemList.Count;
             foreach (BEFeeClass beFeeClass in m_EBJournalSettingController.FeeClassList)
             {
-                var item = new ComboBoxItem<FeeType>(FeeType.Other, String.Format("{0}:{1}", count++, beFeeClass.Name))
+                var item = new ComboBoxItem<FeeType>(FeeType.FeeClass, String.Format("{0}:{1}", count++, beFeeClass.Name))
                 {
                     Tag = beFeeClass
                 };
                 this.LabeledComboBoxFeeClass.Items.Add(item);
                 // An entry is selected only when the saved type is Other and its FeeClassId
                 // matches. If several classes share that Id, the last one wins.
-                if ((beEBJournalSetting != null) && (beEBJournalSetting.FeeType == FeeType.Other && beFeeClass.Id == beEBJournalSetting.FeeClassId))
+                if ((beEBJournalSetting != null) && (beEBJournalSetting.FeeType == FeeType.FeeClass && beFeeClass.Id == beEBJournalSetting.FeeClassId))
                 {
                     this.LabeledComboBoxFeeClass.SelectedItem = item;
                 }
@@ -273,7 +273,7 @@ namespace TORMETO.Acc.Client.Journal.AB50
             beEBJournalSetting.FeeType = feeTypeItem.Value;
             // FeeClassId is set only for Other entries, whose Tag holds the BEFeeClass. Every
             // other fee type saves 0.
-            if (feeTypeItem.Value == FeeType.Other)
+            if (feeTypeItem.Value == FeeType.FeeClass)
             {
                 beEBJournalSetting.FeeClassId = ((BEFeeClass)feeTypeItem.Tag).Id;
             }
@@ -339,7 +339,7 @@ namespace TORMETO.Acc.Client.Journal.AB50
         private void AdjustMoneyBoxEnabled()
         {
             // A null selection and every type except FixedAmount both disable the fixed fee box.
-            if (this.LabeledComboBoxFeeClass.SelectedItem == null || ((ComboBoxItem<FeeType>)this.LabeledComboBoxFeeClass.SelectedItem).Value != FeeType.FixedAmount)
+            if (this.LabeledComboBoxFeeClass.SelectedItem == null || ((ComboBoxItem<FeeType>)this.LabeledComboBoxFeeClass.SelectedItem).Value != FeeType.FixedFee)
             {
                 this.LabeledMoneyBox.Enabled = false;
                 return;

@@ -376,7 +376,7 @@ namespace TORMETO.Acc.Client.Journal.AB50
             ViewMain.HeadColumns.Add( column );
 
             // The department column appears in both header and body unless BuManageMode is UnUsed.
-            if( m_Controller.BuManageMode != BuManageMode.UnUsed )
+            if( m_Controller.BuManageMode != BuManageMode.NotManage )
             {
                 // The app id "Psc20" gets a fixed caption. Every other app takes the wording from
                 // TermTool.
@@ -391,7 +391,7 @@ namespace TORMETO.Acc.Client.Journal.AB50
             // The file-information column exists only when records are read from files.
             // DemandCellData still answers "FileInformationText" for any row, so the cell name has
             // to match this column.
-            if( m_Controller.ReadTargetType == ReadTargetType.File )
+            if( m_Controller.ReadTargetType == ReadTargetType.FilePath )
             {
                 column = new TormetoColumn( "FileInformationText", 40 );
                 column.Cells.Add( CreateCaptionCell( "ファイル情報" ) );
@@ -498,14 +498,14 @@ namespace TORMETO.Acc.Client.Journal.AB50
             column.Cells.Add( CreateTextCell( "CellSho", 16 ) );
             ViewMain.BodyColumns.Add( column );
 
-            if( m_Controller.BuManageMode != BuManageMode.UnUsed )
+            if( m_Controller.BuManageMode != BuManageMode.NotManage )
             {
                 column = new TormetoColumn( "ColumnBu", 42 );
                 column.Cells.Add( CreateTextCell( "CellBu", 42 ) );
                 ViewMain.BodyColumns.Add( column );
             }
 
-            if( m_Controller.ReadTargetType == ReadTargetType.File )
+            if( m_Controller.ReadTargetType == ReadTargetType.FilePath )
             {
                 column = new TormetoColumn( "FileInformationText", 40 );
                 column.Cells.Add( CreateTextCell( "FileInformationText", 40 ) );

@@ -378,7 +378,7 @@ namespace TORMETO.Acc.Client.Journal.AB50
         /// </summary>
         public InputSlipRefMasterContainer(MasterManager masterManager)
         {
-            ObjectNullValidator.ExecuteThrowException(NullExceptionType.Default, masterManager);
+            ObjectNullValidator.ExecuteThrowException(NullExceptionType.ArgumentNull, masterManager);
 
             m_KmkDictionaryById = masterManager.KmkList.ToDictionary(kmk => kmk.Id);
             m_HojoDictionaryById = masterManager.HojoSimpleList.ToDictionary(hojo => hojo.Id);

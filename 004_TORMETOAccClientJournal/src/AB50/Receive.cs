@@ -349,7 +349,7 @@ namespace TORMETO.Acc.Client.Journal.AB50
             this.EBDataListDictionary.Clear();
 
             List<EBFileInformation> targetFileInformations;
-            if (condition.ReadTargetType == EBDataReadTargetType.EBNext2DXFolder)
+            if (condition.ReadTargetType == EBDataReadTargetType.EBNextFolder)
             {
                 var ebNextFolder = Receive.GetEBNextFolder();
                 if (!Tool.ExistsDirectory(ebNextFolder))
@@ -404,7 +404,7 @@ namespace TORMETO.Acc.Client.Journal.AB50
                                         if (!proceed)
                                         {
                                             // 連携フォルダ -> 他のファイルの読込を続けるか聞く
-                                            if (condition.ReadTargetType == EBDataReadTargetType.EBNext2DXFolder)
+                                            if (condition.ReadTargetType == EBDataReadTargetType.EBNextFolder)
                                             {
                                                 var errorText = new StringBuilder();
                                                 if (!string.IsNullOrEmpty(fileInformation.ErrorMessage))
@@ -537,7 +537,7 @@ namespace TORMETO.Acc.Client.Journal.AB50
         {
             public static bool Create(EBFileInformation fileInformation, string logonDataAreaName, IEnumerable<string> lines, Encoding encoding)
             {
-                ObjectNullValidator.ExecuteThrowException(NullExceptionType.ArgumentException, fileInformation, lines, encoding);
+                ObjectNullValidator.ExecuteThrowException(NullExceptionType.ArgumentNull, fileInformation, lines, encoding);
 
                 if (string.IsNullOrWhiteSpace(logonDataAreaName))
                 {
@@ -573,7 +573,7 @@ namespace TORMETO.Acc.Client.Journal.AB50
 
             public static void Delete(EBFileInformation fileInformation)
             {
-                ObjectNullValidator.ExecuteThrowException(NullExceptionType.ArgumentException, fileInformation);
+                ObjectNullValidator.ExecuteThrowException(NullExceptionType.ArgumentNull, fileInformation);
 
                 if (string.IsNullOrEmpty(fileInformation.TempFilePath))
                 {
@@ -1863,7 +1863,7 @@ namespace TORMETO.Acc.Client.Journal.AB50
                 }
 
                 // 平文データだった場合は、PostReadFile での一時ファイル処理をさせないために return する
-                if (fileInformation.ZenginDataType == ZenginDataType.Plain)
+                if (fileInformation.ZenginDataType == ZenginDataType.ExistsNewLine)
                 {
                     return true;
                 }

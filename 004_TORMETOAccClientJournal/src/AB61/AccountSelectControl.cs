@@ -202,7 +202,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
         {
             // 必須パラメータチェック
             ObjectNullValidator.ExecuteThrowException(
-                NullExceptionType.ArgumentNullException,
+                NullExceptionType.ArgumentNull,
                 clientInfo,
                 relationalMaster);
 

@@ -85,7 +85,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
                                       AccountSelectType selectType,
                                       IEnumerable<int> selectedIds)
         {
-            ObjectNullValidator.ExecuteThrowException(NullExceptionType.ArgumentNullException, clientInfo, relationalMaster, selectedIds);
+            ObjectNullValidator.ExecuteThrowException(NullExceptionType.ArgumentNull, clientInfo, relationalMaster, selectedIds);
 
             InitializeComponent();
 

@@ -43,7 +43,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
         /// <param name="showUnspecifiedItem">未指定の項目を表示するときはtrue、 表示しないときはfalseを指定する。</param>
         public BuRefDialog(IClientProcess clientProcess, IRelationalMaster relationalMaster, bool showUnspecifiedItem = false)
         {
-            ObjectNullValidator.ExecuteThrowException(NullExceptionType.ParameterIsNull, clientProcess, relationalMaster);
+            ObjectNullValidator.ExecuteThrowException(NullExceptionType.ArgumentNull, clientProcess, relationalMaster);
 
             m_RefDialog = new AccRefDialog<BEBuEx>(clientProcess);
             m_RefDialog.SortColumnType = RefColumnType.Code;
@@ -202,7 +202,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
         public void ShowRefDialog(RefDialogCondition condition)
         {
             BuRefDialogCondition buCondition = condition as BuRefDialogCondition;
-            ObjectNullValidator.ExecuteThrowException(NullExceptionType.VariableIsNull, buCondition);
+            ObjectNullValidator.ExecuteThrowException(NullExceptionType.Other, buCondition);
             // Stored so that a later checkbox change rebuilds the list with the same condition.
             m_Condition = buCondition;
 

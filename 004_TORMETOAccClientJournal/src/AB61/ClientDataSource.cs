@@ -38,7 +38,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
                         .OrderBy(group => group.Key, CreateComparer(type, relationalMaster, collation))
                         .SelectMany(groupJournals =>
                         {
-                            if (findTargetType != FindTargetType.ReceivedDate)
+                            if (findTargetType != FindTargetType.LaterThanProcessedJournal)
                             {
                                 return groupJournals.OrderBy(journal => journal.TradingDate).ThenBy(journal => journal.Id.DetailId);
                             }
@@ -164,7 +164,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
                 // The fee id only means something when the fee type is Select. If that fee class
                 // is gone, the element falls back to no fee instead of keeping an id that points
                 // nowhere.
-                if (journal.FeeElements.SelectedFeeType == BK.FeeType.Select)
+                if (journal.FeeElements.SelectedFeeType == BK.FeeType.FeeClass)
                 {
                     if (relationalMaster.GetFeeClass(journal.FeeElements.FeeId) == null)
                     {
@@ -312,12 +312,12 @@ namespace TORMETO.Acc.Client.Journal.AB61
             public IEnumerable<BK.BEHojoSimple> FindChildHojo(int kmkId)
             {
                 return m_HojoDict.Values.Where(target => target.KmkId == kmkId
-                    && (target.HojoType == BK.HojoType.Customer || target.HojoType == BK.HojoType.Breakdown));
+                    && (target.HojoType == BK.HojoType.Hojo || target.HojoType == BK.HojoType.Cyu));
             }
 
             public IEnumerable<BK.BEHojoSimple> FindChildSho(int cyuId)
             {
-                return m_HojoDict.Values.Where(target => target.CyuId == cyuId && target.HojoType == BK.HojoType.SubBreakdown);
+                return m_HojoDict.Values.Where(target => target.CyuId == cyuId && target.HojoType == BK.HojoType.Sho);
             }
 
             public BK.BETaxClass GetTaxClass(int id)
@@ -656,7 +656,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
                 UseMode = true,
                 Pattern = this.Comp.DefaultKmkAttributePattern,
                 ByCache = true,
-                KmkGroupLevel = BK.KmkGroupLevel.UserKmkAddon,
+                KmkGroupLevel = BK.KmkGroupLevel.None,
             });
 
             if (findResult.Status == BaseFramework.BusinessStatus.Error)
@@ -665,7 +665,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
             }
 
             this.Kmks = findResult.Target
-                .FindAll(kmk => kmk.IsExpansionType(BK.KmkExpansionFlags.SubjectTo));
+                .FindAll(kmk => kmk.IsExpansionType(BK.KmkExpansionFlags.仕訳使用可));
 
             m_KmkDictionaryById = this.Kmks.ToDictionary(kmk => kmk.Id);
             // Codes are keyed with the process's string comparer, so duplicate codes under that
@@ -881,8 +881,8 @@ namespace TORMETO.Acc.Client.Journal.AB61
             // A condition without a period date means the search was by received date, which
             // changes how journals are sorted within an account.
             m_FindTargetType = condition.PeriodDate is null
-                ? FindTargetType.ReceivedDate
-                : FindTargetType.ProcessDate;
+                ? FindTargetType.LaterThanProcessedJournal
+                : FindTargetType.TargetPeriod;
 
             this.UpdateReceivedJournal();
 
@@ -1183,7 +1183,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
         public BK.BEHojoSimple GetSho(int cyuId, string shoCode, bool isGetLockedItem)
         {
             var filterdHojos = this.Hojos
-                .Where(target => target.CyuId == cyuId && target.HojoType == BK.HojoType.SubBreakdown)
+                .Where(target => target.CyuId == cyuId && target.HojoType == BK.HojoType.Sho)
                 .ToList();
 
             var target = filterdHojos.Find(hojo => BaseFramework.StringTool.Equals(hojo.Code, shoCode, m_ClientProcessInfo.Collation));

@@ -86,7 +86,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
         /// <param name="feeClasses">料金分類リスト</param>
         public EditFeeClassController(IClientProcess clientInfo, IEnumerable<BEFeeClass> feeClasses)
         {
-            ObjectNullValidator.ExecuteThrowException(NullExceptionType.NullReference, clientInfo, feeClasses);
+            ObjectNullValidator.ExecuteThrowException(NullExceptionType.Other, clientInfo, feeClasses);
 
             this.m_ClientInfo = clientInfo;
             // Copies the caller's sequence, so Insert and RemoveAt below never touch it.

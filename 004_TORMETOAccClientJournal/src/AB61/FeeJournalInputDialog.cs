@@ -311,7 +311,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
             {
                 switch (Type)
                 {
-                    case FeeType.OnlyDeposit:
+                    case FeeType.None:
                     case FeeType.FixedFee:
                         return $"{m_Index}:{TermTool.GetEnumFieldText(Type)}";
                     case FeeType.FeeClass:
@@ -421,7 +421,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
 
         public FeeJournalInputDialog(TORMETO.BaseFramework.IClientProcess clientInfo, IRelationalMaster relationalMaster, BEReceivedJournal target)
         {
-            ExecuteThrowException(NullExceptionType.Argument, clientInfo, relationalMaster, target);
+            ExecuteThrowException(NullExceptionType.ArgumentNull, clientInfo, relationalMaster, target);
 
             InitializeComponent();
             // The designer code never creates the container, so it is made here; OnLoad adds the
@@ -710,7 +710,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
         /// </summary>
         private bool RequiredInputBu(BEKmk kmk)
         {
-            return Comp.BuManageMode == BuManageMode.Used || (Comp.BuManageMode == BuManageMode.Mixed && (kmk == null || !kmk.IsBS(Comp.ProductType)));
+            return Comp.BuManageMode == BuManageMode.AllKmk || (Comp.BuManageMode == BuManageMode.PLKmk && (kmk == null || !kmk.IsBS(Comp.ProductType)));
         }
 
         /// <summary>
@@ -1257,7 +1257,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
             // error.
             m_ErrorControlName = string.Empty;
             var feeClass = (FeeClassComboBoxItem)FeeTypeComboBox.SelectedItem;
-            if (feeClass.Type == FeeType.OnlyDeposit)
+            if (feeClass.Type == FeeType.None)
             {
                 return string.Empty;
             }
@@ -1441,7 +1441,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
         private FeeValueValidateResult ValidateFeeValue()
         {
             var feeClass = (FeeClassComboBoxItem)FeeTypeComboBox.SelectedItem;
-            if (feeClass.Type == FeeType.OnlyDeposit)
+            if (feeClass.Type == FeeType.None)
             {
                 return new FeeValueValidateResult();
             }
@@ -1506,8 +1506,8 @@ namespace TORMETO.Acc.Client.Journal.AB61
 
                 // The account's combine type decides whether the hojo or the cyu cell holds the
                 // middle code; the other cell is ignored.
-                var codeName = kmk.CombineType == KmkCombineMode.HojoOnly ? CellName.FeeColumn.HojoCode : CellName.FeeColumn.CyuCode;
-                var hojoType = kmk.CombineType == KmkCombineMode.HojoOnly ? HojoType.Hojo : HojoType.Cyu;
+                var codeName = kmk.CombineType == KmkCombineMode.Hojo ? CellName.FeeColumn.HojoCode : CellName.FeeColumn.CyuCode;
+                var hojoType = kmk.CombineType == KmkCombineMode.Hojo ? HojoType.Hojo : HojoType.Cyu;
                 target.FeeElements.HojoId = (m_RelationalMaster.GetHojo(kmk.Id, GetCellValue(codeName), hojoType))?.Id ?? 0;
                 // The sub account is looked up under the hojo Id just stored, so a missing middle
                 // level gives ShoId 0.
@@ -1635,13 +1635,13 @@ namespace TORMETO.Acc.Client.Journal.AB61
         {
             // A null company throws. Only When hides the row; Mixed and Used show it, and any
             // other value throws.
-            ExecuteThrowException(NullExceptionType.InvalidOperation, comp);
+            ExecuteThrowException(NullExceptionType.Other, comp);
             switch (comp.BuManageMode)
             {
-                case BuManageMode.When:
+                case BuManageMode.NotManage:
                     return false;
-                case BuManageMode.Mixed:
-                case BuManageMode.Used:
+                case BuManageMode.PLKmk:
+                case BuManageMode.AllKmk:
                     return true;
                 default:
                     throw AccExceptionFactory.CreateInvalidEnumException(nameof(BuManageMode));
@@ -1657,7 +1657,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
             FeeTypeComboBox.Items.Clear();
 
             var index = 0;
-            FeeTypeComboBox.Items.Add(new FeeClassComboBoxItem(index++, FeeType.OnlyDeposit));
+            FeeTypeComboBox.Items.Add(new FeeClassComboBoxItem(index++, FeeType.None));
             FeeTypeComboBox.Items.Add(new FeeClassComboBoxItem(index++, FeeType.FixedFee));
 
             if (relationalMaster.FeeClasses.Any())

@@ -45,7 +45,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
 
         public InputDialog(IClientProcess clientInfo, IRelationalMaster relationalMaster, BEReceivedJournal target, ReceivedJournal.SourceDetailType sourceDetailType, NeighborMovable neighborMovable)
         {
-            ObjectNullValidator.ExecuteThrowException(NullExceptionType.ParameterNull, clientInfo, relationalMaster, target);
+            ObjectNullValidator.ExecuteThrowException(NullExceptionType.ArgumentNull, clientInfo, relationalMaster, target);
 
             InitializeComponent();
 

@@ -142,7 +142,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
         private void InitializeTable(IRelationalMaster relationalMaster)
         {
             // RefreshRelationalMaster must have run first; Initialize calls it just before.
-            ObjectNullValidator.ExecuteThrowException(NullExceptionType.NullReference, m_RelationalMaster);
+            ObjectNullValidator.ExecuteThrowException(NullExceptionType.Other, m_RelationalMaster);
 
             // Values, row count, columns and rows are all cleared, so the rebuild starts from an
             // empty table.
@@ -1658,8 +1658,8 @@ namespace TORMETO.Acc.Client.Journal.AB61
         private bool RequiredInputBu(PCABEKmk kmk)
         {
             // 口座・相手ともに管理する場合は常に入力、口座のみの場合は貸借科目以外で入力
-            return this.Comp.BuManageMode == BuManageMode.口座_相手ともに 
-                   || this.Comp.BuManageMode == BuManageMode.口座のみ
+            return this.Comp.BuManageMode == BuManageMode.AllKmk 
+                   || this.Comp.BuManageMode == BuManageMode.PLKmk
                    && (kmk == null || !kmk.IsBS(this.Comp.ProductType));
         }
 
@@ -1692,8 +1692,8 @@ namespace TORMETO.Acc.Client.Journal.AB61
             // For Receipt the main side is colored as debit and the match side as credit;
             // otherwise the roles are reversed.
             var drCrMode = ActivityType == AccountActivityType.Receipt
-                ? DrCrMode.DebitOnly
-                : DrCrMode.CreditOnly;
+                ? DrCrMode.Dr
+                : DrCrMode.Cr;
 
             Color foreColor = this.GetForeColor(drCrMode, this.m_Target.MainElements, this.m_Target.TradingDate);
 
@@ -1706,8 +1706,8 @@ namespace TORMETO.Acc.Client.Journal.AB61
             var taxClassCellNames = new[] { CellName.MatchColumn.TaxClassCode, CellName.MatchColumn.TaxClassText };
 
             var drCrMode = ActivityType == AccountActivityType.Receipt
-                ? DrCrMode.CreditOnly
-                : DrCrMode.DebitOnly;
+                ? DrCrMode.Cr
+                : DrCrMode.Dr;
 
             Color foreColor = this.GetForeColor(drCrMode, this.m_Target.MatchElements, this.m_Target.TradingDate);
 
@@ -1718,7 +1718,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
         {
             var masterContainer = this.m_RelationalMaster.CreateMasterContainer();
 
-            Color foreColor = drCrMode == DrCrMode.DebitOnly
+            Color foreColor = drCrMode == DrCrMode.Dr
                 ? AccColors.TaxClassColors.GetDrForeColor(journalElements, tradingDate, masterContainer)
                 : AccColors.TaxClassColors.GetCrForeColor(journalElements, tradingDate, masterContainer);
 
@@ -2406,7 +2406,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
                 // The combine mode picks which of the two cells sharing the second-level slot is
                 // read. 科目_補助科目 reads the Hojo cell as HojoType.Hojo; any other mode reads the Cyu
                 // cell as HojoType.Cyu. An unresolved code stores 0.
-                if (mainKmk.CombineType == KmkCombineMode.科目_補助科目)
+                if (mainKmk.CombineType == KmkCombineMode.Hojo)
                 {
                     hojoCellName = CellName.MainColumn.HojoCode;
                     hojoType = HojoType.Hojo;
@@ -2446,7 +2446,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
                 target.MatchElements.KmkId = matchKmk.Id;
                 string hojoCellName;
                 HojoType hojoType;
-                if (matchKmk.CombineType == KmkCombineMode.科目_補助科目)
+                if (matchKmk.CombineType == KmkCombineMode.Hojo)
                 {
                     hojoCellName = CellName.MatchColumn.HojoCode;
                     hojoType = HojoType.Hojo;
@@ -2552,15 +2552,15 @@ namespace TORMETO.Acc.Client.Journal.AB61
         private static bool DisplaysBuRow(BEComp comp)
         {
             // Throws for a null company and for any BuManageMode other than the three listed.
-            ObjectNullValidator.ExecuteThrowException(NullExceptionType.NullReference, comp);
+            ObjectNullValidator.ExecuteThrowException(NullExceptionType.Other, comp);
 
             switch (comp.BuManageMode)
             {
-                case BuManageMode.使用しない:
+                case BuManageMode.NotManage:
                     return false;
 
-                case BuManageMode.口座のみ:
-                case BuManageMode.口座_相手ともに:
+                case BuManageMode.PLKmk:
+                case BuManageMode.AllKmk:
                     return true;
             }
 

@@ -53,7 +53,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
             {
                 // Without departments the caption names only account and tax class. Otherwise the
                 // shared caption text, which includes the department, is used.
-                if (comp.BuManageMode == BuManageMode.None)
+                if (comp.BuManageMode == BuManageMode.NotManage)
                     return "借方科目／税区分";
                 else
                     return AccCommonTableDefine.HeaderString.DrKmkAndTaxAndBuText;
@@ -63,7 +63,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
             public static string CrItems(BEComp comp)
             {
                 // Same rule as the debit caption.
-                if (comp.BuManageMode == BuManageMode.None)
+                if (comp.BuManageMode == BuManageMode.NotManage)
                     return "貸方科目／税区分";
                 else
                     return AccCommonTableDefine.HeaderString.CrKmkAndTaxAndBuText;
@@ -119,7 +119,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
                         comp.HojoCodeLength,
                         comp.CyuCodeLength,
                         comp.ShoCodeLength,
-                        comp.BuManageMode ==  BuManageMode.None ? 0 : comp.BuCodeLength
+                        comp.BuManageMode ==  BuManageMode.NotManage ? 0 : comp.BuCodeLength
                     }.Max() + Margin;
             }
 
@@ -164,10 +164,10 @@ namespace TORMETO.Acc.Client.Journal.AB61
                 // layout from being built.
                 switch (comp.BuManageMode)
                 {
-                    case BuManageMode.None:
+                    case BuManageMode.NotManage:
                         return false;
-                    case BuManageMode.Normal:
-                    case BuManageMode.Main:
+                    case BuManageMode.AllKmk:
+                    case BuManageMode.PLKmk:
                         return true;
                     default:
                         throw AccExceptionFactory.CreateInvalidEnumException(nameof(BuManageMode));
@@ -379,7 +379,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
             // Body rows are four text lines with departments (account, sub-account, partner,
             // department) and three without. This must match the lowest row used by the item and
             // summary columns.
-            MainTable.BodyTextHeight = comp.BuManageMode != BuManageMode.None ? 4f : 3f;
+            MainTable.BodyTextHeight = comp.BuManageMode != BuManageMode.NotManage ? 4f : 3f;
 
             // Header and body columns are added in the same order, so each header sits over its
             // body column: debit amount, debit items, summary, credit items, credit amount.
@@ -454,7 +454,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
 
             // Department cells exist only when departments are managed. They use row 3, the fourth
             // line allowed when BodyTextHeight is 4.
-            if (comp.BuManageMode != BuManageMode.None)
+            if (comp.BuManageMode != BuManageMode.NotManage)
             {
                 rows.Cells.Add(CreateCodeCell(CellName.DrBuCode, 0, 3, widthCode));
                 rows.Cells.Add(CreateNameCell(CellName.DrBuName, widthCode, 3, widthText));
@@ -474,7 +474,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
             header.Cells.Add(CreateCaptionCell(ColumnCaption.Summary, true));
 
             // 摘要に配置する高さ
-            float height = comp.BuManageMode != BuManageMode.None ? CellHeight.ThreeRows : CellHeight.TwoRows;
+            float height = comp.BuManageMode != BuManageMode.NotManage ? CellHeight.ThreeRows : CellHeight.TwoRows;
 
             // The summary text fills rows 0 to height - 1 and the number cells sit on row height.
             // The column therefore uses 3 rows without departments and 4 with them, matching
@@ -519,7 +519,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
 
             // Same rule as the debit side: department cells on row 3 only when departments are
             // managed.
-            if (comp.BuManageMode != BuManageMode.None)
+            if (comp.BuManageMode != BuManageMode.NotManage)
             {
                 rows.Cells.Add(CreateCodeCell(CellName.CrBuCode, 0, 3, widthCode));
                 rows.Cells.Add(CreateNameCell(CellName.CrBuName, widthCode, 3, widthText));
@@ -936,11 +936,11 @@ namespace TORMETO.Acc.Client.Journal.AB61
             // accounts that are not balance-sheet accounts for the company's product type.
             switch (m_RelationalMaster.Comp.BuManageMode)
             {
-                case BuManageMode.None:
+                case BuManageMode.NotManage:
                     break;
-                case BuManageMode.Normal:
+                case BuManageMode.AllKmk:
                     return true;
-                case BuManageMode.Main:
+                case BuManageMode.PLKmk:
                     BEKmk kmk = m_RelationalMaster.GetKmk(kmkId, false);
                     // An account ID that is not found in the master still shows its department.
                     return kmk == null || !kmk.IsBS(m_RelationalMaster.Comp.ProductType);

@@ -63,7 +63,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
             // 参照ダイアログの初期化
             this.m_RefDialog = new AccRefDialog<BERefEntityEx>(clientProcess);
             this.m_RefDialog.EnableExtension = true;
-            this.m_RefDialog.SortColumnType = RefColumnType.NameColumn;
+            this.m_RefDialog.SortColumnType = RefColumnType.Name;
             // A manual start position with automatic placement off lets the Location set in
             // ShowRefDialog decide where the dialog opens.
             this.m_RefDialog.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
@@ -175,7 +175,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
             // A null condition, or one that is not a KmkHojoRefDialogCondition, becomes null
             // through the cast and is reported as InvalidCondition.
             ObjectNullValidator.ExecuteThrowException(
-                NullExceptionType.InvalidCondition,
+                NullExceptionType.Other,
                 kmkHojoCondition);
 
             // 参照ダイアログのアイテムが0では表示しない
@@ -236,15 +236,15 @@ namespace TORMETO.Acc.Client.Journal.AB61
                         return 0;
                     }
 
-                case EntityType.KmkHojo:
-                case EntityType.KmkHojoCyu:
+                case EntityType.Hojo:
+                case EntityType.Cyu:
                     {
                         var kmk = this.m_RelationalMaster.GetKmk(condition.KmkCode);
                         // An unknown account code yields 0, the ID of the top level.
                         return kmk?.Id ?? 0;
                     }
 
-                case EntityType.KmkHojoCyuSho:
+                case EntityType.Sho:
                     {
                         var kmk = this.m_RelationalMaster.GetKmk(condition.KmkCode);
                         // An unknown account makes the lookup run with account ID 0, and an
@@ -301,18 +301,18 @@ namespace TORMETO.Acc.Client.Journal.AB61
                         return this.ConvertKmkToRefEntityEx(this.m_RelationalMaster.GetKmk(condition.InputCode));
                     }
 
-                case EntityType.KmkHojo:
+                case EntityType.Hojo:
                     {
                         kmkId = this.m_RelationalMaster.GetKmk(condition.KmkCode)?.Id ?? 0;
                         // Only Normal-type sub-accounts match here; a Cyu item with the same code
                         // is not found by this lookup.
-                        var hojo = this.ConvertHojoToRefEntityEx(this.m_RelationalMaster.GetHojo(kmkId, condition.InputCode, HojoType.Normal));
+                        var hojo = this.ConvertHojoToRefEntityEx(this.m_RelationalMaster.GetHojo(kmkId, condition.InputCode, HojoType.Hojo));
                         // If the sub-account code is not found, the owning account is selected
                         // instead. The result is null only if the account is unknown too.
                         return hojo ?? this.ConvertKmkToRefEntityEx(this.m_RelationalMaster.GetKmk(kmkId));
                     }
 
-                case EntityType.KmkHojoCyu:
+                case EntityType.Cyu:
                     {
                         kmkId = this.m_RelationalMaster.GetKmk(condition.KmkCode)?.Id ?? 0;
                         var hojo = this.ConvertHojoToRefEntityEx(this.m_RelationalMaster.GetHojo(kmkId, condition.InputCode, HojoType.Cyu));
@@ -321,7 +321,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
                         return hojo ?? this.ConvertKmkToRefEntityEx(this.m_RelationalMaster.GetKmk(kmkId));
                     }
 
-                case EntityType.KmkHojoCyuSho:
+                case EntityType.Sho:
                     {
                         var kmkData = this.m_RelationalMaster.GetKmk(condition.KmkCode);
                         var cyuData = this.m_RelationalMaster.GetHojo(kmkData?.Id ?? 0, condition.CyuCode, HojoType.Cyu);
@@ -358,7 +358,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
                 Id = kmk.Id,
                 EntityType = EntityType.Kmk,
                 ParentId = 0,   // 親が「指定なし」なので0を設定する
-                ParentEntityType = EntityType.Invalid,
+                ParentEntityType = EntityType.None,
                 Target = kmk
             };
         }
@@ -380,7 +380,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
             return new BERefEntityEx
             {
                 Id = hojo.Id,
-                EntityType = hojo.HojoType == HojoType.Normal ? EntityType.KmkHojo : EntityType.KmkHojoCyu,
+                EntityType = hojo.HojoType == HojoType.Hojo ? EntityType.Hojo : EntityType.Cyu,
                 ParentId = hojo.KmkId,
                 ParentEntityType = EntityType.Kmk,
                 Target = hojo
@@ -403,9 +403,9 @@ namespace TORMETO.Acc.Client.Journal.AB61
             return new BERefEntityEx
             {
                 Id = sho.Id,
-                EntityType = EntityType.KmkHojoCyuSho,
+                EntityType = EntityType.Sho,
                 ParentId = sho.CyuId,
-                ParentEntityType = EntityType.KmkHojoCyu,
+                ParentEntityType = EntityType.Cyu,
                 Target = sho
             };
         }

@@ -321,7 +321,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
                 // not affect what is saved. A null period is saved as the processed-journal
                 // target, and the company period is stored as the dates.
                 var conditionDate = this.ConditionPanel.GetTargetValues(new BETransactionDetailsCondition(Enumerable.Empty<BEMLBankSetting>())).PeriodDate;
-                profile.Sections[this.ProgramId].Entries["FindTarget"].SetEnum(conditionDate != null ? FindTargetType.Specified : FindTargetType.LaterThanProcessedJournal);
+                profile.Sections[this.ProgramId].Entries["FindTarget"].SetEnum(conditionDate != null ? FindTargetType.TargetPeriod : FindTargetType.LaterThanProcessedJournal);
                 profile.Sections[this.ProgramId].Entries["FindDateFrom"].SetInt(conditionDate?.DateFrom ?? m_DataSource.Comp.StartDate);
                 profile.Sections[this.ProgramId].Entries["FindDateTo"].SetInt(conditionDate?.DateTo ?? m_DataSource.Comp.EndDate);
                 profile.Sections[this.ProgramId].Entries["IsCheckCreatedSlip"].SetBool(this.CommandIsCheckCreatedSlip.Checked);
@@ -502,8 +502,8 @@ namespace TORMETO.Acc.Client.Journal.AB61
                 CalcDateFrom = m_DataSource.Comp.StartDate,
                 CalcDateTo = m_DataSource.Comp.EndDate,
 
-                JournalClassFrom = JournalClass.Collect,
-                JournalClassTo = JournalClass.TransferTax,
+                JournalClassFrom = JournalClass.Zan,
+                JournalClassTo = JournalClass.Close3,
 
                 InputPeriodFrom = true,
                 InputDateFrom = IntDate.Today,
@@ -513,14 +513,14 @@ namespace TORMETO.Acc.Client.Journal.AB61
                 JournalNumFrom = 1,
                 JournalNumTo = 99999,
 
-                ApprovedRank = ApprovalClass.Department,
-                UnapprovedRank = ApprovalClass.Department,
+                ApprovedRank = ApprovalClass.AllRank,
+                UnapprovedRank = ApprovalClass.AllRank,
 
                 ApproveUser = 0,
                 InputUser = 0,
 
                 InputModule = string.Empty,
-                InputProgramClass = InputProgramClass.Journal,
+                InputProgramClass = InputProgramClass.TorihikiMeisai,
 
                 OtherCondition =
                 {
@@ -530,7 +530,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
                 MgrBu = new MgrBuCondition
                 {
                     Id = 0,
-                    Type = MgrBuConditionType.Select
+                    Type = MgrBuConditionType.Mgr
                 },
             };
             // Only a failed launch is reported. A successful one returns with nothing more to do.

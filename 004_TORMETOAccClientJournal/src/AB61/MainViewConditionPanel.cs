@@ -36,7 +36,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
         public void Initialize(TORMETO.BaseFramework.IClientProcess clientInfo, IRelationalMaster relationalMaster, SourceDetailType sourceDetailType)
         {
             // Both arguments are checked before any control is touched.
-            ObjectNullValidator.ExecuteThrowException(NullExceptionType.ArgumentNullException, clientInfo, relationalMaster);
+            ObjectNullValidator.ExecuteThrowException(NullExceptionType.ArgumentNull, clientInfo, relationalMaster);
 
             // While this flag is set, the change handlers return early. The setup below then
             // raises no ConditionChanged and does not reset the account control halfway through.

@@ -50,7 +50,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
         {
             // 参照ダイアログの初期化
             m_RefDialog = new AccRefDialog<BEMgr>(clientProcess);
-            m_RefDialog.SortColumnType = RefColumnType.NameColumn;
+            m_RefDialog.SortColumnType = RefColumnType.Name;
             // A manual start position lets the Location set in ShowRefDialog decide placement.
             m_RefDialog.StartPosition = FormStartPosition.Manual;
             m_RefDialog.AutoStartPosition = false;

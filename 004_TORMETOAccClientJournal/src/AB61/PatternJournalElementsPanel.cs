@@ -315,7 +315,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
                         // The account's combine mode decides which of the two cells sharing one
                         // position holds the sub-account code. DualCode reads the Hojo cell; any
                         // other mode, or no account, reads the Cyu cell.
-                        if (kmk != null && kmk.CombineType == KmkCombineMode.DualCode)
+                        if (kmk != null && kmk.CombineType == KmkCombineMode.Hojo)
                         {
                             hojoCodeCellName = CellName.MatchColumn.HojoCode;
                             hojoType = HojoType.Hojo;
@@ -464,7 +464,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
                         string hojoCodeCellName;
                         HojoType hojoType;
 
-                        if (kmk1 != null && kmk1.CombineType == KmkCombineMode.DualCode)
+                        if (kmk1 != null && kmk1.CombineType == KmkCombineMode.Hojo)
                         {
                             hojoCodeCellName = CellName.FeeColumn.HojoCode;
                             hojoType = HojoType.Hojo;
@@ -676,7 +676,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
         /// </summary>
         private void InitializeTable(TormetoTable table, int bodyTextHeight, Action<TormetoTable> initializeColumns)
         {
-            ObjectNullValidator.ExecuteThrowException(NullExceptionType.InvalidOperation, m_RelationalMaster);
+            ObjectNullValidator.ExecuteThrowException(NullExceptionType.Other, m_RelationalMaster);
 
             table.ClearCellValues();
             table.DataRowCount = 0;
@@ -705,14 +705,14 @@ namespace TORMETO.Acc.Client.Journal.AB61
         /// </summary>
         private static bool DisplaysBuRow(BEComp comp)
         {
-            ObjectNullValidator.ExecuteThrowException(NullExceptionType.InvalidOperation, comp);
+            ObjectNullValidator.ExecuteThrowException(NullExceptionType.Other, comp);
 
             switch (comp.BuManageMode)
             {
-                case BuManageMode.None:
+                case BuManageMode.NotManage:
                     return false;
-                case BuManageMode.Recommended:
-                case BuManageMode.Required:
+                case BuManageMode.PLKmk:
+                case BuManageMode.AllKmk:
                     return true;
                 default:
                     throw AccExceptionFactory.CreateInvalidEnumException("BuManageMode");
@@ -1793,7 +1793,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
             ChangeCellSettings(this.FeeTable, CellName.FeeColumn.Summary, string.Empty, feeType != FeeType.None);
 
             //定額料金
-            ChangeCellSettings(this.FeeTable, CellName.OtherColumn.FixedFeeValue, string.Empty, feeType == FeeType.Fixed);
+            ChangeCellSettings(this.FeeTable, CellName.OtherColumn.FixedFeeValue, string.Empty, feeType == FeeType.FixedFee);
         }
 
         private void ChangeCellSettings(TormetoTable targetTable, string cellName, string textCellName, bool isEnabled)
@@ -1889,8 +1889,8 @@ namespace TORMETO.Acc.Client.Journal.AB61
             // Example: Recommended with a BS account gives false, so that row's business-unit
             // cells are blanked and disabled.
             return
-                m_RelationalMaster.Comp.BuManageMode == BuManageMode.Required ||
-                m_RelationalMaster.Comp.BuManageMode == BuManageMode.Recommended &&
+                m_RelationalMaster.Comp.BuManageMode == BuManageMode.AllKmk ||
+                m_RelationalMaster.Comp.BuManageMode == BuManageMode.PLKmk &&
                 (kmk == null || kmk.IsBS(m_RelationalMaster.Comp.ProductType) == false);
         }
 
@@ -1966,18 +1966,18 @@ namespace TORMETO.Acc.Client.Journal.AB61
 
         private void ReflectFeeType(FeeType feeType)
         {
-            if (feeType == FeeType.None || feeType == FeeType.Fixed)
+            if (feeType == FeeType.None || feeType == FeeType.FixedFee)
             {
                 // None and Fixed are rebuilt as new items. They match the list entries through
                 // FeeTypeSelectItem.Equals.
                 this.FeeTable.SetCellValue(0, CellName.FeeColumn.FeeType, new FeeTypeSelectItem(feeType));
             }
-            else if (feeType == FeeType.Class)
+            else if (feeType == FeeType.FeeClass)
             {
                 // A class whose FeeId is not in the list shows as None. m_Target itself is not
                 // changed here.
                 FeeTypeSelectItem initValue = this.FeeTypeSelectItemCollection
-                    .Where(target => target.FeeType == FeeType.Class)
+                    .Where(target => target.FeeType == FeeType.FeeClass)
                     .FirstOrDefault(target => target.FeeClass.Id == m_Target.FeeElements.FeeId);
 
                 this.FeeTable.SetCellValue(0, CellName.FeeColumn.FeeType,
@@ -2027,7 +2027,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
             HojoType hojoType;
 
             // Same choice between the Hojo and Cyu cells as in Table_ValidatingCell.
-            if (kmk != null && kmk.CombineType == KmkCombineMode.DualCode)
+            if (kmk != null && kmk.CombineType == KmkCombineMode.Hojo)
             {
                 hojoCodeCellName = CellName.MatchColumn.HojoCode;
                 hojoType = HojoType.Hojo;
@@ -2065,7 +2065,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
             string feeHojoCodeCellName;
             HojoType feeHojoType;
 
-            if (feeKmk != null && feeKmk.CombineType == KmkCombineMode.DualCode)
+            if (feeKmk != null && feeKmk.CombineType == KmkCombineMode.Hojo)
             {
                 feeHojoCodeCellName = CellName.FeeColumn.HojoCode;
                 feeHojoType = HojoType.Hojo;
@@ -2578,7 +2578,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
                 }
                 else
                 {
-                    ObjectNullValidator.ExecuteThrowException(NullExceptionType.InvalidOperation, entity);
+                    ObjectNullValidator.ExecuteThrowException(NullExceptionType.Other, entity);
                 }
             }
 
@@ -2910,7 +2910,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
 
             // If the selected class was deleted, the entry falls back to None with FeeId 0 before
             // the list is rebuilt.
-            if (m_Target.FeeElements.SelectedFeeType == FeeType.Class
+            if (m_Target.FeeElements.SelectedFeeType == FeeType.FeeClass
                 && m_RelationalMaster.FeeClasses.Any(feeClass => feeClass.Id == m_Target.FeeElements.FeeId) == false)
             {
                 // 選択中の手数料区分インスタンスが削除されていたら、入力データを初期化する
@@ -2930,7 +2930,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
             // order; for example, two classes show as "2:name" and "3:name". itemCount is advanced
             // inside the lambda while AddRange enumerates once.
             List<FeeTypeSelectItem> itemList = new List<FeeTypeSelectItem>(
-                new FeeTypeSelectItem[] { new FeeTypeSelectItem(FeeType.None), new FeeTypeSelectItem(FeeType.Fixed) });
+                new FeeTypeSelectItem[] { new FeeTypeSelectItem(FeeType.None), new FeeTypeSelectItem(FeeType.FixedFee) });
 
             int itemCount = itemList.Count;
             itemList.AddRange(feeClasses.Select(feeClass => new FeeTypeSelectItem(feeClass, itemCount++)));
@@ -3635,7 +3635,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
             /// </summary>
             public FeeTypeSelectItem(FeeType feeType)
             {
-                if (feeType == FeeType.Class)
+                if (feeType == FeeType.FeeClass)
                 {
                     throw AccExceptionFactory.CreateArgumentException("feeType");
                 }
@@ -3650,7 +3650,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
                     throw AccExceptionFactory.CreateArgumentNullException("feeClass");
                 }
 
-                this.FeeType = FeeType.Class;
+                this.FeeType = FeeType.FeeClass;
                 this.FeeClass = feeClass;
                 this.m_Index = index;
             }
@@ -3665,9 +3665,9 @@ namespace TORMETO.Acc.Client.Journal.AB61
                 {
                     case FeeType.None:
                         return "0:" + TermTool.GetEnumFieldText(FeeType);
-                    case FeeType.Fixed:
+                    case FeeType.FixedFee:
                         return "1:" + TermTool.GetEnumFieldText(FeeType);
-                    case FeeType.Class:
+                    case FeeType.FeeClass:
                         return m_Index.ToString() + ":" + FeeClass.Name;
                     default:
                         throw AccExceptionFactory.CreateInvalidEnumException("FeeType");

@@ -121,7 +121,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
         /// </summary>
         public PatternSettingDialog(IClientProcess clientInfo, IRelationalMaster relationalMaster, BEReceivedJournalPattern target, SourceDetailType sourceDetailType)
         {
-            ObjectNullValidator.ExecuteThrowException(NullExceptionType.IndexOutRange, clientInfo, relationalMaster, target);
+            ObjectNullValidator.ExecuteThrowException(NullExceptionType.Other, clientInfo, relationalMaster, target);
 
             InitializeComponent();
             SplitContainer.ScaleByDpi();
@@ -177,9 +177,9 @@ namespace TORMETO.Acc.Client.Journal.AB61
                 // Only patterns whose Kmk, Bu and Mgr lock types are all Unlock are listed; locked
                 // patterns stay hidden from selection and from index lookups.
                 return m_RelationalMaster.JournalPatternSelector.FindJournalPatternList(m_SourceDetailType).
-                    FindAll(pattern => pattern.KmkLockType == MasterLockType.Unlock &&
-                    pattern.BuLockType == MasterLockType.Unlock &&
-                    pattern.MgrLockType == MasterLockType.Unlock);
+                    FindAll(pattern => pattern.KmkLockType == MasterLockType.None &&
+                    pattern.BuLockType == MasterLockType.None &&
+                    pattern.MgrLockType == MasterLockType.None);
             }
         }
 
@@ -368,7 +368,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
 
         private bool RequiredAdjustFee(FeeType retrievedFeeType, FeeType sourceFeeType, int sourceFeeId)
         {
-            return (retrievedFeeType == FeeType.None && sourceFeeType == FeeType.SubAccount &&
+            return (retrievedFeeType == FeeType.None && sourceFeeType == FeeType.FeeClass &&
                 m_RelationalMaster.GetFeeClass(sourceFeeId) == null);
         }
 

@@ -45,7 +45,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
         /// <param name="relationalMaster">リレーショナルマスタです。</param>
         public RemRefDialog(IClientProcess clientProcess, IRelationalMaster relationalMaster)
         {
-            ObjectNullValidator.ExecuteThrowException(NullExceptionType.ParameterIsNull, clientProcess, relationalMaster);
+            ObjectNullValidator.ExecuteThrowException(NullExceptionType.ArgumentNull, clientProcess, relationalMaster);
 
             m_RefDialog = new AccRefDialog<BERem>(clientProcess);
             m_RefDialog.SortColumnType = RefColumnType.Code;
@@ -105,7 +105,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
         public void ShowRefDialog(RefDialogCondition condition)
         {
             RemRefDialogCondition remCondition = condition as RemRefDialogCondition;
-            ObjectNullValidator.ExecuteThrowException(NullExceptionType.VariableIsNull, remCondition);
+            ObjectNullValidator.ExecuteThrowException(NullExceptionType.Other, remCondition);
             m_Condition = remCondition;
 
             // m_Condition must be set before this call because FilterDisplayRemList reads it.
@@ -218,8 +218,8 @@ namespace TORMETO.Acc.Client.Journal.AB61
             {
                 drKmkId = drKmk.Id;
                 // The sub-account lookup type follows the account's combine mode.
-                HojoType hojoType = (drKmk.CombineType == KmkCombineMode.Normal) ? HojoType.Normal
-                                                                                 : HojoType.Combination;
+                HojoType hojoType = (drKmk.CombineType == KmkCombineMode.Hojo) ? HojoType.Hojo
+                                                                                 : HojoType.Cyu;
                 drHojoId = m_RelationalMaster.GetHojo(drKmkId, condition.DrHojoCode, hojoType, true)?.Id ?? 0;
                 // Looked up under the resolved sub-account id, which is 0 when no sub-account was
                 // found.
@@ -230,8 +230,8 @@ namespace TORMETO.Acc.Client.Journal.AB61
             if (crKmk != null)
             {
                 crKmkId = crKmk.Id;
-                HojoType hojoType = (crKmk.CombineType == KmkCombineMode.Normal) ? HojoType.Normal
-                                                                                 : HojoType.Combination;
+                HojoType hojoType = (crKmk.CombineType == KmkCombineMode.Hojo) ? HojoType.Hojo
+                                                                                 : HojoType.Cyu;
                 crHojoId = m_RelationalMaster.GetHojo(crKmkId, condition.CrHojoCode, hojoType, true)?.Id ?? 0;
                 crShoId = m_RelationalMaster.GetSho(crHojoId, condition.CrShoCode, true)?.Id ?? 0;
             }

@@ -13,7 +13,7 @@ namespace TORMETO.Acc.Client.Journal.AB61 {
         public TormetoColumn Body { get; }
 
         public TableColumn(TormetoColumn header, TormetoColumn body) {
-            ObjectNullValidator.ExecuteThrowException(NullExceptionType.NullReference, header, body);
+            ObjectNullValidator.ExecuteThrowException(NullExceptionType.Other, header, body);
             this.Header = header;
             this.Body = body;
         }

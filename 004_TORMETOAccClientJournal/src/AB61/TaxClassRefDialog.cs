@@ -68,7 +68,7 @@ namespace TORMETO.Acc.Client.Journal.AB61
 
             // 参照ダイアログの初期化
             m_RefDialog = new AccRefDialog<BETaxClass>(clientProcess);
-            m_RefDialog.SortColumnType = RefColumnType.NameColumn;
+            m_RefDialog.SortColumnType = RefColumnType.Name;
             m_RefDialog.StartPosition = FormStartPosition.Manual;
             m_RefDialog.AutoStartPosition = false;
             m_RefDialog.FormClosed += RefDialog_FormClosed;

@@ -146,19 +146,19 @@ namespace TORMETO.Acc.Client.Journal.AF70
             }
 
             //使用可能でない主科目がいた場合は強制終了。
-            if (KmkList.Exists(kmk => kmk.KmkLockType == BusinessEntity.MasterLockType.Closing))
+            if (KmkList.Exists(kmk => kmk.KmkLockType == BusinessEntity.MasterLockType.Reference))
             {
                 TORMETO.UITools.TormetoMessageBox.ShowExclamation(this.MainForm, "利用できない主科目があるため、処理を起動できません。", this.ClientInfo.Caption);
                 return false;
             }
             //使用可能でない事業所者がいた場合は強制終了。
-            if (MgrList.Exists(mgr => mgr.MgrLockType == BusinessEntity.MasterLockType.Closing))
+            if (MgrList.Exists(mgr => mgr.MgrLockType == BusinessEntity.MasterLockType.Reference))
             {
                 TORMETO.UITools.TormetoMessageBox.ShowExclamation(this.MainForm, Acc.ClCommon.ExclamationMessage.StartUpExistLockMgr, this.ClientInfo.Caption);
                 return false;
             }
             //使用可能でない部門がいた場合は強制終了。
-            if (BuList.Exists(bu => bu.BuLockType == BusinessEntity.MasterLockType.Closing))
+            if (BuList.Exists(bu => bu.BuLockType == BusinessEntity.MasterLockType.Reference))
             {
                 TORMETO.UITools.TormetoMessageBox.ShowExclamation(this.MainForm, Acc.ClCommon.ExclamationMessage.StartUpExistLockBu, this.ClientInfo.Caption);
                 return false;
@@ -240,7 +240,7 @@ namespace TORMETO.Acc.Client.Journal.AF70
             // All requests are started before any is ended, so the server calls overlap. Each
             // EndFind blocks until its own result arrives.
             var kmkResult = kmkCp.BeginFind(this.ClientInfo.CallerId,
-                new BusinessEntity.BEKmkCondition() { RequireWindLock = false, UseMode = true, RequireMemo = false, KmkGroupLevel = BusinessEntity.KmkGroupLevel.HojoKmk, ByCache = true }, null, null);
+                new BusinessEntity.BEKmkCondition() { RequireWindLock = false, UseMode = true, RequireMemo = false, KmkGroupLevel = BusinessEntity.KmkGroupLevel.None, ByCache = true }, null, null);
             var hojoResult = hojoCp.BeginFind(this.ClientInfo.CallerId,
                 new BusinessEntity.BEHojoCondition() { ByCache = true }, null, null);
             var buResult = buCp.BeginFind(this.ClientInfo.CallerId,
@@ -284,7 +284,7 @@ namespace TORMETO.Acc.Client.Journal.AF70
             KmkList.Clear();
             // Only accounts carrying the MROC expansion flag are kept. Load's check for closed
             // accounts therefore looks only at this filtered set.
-            KmkList.AddRange(kmkFindResult.Target.FindAll(kmk => kmk.IsExpansionType(BusinessEntity.KmkExpansionFlags.MROC)));
+            KmkList.AddRange(kmkFindResult.Target.FindAll(kmk => kmk.IsExpansionType(BusinessEntity.KmkExpansionFlags.仕訳使用可)));
             HojoList.Clear();
             HojoList.AddRange(hojoFindResult.Target);
             BuList.Clear();

@@ -361,7 +361,7 @@ namespace TORMETO.Acc.Client.Journal.AF80
 			if (masterLockList.Count > 0)
 			{
 				// 主科目ロックがあるなら希望した処理を起動できない
-				if (masterLockList.Any(mLock => mLock.LockType != MasterLockType.Disabled
+				if (masterLockList.Any(mLock => mLock.LockType != MasterLockType.None
 					&& mLock.LockKmkId > 0))
 				{
 					TormetoMessageBox.ShowExclamation(m_MainForm, "利用できない主科目があるため、処理を起動できません。", this.ClientInfo.Caption);
@@ -369,7 +369,7 @@ namespace TORMETO.Acc.Client.Journal.AF80
 				}
 
 				// 管理ロックがあるなら処理を起動できない
-				if (masterLockList.Any(mLock => mLock.LockType != MasterLockType.Disabled
+				if (masterLockList.Any(mLock => mLock.LockType != MasterLockType.None
 					&& mLock.LockMgrId > 0))
 				{
 					TormetoMessageBox.ShowExclamation(m_MainForm, ExclamationMessage.StartUpExistLockMgr, this.ClientInfo.Caption);
@@ -377,7 +377,7 @@ namespace TORMETO.Acc.Client.Journal.AF80
 				}
 
 				// 部門ロックがあるなら処理を起動できない
-				if (masterLockList.Any(mLock => mLock.LockType != MasterLockType.Disabled
+				if (masterLockList.Any(mLock => mLock.LockType != MasterLockType.None
 					&& mLock.LockBuId > 0))
 				{
 					TormetoMessageBox.ShowExclamation(m_MainForm, ExclamationMessage.StartUpExistLockBu, this.ClientInfo.Caption);

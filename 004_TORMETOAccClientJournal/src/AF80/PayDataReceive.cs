@@ -935,10 +935,10 @@ namespace TORMETO.Acc.Client.Journal.AF80
                 MgrId = mgrId,
                 Date = new IntDate(journalDate),
                 Number = 0,
-                JournalClass = JournalClass.Hurikae,
-                InputProgramClass = InputProgramClass.Hurikae,
-                InputMode = JournalInputMode.Hurikae,
-                AuxiliaryInputMode = AuxiliaryInputMode.Hurikae,
+                JournalClass = JournalClass.Normal,
+                InputProgramClass = InputProgramClass.Kokuyo,
+                InputMode = JournalInputMode.Manual,
+                AuxiliaryInputMode = AuxiliaryInputMode.Normal,
                 Reserve1 = 0,
                 Reserve2 = 0,
                 Reserve3 = 0,
@@ -1018,15 +1018,15 @@ namespace TORMETO.Acc.Client.Journal.AF80
 
             beSlipData.Summary = tempSlipData.Summary;
 
-            beSlipData.DrStamp = StampMode.NotSet;
+            beSlipData.DrStamp = StampMode.None;
             beSlipData.DrReserve1 = 0;
             beSlipData.DrReserve2 = 0;
             beSlipData.DrReserve3 = 0;
-            beSlipData.CrStamp = StampMode.NotSet;
+            beSlipData.CrStamp = StampMode.None;
             beSlipData.CrReserve1 = 0;
             beSlipData.CrReserve2 = 0;
             beSlipData.CrReserve3 = 0;
-            beSlipData.InTranType = InTranType.Plain;
+            beSlipData.InTranType = InTranType.None;
 
             // 片方がnull行の時貸借行情報しかないと横行ぽくなっちゃう
             if (beSlipData.DrMoney == 0 && beSlipData.DrTaxMoney == 0)
@@ -1258,7 +1258,7 @@ namespace TORMETO.Acc.Client.Journal.AF80
                         if (isExist)
                         {
                             // 使用ありの中でも仕訳取込相手科目でないデータは読み込まない
-                            isExist = this.m_BEKmkDictionary[code].IsExpansionType(KmkExpansionFlags.ImpTarget);
+                            isExist = this.m_BEKmkDictionary[code].IsExpansionType(KmkExpansionFlags.仕訳使用可);
                         }
                     }
 
@@ -1271,7 +1271,7 @@ namespace TORMETO.Acc.Client.Journal.AF80
                         // with zeros.
                         code = this.FillZeroCodeHojoCyu(code, parentCode);
                         List<BEHojoSimple> hojoList = this.m_BEHojoList.FindAll(hojo =>
-                            StringTool.Equals(hojo.Code, code, this.m_CollationType) && (hojo.HojoType == HojoType.Hojo || hojo.HojoType == HojoType.Both));
+                            StringTool.Equals(hojo.Code, code, this.m_CollationType) && (hojo.HojoType == HojoType.Hojo || hojo.HojoType == HojoType.Cyu));
 
                         if (hojoList != null)
                         {
@@ -1336,13 +1336,13 @@ namespace TORMETO.Acc.Client.Journal.AF80
             {
                 switch (this.m_Comp.BuManageMode)
                 {
-                    case BuManageMode.All:
+                    case BuManageMode.AllKmk:
                         isBlankBuCode = true;
                         break;
                     // With BS-only business management, balance-sheet accounts take the group's
                     // default business and other accounts keep the code from the file. Any other
                     // mode keeps the file's code.
-                    case BuManageMode.OnlyBS:
+                    case BuManageMode.PLKmk:
                         // BSのみ使用 → 判定により採用するコードが変わる
                         isBlankBuCode = this.m_BEKmkDictionary[kmkCode].IsBS(this.m_Comp.ProductType);
                         break;
@@ -1394,7 +1394,7 @@ namespace TORMETO.Acc.Client.Journal.AF80
                 case EntityType.Hojo:
                     if (!string.IsNullOrEmpty(parentCode))
                     {
-                        id = this.m_BEHojoList.FindAll(hojo => StringTool.Equals(hojo.Code, code, this.m_CollationType) && (hojo.HojoType == HojoType.Hojo || hojo.HojoType == HojoType.Both)).
+                        id = this.m_BEHojoList.FindAll(hojo => StringTool.Equals(hojo.Code, code, this.m_CollationType) && (hojo.HojoType == HojoType.Hojo || hojo.HojoType == HojoType.Cyu)).
                             Find(hojo => hojo.KmkId == this.m_BEKmkDictionary[parentCode].Id).Id;
                     }
 
@@ -1406,7 +1406,7 @@ namespace TORMETO.Acc.Client.Journal.AF80
                         // Only records of type Both are searched for the middle account here,
                         // while CheckExist resolves it through GetId with type Hojo or Both, so
                         // the two can find different middle accounts.
-                        List<BEHojoSimple> hojoList = this.m_BEHojoList.FindAll(hojo => StringTool.Equals(hojo.Code, cyuCode, this.m_CollationType) && hojo.HojoType == HojoType.Both);
+                        List<BEHojoSimple> hojoList = this.m_BEHojoList.FindAll(hojo => StringTool.Equals(hojo.Code, cyuCode, this.m_CollationType) && hojo.HojoType == HojoType.Cyu);
                         // Find returns null when no middle account matches, so .Id throws; rows
                         // only get here after CheckExist confirmed the small account under that
                         // middle account.

@@ -111,10 +111,10 @@ namespace TORMETO.Acc.Client.Journal.AI40
         {
             // Tag order must follow the ItemList order built in InitializeComponent: the first
             // item is occurrence date or ascending, the second receipt date or descending.
-            this.MultiRadioButtonOrderTarget.ItemList[0].Tag = SortOrderTypeFlags.Occur;
-            this.MultiRadioButtonOrderTarget.ItemList[1].Tag = SortOrderTypeFlags.Import;
-            this.MultiRadioButtonOrderFrom.ItemList[0].Tag = SortOrderTypeFlags.Ascending;
-            this.MultiRadioButtonOrderFrom.ItemList[1].Tag = SortOrderTypeFlags.Descending;
+            this.MultiRadioButtonOrderTarget.ItemList[0].Tag = SortOrderTypeFlags.DealDate;
+            this.MultiRadioButtonOrderTarget.ItemList[1].Tag = SortOrderTypeFlags.ImportDate;
+            this.MultiRadioButtonOrderFrom.ItemList[0].Tag = SortOrderTypeFlags.Asc;
+            this.MultiRadioButtonOrderFrom.ItemList[1].Tag = SortOrderTypeFlags.Desc;
         }
 
         #endregion
@@ -147,9 +147,9 @@ namespace TORMETO.Acc.Client.Journal.AI40
 
             // 値の関連付け
             // 抽出条件 取引先.並び順
-            this.MultiRadioButtonOrderTarget.SelectedValue = ( data & ~( SortOrderTypeFlags.Ascending | SortOrderTypeFlags.Descending ) );
+            this.MultiRadioButtonOrderTarget.SelectedValue = ( data & ~( SortOrderTypeFlags.Asc | SortOrderTypeFlags.Desc ) );
             // 抽出条件 取引先.並び順
-            this.MultiRadioButtonOrderFrom.SelectedValue = ( data & ~( SortOrderTypeFlags.Occur | SortOrderTypeFlags.Import ) );
+            this.MultiRadioButtonOrderFrom.SelectedValue = ( data & ~( SortOrderTypeFlags.DealDate | SortOrderTypeFlags.ImportDate ) );
         }
 
         #endregion

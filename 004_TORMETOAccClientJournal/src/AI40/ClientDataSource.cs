@@ -791,7 +791,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
                 get
                 {
                     return this.m_KaribaraiKmk ??
-                        (this.m_KaribaraiKmk = this.m_KmkDict.Values.Single(p => p.SpecialMode == KmkSpecialMode.KariBarai));
+                        (this.m_KaribaraiKmk = this.m_KmkDict.Values.Single(p => p.SpecialMode == KmkSpecialMode.TaxPaid));
                 }
             }
 
@@ -803,7 +803,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
                 get
                 {
                     return this.m_KariukeKmk ??
-                        (this.m_KariukeKmk = this.m_KmkDict.Values.Single(p => p.SpecialMode == KmkSpecialMode.KariUke));
+                        (this.m_KariukeKmk = this.m_KmkDict.Values.Single(p => p.SpecialMode == KmkSpecialMode.TaxReceived));
                 }
             }   
 
@@ -843,7 +843,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
             {
                 // Only Normal and System sub-accounts count as children of an account. Sho entries
                 // are found through FindChildSho instead.
-                return this.m_HojoDict.Values.Where(target => target.KmkId == kmkId && (target.HojoType == HojoType.Normal || target.HojoType == HojoType.System));
+                return this.m_HojoDict.Values.Where(target => target.KmkId == kmkId && (target.HojoType == HojoType.Hojo || target.HojoType == HojoType.Cyu));
             }
 
             /// <summary>

@@ -62,13 +62,13 @@ namespace TORMETO.Acc.Client.Journal.AI40
 		/// </summary>
 		private void SetMultiCheckBoxItemTag ()
 		{
-			MultiCheckBoxState.ItemList[0].Tag = BEDealDataCondition.StateTypeFlags.Yet;
-			MultiCheckBoxState.ItemList[1].Tag = BEDealDataCondition.StateTypeFlags.Off;
-			MultiCheckBoxState.ItemList[2].Tag = BEDealDataCondition.StateTypeFlags.On;
+			MultiCheckBoxState.ItemList[0].Tag = BEDealDataCondition.StateTypeFlags.NotTransfer;
+			MultiCheckBoxState.ItemList[1].Tag = BEDealDataCondition.StateTypeFlags.Finish;
+			MultiCheckBoxState.ItemList[2].Tag = BEDealDataCondition.StateTypeFlags.Transfer;
 
-			MultiCheckBoxSource.ItemList[0].Tag = BEDealDataCondition.SourceTypeFlags.General;
-			MultiCheckBoxSource.ItemList[1].Tag = BEDealDataCondition.SourceTypeFlags.UBL2;
-			MultiCheckBoxSource.ItemList[2].Tag = BEDealDataCondition.SourceTypeFlags.HubEDOC;
+			MultiCheckBoxSource.ItemList[0].Tag = BEDealDataCondition.SourceTypeFlags.Text;
+			MultiCheckBoxSource.ItemList[1].Tag = BEDealDataCondition.SourceTypeFlags.ElectronicInvoice;
+			MultiCheckBoxSource.ItemList[2].Tag = BEDealDataCondition.SourceTypeFlags.eDOC;
 		}
 
 		/// <summary>
@@ -166,9 +166,9 @@ namespace TORMETO.Acc.Client.Journal.AI40
 		/// <param name="beDealDataCondition"></param>
 		private void InitializeControl ( BEDealDataCondition beDealDataCondition )
 		{
-			MultiCheckBoxState.SetSelected ( 0, ( ( beDealDataCondition.StateType & BEDealDataCondition.StateTypeFlags.Yet ) > 0 ) );
-			MultiCheckBoxState.SetSelected ( 1, ( ( beDealDataCondition.StateType & BEDealDataCondition.StateTypeFlags.Off ) > 0 ) );
-			MultiCheckBoxState.SetSelected ( 2, ( ( beDealDataCondition.StateType & BEDealDataCondition.StateTypeFlags.On ) > 0 ) );
+			MultiCheckBoxState.SetSelected ( 0, ( ( beDealDataCondition.StateType & BEDealDataCondition.StateTypeFlags.NotTransfer ) > 0 ) );
+			MultiCheckBoxState.SetSelected ( 1, ( ( beDealDataCondition.StateType & BEDealDataCondition.StateTypeFlags.Finish ) > 0 ) );
+			MultiCheckBoxState.SetSelected ( 2, ( ( beDealDataCondition.StateType & BEDealDataCondition.StateTypeFlags.Transfer ) > 0 ) );
 
 			//個別設定
 			MultiCheckBoxOtherRepeat.SetSelected ( 0, beDealDataCondition.OtherRepeat );
@@ -176,9 +176,9 @@ namespace TORMETO.Acc.Client.Journal.AI40
 			MultiCheckBoxOtherBelongingBase.SetSelected ( 0, beDealDataCondition.OtherBelongingBase );
 
 			//個別設定
-			MultiCheckBoxSource.SetSelected ( 0, ( ( beDealDataCondition.ImportSource & BEDealDataCondition.SourceTypeFlags.General ) > 0 ) );
-			MultiCheckBoxSource.SetSelected ( 1, ( ( beDealDataCondition.ImportSource & BEDealDataCondition.SourceTypeFlags.UBL2 ) > 0 ) );
-			MultiCheckBoxSource.SetSelected ( 2, ( ( beDealDataCondition.ImportSource & BEDealDataCondition.SourceTypeFlags.HubEDOC ) > 0 ) );
+			MultiCheckBoxSource.SetSelected ( 0, ( ( beDealDataCondition.ImportSource & BEDealDataCondition.SourceTypeFlags.Text ) > 0 ) );
+			MultiCheckBoxSource.SetSelected ( 1, ( ( beDealDataCondition.ImportSource & BEDealDataCondition.SourceTypeFlags.ElectronicInvoice ) > 0 ) );
+			MultiCheckBoxSource.SetSelected ( 2, ( ( beDealDataCondition.ImportSource & BEDealDataCondition.SourceTypeFlags.eDOC ) > 0 ) );
 		}
 
 		/// <summary>
@@ -330,14 +330,14 @@ namespace TORMETO.Acc.Client.Journal.AI40
 			base.OnClosed ( e );
 
 			// 処理状態
-			MultiCheckBoxState.SetSelected ( 0, ( ( Controller.Condition.DealDataCondition.StateType & BEDealDataCondition.StateTypeFlags.Yet ) > 0 ) );
-			MultiCheckBoxState.SetSelected ( 1, ( ( Controller.Condition.DealDataCondition.StateType & BEDealDataCondition.StateTypeFlags.Off ) > 0 ) );
-			MultiCheckBoxState.SetSelected ( 2, ( ( Controller.Condition.DealDataCondition.StateType & BEDealDataCondition.StateTypeFlags.On ) > 0 ) );
+			MultiCheckBoxState.SetSelected ( 0, ( ( Controller.Condition.DealDataCondition.StateType & BEDealDataCondition.StateTypeFlags.NotTransfer ) > 0 ) );
+			MultiCheckBoxState.SetSelected ( 1, ( ( Controller.Condition.DealDataCondition.StateType & BEDealDataCondition.StateTypeFlags.Finish ) > 0 ) );
+			MultiCheckBoxState.SetSelected ( 2, ( ( Controller.Condition.DealDataCondition.StateType & BEDealDataCondition.StateTypeFlags.Transfer ) > 0 ) );
 
 			// 受入元
-			MultiCheckBoxSource.SetSelected ( 0, ( ( Controller.Condition.DealDataCondition.ImportSource & BEDealDataCondition.SourceTypeFlags.General ) > 0 ) );
-			MultiCheckBoxSource.SetSelected ( 1, ( ( Controller.Condition.DealDataCondition.ImportSource & BEDealDataCondition.SourceTypeFlags.UBL2 ) > 0 ) );
-			MultiCheckBoxSource.SetSelected ( 2, ( ( Controller.Condition.DealDataCondition.ImportSource & BEDealDataCondition.SourceTypeFlags.HubEDOC ) > 0 ) );
+			MultiCheckBoxSource.SetSelected ( 0, ( ( Controller.Condition.DealDataCondition.ImportSource & BEDealDataCondition.SourceTypeFlags.Text ) > 0 ) );
+			MultiCheckBoxSource.SetSelected ( 1, ( ( Controller.Condition.DealDataCondition.ImportSource & BEDealDataCondition.SourceTypeFlags.ElectronicInvoice ) > 0 ) );
+			MultiCheckBoxSource.SetSelected ( 2, ( ( Controller.Condition.DealDataCondition.ImportSource & BEDealDataCondition.SourceTypeFlags.eDOC ) > 0 ) );
 
 			// 個別設定
 			MultiCheckBoxOtherRepeat.SetSelected ( 0, Controller.Condition.DealDataCondition.OtherRepeat );

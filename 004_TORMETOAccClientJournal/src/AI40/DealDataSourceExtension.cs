@@ -13,9 +13,9 @@ namespace TORMETO.Acc.Client.Journal.AI40
             switch (source)
             {
                 case DealDataSource.GenericDataOrEdoc: return "汎用データまたはeDOC";
-                case DealDataSource.GenericData: return "汎用データ";
-                case DealDataSource.DigitalInvoice: return "デジタルインボイス";
-                case DealDataSource.TORMETOHubeDoc: return "TORMETO Hub eDOC";
+                case DealDataSource.Text: return "汎用データ";
+                case DealDataSource.ElectronicInvoice: return "デジタルインボイス";
+                case DealDataSource.eDOC: return "TORMETO Hub eDOC";
                 default: throw AccExceptionFactory.CreateInvalidEnumException(nameof(DealDataSource));
             }
         }

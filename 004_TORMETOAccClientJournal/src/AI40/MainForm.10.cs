@@ -38,7 +38,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
 			TableDenp.BodyColumns.GetCell("CyuCodeMain").Enabled = enabled;
 			TableDenp.BodyColumns.GetCell("ShoCodeMain").Enabled = enabled;
 			TableDenp.BodyColumns.GetCell("TaxClassCodeMain").Enabled = enabled;
-			if (this.Controller.GetBuManageMode != BuManageMode.None)
+			if (this.Controller.GetBuManageMode != BuManageMode.NotManage)
 			{
 				TableDenp.BodyColumns.GetCell("BuCodeMain").Enabled = enabled;
 			}
@@ -55,7 +55,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
 			TableDenp.BodyColumns.GetCell("TaxClassCodeMatch").Enabled = enabled;
 			TableDenp.BodyColumns.GetCell("MoneyTextMatch").Enabled = enabled;
 			TableDenp.BodyColumns.GetCell("ConsumptionTaxTextMatch").Enabled = enabled;
-			if (this.Controller.GetBuManageMode != BuManageMode.None)
+			if (this.Controller.GetBuManageMode != BuManageMode.NotManage)
 			{
 				TableDenp.BodyColumns.GetCell("BuCodeMatch").Enabled = enabled;
 			}
@@ -151,7 +151,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
                     TableDenp.BodyColumns.GetCell("TaxClassCodeMain").Enabled = JournalCommonTools.GetTaxClassEnabled(kmkMain);
                     // The department column exists only when departments are managed, so it is
                     // never touched in BuManageMode.None.
-                    if (Controller.GetBuManageMode != BuManageMode.None)
+                    if (Controller.GetBuManageMode != BuManageMode.NotManage)
                         TableDenp.BodyColumns.GetCell("BuCodeMain").Enabled = GetBuEnabled(kmkMain);
                 }
             }
@@ -163,7 +163,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
                 // With no account chosen, the tax class stays enterable while every sub-level is
                 // disabled.
                 TableDenp.BodyColumns.GetCell("TaxClassCodeMain").Enabled = true;
-                if (Controller.GetBuManageMode != BuManageMode.None)
+                if (Controller.GetBuManageMode != BuManageMode.NotManage)
                     TableDenp.BodyColumns.GetCell("BuCodeMain").Enabled = false;
             }
             // 相手科目から補助選択有効判定
@@ -174,7 +174,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
                     TableDenp.BodyColumns.GetCell("HojoCodeMatch").Enabled = JournalCommonTools.GetHojoEnabled(kmkMatch);
                     TableDenp.BodyColumns.GetCell("CyuCodeMatch").Enabled = JournalCommonTools.GetCyuEnabled(kmkMatch);
                     TableDenp.BodyColumns.GetCell("TaxClassCodeMatch").Enabled = JournalCommonTools.GetTaxClassEnabled(kmkMatch);
-                    if (Controller.GetBuManageMode != BuManageMode.None)
+                    if (Controller.GetBuManageMode != BuManageMode.NotManage)
                         TableDenp.BodyColumns.GetCell("BuCodeMatch").Enabled = GetBuEnabled(kmkMatch);
                 }
             }
@@ -184,7 +184,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
                 TableDenp.BodyColumns.GetCell("CyuCodeMatch").Enabled = false;
                 TableDenp.BodyColumns.GetCell("ShoCodeMatch").Enabled = false;
                 TableDenp.BodyColumns.GetCell("TaxClassCodeMatch").Enabled = true;
-                if (Controller.GetBuManageMode != BuManageMode.None)
+                if (Controller.GetBuManageMode != BuManageMode.NotManage)
                     TableDenp.BodyColumns.GetCell("BuCodeMatch").Enabled = false;
             }
 
@@ -302,9 +302,9 @@ namespace TORMETO.Acc.Client.Journal.AI40
 			// Available, and it is either shared (MgrId 0) or belongs to the current manager.
 			List<TORMETO.Acc.BusinessEntity.BEAuto> autoList = Controller.AutoList.FindAll(delegate(TORMETO.Acc.BusinessEntity.BEAuto auto)
 			{
-				return auto.MgrLockType == MasterLockType.Available &&
-					auto.BuLockType == MasterLockType.Available &&
-					auto.KmkLockType == MasterLockType.Available &&
+				return auto.MgrLockType == MasterLockType.None &&
+					auto.BuLockType == MasterLockType.None &&
+					auto.KmkLockType == MasterLockType.None &&
 					((auto.MgrId == 0) || (auto.MgrId == Controller.DataSource.MgrId));
 			});
 
@@ -658,7 +658,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
                 {
                     // The child level is offered only for individual-type sub-accounts that have
                     // more than one child.
-                    if (hojo.HojoType == HojoType.Individual)
+                    if (hojo.HojoType == HojoType.Cyu)
                     {
                         if (hojo.ShoCount > 1)
                         {

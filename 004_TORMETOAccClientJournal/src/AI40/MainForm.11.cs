@@ -129,7 +129,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
             if (!ViewDocument.ExistsLockMaster)
                 CodeSetMgr.SetSelectedData(mgrId, false);
 
-            if (Comp.BuManageMode != BuManageMode.NotUse && IsTableStatusModify())
+            if (Comp.BuManageMode != BuManageMode.NotManage && IsTableStatusModify())
             {
                 // The initial unit is taken from the unit chosen above.
                 Controller.DataSource.InitialBu = Controller.JournalMasters.GetInitialBu(mgrId, false);
@@ -158,7 +158,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
 
             // On an existing slip, a derived NoInput does not overwrite the stored flag, so
             // opening a saved slip keeps its value.
-            if (m_InTranSettings[row].Existing && newValue == InTranType.NoInput) return;
+            if (m_InTranSettings[row].Existing && newValue == InTranType.None) return;
 
             slip.InTranType = newValue;
             UpdateInTranIcon(row, false);

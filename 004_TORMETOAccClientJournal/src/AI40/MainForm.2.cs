@@ -75,7 +75,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
                 case "CellRepeat":
                     // The duplicate stamp appears only in journal-data mode and only for items
                     // flagged as duplicates (nonzero Duplicate).
-                    if ((item.Duplicate != 0) && ListMode == ListMode.ShiwakeData)
+                    if ((item.Duplicate != 0) && ListMode == ListMode.DataList)
                     {
                         args.NewValue = m_DuplicateStampIndex;
                     }
@@ -488,7 +488,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
                 // cell as text, keeping the grid and the data in step.
                 ViewDocument.InputSlipDataList[args.Point.Y].AdjustCrMoneyForMatchMoney(Controller.DataSource.CreateMasterContainer());
                 TableDenp.SetCellValue(args.Point.Y, args.CellName, ViewDocument.InputSlipDataList[args.Point.Y].MatchElements.Money.ToString());
-                ReflectTaxMoney(entity.MatchElements.TaxMoney, entity.MatchElements.Money, Controller.JournalMasters.GetTaxClass(entity.MatchElements.TaxClassId), entity.MatchElements.TaxCalcMode, DrCrMode.Credit, args.Point.Y);
+                ReflectTaxMoney(entity.MatchElements.TaxMoney, entity.MatchElements.Money, Controller.JournalMasters.GetTaxClass(entity.MatchElements.TaxClassId), entity.MatchElements.TaxCalcMode, DrCrMode.Cr, args.Point.Y);
                 ControlCellsEnabled(args.Point.Y);
                 return;
             }

@@ -165,7 +165,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
                         if (this.m_RefAndInputSetting.IsMatchBuCopy)
                         {
                             beBu = this.Controller.JournalMasters.GetBu(
-                                this.GetDataBuId(args.Point.Y, drCrMode == DrCrMode.Debit ? DrCrMode.Credit : DrCrMode.Debit), true);
+                                this.GetDataBuId(args.Point.Y, drCrMode == DrCrMode.Dr ? DrCrMode.Cr : DrCrMode.Dr), true);
                         }
 
                         // 相手科目からコピーが出来なかった場合、科目の既定部門
@@ -202,7 +202,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
                     var matchBeKmk = this.Controller.JournalMasters.GetKmk(matchKmkId, false);
 
                     //借方・貸方の判定
-                    var beKmk = (drCrMode == DrCrMode.Debit) ? mainBeKmk : matchBeKmk;
+                    var beKmk = (drCrMode == DrCrMode.Dr) ? mainBeKmk : matchBeKmk;
 
                     //KMKのCode判定
                     if (beKmk != null)
@@ -374,7 +374,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
             var date = beDealReceivedJournal.BEDealData.Date;
 
             var containsNewTaxClass = TaxRateTransitionPeriodValidator.CreateBeforeEffectuationTaxClassValidator(Comp).ContainsNewTaxClass(beDealReceivedJournal.MainElements, date, dataMgr);
-            var containsOldTaxClass = TaxRateTransitionPeriodValidator.CreateAfterEffectuationTaxClassValidator(Comp).ContainsOldTaxClass(beDealReceivedJournal.MainElements, date, DrCrMode.Debit, dataMgr);
+            var containsOldTaxClass = TaxRateTransitionPeriodValidator.CreateAfterEffectuationTaxClassValidator(Comp).ContainsOldTaxClass(beDealReceivedJournal.MainElements, date, DrCrMode.Dr, dataMgr);
             var containsInvoiceTaxClass = InvoiceTaxClassValidator.CreateBeforeEffectuationInvoiceTaxClassValidator(Comp).ContainsNewTaxClass(beDealReceivedJournal.MainElements, date, dataMgr);
 
             string[] columnNameList = new[] { "DrMasterColumn" };
@@ -382,7 +382,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
             TableDenp.SetTaxClassCellColor(index, columnNameList, cellNames, GetForeColor(containsNewTaxClass, containsOldTaxClass, containsInvoiceTaxClass));
 
             containsNewTaxClass = TaxRateTransitionPeriodValidator.CreateBeforeEffectuationTaxClassValidator(Comp).ContainsNewTaxClass(beDealReceivedJournal.MatchElements, date, dataMgr);
-            containsOldTaxClass = TaxRateTransitionPeriodValidator.CreateAfterEffectuationTaxClassValidator(Comp).ContainsOldTaxClass(beDealReceivedJournal.MatchElements, date, DrCrMode.Credit, dataMgr);
+            containsOldTaxClass = TaxRateTransitionPeriodValidator.CreateAfterEffectuationTaxClassValidator(Comp).ContainsOldTaxClass(beDealReceivedJournal.MatchElements, date, DrCrMode.Cr, dataMgr);
             containsInvoiceTaxClass = InvoiceTaxClassValidator.CreateBeforeEffectuationInvoiceTaxClassValidator(Comp).ContainsNewTaxClass(beDealReceivedJournal.MatchElements, date, dataMgr);
 
             columnNameList = new[] { "CrMasterColumn" };
@@ -695,8 +695,8 @@ namespace TORMETO.Acc.Client.Journal.AI40
             prm.CalcDateTo = this.Controller.XComp.Comp.EndDate;
 
             // 3. 処理区分
-            prm.JournalClassFrom = JournalClass.Receive;
-            prm.JournalClassTo = JournalClass.Difference;
+            prm.JournalClassFrom = JournalClass.Normal;
+            prm.JournalClassTo = JournalClass.Close3;
 
             // 4. 入力日
             prm.InputPeriodFrom = true;
@@ -710,8 +710,8 @@ namespace TORMETO.Acc.Client.Journal.AI40
             prm.JournalNumTo = 99999;
 
             // 6. 承認ランク
-            prm.ApprovedRank = ApprovalClass.All;
-            prm.UnapprovedRank = ApprovalClass.All;
+            prm.ApprovedRank = ApprovalClass.AllRank;
+            prm.UnapprovedRank = ApprovalClass.AllRank;
 
             // 7. 承認者
             prm.ApproveUser = 0;
@@ -721,13 +721,13 @@ namespace TORMETO.Acc.Client.Journal.AI40
 
             // 9. 入力元
             prm.InputModule = string.Empty;
-            prm.InputProgramClass = InputProgramClass.All;
+            prm.InputProgramClass = InputProgramClass.None;
 
             // 10. 削除データ表示
             prm.OtherCondition.IsDelLine = false;
 
             // 11. 特殊伝票
-            prm.MgrBu = new MgrBuCondition { Id = 0, Type = MgrBuConditionType.All };
+            prm.MgrBu = new MgrBuCondition { Id = 0, Type = MgrBuConditionType.None };
 
             // 仕訳チェックリスト起動
             var launchResult = this.Controller.ClientInfo.LaunchClient(

@@ -621,7 +621,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
                     if (i < this.ViewList.DataRowCount)
                     {
                         // マッチ仕訳かマッチ仕訳保存済みもしくは移送データは退避されないので変更不可
-                        if (ListMode == ListMode.Normal || (ListMode == ListMode.DuplicateData && ViewDocument.TransferImplementHeaderList[i].IsExistFlag))
+                        if (ListMode == ListMode.DataList || (ListMode == ListMode.DuplicateData && ViewDocument.TransferImplementHeaderList[i].IsExistFlag))
                         {
                             // すでに指定対象の状態になっている場合は処理を行わない
                             if (this.ViewDocument.CurrentHeaderList[i].State != stateNow)

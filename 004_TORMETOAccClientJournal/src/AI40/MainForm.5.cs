@@ -387,7 +387,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
                 BEKmk mainKmk = Controller.JournalMasters.GetKmk(entry.MainElements.KmkId);
                 if (mainKmk != null)
                 {
-                    if (mainKmk.SpecialMode == KmkSpecialMode.Vatexmt || mainKmk.SpecialMode == KmkSpecialMode.Vatinc)
+                    if (mainKmk.SpecialMode == KmkSpecialMode.TaxPaid || mainKmk.SpecialMode == KmkSpecialMode.TaxReceived)
                     {
                         entry.RecalcMainTaxMoney(Controller.DataSource.CreateMasterContainer());
                     }
@@ -397,7 +397,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
                 BEKmk matchKmk = Controller.JournalMasters.GetKmk(entry.MatchElements.KmkId, false);
                 if (matchKmk != null)
                 {
-                    if (matchKmk.SpecialMode == KmkSpecialMode.Vatexmt || matchKmk.SpecialMode == KmkSpecialMode.Vatinc)
+                    if (matchKmk.SpecialMode == KmkSpecialMode.TaxPaid || matchKmk.SpecialMode == KmkSpecialMode.TaxReceived)
                     {
                         entry.RecalcMatchTaxMoney(Controller.DataSource.CreateMasterContainer());
                     }
@@ -583,32 +583,32 @@ namespace TORMETO.Acc.Client.Journal.AI40
             }
             if (e.CommandItem == this.CommandTaxDrNo)
             {
-                this.OnCommandTaxCalc(DrCrMode.Debit, TaxCalcMode.NotTaxable);
+                this.OnCommandTaxCalc(DrCrMode.Dr, TaxCalcMode.NotTaxable);
                 return;
             }
             if (e.CommandItem == this.CommandTaxDrIn)
             {
-                this.OnCommandTaxCalc(DrCrMode.Debit, TaxCalcMode.TaxIncluded);
+                this.OnCommandTaxCalc(DrCrMode.Dr, TaxCalcMode.TaxIncluded);
                 return;
             }
             if (e.CommandItem == this.CommandTaxDrOut)
             {
-                this.OnCommandTaxCalc(DrCrMode.Debit, TaxCalcMode.TaxOut);
+                this.OnCommandTaxCalc(DrCrMode.Dr, TaxCalcMode.TaxOut);
                 return;
             }
             if (e.CommandItem == this.CommandTaxCrNo)
             {
-                this.OnCommandTaxCalc(DrCrMode.Credit, TaxCalcMode.NotTaxable);
+                this.OnCommandTaxCalc(DrCrMode.Cr, TaxCalcMode.NotTaxable);
                 return;
             }
             if (e.CommandItem == this.CommandTaxCrIn)
             {
-                this.OnCommandTaxCalc(DrCrMode.Credit, TaxCalcMode.TaxIncluded);
+                this.OnCommandTaxCalc(DrCrMode.Cr, TaxCalcMode.TaxIncluded);
                 return;
             }
             if (e.CommandItem == this.CommandTaxCrOut)
             {
-                this.OnCommandTaxCalc(DrCrMode.Credit, TaxCalcMode.TaxOut);
+                this.OnCommandTaxCalc(DrCrMode.Cr, TaxCalcMode.TaxOut);
                 return;
             }
             if (e.CommandItem == this.CommandTransmit)

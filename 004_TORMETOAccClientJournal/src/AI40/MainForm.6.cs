@@ -755,7 +755,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
 																																							denpMain.JournalDate.ToWarekiString("{0:%g}{0,2:%y}年{0,2:%M}月{0,2:%d}日");
 						// With automatic numbering only the date is shown; otherwise the journal
 						// number is added.
-						TransferInfoLabel.Text = Controller.XComp.Comp.JournalNumberMode == JournalNumberMode.Auto ? dateStr + " に転送" :
+						TransferInfoLabel.Text = Controller.XComp.Comp.JournalNumberMode == JournalNumberMode.Monthly ? dateStr + " に転送" :
 																		string.Format("{0} 伝票番号 {1}に転送", dateStr, denpMain.JournalNumber);
 					}
 				}

@@ -798,7 +798,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
 
             // The department picker list and the initial department are refreshed only when
             // departments are in use and the sign exists in the masters.
-            if(this.Comp.BuManageMode != BuManageMode.Disused 
+            if(this.Comp.BuManageMode != BuManageMode.NotManage 
                && Controller.JournalMasters.GetMgr(Controller.DataSource.MgrId, false) != null)
             {
                 if (this.m_RefDialogBu != null)
@@ -911,7 +911,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
                                                        data.MainElements.BuId = 0;
                                                        data.MatchElements.BuId = 0;
 
-                                                       if(Controller.GetBuManageMode != BuManageMode.Disused)
+                                                       if(Controller.GetBuManageMode != BuManageMode.NotManage)
                                                        {
                                                            TableDenp.SetCellValue(rowIndex, "BuCodeMain", string.Empty);
                                                            TableDenp.SetCellValue(rowIndex, "BuTextMain", string.Empty);

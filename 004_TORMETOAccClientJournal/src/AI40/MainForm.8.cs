@@ -166,8 +166,8 @@ namespace TORMETO.Acc.Client.Journal.AI40
 
             // 科目、貸借区分のないボタン科目を利用者設定に合わせて絞り込み
             IEnumerable<BEKmk> filteredKmkIEnum = Controller.JournalMasters.GetFilteredKmkList().Where(
-                target => target.IsExpansionType(KmkExpansionFlags.NoDrCr)
-                && target.KmkGroupLevel == KmkGroupLevel.Group);
+                target => target.IsExpansionType(KmkExpansionFlags.貸借区分変更可)
+                && target.KmkGroupLevel == KmkGroupLevel.None);
 
             // Account ids go into a set so that each sub-account membership test below is a hash
             // lookup, not a scan of the account list.
@@ -175,7 +175,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
 
             // 補助科目を利用者設定に合わせて絞り込み
             List<BEHojoSimple> filteredHojoList = Controller.ConditionData.HojoSimpleList.Where(
-                hojo => hojo.KmkLockType == MasterLockType.Off && filteredKmkSet.Contains(hojo.KmkId)).ToList();
+                hojo => hojo.KmkLockType == MasterLockType.None && filteredKmkSet.Contains(hojo.KmkId)).ToList();
 
             List<BERefEntityEx> list = new List<BERefEntityEx>();
 

@@ -146,7 +146,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
 					this.ViewDocument.InputSlipDataList.Count != 0 &&
 					this.ViewList.SelectedArea.Height == 1 &&
 					this.ViewDocument.CurrentHeaderList[this.ViewList.SelectedArea.Y].State == TransferState.Unvarying &&
-					(ListMode == ListMode.DateFilter ||
+					(ListMode == ListMode.DataList ||
 					ListMode == ListMode.DuplicateData && this.ViewDocument.TransferImplementHeaderList[ViewList.SelectedArea.Y].IsExistFlag) &&
 					!this.SelectedViewWorker.IsBusy);
 		}
@@ -198,7 +198,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
 			BEHojoSimple hojo = this.Controller.JournalMasters.GetHojoSimple(code, kmk.Id);
 			// Only Normal sub-accounts are taken here. Cyu codes go through ValidateCyu, and both
 			// end up in SetMasterHojo.
-			if (hojo == null || hojo.HojoType != HojoType.Normal)
+			if (hojo == null || hojo.HojoType != HojoType.Hojo)
 			{
 				return false;
 			}
@@ -335,7 +335,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
 			}
 			else
 			{
-				return DrCrMode.Non;
+				return DrCrMode.None;
 			}
 		}
 
@@ -891,7 +891,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
 		{
 			// Under DeemedManage a department is required for non-BS accounts and for rows without
 			// an account. Under Manage it is always required.
-			return this.Controller.GetBuManageMode == BuManageMode.Manage || (this.Controller.GetBuManageMode == BuManageMode.DeemedManage && (kmk == null || !kmk.IsBS(this.Comp.ProductType)));
+			return this.Controller.GetBuManageMode == BuManageMode.AllKmk || (this.Controller.GetBuManageMode == BuManageMode.PLKmk && (kmk == null || !kmk.IsBS(this.Comp.ProductType)));
 		}
 		#endregion
 	}

@@ -69,7 +69,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
         /// <summary>
         /// 部門管理モードかどうか。
         /// </summary>
-        private Boolean IsDisplayManageMode { get { return Controller.GetBuManageMode != BuManageMode.None; } }
+        private Boolean IsDisplayManageMode { get { return Controller.GetBuManageMode != BuManageMode.NotManage; } }
 
         #region 内部取引の画像
 
@@ -278,7 +278,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
 
                     break;
 
-                case IncomeExpenditureType.Receipt:
+                case IncomeExpenditureType.Income:
                     text = "収入";
                     break;
 
@@ -542,15 +542,15 @@ namespace TORMETO.Acc.Client.Journal.AI40
                     // -1 means no image. Types beyond the four listed throw.
                     return -1;
 
-                case InTranType.Do:
+                case InTranType.Bu:
                     index = this.InTranIconStartIndex;
                     break;
 
-                case InTranType.Receipt:
+                case InTranType.BuGroup:
                     index = this.InTranIconStartIndex + 1;
                     break;
 
-                case InTranType.Expenditure:
+                case InTranType.Mgr:
                     index = this.InTranIconStartIndex + 2;
                     break;
 
@@ -686,7 +686,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
                     // The department code is hidden when the department or account is missing, or
                     // when departments are managed for BS only and the debit account is a BS
                     // account for this product type.
-                    if (drBu == null || drKmk == null || Controller.GetBuManageMode == BuManageMode.BS && !BEKmk.IsNullOrEmpty(drKmk) && drKmk.IsBS(Controller.XComp.Comp.ProductType))
+                    if (drBu == null || drKmk == null || Controller.GetBuManageMode == BuManageMode.PLKmk && !BEKmk.IsNullOrEmpty(drKmk) && drKmk.IsBS(Controller.XComp.Comp.ProductType))
                     {
                         break;
                     }
@@ -698,7 +698,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
                 case "DrBuName":
                     // Unlike the code cell, the name cell is also hidden when department
                     // management mode is None.
-                    if (this.IsDisplayManageMode == false || drBu == null || drKmk == null || Controller.GetBuManageMode == BuManageMode.BS && !BEKmk.IsNullOrEmpty(drKmk) && drKmk.IsBS(Controller.XComp.Comp.ProductType))
+                    if (this.IsDisplayManageMode == false || drBu == null || drKmk == null || Controller.GetBuManageMode == BuManageMode.PLKmk && !BEKmk.IsNullOrEmpty(drKmk) && drKmk.IsBS(Controller.XComp.Comp.ProductType))
                     {
                         break;
                     }
@@ -820,7 +820,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
 
                     // This applies the same BS-only rule as the debit department code, checked
                     // against the credit account.
-                    if (crBu == null || crKmk == null || (Controller.GetBuManageMode == BuManageMode.BS && !BEKmk.IsNullOrEmpty(crKmk) && crKmk.IsBS(Controller.XComp.Comp.ProductType)))
+                    if (crBu == null || crKmk == null || (Controller.GetBuManageMode == BuManageMode.PLKmk && !BEKmk.IsNullOrEmpty(crKmk) && crKmk.IsBS(Controller.XComp.Comp.ProductType)))
                     {
                         break;
                     }
@@ -829,7 +829,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
 
                 // 貸方部門名称
                 case "CrBuName":
-                    if (!IsDisplayManageMode || crBu == null || crKmk == null || (Controller.GetBuManageMode == BuManageMode.BS && !BEKmk.IsNullOrEmpty(crKmk) && crKmk.IsBS(Controller.XComp.Comp.ProductType)))
+                    if (!IsDisplayManageMode || crBu == null || crKmk == null || (Controller.GetBuManageMode == BuManageMode.PLKmk && !BEKmk.IsNullOrEmpty(crKmk) && crKmk.IsBS(Controller.XComp.Comp.ProductType)))
                     {
                         break;
                     }

@@ -74,7 +74,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
 
 			// LogOnUser, Mgrs and BuGroups are read below, so all of them must be non-null. A
 			// log-on group with no match gives a null logOnUserBuGroup to GetAttachedBuGroupText.
-			ObjectNullValidator.ExecuteThrowException(NullExceptionType.Default, new object[]
+			ObjectNullValidator.ExecuteThrowException(NullExceptionType.ArgumentNull, new object[]
 			{
 				referenceMaster,
 				referenceMaster.LogOnUser,
@@ -316,7 +316,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
 			this.TableDenp.BodyColumns.GetCell("TaxClassCodeMatch").Enabled = false;
 			// The business code cells exist only when business management is used, so they are
 			// disabled only in that case.
-			if (Controller.GetBuManageMode != BuManageMode.NonUse)
+			if (Controller.GetBuManageMode != BuManageMode.NotManage)
 			{
 				this.TableDenp.BodyColumns.GetCell("BuCodeMain").Enabled = false;
 				this.TableDenp.BodyColumns.GetCell("BuCodeMatch").Enabled = false;
@@ -350,7 +350,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
 			this.m_ConditionEx.ConditionData.MgrList.Clear();
 			// Only unlocked managers can be chosen in the filter list.
 			this.m_ConditionEx.ConditionData.MgrList.AddRange(from mgr in this.Controller.DataSource.Mgrs
-															  where mgr.MgrLockType == MasterLockType.NonLock
+															  where mgr.MgrLockType == MasterLockType.None
 															  select mgr);
 			// If the manager code is locked, or the document holds a locked master, the filter
 			// starts with no manager selected. Otherwise it uses the data source's manager, or an
@@ -628,15 +628,15 @@ namespace TORMETO.Acc.Client.Journal.AI40
 				this.Controller.IsLineDeleteByConfirming = JournalProfile.GetConfirmLineDelete((IClientProcess)this.Controller.ClientInfo);
 				RefreshCalcInfo();
 				//事業管理未使用（事業関連データ入力禁止）で３行目を非表示となる。
-				CommandItemInitBuSetting.Visible = this.Controller.GetBuManageMode != BuManageMode.NonUse;
-				CommandItemInitBuSetting.Enabled = this.Controller.GetBuManageMode != BuManageMode.NonUse;
+				CommandItemInitBuSetting.Visible = this.Controller.GetBuManageMode != BuManageMode.NotManage;
+				CommandItemInitBuSetting.Enabled = this.Controller.GetBuManageMode != BuManageMode.NotManage;
 				SettingMenuItemIniBuSetting.Text = string.Format("入力{0}の初期値設定(&I)...", TermTool.事業);
 				//事業グループメニュー
 				CommandItemBuGroupChange.Visible = ApplicationConfig.AppId == InputSlipSoftId.Ssc20.ToString();
 				CommandItemBuGroupChange.Enabled = ApplicationConfig.AppId == InputSlipSoftId.Ssc20.ToString();
 				// The separator is hidden only when the app is Psc20 and business management is
 				// not in use.
-				SettingSeparator.Visible = (ApplicationConfig.AppId != InputSlipSoftId.Psc20.ToString() || this.Controller.GetBuManageMode != BuManageMode.NonUse);
+				SettingSeparator.Visible = (ApplicationConfig.AppId != InputSlipSoftId.Psc20.ToString() || this.Controller.GetBuManageMode != BuManageMode.NotManage);
 
 				this.CodeSetMgr.Enabled = this.IsTableStatusModify();
 			}
@@ -784,7 +784,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
 				ViewList.Focus();
 				
 				//インポート完了後で、初（詳）編集時以外で、ViewListPointが0以上ある（正常）なら
-				if (this.ListMode == ListMode.List && this.Controller.ViewListPoint.Count > 0)
+				if (this.ListMode == ListMode.DataList && this.Controller.ViewListPoint.Count > 0)
 				{
 					// Restores the cell that was being edited before the reload. This reads
 					// ViewListPoint[0] as the column and ViewListPoint[1] as the row, so the list
@@ -806,7 +806,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
 			//2018/03　履歴転送クラス作成時に、コントローラーにあったソース（旧クラス）
 
 			//転送実行と伝票情報の初期化
-			if (this.ListMode == ListMode.List)
+			if (this.ListMode == ListMode.DataList)
 			{
 				// After a list reload the saved transfer headers and edit position are reset, so a
 				// later reload starts at cell (0, 0) unless a new position is stored.

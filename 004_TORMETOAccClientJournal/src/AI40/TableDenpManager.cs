@@ -996,7 +996,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
                 };
                 // The other callers test BuManageMode != 0. This one compares to NotUsed. Both
                 // must mean the same thing, or widths and row layout will disagree.
-                if (comp.BuManageMode == BuManageMode.NotUsed)
+                if (comp.BuManageMode == BuManageMode.NotManage)
                 {
                     return source.Max();
                 }

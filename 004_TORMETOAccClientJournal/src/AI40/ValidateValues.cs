@@ -19,7 +19,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
             TORMETO.Acc.BusinessEntity.BEDealReceivedJournal target, IReferenceMaster referenceMaster)
         {
             // パラメータのNullチェック
-            ObjectNullValidator.ExecuteThrowException(NullExceptionType.Default, target, referenceMaster);
+            ObjectNullValidator.ExecuteThrowException(NullExceptionType.ArgumentNull, target, referenceMaster);
 
             // Both accounts are looked up once here and passed to the private overload, so every
             // rule below reads the same account data; a null result means the account was not

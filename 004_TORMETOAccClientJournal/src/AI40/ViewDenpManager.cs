@@ -112,7 +112,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
         {
             // Any mode other than NotManaged adds a fourth line per voucher row for the department
             // name; BodyCreator.GetRowHeight applies the same rule and the two must stay in step.
-            if (m_Comp.BuManageMode != BuManageMode.NotManaged)
+            if (m_Comp.BuManageMode != BuManageMode.NotManage)
             {
                 return 4;
             }
@@ -175,7 +175,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
                 {
                     // Every mode except NotManaged counts as managing departments, so a new enum
                     // value would switch on the taller layout.
-                    return m_Comp.BuManageMode != BuManageMode.NotManaged;
+                    return m_Comp.BuManageMode != BuManageMode.NotManage;
                 }
             }
 

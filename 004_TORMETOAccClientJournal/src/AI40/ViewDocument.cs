@@ -44,7 +44,7 @@ namespace TORMETO.Acc.Client.Journal.AI40 {
       this.TransferImplementHeaderList = new List<BETransferImplementHeader>();
       this.InputSlipHeader = new BEInputSlipHeader();
       // New slips default to the Receive journal class.
-      InputSlipHeader.JournalClass = JournalClass.Receive;
+      InputSlipHeader.JournalClass = JournalClass.Normal;
       this.NoExecuteDetailList = new List<TORMETO.Acc.BusinessEntity.BEDealData>();
       this.SelectedJournalListViewDataList = new List<BEDealData>();
       this.SelectedJournalDialogInputSlipDataList = new List<BEDealReceivedJournal>();
@@ -198,7 +198,7 @@ namespace TORMETO.Acc.Client.Journal.AI40 {
     public bool IsAutoTaxRow(string programId, int index) {
       // The list must be neither null nor empty; an empty list throws here before the index checks
       // run.
-      ObjectNullValidator.ExecuteThrowException(NullExceptionType.EmptyAndNull, InputSlipDataList);
+      ObjectNullValidator.ExecuteThrowException(NullExceptionType.ArgumentNull, InputSlipDataList);
 
       // Index equal to Count (one past the last row) or negative gives false instead of an error,
       // so a caller may pass the new-row position of a grid.
@@ -211,7 +211,7 @@ namespace TORMETO.Acc.Client.Journal.AI40 {
         throw AccExceptionFactory.CreateArgumentOutOfRangeException("index");
       }
       BEDealReceivedJournal journal = InputSlipDataList[index];
-      ObjectNullValidator.ExecuteThrowException(NullExceptionType.EmptyAndNull, journal);
+      ObjectNullValidator.ExecuteThrowException(NullExceptionType.ArgumentNull, journal);
 
       return ReportController.IsAutoTaxRow(programId, journal);
     }
@@ -227,7 +227,7 @@ namespace TORMETO.Acc.Client.Journal.AI40 {
       if(inputSlipDataList != null) {
         // One row with either a department or an account lock other than NoLock is enough to set
         // the flag; a null list gives false.
-        result = inputSlipDataList.Any(data => data.BuLockType != MasterLockType.NoLock || data.KmkLockType != MasterLockType.NoLock);
+        result = inputSlipDataList.Any(data => data.BuLockType != MasterLockType.None || data.KmkLockType != MasterLockType.None);
       }
       return result;
     }

@@ -291,7 +291,7 @@ namespace TORMETO.Acc.Client.Journal.Common
 			this.CodeSetMgr.AllowCodeTextFlags = TORMETO.Controls.AllowTextFlags.Number;
 			this.CodeSetMgr.AllowNoSpecify = true;
 			this.CodeSetMgr.AutoTopMargin = false;
-			this.CodeSetMgr.CodeSetType = TORMETO.Acc.UIParts.CodeSet.CodeSetTypeEnum.MgrWithFilterByAccSetting;
+			this.CodeSetMgr.CodeSetType = TORMETO.Acc.UIParts.CodeSet.CodeSetTypeEnum.Mgr;
 			this.CodeSetMgr.Enabled = false;
 			this.CodeSetMgr.FillZeroFlag = true;
 			this.CodeSetMgr.FillZeroLength = 3;

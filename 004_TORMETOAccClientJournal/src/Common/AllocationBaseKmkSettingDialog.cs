@@ -316,7 +316,7 @@ namespace TORMETO.Acc.Client.Journal.Common
 
                 // A group is listed only if at least one account can use attribute groups and
                 // belongs to that group, so the user never picks a group with an empty tree.
-                return KmkList.Any(kmk => kmk.IsExpansionType(KmkExpansionFlags.Item18) && kmk.IsGroupType(kmkAttributeGroup.GroupType));
+                return KmkList.Any(kmk => kmk.IsExpansionType(KmkExpansionFlags.仕訳使用可) && kmk.IsGroupType(kmkAttributeGroup.GroupType));
             })
             .Select(kmkAttributeGroup =>
             {
@@ -431,8 +431,8 @@ namespace TORMETO.Acc.Client.Journal.Common
             // Non-small entries are keyed by account ID and small accounts by middle account ID.
             // Small accounts therefore hang under whichever sub-account or middle account has the
             // matching ID.
-            ILookup<int, T> targetHojoCyuLookUp = hojoSimpleList.Where(hojo => hojo.HojoType != HojoType.SmallSubject).ToLookup(hojo => hojo.KmkId);
-            ILookup<int, T> targetShoLookUp = hojoSimpleList.Where(hojo => hojo.HojoType == HojoType.SmallSubject).ToLookup(sho => sho.CyuId);
+            ILookup<int, T> targetHojoCyuLookUp = hojoSimpleList.Where(hojo => hojo.HojoType != HojoType.Sho).ToLookup(hojo => hojo.KmkId);
+            ILookup<int, T> targetShoLookUp = hojoSimpleList.Where(hojo => hojo.HojoType == HojoType.Sho).ToLookup(sho => sho.CyuId);
 
             List<TreeNode> nodeList = new List<TreeNode>();
 
@@ -577,7 +577,7 @@ namespace TORMETO.Acc.Client.Journal.Common
             // A horn-combined account shows a middle account in the second column, so that column
             // is padded to the middle-account code length. Otherwise the sub-account code length
             // is used.
-            short codeLength = kmk.CombineType == KmkCombineMode.Horn ? m_Comp.CyuCodeLength : m_Comp.HojoCodeLength;
+            short codeLength = kmk.CombineType == KmkCombineMode.Cyu ? m_Comp.CyuCodeLength : m_Comp.HojoCodeLength;
 
             string kmkText = DialogTool.CreateViewItemText(kmk, (int)m_Comp.KmkCodeLength);
             string hojoText = DialogTool.CreateViewItemText(hojoCyu, codeLength);
@@ -1068,7 +1068,7 @@ namespace TORMETO.Acc.Client.Journal.Common
             List<MasterItemKey> selectedKeyList = selectedTaxClassIdList.Where(id => id > 0).Select(id => new MasterItemKey(id, OutputMasterType.TaxClass)).ToList();
             // IDs of 0 or less mean no tax class and are not passed as preselected. With none
             // left, the dialog opens in the "none" state.
-            SelectType type = (selectedKeyList.Count > 0) ? SelectType.Designated : SelectType.None;
+            SelectType type = (selectedKeyList.Count > 0) ? SelectType.Manual : SelectType.None;
 
             using (AccMultiSelectRefDialog dialog = new AccMultiSelectRefDialog(OutputSpecifyDialogTypeEnum.TaxClassRefDialog))
             {
@@ -1153,7 +1153,7 @@ namespace TORMETO.Acc.Client.Journal.Common
                 KmkHojoShoUniqueKey data = (item.Tag as List<KmkHojoShoUniqueKey>)[0];
                 BEKmk kmk = KmkList.Find(entity => entity.Id == data.KmkId);
 
-                if (kmk == null || !kmk.IsExpansionType(KmkExpansionFlags.UseTax))
+                if (kmk == null || !kmk.IsExpansionType(KmkExpansionFlags.税区分変更可))
                 {
                     isEnableTax = false;
                     break;
@@ -1539,7 +1539,7 @@ namespace TORMETO.Acc.Client.Journal.Common
                 return false;
             }
             // 科目属性グループを使用できる科目のみを対象にする
-            if (!kmk.IsExpansionType(KmkExpansionFlags.Item18))
+            if (!kmk.IsExpansionType(KmkExpansionFlags.仕訳使用可))
             {
                 return false;
             }
@@ -2308,7 +2308,7 @@ namespace TORMETO.Acc.Client.Journal.Common
             public static bool IsSelectedEntity<T>(T hojo, List<KmkHojoShoUniqueKey> selectedDataList)
                 where T : BEHojoSimple
             {
-                if (hojo.HojoType == HojoType.SmallSubject)
+                if (hojo.HojoType == HojoType.Sho)
                 {
                     // A small account counts as selected at any tax class or parent. A sub-account
                     // counts only when it is selected without a small account.
@@ -2339,7 +2339,7 @@ namespace TORMETO.Acc.Client.Journal.Common
             {
                 // Only a middle account with small accounts under it is non-bottom. Other types
                 // are always bottom.
-                return hojo.HojoType != HojoType.MiddleSubject || hojo.ShoCount <= 0;
+                return hojo.HojoType != HojoType.Cyu || hojo.ShoCount <= 0;
             }
 
             /// <summary>

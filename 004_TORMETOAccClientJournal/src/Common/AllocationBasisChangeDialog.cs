@@ -155,19 +155,19 @@ namespace TORMETO.Acc.Client.Journal.Common
             else
             {
                 this.AllocationBasis = m_RefDialogResult.SelectedAllocationBasis;
-                if (selected.DisplayItemType == DisplayItemType.KmkItem)
+                if (selected.DisplayItemType == DisplayItemType.Kmk)
                 {
                     this.CalcKmkId = selected.KmkId;
                     switch (selected.KmkDataType)
                     {
-                        case DataType.KmkItem:
-                        case DataType.YkshzItem:
+                        case DataType.KmkGroupLine:
+                        case DataType.KmkLine:
                             break;
-                        case DataType.HojoItem:
-                        case DataType.Ykhzitall:
+                        case DataType.HojoLine:
+                        case DataType.CyuLine:
                             this.CalcHojoId = selected.HojoId;
                             break;
-                        case DataType.CyuHojoItem:
+                        case DataType.ShoLine:
                             this.CalcHojoId = selected.Hojo.CyuId;
                             this.CalcShoId = selected.HojoId;
                             break;

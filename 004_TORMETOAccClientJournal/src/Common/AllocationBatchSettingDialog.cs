@@ -297,7 +297,7 @@ namespace TORMETO.Acc.Client.Journal.Common {
 
 				// The unit-group ordering checkbox is offered only for this application id and
 				// when the company manages units.
-				if ((ApplicationConfig.AppId == "Ssc20") && (Comp.BuManageMode != BuManageMode.None)) {
+				if ((ApplicationConfig.AppId == "Ssc20") && (Comp.BuManageMode != BuManageMode.NotManage)) {
 					this.CheckBoxBuGroup.Enabled = true;
 					this.CheckBoxBuGroup.Visible = true;
 				}
@@ -342,10 +342,10 @@ namespace TORMETO.Acc.Client.Journal.Common {
 					this.MultiRadioButtonAllocationBasis.RadioButtons[0].AutoEllipsis = true;
 					this.MultiRadioButtonAllocationBasis.RadioButtons[1].AutoEllipsis = true;
 					this.MultiRadioButtonAllocationBasis.ItemList[0].Tag = AllocationBasis.Manual;
-					this.MultiRadioButtonAllocationBasis.ItemList[1].Tag = AllocationBasis.ResultSettlementMonth;
+					this.MultiRadioButtonAllocationBasis.ItemList[1].Tag = AllocationBasis.Kmk;
 					// Every basis other than manual entry is shown as the result-based option,
 					// since the radio button has only these two items.
-					this.MultiRadioButtonAllocationBasis.SelectedValue = this.BatchSettingEntity.SelectedAllocationBasis == AllocationBasis.Manual ? AllocationBasis.Manual : AllocationBasis.ResultSettlementMonth;
+					this.MultiRadioButtonAllocationBasis.SelectedValue = this.BatchSettingEntity.SelectedAllocationBasis == AllocationBasis.Manual ? AllocationBasis.Manual : AllocationBasis.Kmk;
 					this.MultiRadioButtonAllocationBasis.Enabled = this.BatchSettingEntity.BatchReflectAllocationBasis;
 
 					// 実績科目の初期化
@@ -485,7 +485,7 @@ namespace TORMETO.Acc.Client.Journal.Common {
 			}
 			this.CheckBoxBuGroup.Top = this.ButtonOK.Top;
 			this.CheckBoxBuGroup.Visible =
-				ApplicationConfig.AppId == "Ssc20" && this.Comp.BuManageMode != BuManageMode.None;
+				ApplicationConfig.AppId == "Ssc20" && this.Comp.BuManageMode != BuManageMode.NotManage;
 			this.CheckBoxBuGroup.Enabled = this.CheckBoxBuGroup.Visible && this.Table.Enabled;
 			this.CheckBoxBuGroup.Checked = ApplicationConfig.AppId == "Ssc20" ? ClCommonProfile.GetBuGroupOrderShow(this.m_ClientInfo) : false;
 
@@ -1139,7 +1139,7 @@ namespace TORMETO.Acc.Client.Journal.Common {
 			// When units are managed "except balance sheet" and the copied accounts are
 			// balance-sheet accounts, any ticked unit other than a common unit triggers a warning
 			// that only non-balance-sheet accounts go to those units.
-			if (this.Comp.BuManageMode == BuManageMode.ExceptBalanceSheet && this.IsBSKmk
+			if (this.Comp.BuManageMode == BuManageMode.PLKmk && this.IsBSKmk
 				&& batchSettingEntity.BatchSettingDataEntityList.Exists(target => target.BatchReflect && target.BuId != 0 && !this.IsCommonBu(target))) {
 				vConfirmMessage = string.Format("{0}が「貸借対照表以外」のため、{1}以外と貸借対照表科目の組み合わせは指定できません。{2}{1}以外へは貸借対照表科目以外のみ複写します。",
 					TermTool.事業管理, TermTool.一般事業, Environment.NewLine);
@@ -1250,22 +1250,22 @@ namespace TORMETO.Acc.Client.Journal.Common {
 			}
 
 			// 科目
-			if (vSelectedItem.DisplayItemType == DisplayItemType.Kamoku) {
+			if (vSelectedItem.DisplayItemType == DisplayItemType.Kmk) {
 				batchSettingEntity.CalcKmkId = vSelectedItem.KmkId;
 				// How many ids are kept depends on the item's row type: an account alone, an
 				// account with a sub-account, or an account with a sub-account and a detail row.
 				switch (vSelectedItem.KmkDataType) {
-					case DataType.NumberKamoku:
-					case DataType.JigyouKamoku:
+					case DataType.KmkGroupLine:
+					case DataType.KmkLine:
 						batchSettingEntity.CalcHojoId = 0;
 						batchSettingEntity.CalcShoId = 0;
 						break;
-					case DataType.NumberSunofKamoku:
-					case DataType.JigyouSunOfKamoku:
+					case DataType.HojoLine:
+					case DataType.CyuLine:
 						batchSettingEntity.CalcHojoId = vSelectedItem.HojoId;
 						batchSettingEntity.CalcShoId = 0;
 						break;
-					case DataType.JigyouCyuKei:
+					case DataType.ShoLine:
 						batchSettingEntity.CalcHojoId = vSelectedItem.Hojo.CyuId;
 						batchSettingEntity.CalcShoId = vSelectedItem.HojoId;
 						break;
@@ -1277,7 +1277,7 @@ namespace TORMETO.Acc.Client.Journal.Common {
 				batchSettingEntity.CalculationCode = string.Empty;
 			}
 			// 計算式
-			else if (vSelectedItem.DisplayItemType == DisplayItemType.Keisan) {
+			else if (vSelectedItem.DisplayItemType == DisplayItemType.Calculation) {
 				batchSettingEntity.CalculationCode = vSelectedItem.ItemCode;
 				batchSettingEntity.CalcKmkId = 0;
 				batchSettingEntity.CalcHojoId = 0;
@@ -1375,7 +1375,7 @@ namespace TORMETO.Acc.Client.Journal.Common {
 			// Turning off destination input clears the table's selection and input frame, so no
 			// cell stays in edit.
 			this.Table.Enabled = !this.UseAllocationBasis && this.CheckBoxBuDestination.Checked;
-			CheckBoxBuGroup.Enabled = ApplicationConfig.AppId == "Ssc20" && Comp.BuManageMode != BuManageMode.None && Table.Enabled;
+			CheckBoxBuGroup.Enabled = ApplicationConfig.AppId == "Ssc20" && Comp.BuManageMode != BuManageMode.NotManage && Table.Enabled;
 			if (!this.Table.Enabled) {
 				this.Table.SelectedArea = new Rectangle(-1, -1, 0, 0);
 				this.Table.InputFrame = new Point(-1, -1);
@@ -1417,7 +1417,7 @@ namespace TORMETO.Acc.Client.Journal.Common {
 				this.BatchSettingEntity.CalcHojoId = vEntity.CalcHojoId;
 				this.BatchSettingEntity.CalcShoId = vEntity.CalcShoId;
 				this.BatchSettingEntity.CalculationCode = vEntity.CalculationCode;
-				this.MultiRadioButtonAllocationBasis.SelectedValue = vEntity.AllocationBasis == AllocationBasis.Manual ? AllocationBasis.Manual : AllocationBasis.ResultSettlementMonth;
+				this.MultiRadioButtonAllocationBasis.SelectedValue = vEntity.AllocationBasis == AllocationBasis.Manual ? AllocationBasis.Manual : AllocationBasis.Kmk;
 			}
 			this.InitializeResultKmk(this.BatchSettingEntity.SelectedAllocationBasis, this.BatchSettingEntity.CalcKmkId, this.BatchSettingEntity.CalcHojoId, this.BatchSettingEntity.CalcShoId, this.BatchSettingEntity.CalculationCode);
 		}
@@ -1698,20 +1698,20 @@ namespace TORMETO.Acc.Client.Journal.Common {
 			if (this.m_RefDialogResult.ShowDialog(this) == DialogResult.OK) {
 				var vResultName = string.Empty;
 				// 科目
-				if (this.m_RefDialogResult.SelectedTrialBalanceBase.DisplayItemType == DisplayItemType.Kamoku) {
+				if (this.m_RefDialogResult.SelectedTrialBalanceBase.DisplayItemType == DisplayItemType.Kmk) {
 					this.BatchSettingEntity.CalcKmkId = this.m_RefDialogResult.SelectedTrialBalanceBase.KmkId;
 					switch (this.m_RefDialogResult.SelectedTrialBalanceBase.KmkDataType) {
-						case DataType.NumberKamoku:
-						case DataType.JigyouKamoku:
+						case DataType.KmkGroupLine:
+						case DataType.KmkLine:
 							this.BatchSettingEntity.CalcHojoId = 0;
 							this.BatchSettingEntity.CalcShoId = 0;
 							break;
-						case DataType.NumberSunofKamoku:
-						case DataType.JigyouSunOfKamoku:
+						case DataType.HojoLine:
+						case DataType.CyuLine:
 							this.BatchSettingEntity.CalcHojoId = this.m_RefDialogResult.SelectedTrialBalanceBase.HojoId;
 							this.BatchSettingEntity.CalcShoId = 0;
 							break;
-						case DataType.JigyouCyuKei:
+						case DataType.ShoLine:
 							this.BatchSettingEntity.CalcHojoId = this.m_RefDialogResult.SelectedTrialBalanceBase.Hojo.CyuId;
 							this.BatchSettingEntity.CalcShoId = this.m_RefDialogResult.SelectedTrialBalanceBase.HojoId;
 							break;
@@ -1722,7 +1722,7 @@ namespace TORMETO.Acc.Client.Journal.Common {
 					vResultName = this.m_Masters.GetResultKmkItemName(this.m_RefDialogResult.SelectedTrialBalanceBase);
 				}
 				// 計算式
-				else if (this.m_RefDialogResult.SelectedTrialBalanceBase.DisplayItemType == DisplayItemType.Keisan) {
+				else if (this.m_RefDialogResult.SelectedTrialBalanceBase.DisplayItemType == DisplayItemType.Calculation) {
 					this.BatchSettingEntity.CalculationCode = this.m_RefDialogResult.SelectedTrialBalanceBase.ItemCode;
 					this.BatchSettingEntity.CalcKmkId = 0;
 					this.BatchSettingEntity.CalcHojoId = 0;

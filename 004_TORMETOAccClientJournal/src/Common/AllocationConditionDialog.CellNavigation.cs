@@ -621,7 +621,7 @@ namespace TORMETO.Acc.Client.Journal.Common
                 }
             }
             // 補助科目数チェック
-            else if (hojo.HojoType == HojoType.HojoChoice && hojo.ShoCount > 1)
+            else if (hojo.HojoType == HojoType.Cyu && hojo.ShoCount > 1)
             {
                 return drCrDefine.BodyShoCodeName;
             }

@@ -38,7 +38,7 @@ namespace TORMETO.Acc.Client.Journal.Common
 
             // 入力補助の場合、借方貸方一時科目使用方法をセットする
             if (this.m_InputProgramClass == InputProgramClass.NyuHojo
-                && this.m_Controller.Comp.BuManageMode != BuManageMode.Unuse)
+                && this.m_Controller.Comp.BuManageMode != BuManageMode.NotManage)
             {
                 inputAllocation.AllocationTempKmkUseMode = (AllocationTempKmkUseMode)
                     this.MultiRadioButtonAllocationTempKmkUseMode.SelectedValue;
@@ -53,7 +53,7 @@ namespace TORMETO.Acc.Client.Journal.Common
 
             // 入力補助で会計区分単位の部門管理の場合、貸借対照表科目には会計区分の共通部門をセットする
             if (this.m_InputProgramClass == InputProgramClass.NyuHojo
-                && this.m_Controller.Comp.BuManageMode == BuManageMode.UnitManage)
+                && this.m_Controller.Comp.BuManageMode == BuManageMode.PLKmk)
             {
                 // Reads the debit and credit account ids already on the entry, so it must run
                 // before the Dr/Cr values are copied to the side-neutral fields below; otherwise
@@ -81,13 +81,13 @@ namespace TORMETO.Acc.Client.Journal.Common
             if (this.IsManual)
             {
                 // 配賦区分は対象外を設定
-                inputAllocation.AllocationBasis = AllocationBasis.Non;
+                inputAllocation.AllocationBasis = AllocationBasis.Manual;
             }
 
             // A basis id of 0 skips this clearing, so search values typed with no basis chosen are
             // kept as entered.
             if (inputAllocation.AllocationBasisId != 0
-                && inputAllocation.AllocationBasis == AllocationBasis.Non)
+                && inputAllocation.AllocationBasis == AllocationBasis.Manual)
             {
                 // 配賦区分が対象外の場合のみ、検索値をクリアする
                 inputAllocation.CalcKmkId = 0;
@@ -169,7 +169,7 @@ namespace TORMETO.Acc.Client.Journal.Common
             BEInputSlipAllocation.ValidateAllocationBasis(inputAllocation.AllocationBasis, true, inputAllocation.AllocationBasis);
 
             // 配賦区分が対象外の場合だけ、以下のチェックを行わない
-            if (this.SelectedAllocationBasis != AllocationBasis.Non)
+            if (this.SelectedAllocationBasis != AllocationBasis.Manual)
             {
                 if (AllocationPatternTool.IsAllocationBasisKmk(inputAllocation.AllocationBasis))
                 {

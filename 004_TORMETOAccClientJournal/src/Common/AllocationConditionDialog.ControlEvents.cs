@@ -570,7 +570,7 @@ namespace TORMETO.Acc.Client.Journal.Common
 			{
 				// Any non-manual basis is shown as Amount in the radio button, while the stored
 				// AllocationBasis keeps the exact value.
-				MultiRadioButtonAllocationBasis.SelectedValue = ((basis.AllocationBasis == AllocationBasis.Manual) ? AllocationBasis.Manual : AllocationBasis.Amount);
+				MultiRadioButtonAllocationBasis.SelectedValue = ((basis.AllocationBasis == AllocationBasis.Manual) ? AllocationBasis.Manual : AllocationBasis.Kmk);
 				MultiRadioButtonAllocationBasis.Enabled = true;
 				m_BEInputAllocation.AllocationBasis = (basis.AllocationBasis != AllocationBasis.Manual) ? basis.AllocationBasis : ClTool.GetInitialAllocationBasisForResult(basis.CalcKmkId, basis.CalculationCode);
 				m_BEInputAllocation.AllocationBasisId = basis.Id;
@@ -636,7 +636,7 @@ namespace TORMETO.Acc.Client.Journal.Common
 						m_BEInputAllocation.CalcHojoId = 0;
 						m_BEInputAllocation.CalcShoId = 0;
 						m_BEInputAllocation.CalculationCode = string.Empty;
-						m_BEInputAllocation.AllocationBasis = AllocationBasis.Amount;
+						m_BEInputAllocation.AllocationBasis = AllocationBasis.Kmk;
 						// 配賦先科目ラベルの変更
 						AllocationResultSetting.NameText = "指定なし";
 						return;
@@ -644,22 +644,22 @@ namespace TORMETO.Acc.Client.Journal.Common
 				}
 
 				// 科目行
-				if (m_RefDialogResult.SelectedTrialBalanceBase.DisplayItemType == DisplayItemType.KmkItem)
+				if (m_RefDialogResult.SelectedTrialBalanceBase.DisplayItemType == DisplayItemType.Kmk)
 				{
 					m_BEInputAllocation.CalcKmkId = m_RefDialogResult.SelectedTrialBalanceBase.KmkId;
 					switch (m_RefDialogResult.SelectedTrialBalanceBase.KmkDataType)
 					{
-						case DataType.KmkItem:
-						case DataType.YkshzItem:
+						case DataType.KmkGroupLine:
+						case DataType.KmkLine:
 							m_BEInputAllocation.CalcHojoId = 0;
 							m_BEInputAllocation.CalcShoId = 0;
 							break;
-						case DataType.HojoItem:
-						case DataType.Ykhzitall:
+						case DataType.HojoLine:
+						case DataType.CyuLine:
 							m_BEInputAllocation.CalcHojoId = m_RefDialogResult.SelectedTrialBalanceBase.HojoId;
 							m_BEInputAllocation.CalcShoId = 0;
 							break;
-						case DataType.CyuHojoItem:
+						case DataType.ShoLine:
 							// For a CyuHojo row the ids shift one level: the Cyu id fills
 							// CalcHojoId and the row's HojoId fills CalcShoId.
 							m_BEInputAllocation.CalcHojoId = m_RefDialogResult.SelectedTrialBalanceBase.Hojo.CyuId;
@@ -676,7 +676,7 @@ namespace TORMETO.Acc.Client.Journal.Common
 					resultName = AllocationMasters.GetResultKmkItemName(m_RefDialogResult.SelectedTrialBalanceBase);
 				}
 				// 集計行
-				else if (m_RefDialogResult.SelectedTrialBalanceBase.DisplayItemType == DisplayItemType.AggregateItem)
+				else if (m_RefDialogResult.SelectedTrialBalanceBase.DisplayItemType == DisplayItemType.Calculation)
 				{
 					m_BEInputAllocation.CalculationCode = m_RefDialogResult.SelectedTrialBalanceBase.ItemCode;
 					m_BEInputAllocation.CalcKmkId = 0;
@@ -727,7 +727,7 @@ namespace TORMETO.Acc.Client.Journal.Common
 		{
 			m_BEInputAllocation.AllocationSplitMode = (AllocationSplitMode)MultiRadioButtonAllocationSplitMode.SelectedValue;
 
-			if (m_InputProgramClass != InputProgramClass.Allocation)
+			if (m_InputProgramClass != InputProgramClass.SimpleAllocation)
 			{
 				return;
 			}
@@ -737,7 +737,7 @@ namespace TORMETO.Acc.Client.Journal.Common
 			if (m_BEInputAllocation.AllocationSplitMode == AllocationSplitMode.None)
 			{
 				MultiRadioButtonAllocationTempKmkUseMode.Enabled = false;
-				MultiRadioButtonAllocationTempKmkUseMode.SelectedValue = AllocationTempKmkUseMode.NonMadeIn; // 作らない
+				MultiRadioButtonAllocationTempKmkUseMode.SelectedValue = AllocationTempKmkUseMode.NotUse; // 作らない
 			}
 			else
 			{

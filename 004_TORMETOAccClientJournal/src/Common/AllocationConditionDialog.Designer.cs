@@ -232,7 +232,7 @@ namespace TORMETO.Acc.Client.Journal.Common
             this.CodeSetAllocationBasis.AllowCodeTextFlags = TORMETO.Controls.AllowTextFlags.FullWidthKatakana;
             this.CodeSetAllocationBasis.AllowNoSpecify = true;
             this.CodeSetAllocationBasis.AutoTopMargin = false;
-            this.CodeSetAllocationBasis.CodeSetType = TORMETO.Acc.UIParts.CodeSet.CodeSetTypeEnum.AD;
+            this.CodeSetAllocationBasis.CodeSetType = TORMETO.Acc.UIParts.CodeSet.CodeSetTypeEnum.AllocationBasis;
             this.CodeSetAllocationBasis.DenyCodeChars = new char[] {
         ' '};
             this.CodeSetAllocationBasis.FilterCodeTextFlags = TORMETO.Controls.AllowTextFlags.FullWidthKatakana;
@@ -373,8 +373,8 @@ namespace TORMETO.Acc.Client.Journal.Common
             this.JournalClassSetting.Size = new System.Drawing.Size(256, 52);
             this.JournalClassSetting.TabIndex = 1;
             this.FlowLayoutPanelRangeDate.SetTopBlank(this.JournalClassSetting, 1);
-            this.JournalClassSetting.TypeFrom = TORMETO.Acc.BusinessEntity.JournalClass.Transfer;
-            this.JournalClassSetting.TypeTo = TORMETO.Acc.BusinessEntity.JournalClass.Collect;
+            this.JournalClassSetting.TypeFrom = TORMETO.Acc.BusinessEntity.JournalClass.Normal;
+            this.JournalClassSetting.TypeTo = TORMETO.Acc.BusinessEntity.JournalClass.Zan;
             // 
             // PanelTaxCalcMode
             // 
@@ -398,7 +398,7 @@ namespace TORMETO.Acc.Client.Journal.Common
             this.CodeSetMgr.AutoLabelText = true;
             this.CodeSetMgr.AutoSelectData = true;
             this.CodeSetMgr.AutoTopMargin = false;
-            this.CodeSetMgr.CodeSetType = CodeSetTypeEnum.MG;
+            this.CodeSetMgr.CodeSetType = CodeSetTypeEnum.Mgr;
             this.CodeSetMgr.DenyCodeChars = new char[] {
         ' '};
             this.CodeSetMgr.FillZeroFlag = true;
@@ -626,7 +626,7 @@ namespace TORMETO.Acc.Client.Journal.Common
             // 
             this.CodeSetAllocationPattern.AllowCodeTextFlags = TORMETO.Controls.AllowTextFlags.FullWidthKatakana;
             this.CodeSetAllocationPattern.AutoTopMargin = false;
-            this.CodeSetAllocationPattern.CodeSetType = TORMETO.Acc.UIParts.CodeSet.CodeSetTypeEnum.AW;
+            this.CodeSetAllocationPattern.CodeSetType = TORMETO.Acc.UIParts.CodeSet.CodeSetTypeEnum.AllocationPattern;
             this.CodeSetAllocationPattern.DenyCodeChars = new char[] {
         ' '};
             this.CodeSetAllocationPattern.FilterCodeTextFlags = TORMETO.Controls.AllowTextFlags.FullWidthKatakana;
@@ -685,7 +685,7 @@ namespace TORMETO.Acc.Client.Journal.Common
             this.CodeSetAllocationBasisSourceCalc.AllowCodeTextFlags = TORMETO.Controls.AllowTextFlags.FullWidthKatakana;
             this.CodeSetAllocationBasisSourceCalc.AllowNoSpecify = true;
             this.CodeSetAllocationBasisSourceCalc.AutoTopMargin = false;
-            this.CodeSetAllocationBasisSourceCalc.CodeSetType = TORMETO.Acc.UIParts.CodeSet.CodeSetTypeEnum.AD;
+            this.CodeSetAllocationBasisSourceCalc.CodeSetType = TORMETO.Acc.UIParts.CodeSet.CodeSetTypeEnum.AllocationBasis;
             this.CodeSetAllocationBasisSourceCalc.DenyCodeChars = new char[] {
         ' '};
             this.CodeSetAllocationBasisSourceCalc.FilterCodeTextFlags = TORMETO.Controls.AllowTextFlags.FullWidthKatakana;
@@ -888,8 +888,8 @@ namespace TORMETO.Acc.Client.Journal.Common
             this.JournalClassSettingSourceCalc.ProgramName = "";
             this.JournalClassSettingSourceCalc.Size = new System.Drawing.Size(952, 52);
             this.JournalClassSettingSourceCalc.TabIndex = 1;
-            this.JournalClassSettingSourceCalc.TypeFrom = TORMETO.Acc.BusinessEntity.JournalClass.Transfer;
-            this.JournalClassSettingSourceCalc.TypeTo = TORMETO.Acc.BusinessEntity.JournalClass.Collect;
+            this.JournalClassSettingSourceCalc.TypeFrom = TORMETO.Acc.BusinessEntity.JournalClass.Normal;
+            this.JournalClassSettingSourceCalc.TypeTo = TORMETO.Acc.BusinessEntity.JournalClass.Zan;
             // 
             // RangeDateSettingSourseCalc
             // 
@@ -949,8 +949,8 @@ namespace TORMETO.Acc.Client.Journal.Common
             this.CodeSettingMgrBuKmk.AllowMgrNoSpecify = true;
             this.CodeSettingMgrBuKmk.AllowShoNoSpecify = true;
             this.CodeSettingMgrBuKmk.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
-            this.CodeSettingMgrBuKmk.CodeSetFlag = ((TORMETO.Acc.UIParts.CondSetting.CodeSetFlags)(((TORMETO.Acc.UIParts.CondSetting.CodeSetFlags.KmkCode | TORMETO.Acc.UIParts.CondSetting.CodeSetFlags.BuCode)
-                        | TORMETO.Acc.UIParts.CondSetting.CodeSetFlags.MgrCode)));
+            this.CodeSettingMgrBuKmk.CodeSetFlag = ((TORMETO.Acc.UIParts.CondSetting.CodeSetFlags)(((TORMETO.Acc.UIParts.CondSetting.CodeSetFlags.Kmk | TORMETO.Acc.UIParts.CondSetting.CodeSetFlags.Bu)
+                        | TORMETO.Acc.UIParts.CondSetting.CodeSetFlags.Mgr)));
             this.CodeSettingMgrBuKmk.ControlText = "会計区分／事業／勘定科目／補助科目(&M)";
             this.CodeSettingMgrBuKmk.ControlTextVisible = false;
             this.CodeSettingMgrBuKmk.EnableKmkFilter = true;
@@ -1032,7 +1032,7 @@ namespace TORMETO.Acc.Client.Journal.Common
             this.CodeSetAllocationBasisSearch.AllowCodeTextFlags = TORMETO.Controls.AllowTextFlags.FullWidthKatakana;
             this.CodeSetAllocationBasisSearch.AllowNoSpecify = true;
             this.CodeSetAllocationBasisSearch.AutoTopMargin = false;
-            this.CodeSetAllocationBasisSearch.CodeSetType = TORMETO.Acc.UIParts.CodeSet.CodeSetTypeEnum.AD;
+            this.CodeSetAllocationBasisSearch.CodeSetType = TORMETO.Acc.UIParts.CodeSet.CodeSetTypeEnum.AllocationBasis;
             this.CodeSetAllocationBasisSearch.DenyCodeChars = new char[] {
         ' '};
             this.CodeSetAllocationBasisSearch.FilterCodeTextFlags = TORMETO.Controls.AllowTextFlags.FullWidthKatakana;

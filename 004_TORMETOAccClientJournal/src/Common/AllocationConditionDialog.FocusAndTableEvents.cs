@@ -48,7 +48,7 @@ namespace TORMETO.Acc.Client.Journal.Common
             // visibility and close handlers so that focus can be handled on show and close.
             this.m_RefDialogEx = new AccRefDialog<BERefEntityEx>(this.m_Controller.ClientInfo);
 
-            this.m_RefDialogEx.SortColumnType = RefColumnType.CodeColumn;
+            this.m_RefDialogEx.SortColumnType = RefColumnType.Code;
 
             this.m_RefDialogEx.StartPosition = FormStartPosition.Manual;
             this.m_RefDialogEx.AutoStartPosition = false;
@@ -67,7 +67,7 @@ namespace TORMETO.Acc.Client.Journal.Common
 
             this.m_RefDialogTax = new AccRefDialog<BETaxClass>( this.m_Controller.ClientInfo );
 
-            this.m_RefDialogTax.SortColumnType = RefColumnType.CodeColumn;
+            this.m_RefDialogTax.SortColumnType = RefColumnType.Code;
 
             this.m_RefDialogTax.StartPosition = FormStartPosition.Manual;
             this.m_RefDialogTax.AutoStartPosition = false;
@@ -90,7 +90,7 @@ namespace TORMETO.Acc.Client.Journal.Common
             {
                 this.m_RefDialogBu = new AccRefDialog<BEBuEx>(this.m_Controller.ClientInfo);
 
-                this.m_RefDialogBu.SortColumnType = RefColumnType.CodeColumn;
+                this.m_RefDialogBu.SortColumnType = RefColumnType.Code;
 
                 this.m_RefDialogBu.StartPosition = FormStartPosition.Manual;
                 this.m_RefDialogBu.AutoStartPosition = false;
@@ -104,7 +104,7 @@ namespace TORMETO.Acc.Client.Journal.Common
 
             this.m_RefDialogRem = new AccRefDialog<BERem>( this.m_Controller.ClientInfo );
 
-            this.m_RefDialogRem.SortColumnType = RefColumnType.CodeColumn;
+            this.m_RefDialogRem.SortColumnType = RefColumnType.Code;
 
             this.m_RefDialogRem.StartPosition = FormStartPosition.Manual;
             this.m_RefDialogRem.AutoStartPosition = false;
@@ -118,7 +118,7 @@ namespace TORMETO.Acc.Client.Journal.Common
 
             this.m_RefDialogAuto = new AccRefDialog<BEAuto>(this.m_Controller.ClientInfo);
 
-            this.m_RefDialogAuto.SortColumnType = RefColumnType.CodeColumn;
+            this.m_RefDialogAuto.SortColumnType = RefColumnType.Code;
 
             this.m_RefDialogAuto.StartPosition = FormStartPosition.Manual;
             this.m_RefDialogAuto.AutoStartPosition = false;
@@ -320,11 +320,11 @@ namespace TORMETO.Acc.Client.Journal.Common
         {
             switch (m_InputProgramClass)
             {
-                case InputProgramClass.Simple:
+                case InputProgramClass.SimpleAllocation:
                     return new ListViewResultSorterSimple(this.m_Controller.ClientInfo.CallReceiver.Collation);
-                case InputProgramClass.Direct:
+                case InputProgramClass.DirectAllocation:
                     return new ListViewResultSorterDirect(this.m_Controller.ClientInfo.CallReceiver.Collation);
-                case InputProgramClass.Batch:
+                case InputProgramClass.BatchAllocation:
                     return new ListViewResultSorterBatch(this.m_Controller.ClientInfo.CallReceiver.Collation);
                 default:
                     // Any other input program class has no sorter, so an exception is thrown.

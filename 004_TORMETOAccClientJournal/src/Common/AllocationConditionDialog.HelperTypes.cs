@@ -30,9 +30,9 @@ namespace TORMETO.Acc.Client.Journal.Common
             // exactly one data row, and its MgrId is either 0 (no restriction) or equal to the
             // MgrId of the current allocation; any lock or a second row rejects it.
             return
-                auto.MgrLockType == BusinessEntity.MasterLockType.NoLock &&
-                auto.BuLockType == BusinessEntity.MasterLockType.NoLock &&
-                auto.KmkLockType == BusinessEntity.MasterLockType.NoLock &&
+                auto.MgrLockType == BusinessEntity.MasterLockType.None &&
+                auto.BuLockType == BusinessEntity.MasterLockType.None &&
+                auto.KmkLockType == BusinessEntity.MasterLockType.None &&
                 auto.DataList.Count == 1 &&
                 (auto.MgrId == 0 || auto.MgrId == ((BEInputSlipAllocation)m_BEInputAllocation).MgrId);
         }

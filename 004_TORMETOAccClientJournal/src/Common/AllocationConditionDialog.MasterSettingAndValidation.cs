@@ -35,7 +35,7 @@ namespace TORMETO.Acc.Client.Journal.Common
             HashSet<int> filteredKmkSet = new HashSet<int>(kmkList.Select(kmk => { return kmk.Id; }));
 
             // 補助を取得する
-            List<BEHojo> hojoList = m_Controller.HojoList.FindAll(hojo => { return hojo.KmkLockType == MasterLockType.Disable && filteredKmkSet.Contains(hojo.KmkId); });
+            List<BEHojo> hojoList = m_Controller.HojoList.FindAll(hojo => { return hojo.KmkLockType == MasterLockType.None && filteredKmkSet.Contains(hojo.KmkId); });
 
             // 一覧化する
             List<BERefEntityEx> itemList = new List<BERefEntityEx>();
@@ -577,7 +577,7 @@ namespace TORMETO.Acc.Client.Journal.Common
                 kmk = AllocationMasters.GetKmk(code, true);
                 // An empty code is accepted and clears the kmk. A code that is not found, or whose
                 // group level is not Kmk, is rejected and nothing is changed.
-                if (kmk == null || kmk.KmkGroupLevel != KmkGroupLevel.Kmk)
+                if (kmk == null || kmk.KmkGroupLevel != KmkGroupLevel.None)
                 {
                     return false;
                 }
@@ -798,7 +798,7 @@ namespace TORMETO.Acc.Client.Journal.Common
                 // A hojo or cyu pick also loads its parent kmk. The comparison below then catches
                 // a change of kmk as well as a change of hojo, so the kmk's tax class and tax mode
                 // get applied again.
-                case EntityType.CyuEx:
+                case EntityType.Cyu:
                 {
                     // 補助もしくは中の場合
 
@@ -815,7 +815,7 @@ namespace TORMETO.Acc.Client.Journal.Common
                 // A sho pick fills in all three levels, kmk, cyu and sho, from the sho's KmkId and
                 // CyuId. This lets the comparison below tell whether anything on the chain
                 // changed.
-                case EntityType.ShoEx:
+                case EntityType.Sho:
                 {
                     // 小の場合
 
@@ -851,9 +851,9 @@ namespace TORMETO.Acc.Client.Journal.Common
             // 科目・補助・小のIDがすでにセットされているIDと異なる場合
             if ((refEntity.EntityType == EntityType.Kmk && kmkId != selectedKmk.Id)
                   // Bug30578_科目検索から選択した補助が親科目の中の一番上となり科目が変わらないと法人税の税区分に反映しない事象を修正
-                  || ((refEntity.EntityType == EntityType.CyuEx || refEntity.EntityType == EntityType.Hojo)
+                  || ((refEntity.EntityType == EntityType.Cyu || refEntity.EntityType == EntityType.Hojo)
                         && (kmkId != selectedKmk.Id || hojoId != selectedHojo.Id))
-                  || (refEntity.EntityType == EntityType.ShoEx
+                  || (refEntity.EntityType == EntityType.Sho
                         && (kmkId != selectedKmk.Id || hojoId != selectedHojo.Id || shoId != selectedSho.Id)))
             {
                 // The entry is re-applied only when the picked kmk, hojo or sho differs from what

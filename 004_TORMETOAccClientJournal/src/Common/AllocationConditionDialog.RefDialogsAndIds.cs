@@ -96,9 +96,9 @@ namespace TORMETO.Acc.Client.Journal.Common
         {
             switch (drCr)
             {
-                case DrCrMode.DR:
+                case DrCrMode.Dr:
                     return m_DrDefine;
-                case DrCrMode.CR:
+                case DrCrMode.Cr:
                     return m_CrDefine;
                 default:
                     // Only DR and CR map to a side definition; NON or any other value throws
@@ -130,7 +130,7 @@ namespace TORMETO.Acc.Client.Journal.Common
                 cellName == "DrTaxMoney" ||     // 借方消費税
                 cellName == "DrTaxCalcMode")    // 借方計算
             {
-                return DrCrMode.DR;
+                return DrCrMode.Dr;
             }
             // 貸方項目
             else if (cellName == "CrKmkCode" ||     // 科目コード
@@ -148,13 +148,13 @@ namespace TORMETO.Acc.Client.Journal.Common
                      cellName == "CrTaxMoney" ||    // 貸方消費税
                      cellName == "CrTaxCalcMode")   // 貸方計算
             {
-                return DrCrMode.CR;
+                return DrCrMode.Cr;
             }
 
             // Any cell outside the two lists, such as the summary or label cell, yields NON.
             // Passing NON on to the ID getters throws, so callers must only pass cells from these
             // lists.
-            return DrCrMode.NON;
+            return DrCrMode.None;
         }
 
         #endregion
@@ -534,7 +534,7 @@ namespace TORMETO.Acc.Client.Journal.Common
 
             // フィルタリング
             var autoList = m_Controller.AutoList.FindAll(
-                auto => (auto.MgrLockType == MasterLockType.UNLOCKED && auto.BuLockType == MasterLockType.UNLOCKED && auto.KmkLockType == MasterLockType.UNLOCKED &&
+                auto => (auto.MgrLockType == MasterLockType.None && auto.BuLockType == MasterLockType.None && auto.KmkLockType == MasterLockType.None &&
                          auto.DataList.Count == 1) &&
                         (auto.MgrId == 0 || auto.MgrId == m_BEInputAllocation.MgrId));
             m_RefDialogAuto.Items.AddRange(autoList);
@@ -700,9 +700,9 @@ namespace TORMETO.Acc.Client.Journal.Common
         {
             switch (drCr)
             {
-                case DrCrMode.DR:
+                case DrCrMode.Dr:
                     return m_BEInputAllocation.DrKmkId;
-                case DrCrMode.CR:
+                case DrCrMode.Cr:
                     return m_BEInputAllocation.CrKmkId;
                 default:
                     // NON from GetDrCrMode ends up here, so callers must first make sure the cell
@@ -722,10 +722,10 @@ namespace TORMETO.Acc.Client.Journal.Common
             // throws without changing a value.
             switch (drCr)
             {
-                case DrCrMode.DR:
+                case DrCrMode.Dr:
                     m_BEInputAllocation.DrKmkId = kmkId;
                     return;
-                case DrCrMode.CR:
+                case DrCrMode.Cr:
                     m_BEInputAllocation.CrKmkId = kmkId;
                     return;
                 default:
@@ -742,9 +742,9 @@ namespace TORMETO.Acc.Client.Journal.Common
         {
             switch (drCr)
             {
-                case DrCrMode.DR:
+                case DrCrMode.Dr:
                     return m_BEInputAllocation.DrHojoId;
-                case DrCrMode.CR:
+                case DrCrMode.Cr:
                     return m_BEInputAllocation.CrHojoId;
                 default:
                     throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
@@ -760,10 +760,10 @@ namespace TORMETO.Acc.Client.Journal.Common
         {
             switch (drCr)
             {
-                case DrCrMode.DR:
+                case DrCrMode.Dr:
                     m_BEInputAllocation.DrHojoId = hojoId;
                     return;
-                case DrCrMode.CR:
+                case DrCrMode.Cr:
                     m_BEInputAllocation.CrHojoId = hojoId;
                     return;
                 default:
@@ -780,9 +780,9 @@ namespace TORMETO.Acc.Client.Journal.Common
         {
             switch (drCr)
             {
-                case DrCrMode.DR:
+                case DrCrMode.Dr:
                     return m_BEInputAllocation.DrShoId;
-                case DrCrMode.CR:
+                case DrCrMode.Cr:
                     return m_BEInputAllocation.CrShoId;
                 default:
                     throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
@@ -798,10 +798,10 @@ namespace TORMETO.Acc.Client.Journal.Common
         {
             switch (drCr)
             {
-                case DrCrMode.DR:
+                case DrCrMode.Dr:
                     m_BEInputAllocation.DrShoId = shoId;
                     return;
-                case DrCrMode.CR:
+                case DrCrMode.Cr:
                     m_BEInputAllocation.CrShoId = shoId;
                     return;
                 default:
@@ -819,9 +819,9 @@ namespace TORMETO.Acc.Client.Journal.Common
         {
             switch (drCr)
             {
-                case DrCrMode.DR:
+                case DrCrMode.Dr:
                     return m_BEInputAllocation.DrBuId;
-                case DrCrMode.CR:
+                case DrCrMode.Cr:
                     return m_BEInputAllocation.CrBuId;
                 default:
                     throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
@@ -837,10 +837,10 @@ namespace TORMETO.Acc.Client.Journal.Common
         {
             switch (drCr)
             {
-                case DrCrMode.DR:
+                case DrCrMode.Dr:
                     m_BEInputAllocation.DrBuId = buId;
                     return;
-                case DrCrMode.CR:
+                case DrCrMode.Cr:
                     m_BEInputAllocation.CrBuId = buId;
                     return;
                 default:

@@ -158,7 +158,7 @@ namespace TORMETO.Acc.Client.Journal.Common
         private void LabeledCodeSettingMgrBuSourceCalc_SelectedBuChanged(object sender, EventArgs e)
         {
             bool selectedNoSpecify = (this.LabeledCodeSettingMgrBuSourceCalc.SelectedBu == null);
-            if (m_Controller.Comp.BuManageMode == BuManageMode.BsPlManegement)
+            if (m_Controller.Comp.BuManageMode == BuManageMode.AllKmk)
             {
                 // Reset only when the department switches between "not specified" and a specific
                 // department. Re-picking another specific department keeps the chosen basis
@@ -216,7 +216,7 @@ namespace TORMETO.Acc.Client.Journal.Common
                 this.CalcCondition.CalcHojoId = 0;
                 this.CalcCondition.CalcShoId = 0;
                 this.CalcCondition.CalculationCode = string.Empty;
-                this.MultiRadioButtonAllocationBasisSourceCalc.SelectedValue = AllocationBasis.None;
+                this.MultiRadioButtonAllocationBasisSourceCalc.SelectedValue = AllocationBasis.Manual;
                 this.MultiRadioButtonAllocationBasisSourceCalc.Enabled = false;
             }
             else
@@ -224,14 +224,14 @@ namespace TORMETO.Acc.Client.Journal.Common
                 this.CalcCondition.AllocationBasisId = subject.Id;
                 // A basis saved as None falls back to the initial basis derived from its
                 // calculation account and calculation code.
-                this.CalcCondition.AllocationBasis = subject.AllocationBasis != AllocationBasis.None ? subject.AllocationBasis : ClCommon.ClTool.GetInitialAllocationBasisForResult(subject.CalcKmkId, subject.CalculationCode);
+                this.CalcCondition.AllocationBasis = subject.AllocationBasis != AllocationBasis.Manual ? subject.AllocationBasis : ClCommon.ClTool.GetInitialAllocationBasisForResult(subject.CalcKmkId, subject.CalculationCode);
                 this.CalcCondition.CalcKmkId = subject.CalcKmkId;
                 this.CalcCondition.CalcHojoId = subject.CalcHojoId;
                 this.CalcCondition.CalcShoId = subject.CalcShoId;
                 this.CalcCondition.CalculationCode = subject.CalculationCode;
                 // The radio shows only None or Kmk, whatever non-None basis is stored in
                 // CalcCondition.
-                this.MultiRadioButtonAllocationBasisSourceCalc.SelectedValue = (subject.AllocationBasis == AllocationBasis.None) ? AllocationBasis.None : AllocationBasis.Kmk;
+                this.MultiRadioButtonAllocationBasisSourceCalc.SelectedValue = (subject.AllocationBasis == AllocationBasis.Manual) ? AllocationBasis.Manual : AllocationBasis.Kmk;
                 this.MultiRadioButtonAllocationBasisSourceCalc.Enabled = true;
             }
 
@@ -263,7 +263,7 @@ namespace TORMETO.Acc.Client.Journal.Common
             if ((AllocationSplitMode)MultiRadioButtonAllocationSplitModeSourceCalc.SelectedValue == AllocationSplitMode.Priority)
             {
                 this.MultiRadioButtonAllocationTempKmkUseModeSourceCalc.Enabled = false;
-                this.MultiRadioButtonAllocationTempKmkUseModeSourceCalc.SelectedValue = AllocationTempKmkUseMode.None;
+                this.MultiRadioButtonAllocationTempKmkUseModeSourceCalc.SelectedValue = AllocationTempKmkUseMode.NotUse;
             }
             else
             {
@@ -326,7 +326,7 @@ namespace TORMETO.Acc.Client.Journal.Common
                 }
 
                 // 表示設定種類ごとにCalcConditionに値を設定する
-                if (this.m_RefDialogResultSourceCalc.SelectedTrialBalanceBase.DisplayItemType == DisplayItemType.KamokuItem)
+                if (this.m_RefDialogResultSourceCalc.SelectedTrialBalanceBase.DisplayItemType == DisplayItemType.Kmk)
                 {
                     CalcCondition.CalcKmkId = this.m_RefDialogResultSourceCalc.SelectedTrialBalanceBase.KmkId;
 
@@ -336,18 +336,18 @@ namespace TORMETO.Acc.Client.Journal.Common
                     // the Sho id.
                     switch (this.m_RefDialogResultSourceCalc.SelectedTrialBalanceBase.KmkDataType)
                     {
-                        case DataType.StringNumber:
-                        case DataType.StringAlphabet:
+                        case DataType.KmkGroupLine:
+                        case DataType.KmkLine:
                             CalcCondition.CalcHojoId = 0;
                             CalcCondition.CalcShoId = 0;
                             break;
-                        case DataType.StirngAlphabetNumber:
-                        case DataType.Day:
+                        case DataType.HojoLine:
+                        case DataType.CyuLine:
 
                             CalcCondition.CalcHojoId = this.m_RefDialogResultSourceCalc.SelectedTrialBalanceBase.HojoId;
                             CalcCondition.CalcShoId = 0;
                             break;
-                        case DataType.AlphabetNumber:
+                        case DataType.ShoLine:
 
                             CalcCondition.CalcHojoId = this.m_RefDialogResultSourceCalc.SelectedTrialBalanceBase.Hojo.CyuId;
                             CalcCondition.CalcShoId = this.m_RefDialogResultSourceCalc.SelectedTrialBalanceBase.HojoId;
@@ -362,7 +362,7 @@ namespace TORMETO.Acc.Client.Journal.Common
                     CalcCondition.CalculationCode = string.Empty;
                     text = this.AllocationMasters.GetResultKmkItemName(this.m_RefDialogResultSourceCalc.SelectedTrialBalanceBase);
                 }
-                else if (this.m_RefDialogResultSourceCalc.SelectedTrialBalanceBase.DisplayItemType == DisplayItemType.CalculationItem)
+                else if (this.m_RefDialogResultSourceCalc.SelectedTrialBalanceBase.DisplayItemType == DisplayItemType.Calculation)
                 {
                     CalcCondition.CalculationCode = this.m_RefDialogResultSourceCalc.SelectedTrialBalanceBase.ItemCode;
                     CalcCondition.CalcKmkId = 0;

@@ -38,15 +38,15 @@ namespace TORMETO.Acc.Client.Journal.Common
             // Only masters that are not locked are offered as choices; a business unit needs both
             // its manager lock and its own lock to be clear.
             m_FindCondition.ConditionData.MgrList.AddRange(m_Controller.MgrList.FindAll(mgr =>
-                mgr.MgrLockType == MasterLockType.NotLocked));
+                mgr.MgrLockType == MasterLockType.None));
             m_FindCondition.ConditionData.BuList.AddRange(m_Controller.BuList.FindAll(bu =>
-                bu.MgrLockType == MasterLockType.NotLocked && bu.BuLockType == MasterLockType.NotLocked));
+                bu.MgrLockType == MasterLockType.None && bu.BuLockType == MasterLockType.None));
             m_FindCondition.ConditionData.KmkAttributeGroupList.AddRange(m_Controller.KmkAttributeGroupList);
             // Empty accounts are left out of the account choices.
             m_FindCondition.ConditionData.KmkList.AddRange(
                 AllocationMasters.GetFilteredKmkList(ignoreEmptyKmk: true));
             m_FindCondition.ConditionData.HojoList.AddRange(m_Controller.HojoList.FindAll(
-                kmk => kmk.KmkLockType == MasterLockType.NotLocked));
+                kmk => kmk.KmkLockType == MasterLockType.None));
             m_FindCondition.ConditionData.RemList.AddRange(m_Controller.RemList);
             // 検索用なので、配賦基準が配賦符票で使用できるかどうかは考慮しない
             m_FindCondition.ConditionData.AllocationBasisList.AddRange(m_Controller.AllocationBasisList);
@@ -96,7 +96,7 @@ namespace TORMETO.Acc.Client.Journal.Common
             ListViewResult.Columns.Add(new ColumnHeader() { Text = "配賦基準", Width = 120, Tag = ColumnType.AllocationBasis });
             ListViewResult.Columns.Add(new ColumnHeader() { Text = "配賦元科目", Width = 120, Tag = ColumnType.AllocationBaseKmk });
             //資金伝票
-            if (m_InputProgramClass == InputProgramClass.FundSlip)
+            if (m_InputProgramClass == InputProgramClass.BatchAllocation)
             {
                 // Tax class and fund/non-fund columns exist only for fund slips, so column
                 // positions differ by program. That is why sorting reads each column's Tag rather
@@ -198,7 +198,7 @@ namespace TORMETO.Acc.Client.Journal.Common
             }
 
             //科目チェック（事業輪管理時のみ）
-            if (m_Controller.Comp.BuManageMode == BuManageMode.MultipleManage)
+            if (m_Controller.Comp.BuManageMode == BuManageMode.AllKmk)
             {
                 BEKmk kmkMaster = m_Controller.KmkList.Find(delegate (BEKmk target)
                 {

@@ -120,7 +120,7 @@ namespace TORMETO.Acc.Client.Journal.Common
             this.CodeSetAllocationPattern.SetSelectedData(CalcCondition.AllocationPatternId, false);
 
             // 配賦元会計
-            if(m_Controller.Comp.BuManageMode == BuManageMode.Manage)
+            if(m_Controller.Comp.BuManageMode == BuManageMode.AllKmk)
             {
                 this.LabeledCodeSettingMgrBuSourceCalc.LabelText = string.Format("配賦元{0}", TermTool.会計区分);
                 this.LabeledCodeSettingMgrBuSourceCalc.CodeSetPattern = CodeSetPattern.Mgr;
@@ -131,7 +131,7 @@ namespace TORMETO.Acc.Client.Journal.Common
                 this.LabeledCodeSettingMgrBuSourceCalc.CodeSetPattern = CodeSetPattern.MgrBu;
             }
 
-            if (m_Controller.Comp.BuManageMode == BuManageMode.ManageBu)
+            if (m_Controller.Comp.BuManageMode == BuManageMode.AllKmk)
             {
                 this.LabeledCodeSettingMgrBuSourceCalc.AllowBuNoSpecify = true;
             }
@@ -147,7 +147,7 @@ namespace TORMETO.Acc.Client.Journal.Common
             this.LabeledCodeSettingMgrBuSourceCalc.BindData(DataBindingDirection.Write);
 
             // 配賦元科目
-            if (m_Controller.Comp.BuManageMode == BuManageMode.ManageBu)
+            if (m_Controller.Comp.BuManageMode == BuManageMode.AllKmk)
             {
                 // When units are managed per unit, a condition with no unit (BuId 0) can only use
                 // balance-sheet accounts, and one with a unit only profit-and-loss accounts; the
@@ -186,8 +186,8 @@ namespace TORMETO.Acc.Client.Journal.Common
 
             // 配賦基本
             this.MultiRadioButtonAllocationBasisSourceCalc.ItemList.Clear();
-            this.MultiRadioButtonAllocationBasisSourceCalc.ItemList.Add(new TormetoMultiRadioButton.Item() { Text = TermTool.GetEnumFieldText(AllocationBasis.Estimation), Tag = AllocationBasis.Estimation, TextLength = 15 });
-            this.MultiRadioButtonAllocationBasisSourceCalc.ItemList.Add(new TormetoMultiRadioButton.Item() { Text = "実績基準", Tag = AllocationBasis.Result });
+            this.MultiRadioButtonAllocationBasisSourceCalc.ItemList.Add(new TormetoMultiRadioButton.Item() { Text = TermTool.GetEnumFieldText(AllocationBasis.Budget), Tag = AllocationBasis.Budget, TextLength = 15 });
+            this.MultiRadioButtonAllocationBasisSourceCalc.ItemList.Add(new TormetoMultiRadioButton.Item() { Text = "実績基準", Tag = AllocationBasis.Kmk });
 
             // The lookup runs on the unfiltered controller list, so a basis that is locked but
             // still stored in the condition keeps the radio enabled; when no basis matches,
@@ -195,14 +195,14 @@ namespace TORMETO.Acc.Client.Journal.Common
             allocationBasis = this.m_Controller.AllocationBasisList.Find(target => target.Id == this.CalcCondition.AllocationBasisId);
             if (allocationBasis == null)
             {
-                this.MultiRadioButtonAllocationBasisSourceCalc.SelectedValue = AllocationBasis.Estimation;
+                this.MultiRadioButtonAllocationBasisSourceCalc.SelectedValue = AllocationBasis.Budget;
                 this.MultiRadioButtonAllocationBasisSourceCalc.Enabled = false;
             }
             else
             {
                 // Any value other than estimation is shown as result-based, so the radio only ever
                 // holds one of its two items.
-                this.MultiRadioButtonAllocationBasisSourceCalc.SelectedValue = this.CalcCondition.AllocationBasis == AllocationBasis.Estimation ? AllocationBasis.Estimation : AllocationBasis.Result;
+                this.MultiRadioButtonAllocationBasisSourceCalc.SelectedValue = this.CalcCondition.AllocationBasis == AllocationBasis.Budget ? AllocationBasis.Budget : AllocationBasis.Kmk;
                 this.MultiRadioButtonAllocationBasisSourceCalc.Enabled = true;
             }
 
@@ -216,18 +216,18 @@ namespace TORMETO.Acc.Client.Journal.Common
             this.InitializeResultKmkSourceCalc();
 
             // 配賦割対象組織
-            if (m_Controller.Comp.BuManageMode != BuManageMode.Manage)
+            if (m_Controller.Comp.BuManageMode != BuManageMode.AllKmk)
             {
                 this.MultiRadioButtonAllocationSplitModeSourceCalc.ItemList.Clear();
-                this.MultiRadioButtonAllocationSplitModeSourceCalc.ItemList.Add(new TormetoMultiRadioButton.Item() { Text = string.Format("{0}単位", TermTool.会計), Tag = AllocationSplitMode.DivideByMgr, TextLength = 15 });
-                this.MultiRadioButtonAllocationSplitModeSourceCalc.ItemList.Add(new TormetoMultiRadioButton.Item() { Text = string.Format("{0}単位", TermTool.事業_区分抜き), Tag = AllocationSplitMode.DivideByBu });
+                this.MultiRadioButtonAllocationSplitModeSourceCalc.ItemList.Add(new TormetoMultiRadioButton.Item() { Text = string.Format("{0}単位", TermTool.会計), Tag = AllocationSplitMode.Mgr, TextLength = 15 });
+                this.MultiRadioButtonAllocationSplitModeSourceCalc.ItemList.Add(new TormetoMultiRadioButton.Item() { Text = string.Format("{0}単位", TermTool.事業_区分抜き), Tag = AllocationSplitMode.Bu });
                 this.MultiRadioButtonAllocationSplitModeSourceCalc.SelectedValue = this.CalcCondition.AllocationSplitMode;
 
                 // 配賦割金額があまる場合
                 this.MultiRadioButtonAllocationTempKmkUseModeSourceCalc.Text = string.Format("{0}間の仮科目", TermTool.事業_区分抜き);
                 this.MultiRadioButtonAllocationTempKmkUseModeSourceCalc.ItemList.Clear();
-                this.MultiRadioButtonAllocationTempKmkUseModeSourceCalc.ItemList.Add(new TormetoMultiRadioButton.Item() { Text = "使用する", Tag = AllocationTempKmkUseMode.UseTemporaryKmk, TextLength = 15 });
-                this.MultiRadioButtonAllocationTempKmkUseModeSourceCalc.ItemList.Add(new TormetoMultiRadioButton.Item() { Text = "使用しない", Tag = AllocationTempKmkUseMode.DontUseTemporaryKmk });
+                this.MultiRadioButtonAllocationTempKmkUseModeSourceCalc.ItemList.Add(new TormetoMultiRadioButton.Item() { Text = "使用する", Tag = AllocationTempKmkUseMode.Use, TextLength = 15 });
+                this.MultiRadioButtonAllocationTempKmkUseModeSourceCalc.ItemList.Add(new TormetoMultiRadioButton.Item() { Text = "使用しない", Tag = AllocationTempKmkUseMode.NotUse });
                 this.MultiRadioButtonAllocationTempKmkUseModeSourceCalc.SelectedValue = this.CalcCondition.AllocationTempKmkUseMode;
             }
 
@@ -284,7 +284,7 @@ namespace TORMETO.Acc.Client.Journal.Common
         private void ChangeControlStateSourceCalc()
         {
             // 配賦割金額尻の算出方法
-            if (m_Controller.Comp.BuManageMode == BuManageMode.Manage)
+            if (m_Controller.Comp.BuManageMode == BuManageMode.AllKmk)
             {
                 this.MultiRadioButtonAllocationSplitModeSourceCalc.Enabled = false;
                 this.MultiRadioButtonAllocationSplitModeSourceCalc.Visible = false;
@@ -353,7 +353,7 @@ namespace TORMETO.Acc.Client.Journal.Common
                     calcCondition.MgrId = this.m_AllocationCondition.MgrCondition.MgrId;
                     // The unit id is only copied when units are not in Manage mode, so in that
                     // mode the condition keeps whatever BuId it already had.
-                    if (m_Controller.Comp.BuManageMode != BuManageMode.Manage)
+                    if (m_Controller.Comp.BuManageMode != BuManageMode.AllKmk)
                     {
                         calcCondition.BuId = this.m_AllocationCondition.BuCondition.BuId;
                     }
@@ -372,7 +372,7 @@ namespace TORMETO.Acc.Client.Journal.Common
             }
 
             // 配賦割金額尻の算出方法
-            if (m_Controller.Comp.BuManageMode != BuManageMode.Manage)
+            if (m_Controller.Comp.BuManageMode != BuManageMode.AllKmk)
             {
                 calcCondition.AllocationSplitMode = (AllocationSplitMode)this.MultiRadioButtonAllocationSplitModeSourceCalc.SelectedValue;
                 calcCondition.AllocationTempKmkUseMode = (AllocationTempKmkUseMode)this.MultiRadioButtonAllocationTempKmkUseModeSourceCalc.SelectedValue;
@@ -381,8 +381,8 @@ namespace TORMETO.Acc.Client.Journal.Common
             {
                 // In Manage mode the split is always per accounting unit with no temporary
                 // account, regardless of hidden control state.
-                calcCondition.AllocationSplitMode = AllocationSplitMode.DivideByMgr;
-                calcCondition.AllocationTempKmkUseMode = AllocationTempKmkUseMode.DontUseTemporaryKmk;
+                calcCondition.AllocationSplitMode = AllocationSplitMode.Mgr;
+                calcCondition.AllocationTempKmkUseMode = AllocationTempKmkUseMode.NotUse;
             }
 
             // 消費税計算
@@ -430,17 +430,17 @@ namespace TORMETO.Acc.Client.Journal.Common
                 {
                     string code = string.Format("配賦元" + TermTool.会計区分);
                     TormetoMessageBox.ShowExclamation(this, string.Format("{0}を指定してください。", code), this.m_ProgramName);
-                    this.LabeledCodeSettingMgrBuSourceCalc.SetFocus(Acc.UIParts.CodeSet.CodeSetTypeEnum.MgrCode);
+                    this.LabeledCodeSettingMgrBuSourceCalc.SetFocus(Acc.UIParts.CodeSet.CodeSetTypeEnum.Mgr);
                     return false;
                 }
 
                 // A unit is required only in Use mode; ManageBu allows an unspecified unit,
                 // matching AllowBuNoSpecify set during initialization.
-                if (m_Controller.Comp.BuManageMode == BuManageMode.Use && calcCondition.BuId == 0)
+                if (m_Controller.Comp.BuManageMode == BuManageMode.PLKmk && calcCondition.BuId == 0)
                 {
                     string code = string.Format("配賦元" + TermTool.事業);
                     TormetoMessageBox.ShowExclamation(this, string.Format("{0}を指定してください。", code), this.m_ProgramName);
-                    this.LabeledCodeSettingMgrBuSourceCalc.SetFocus(Acc.UIParts.CodeSet.CodeSetTypeEnum.BuCode);
+                    this.LabeledCodeSettingMgrBuSourceCalc.SetFocus(Acc.UIParts.CodeSet.CodeSetTypeEnum.Bu);
                     return false;
                 }
 
@@ -493,13 +493,13 @@ namespace TORMETO.Acc.Client.Journal.Common
             // Manual source calculation always retrieves as estimation.
             if (this.IsManualSourceCalc)
             {
-                calcCondition.AllocationBasis = AllocationBasis.Estimation;
+                calcCondition.AllocationBasis = AllocationBasis.Budget;
             }
 
             // The check reads the dialog's CalcCondition while clearing the argument: with a basis
             // id set and estimation chosen, the result calc fields are meaningless and are emptied
             // so stale ids are not saved.
-            if (CalcCondition.AllocationBasisId != 0 && CalcCondition.AllocationBasis == AllocationBasis.Estimation)
+            if (CalcCondition.AllocationBasisId != 0 && CalcCondition.AllocationBasis == AllocationBasis.Budget)
             {
                 calcCondition.CalcKmkId = 0;
                 calcCondition.CalcHojoId = 0;

@@ -28,8 +28,8 @@ namespace TORMETO.Acc.Client.Journal.Common
             // any other value throws, so callers must resolve the side before calling.
             switch (drCr)
             {
-                case DrCrMode.Debit: return this.m_BEInputAllocation.DrTaxClassId;
-                case DrCrMode.Credit: return this.m_BEInputAllocation.CrTaxClassId;
+                case DrCrMode.Dr: return this.m_BEInputAllocation.DrTaxClassId;
+                case DrCrMode.Cr: return this.m_BEInputAllocation.CrTaxClassId;
                 default: throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
             }
         }
@@ -44,8 +44,8 @@ namespace TORMETO.Acc.Client.Journal.Common
         {
             switch (drCr)
             {
-                case DrCrMode.Debit: return hojo.DrTaxClassId;
-                case DrCrMode.Credit: return hojo.CrTaxClassId;
+                case DrCrMode.Dr: return hojo.DrTaxClassId;
+                case DrCrMode.Cr: return hojo.CrTaxClassId;
                 default: throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
             }
         }
@@ -58,10 +58,10 @@ namespace TORMETO.Acc.Client.Journal.Common
         {
             switch (drCr)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     this.m_BEInputAllocation.DrTaxClassId = taxClassId;
                     break;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     this.m_BEInputAllocation.CrTaxClassId = taxClassId;
                     break;
                 default:
@@ -80,8 +80,8 @@ namespace TORMETO.Acc.Client.Journal.Common
         {
             switch (drCr)
             {
-                case DrCrMode.Debit: return m_BEInputAllocation.DrMoney;
-                case DrCrMode.Credit: return m_BEInputAllocation.CrMoney;
+                case DrCrMode.Dr: return m_BEInputAllocation.DrMoney;
+                case DrCrMode.Cr: return m_BEInputAllocation.CrMoney;
                 default:
                     throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
             }
@@ -96,8 +96,8 @@ namespace TORMETO.Acc.Client.Journal.Common
         {
             switch (drCr)
             {
-                case DrCrMode.Debit: return m_BEInputAllocation.DrTaxMoney;
-                case DrCrMode.Credit: return m_BEInputAllocation.CrTaxMoney;
+                case DrCrMode.Dr: return m_BEInputAllocation.DrTaxMoney;
+                case DrCrMode.Cr: return m_BEInputAllocation.CrTaxMoney;
                 default:
                     throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
             }
@@ -112,8 +112,8 @@ namespace TORMETO.Acc.Client.Journal.Common
         {
             switch (drCr)
             {
-                case DrCrMode.Debit: return this.m_BEInputAllocation.DrTaxCalcMode;
-                case DrCrMode.Credit: return this.m_BEInputAllocation.CrTaxCalcMode;
+                case DrCrMode.Dr: return this.m_BEInputAllocation.DrTaxCalcMode;
+                case DrCrMode.Cr: return this.m_BEInputAllocation.CrTaxCalcMode;
                 default:
                     throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
             }
@@ -133,11 +133,11 @@ namespace TORMETO.Acc.Client.Journal.Common
 
             switch (drCr)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     this.m_BEInputAllocation.DrTaxCalcMode = taxCalcMode;
                     break;
 
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     this.m_BEInputAllocation.CrTaxCalcMode = taxCalcMode;
                     break;
 
@@ -155,11 +155,11 @@ namespace TORMETO.Acc.Client.Journal.Common
         {
             switch (drCr)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     this.m_BEInputAllocation.DrTaxOrgMoney = taxOrgMoney;
                     break;
 
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     this.m_BEInputAllocation.CrTaxOrgMoney = taxOrgMoney;
                     break;
 
@@ -329,9 +329,9 @@ namespace TORMETO.Acc.Client.Journal.Common
         {
             switch (drCr)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     return m_TaxCalcModeSettingInfo.IsManualSetting_Dr;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     return m_TaxCalcModeSettingInfo.IsManualSetting_Cr;
                 default:
                     throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
@@ -348,7 +348,7 @@ namespace TORMETO.Acc.Client.Journal.Common
         {
             switch (drCr)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     // Setting SelectedValue can fire the combo box change handler, which may mark
                     // the side as manually set; the flag is saved and restored so a programmatic
                     // change is not recorded as a user choice.
@@ -357,7 +357,7 @@ namespace TORMETO.Acc.Client.Journal.Common
                     m_TaxCalcModeSettingInfo.IsManualSetting_Dr = beforeValue1;
                     break;
 
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     bool beforeValue2 = m_TaxCalcModeSettingInfo.IsManualSetting_Cr;
                     this.LabeledComboBoxCrTaxCalcMode.SelectedValue = taxCalcMode;
                     m_TaxCalcModeSettingInfo.IsManualSetting_Cr = beforeValue2;
@@ -451,7 +451,7 @@ namespace TORMETO.Acc.Client.Journal.Common
             // Exactly one of the first two tab pages is shown, depending on the program class; the
             // search page is always added last. A class other than these three shows the search
             // page only.
-            if (m_InputProgramClass == InputProgramClass.InputAllocation || 
+            if (m_InputProgramClass == InputProgramClass.SimpleAllocation || 
                 m_InputProgramClass == InputProgramClass.InputTranAllocation)
             {
                 tabPageVisible.Add(this.TabControl.TabPages[0]);
@@ -459,7 +459,7 @@ namespace TORMETO.Acc.Client.Journal.Common
                 // relying on their index after hidden pages are removed.
                 this.TabControl.TabPages[0].Tag = AllocationConditionTabPageName.AllocationCondition;
             }
-            else if (m_InputProgramClass == InputProgramClass.InputAllocationCalc)
+            else if (m_InputProgramClass == InputProgramClass.BatchAllocation)
             {
                 tabPageVisible.Add(this.TabControl.TabPages[1]);
                 this.TabControl.TabPages[1].Tag = AllocationConditionTabPageName.AllocationSourseCalc;
@@ -487,7 +487,7 @@ namespace TORMETO.Acc.Client.Journal.Common
             m_TaxCalcModeSettingInfo.IsManualSetting_Dr = false;
             m_TaxCalcModeSettingInfo.IsManualSetting_Cr = false;
 
-            if (m_InputProgramClass == InputProgramClass.InputAllocation)
+            if (m_InputProgramClass == InputProgramClass.SimpleAllocation)
             {
                 ContextMenuItemLabel.Enabled = false;
                 ContextMenuItemLabel.Visible = false;
@@ -505,23 +505,23 @@ namespace TORMETO.Acc.Client.Journal.Common
             m_AllocationCondition.ConditionData.Comp = this.m_Controller.Comp;
             // Only management units and allocation bases whose lock type is Use are offered;
             // locked entries never appear in the condition.
-            m_AllocationCondition.ConditionData.MgrList.AddRange(this.m_Controller.MgrList.FindAll(mgr => mgr.MgrLockType == MasterLockType.Use));
+            m_AllocationCondition.ConditionData.MgrList.AddRange(this.m_Controller.MgrList.FindAll(mgr => mgr.MgrLockType == MasterLockType.None));
             m_AllocationCondition.ConditionData.MonthRangeList.AddRange(this.m_Controller.XComp.MonthRanges);
             // Budget-based allocation always covers the whole fiscal year, from the company start
             // date to its end date, and the journal class range from Allocate to Transition. The
             // stored calculation period and classes are used only for result-based allocation.
             m_AllocationCondition.CalcDateFrom = this.m_BEInputAllocation.AllocationBasis == AllocationBasis.Budget ? this.m_Controller.Comp.StartDate : this.m_BEInputAllocation.CalcPeriodFrom;
             m_AllocationCondition.CalcDateTo = this.m_BEInputAllocation.AllocationBasis == AllocationBasis.Budget ? this.m_Controller.Comp.EndDate : this.m_BEInputAllocation.CalcPeriodTo;
-            m_AllocationCondition.JournalClassFrom = this.m_BEInputAllocation.AllocationBasis == AllocationBasis.Budget ? JournalClass.Allocate : this.m_BEInputAllocation.JournalClassCalcFrom;
-            m_AllocationCondition.JournalClassTo = this.m_BEInputAllocation.AllocationBasis == AllocationBasis.Budget ? JournalClass.Transition : this.m_BEInputAllocation.JournalClassCalcTo;
+            m_AllocationCondition.JournalClassFrom = this.m_BEInputAllocation.AllocationBasis == AllocationBasis.Budget ? JournalClass.Zan : this.m_BEInputAllocation.JournalClassCalcFrom;
+            m_AllocationCondition.JournalClassTo = this.m_BEInputAllocation.AllocationBasis == AllocationBasis.Budget ? JournalClass.Close3 : this.m_BEInputAllocation.JournalClassCalcTo;
             m_AllocationCondition.ConditionData.AllocationBasisList.AddRange(
                 this.m_Controller.AllocationBasisList.FindAll
                 (
-                    basis => basis.MgrLockType == MasterLockType.Use
+                    basis => basis.MgrLockType == MasterLockType.None
                     &&
-                    basis.BuLockType == MasterLockType.Use
+                    basis.BuLockType == MasterLockType.None
                     &&
-                    basis.KmkLockType == MasterLockType.Use));
+                    basis.KmkLockType == MasterLockType.None));
             m_AllocationCondition.MgrCondition = new MgrCondition()
             {
                 MgrId = this.m_BEInputAllocation.MgrId != 0 ? this.m_BEInputAllocation.MgrId : this.m_Controller.LogOnUser.InitMgrId,
@@ -540,26 +540,26 @@ namespace TORMETO.Acc.Client.Journal.Common
             this.m_BEInputAllocation.MgrId = this.GetMgrIdByCodeSet();
 
             // 消費税額の自動計算方法
-            SetComboBoxTaxCalcMode(this.m_BEInputAllocation.DrTaxCalcMode, DrCrMode.Debit);
-            SetComboBoxTaxCalcMode(this.m_BEInputAllocation.CrTaxCalcMode, DrCrMode.Credit);
+            SetComboBoxTaxCalcMode(this.m_BEInputAllocation.DrTaxCalcMode, DrCrMode.Dr);
+            SetComboBoxTaxCalcMode(this.m_BEInputAllocation.CrTaxCalcMode, DrCrMode.Cr);
 
             // 貸借区分
             this.MultiRadioButtonDrCr.ItemList.Clear();
             this.MultiRadioButtonDrCr.ItemList.Add(new TormetoMultiRadioButton.Item()
                                                  {
-                                                      Text = TermTool.GetEnumFieldText(DrCrMode.Debit)
-                                                    , Tag = DrCrMode.Debit
+                                                      Text = TermTool.GetEnumFieldText(DrCrMode.Dr)
+                                                    , Tag = DrCrMode.Dr
                                                     , TextLength = 15
                                                  }
                                                 );
             this.MultiRadioButtonDrCr.ItemList.Add(new TormetoMultiRadioButton.Item()
                                                  {
-                                                      Text = TermTool.GetEnumFieldText(DrCrMode.Credit)
-                                                    , Tag = DrCrMode.Credit
+                                                      Text = TermTool.GetEnumFieldText(DrCrMode.Cr)
+                                                    , Tag = DrCrMode.Cr
                                                  }
                                                 );
             // NotSet defaults to the debit side, so a new entry always opens with one side chosen.
-            this.MultiRadioButtonDrCr.SelectedValue = this.m_BEInputAllocation.DrCrMode != DrCrMode.NotSet ? this.m_BEInputAllocation.DrCrMode : DrCrMode.Debit;
+            this.MultiRadioButtonDrCr.SelectedValue = this.m_BEInputAllocation.DrCrMode != DrCrMode.None ? this.m_BEInputAllocation.DrCrMode : DrCrMode.Dr;
 
             // 配分基準
             this.CodeSetAllocationBasis.MessageCaption = m_ProgramName;
@@ -583,7 +583,7 @@ namespace TORMETO.Acc.Client.Journal.Common
             this.MultiRadioButtonAllocationBasis.ItemList.Add(new TormetoMultiRadioButton.Item()
                                                             {
                                                                  Text = "実績基準"
-                                                               , Tag = AllocationBasis.Result
+                                                               , Tag = AllocationBasis.Kmk
                                                             }
                                                             );
             // If the stored allocation basis id is not in the controller's list, result-based
@@ -596,7 +596,7 @@ namespace TORMETO.Acc.Client.Journal.Common
             else
             {
                 // Any value other than Budget, NotSet included, is shown as Result.
-                this.MultiRadioButtonAllocationBasis.SelectedValue = this.m_BEInputAllocation.AllocationBasis != AllocationBasis.Budget ? AllocationBasis.Result : AllocationBasis.Budget;
+                this.MultiRadioButtonAllocationBasis.SelectedValue = this.m_BEInputAllocation.AllocationBasis != AllocationBasis.Budget ? AllocationBasis.Kmk : AllocationBasis.Budget;
                 this.MultiRadioButtonAllocationBasis.Enabled = true;
             }
 
@@ -620,20 +620,20 @@ namespace TORMETO.Acc.Client.Journal.Common
             this.JournalClassSetting.IntDateTo = m_AllocationCondition.CalcDateTo;
 
             // 部門事業分計
-            if (this.m_Controller.Comp.BuManageMode != BuManageMode.NotMange)
+            if (this.m_Controller.Comp.BuManageMode != BuManageMode.NotManage)
             {
                 this.MultiRadioButtonAllocationSplitMode.ItemList.Clear();
                 this.MultiRadioButtonAllocationSplitMode.ItemList.Add(new TormetoMultiRadioButton.Item()
                                                                       {
                                                                            Text = string.Format("{0}単位", TermTool.会計)
-                                                                         , Tag = AllocationSplitMode.Kaikei
+                                                                         , Tag = AllocationSplitMode.Mgr
                                                                          , TextLength = 15
                                                                       }
                                                                    );
                 this.MultiRadioButtonAllocationSplitMode.ItemList.Add(new TormetoMultiRadioButton.Item()
                                                                        {
                                                                             Text = string.Format("{0}単位", TermTool.事業_区分抜き)
-                                                                          , Tag = AllocationSplitMode.Jigyo
+                                                                          , Tag = AllocationSplitMode.Bu
                                                                        }
                                                                    );
                 this.MultiRadioButtonAllocationSplitMode.SelectedValue = this.m_BEInputAllocation.AllocationSplitMode;
@@ -645,21 +645,21 @@ namespace TORMETO.Acc.Client.Journal.Common
             }
 
             // 仮科目
-            if (this.m_InputProgramClass == InputProgramClass.InputTranAllocation && this.m_Controller.Comp.BuManageMode != BuManageMode.NotMange)
+            if (this.m_InputProgramClass == InputProgramClass.InputTranAllocation && this.m_Controller.Comp.BuManageMode != BuManageMode.NotManage)
             {
                 this.MultiRadioButtonAllocationTempKmkUseMode.Text = string.Format("{0}間の仮科目(&W)", TermTool.事業_区分抜き);
                 this.MultiRadioButtonAllocationTempKmkUseMode.ItemList.Clear();
                 this.MultiRadioButtonAllocationTempKmkUseMode.ItemList.Add(new TormetoMultiRadioButton.Item()
                                                                            {
                                                                                 Text = "使用する"
-                                                                              , Tag = AllocationTempKmkUseMode.KariKamokuTo
+                                                                              , Tag = AllocationTempKmkUseMode.Use
                                                                               , TextLength = 15
                                                                            }
                                                                         );
                 this.MultiRadioButtonAllocationTempKmkUseMode.ItemList.Add(new TormetoMultiRadioButton.Item()
                                                                             {
                                                                                  Text = "使用しない"
-                                                                               , Tag = AllocationTempKmkUseMode.KeiriKamokuTo
+                                                                               , Tag = AllocationTempKmkUseMode.NotUse
                                                                             }
                                                                         );
                 this.MultiRadioButtonAllocationTempKmkUseMode.SelectedValue = this.m_BEInputAllocation.AllocationTempKmkUseMode;
@@ -688,7 +688,7 @@ namespace TORMETO.Acc.Client.Journal.Common
 
             switch (drCrMode)
             {
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     bool beforeValue2 = m_TaxCalcModeSettingInfo.IsManualSetting_Cr;
                     // The data source is assigned before the selected value, because selecting a
                     // value requires the list to be present. Rebinding can raise change events, so
@@ -698,7 +698,7 @@ namespace TORMETO.Acc.Client.Journal.Common
                     m_TaxCalcModeSettingInfo.IsManualSetting_Cr = beforeValue2;
                     break;
 
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     bool beforeValue1 = m_TaxCalcModeSettingInfo.IsManualSetting_Dr;
                     this.LabeledComboBoxDrTaxCalcMode.DataSource = taxCalcDataSource;
                     this.LabeledComboBoxDrTaxCalcMode.SelectedValue = taxCalcMode;

@@ -207,7 +207,7 @@ namespace TORMETO.Acc.Client.Journal.Common
         {
             // Departments are handled unless the company manages them at the Mgr1stLayer level or
             // the dialog runs as InputAllocationDialog.
-            get { return m_Controller.Comp.BuManageMode != BuManageMode.Mgr1stLayer && m_InputProgramClass != InputProgramClass.InputAllocationDialog; }
+            get { return m_Controller.Comp.BuManageMode != BuManageMode.NotManage && m_InputProgramClass != InputProgramClass.InputAllocationDialog; }
         }
 
         /// <summary>
@@ -385,12 +385,12 @@ namespace TORMETO.Acc.Client.Journal.Common
             if (m_InputProgramClass != InputProgramClass.InputAllocationDialog &&
               m_BEInputAllocation.AllocationSplitMode == AllocationSplitMode.Mgr)
             {
-                m_BEInputAllocation.AllocationTempKmkUseMode = AllocationTempKmkUseMode.Unuse;
+                m_BEInputAllocation.AllocationTempKmkUseMode = AllocationTempKmkUseMode.NotUse;
             }
 
             // CalcCondition is built only for CancelationLineDialog. The AllocationSourseCalc
             // branch of ClickOkButton clones it, so it must exist before that tab is confirmed.
-            if (m_InputProgramClass == InputProgramClass.CancelationLineDialog)
+            if (m_InputProgramClass == InputProgramClass.BatchAllocation)
             {
                 // It starts from the adjusted values above, so the Mgr-to-Unuse rule also holds
                 // for the calculation condition.
@@ -495,12 +495,12 @@ namespace TORMETO.Acc.Client.Journal.Common
                 // selected page is initialised again.
                 if (IsFirstShow)
                 {
-                    if (m_InputProgramClass == InputProgramClass.AllocationSlipEntry ||
+                    if (m_InputProgramClass == InputProgramClass.SimpleAllocation ||
                         m_InputProgramClass == InputProgramClass.InputAllocationDialog)
                     {
                         InitializeAllocationCondition();
                     }
-                    else if (m_InputProgramClass == InputProgramClass.CancelationLineDialog)
+                    else if (m_InputProgramClass == InputProgramClass.BatchAllocation)
                     {
                         InitializeAllocationSourseCalc();
 
@@ -640,7 +640,7 @@ namespace TORMETO.Acc.Client.Journal.Common
             setCell(DrCrMode.Cr);
 
             // ラベル
-            if (m_InputProgramClass == InputProgramClass.AllocationSlipEntry)
+            if (m_InputProgramClass == InputProgramClass.SimpleAllocation)
             {
                 // LabelId is 1-based with 0 meaning no label, while the cell takes a 0-based index
                 // with -1 for none. For example, LabelId 3 sets index 2.
@@ -669,7 +669,7 @@ namespace TORMETO.Acc.Client.Journal.Common
             var filteredKmkSet = new HashSet<int>(kmkList.Select(kmk => kmk.Id));
             // Only open hojo whose kmk is in the filtered kmk list are offered. This keeps the two
             // lists consistent.
-            var hojoList = m_Controller.HojoList.FindAll(hojo => hojo.KmkLockType == MasterLockType.Open && filteredKmkSet.Contains(hojo.KmkId));
+            var hojoList = m_Controller.HojoList.FindAll(hojo => hojo.KmkLockType == MasterLockType.None && filteredKmkSet.Contains(hojo.KmkId));
             var list = new List<BERefEntityEx>();
             list.AddRange(RefDialogCommonTools.ConvertKmkToEntityEx(kmkList));
             list.AddRange(RefDialogCommonTools.ConvertHojoToEntityEx(hojoList));

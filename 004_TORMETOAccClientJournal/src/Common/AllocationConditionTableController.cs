@@ -24,7 +24,7 @@ namespace TORMETO.Acc.Client.Journal.Common
         /// simple-allocation flag.
         /// </summary>
         public AllocationConditionTableController(TormetoView table, InputProgramClass inputClass, IComp controller)
-            : base(table, InputProgramClass.NormalSlip, controller)
+            : base(table, InputProgramClass.Kokuyo, controller)
         {
             // 簡単配賦かどうか、セット
             this.m_IsSimpleAllocation = (inputClass == InputProgramClass.SimpleAllocationSlip);

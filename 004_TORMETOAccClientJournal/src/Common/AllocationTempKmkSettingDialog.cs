@@ -222,7 +222,7 @@ namespace TORMETO.Acc.Client.Journal.Common
 			// filters in InitializeKmk. InitializeKmk must therefore run first, because it builds
 			// m_KmkDict.
 			m_HojoList_NoLock = beHojoList.FindAll(hojo =>
-				hojo.KmkLockType == MasterLockType.NoLock && m_KmkDict.ContainsKey(hojo.KmkId));
+				hojo.KmkLockType == MasterLockType.None && m_KmkDict.ContainsKey(hojo.KmkId));
 			// ToDictionary throws on a duplicate Id.
 			m_HojoDict = m_HojoList_NoLock.ToDictionary(hojo => hojo.Id);
 
@@ -234,7 +234,7 @@ namespace TORMETO.Acc.Client.Journal.Common
 			InitializeRow(allocationTempKmkDict);
 
 			// 非資金会計の法人は資金仕訳用のテーブルを初期化する必要がないので消す
-			if (m_Comp.ProductType == NpcProductType._10)
+			if (m_Comp.ProductType == NpcProductType.Koeki20)
 			{
 				AllocationTempKmkTableManager.InitializeTable(TableNonShikin, beComp, false);
 				TableNonShikin.DataRowCount = m_RowsNonShikin.Count;
@@ -263,7 +263,7 @@ namespace TORMETO.Acc.Client.Journal.Common
 			// Row 0 and EntityType.Kmkcode are only placeholders; if no row fails, Kmkcode maps to
 			// no name in the finally block, so no message is shown and no focus moves.
 			int notBottomSettingRowIndex = 0;
-			EntityType notBottomSettingEntityType = EntityType.Kmkcode;
+			EntityType notBottomSettingEntityType = EntityType.Kmk;
 			bool isFrom = false;
 			try
 			{
@@ -303,10 +303,10 @@ namespace TORMETO.Acc.Client.Journal.Common
 					case EntityType.Hojo:
 						entityName = "補助科目";
 						break;
-					case EntityType.Nakakmk:
+					case EntityType.Cyu:
 						entityName = "中科目";
 						break;
-					case EntityType.Kokmk:
+					case EntityType.Sho:
 						entityName = "小科目";
 						break;
 				}
@@ -378,7 +378,7 @@ namespace TORMETO.Acc.Client.Journal.Common
 
 			// Departments are sorted by code with the client's database collation, so the row
 			// order follows the server's ordering rules.
-			m_MgrList_NoLock = beMgrList.FindAll(mgr => mgr.MgrLockType == MasterLockType.NoLock)
+			m_MgrList_NoLock = beMgrList.FindAll(mgr => mgr.MgrLockType == MasterLockType.None)
 				.OrderBy(mgr => mgr.Code, new CodeComparer(m_ClientInfo.Collation)).ToList();
 
 			// 事業を行わないモードの場合
@@ -393,7 +393,7 @@ namespace TORMETO.Acc.Client.Journal.Common
 
 			// A business unit is dropped if either it or its parent department is locked.
 			m_BuList_NoLock = beBuList.FindAll(bu =>
-				bu.BuLockType == MasterLockType.NoLock && bu.MgrLockType == MasterLockType.NoLock);
+				bu.BuLockType == MasterLockType.None && bu.MgrLockType == MasterLockType.None);
 			m_ShowLockMessage = (m_MgrList_NoLock.Count != beMgrList.Count) || (m_BuList_NoLock.Count != beBuList.Count);
 		}
 
@@ -405,7 +405,7 @@ namespace TORMETO.Acc.Client.Journal.Common
 		{
 			// 配賦可能の条件で絞込みをしておく
 			beKmkList = beKmkList.FindAll(mgr =>
-				mgr.KmkGroupLevel == KmkGroupLevel.One && mgr.IsExpansionType(KmkExpansionFlags.Allocable));
+				mgr.KmkGroupLevel == KmkGroupLevel.None && mgr.IsExpansionType(KmkExpansionFlags.仕訳使用可));
 			// The check runs before the lock filter. Locked accounts are enough to pass it, and
 			// m_KmkList_NoLock may still end up empty.
 			if (beKmkList.Count < 1)
@@ -414,7 +414,7 @@ namespace TORMETO.Acc.Client.Journal.Common
 			}
 
 			// ロック状態チェック
-			m_KmkList_NoLock = beKmkList.FindAll(kmk => kmk.KmkLockType == MasterLockType.NoLock);
+			m_KmkList_NoLock = beKmkList.FindAll(kmk => kmk.KmkLockType == MasterLockType.None);
 			// ToDictionary throws on a duplicate account Id.
 			m_KmkDict = m_KmkList_NoLock.ToDictionary(kmk => kmk.Id);
 		}
@@ -474,7 +474,7 @@ namespace TORMETO.Acc.Client.Journal.Common
 				out beAllocationTempKmk))
 			{
 				// 科目レベルでのロック状態をチェックする。
-				if (beAllocationTempKmk.KmkLockType != MasterLockType.NoLock)
+				if (beAllocationTempKmk.KmkLockType != MasterLockType.None)
 				{
 					m_ShowLockMessage = true;
 					return;
@@ -612,8 +612,8 @@ namespace TORMETO.Acc.Client.Journal.Common
 
 			// マスタに存在しなかった場合はnullを返す
 			if ((entityType == EntityType.Hojo && beHojo == null)
-				|| (entityType == EntityType.Nakakmk && beHojo == null)
-				|| (entityType == EntityType.Kokmk && beSho == null))
+				|| (entityType == EntityType.Cyu && beHojo == null)
+				|| (entityType == EntityType.Sho && beSho == null))
 			{
 				return null;
 			}
@@ -653,16 +653,16 @@ namespace TORMETO.Acc.Client.Journal.Common
 			// 単独科目を設定する
 			switch (entityType)
 			{
-				case EntityType.Kmkcode:
+				case EntityType.Kmk:
 					var beKmk = onLineRowData.GetKmk(isFrom);
 					rowData.SetKmkData(isFrom, beKmk, null, null);
 					break;
 				case EntityType.Hojo:
-				case EntityType.Nakakmk:
+				case EntityType.Cyu:
 					var beHojo = onLineRowData.GetHojo(isFrom);
 					rowData.SetHojoData(isFrom, beHojo, null);
 					break;
-				case EntityType.Kokmk:
+				case EntityType.Sho:
 					var beSho = onLineRowData.GetSho(isFrom);
 					rowData.SetShoData(isFrom, beSho);
 					break;
@@ -692,7 +692,7 @@ namespace TORMETO.Acc.Client.Journal.Common
 			BEHojoSimple beHojo = null;
 			BEHojoSimple beSho = null;
 
-			if (entityType == EntityType.Kmkcode)
+			if (entityType == EntityType.Kmk)
 			{
 				beKmk = isFrom ? rowData.FromKmk : rowData.ToKmk;
 				beHojo = AllocationTempKmkTableManager.GetHojoOnly(beKmk, m_HojoList_NoLock);
@@ -702,7 +702,7 @@ namespace TORMETO.Acc.Client.Journal.Common
 				// value just set stays unchanged.
 				isSet = (beHojo != null) || (beSho != null);
 			}
-			else if (entityType == EntityType.Hojo || entityType == EntityType.Nakakmk)
+			else if (entityType == EntityType.Hojo || entityType == EntityType.Cyu)
 			{
 				beKmk = isFrom ? rowData.FromKmk : rowData.ToKmk;
 				beHojo = isFrom ? rowData.FromHojo : rowData.ToHojo;

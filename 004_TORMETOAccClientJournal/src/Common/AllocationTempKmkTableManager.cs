@@ -301,9 +301,9 @@ namespace TORMETO.Acc.Client.Journal.Common
                     }
                     return GetHojoOnly(parentKmk, beHojoList);
                 case EntityType.Hojo:
-                    return beHojoList.Find(hojo => hojo.KmkId == parentKmk.Id && hojo.HojoType == HojoType.HojoLevel && StringTool.Equals(hojo.Code, code, collation));
+                    return beHojoList.Find(hojo => hojo.KmkId == parentKmk.Id && hojo.HojoType == HojoType.Hojo && StringTool.Equals(hojo.Code, code, collation));
                 case EntityType.Cyu:
-                    return beHojoList.Find(hojo => hojo.KmkId == parentKmk.Id && hojo.HojoType == HojoType.CyuLevel && StringTool.Equals(hojo.Code, code, collation));
+                    return beHojoList.Find(hojo => hojo.KmkId == parentKmk.Id && hojo.HojoType == HojoType.Cyu && StringTool.Equals(hojo.Code, code, collation));
                 case EntityType.Sho:
                     return rowData.GetHojo(isFrom);
             }
@@ -345,7 +345,7 @@ namespace TORMETO.Acc.Client.Journal.Common
                 case EntityType.Sho:
                     // A Sho is linked to its parent through CyuId, even when the parent is a
                     // Hojo-level entry.
-                    return beHojoList.Find(sho => sho.CyuId == parentHojo.Id && sho.HojoType == HojoType.ShoLevel && StringTool.Equals(sho.Code, code, collation));
+                    return beHojoList.Find(sho => sho.CyuId == parentHojo.Id && sho.HojoType == HojoType.Sho && StringTool.Equals(sho.Code, code, collation));
             }
             throw new TormetoException("想定していないエンティティタイプが設定されています。");
         }
@@ -368,7 +368,7 @@ namespace TORMETO.Acc.Client.Journal.Common
             // only that one child.
             if (parentKmk.HojoCount == 1 || parentKmk.CyuCount == 1)
             {
-                return beHojoList.Find(hojo => hojo.KmkId == parentKmk.Id && (hojo.HojoType == HojoType.CyuLevel || hojo.HojoType == HojoType.HojoLevel));
+                return beHojoList.Find(hojo => hojo.KmkId == parentKmk.Id && (hojo.HojoType == HojoType.Cyu || hojo.HojoType == HojoType.Hojo));
             }
             return null;
         }
@@ -387,7 +387,7 @@ namespace TORMETO.Acc.Client.Journal.Common
             }
             if (parentHojo.ShoCount == 1)
             {
-                return beHojoList.Find(sho => sho.CyuId == parentHojo.Id && sho.HojoType == HojoType.ShoLevel);
+                return beHojoList.Find(sho => sho.CyuId == parentHojo.Id && sho.HojoType == HojoType.Sho);
             }
             return null;
         }
@@ -409,7 +409,7 @@ namespace TORMETO.Acc.Client.Journal.Common
                 CanResize = true
             };
             column.Cells.Add(new TormetoCell(
-                buManageMode == BuManageMode.PerformTarget ? AccCommonTableDefine.HeaderString.MgrText : AccCommonTableDefine.HeaderString.MgrAndBuText,
+                buManageMode == BuManageMode.NotManage ? AccCommonTableDefine.HeaderString.MgrText : AccCommonTableDefine.HeaderString.MgrAndBuText,
                 CellType.Area)
             {
                 CellStyle = { Alignment = System.Drawing.StringAlignment.Center }

@@ -116,7 +116,7 @@ namespace TORMETO.Acc.Client.Journal.Common
         /// <param name="modifiedEntity">変更後の伝票</param>
         public JournalEDocItem(DocumentItem item, BEInputSlip modifiedEntity)
         {
-            ObjectNullValidator.ExecuteThrowException(NullExceptionType.InvalidArgument,
+            ObjectNullValidator.ExecuteThrowException(NullExceptionType.ArgumentNull,
                 item, modifiedEntity);
 
             this.DocumentItem = item;
@@ -133,7 +133,7 @@ namespace TORMETO.Acc.Client.Journal.Common
         /// <param name="eDocLink">アクセス連携 電子証憑アイテム</param>
         public JournalEDocItem(DocumentItem item, BEEDocLink eDocLink)
         {
-            ObjectNullValidator.ExecuteThrowException(NullExceptionType.InvalidArgument,
+            ObjectNullValidator.ExecuteThrowException(NullExceptionType.ArgumentNull,
                 item, eDocLink);
 
             this.DocumentItem = item;

@@ -133,7 +133,7 @@ namespace TORMETO.Acc.Client.Journal.Common
             // The Tag holds the item returned by GetPriorityItem, which can be a different row
             // from the one displayed.
             this.SelectedTrialBalanceBase = this.TreeView.SelectedNode.Tag as BETrialBalanceItem;
-            bool isBS = this.SelectedTrialBalanceBase.DisplayItemType == DisplayItemType.BS;
+            bool isBS = this.SelectedTrialBalanceBase.DisplayItemType == DisplayItemType.Kmk;
             var calcType = (CalcType)this.MultiRadioButtonCalcMoneyType.SelectedValue;
             var calcRatioWay = (CalcRatioWay)this.MultiRadioButtonCalcRatioWay.SelectedValue;
             // Maps the pair of choices to one of eight bases: total or balance-only, by money or
@@ -143,22 +143,22 @@ namespace TORMETO.Acc.Client.Journal.Common
             {
                 if (calcRatioWay == CalcRatioWay.Money)
                 {
-                    this.SelectedAllocationBasis = isBS ? AllocationBasis.T_YearlyEndMoney_BS : AllocationBasis.T_YearlyEndMoney_PL;
+                    this.SelectedAllocationBasis = isBS ? AllocationBasis.KmkMoney : AllocationBasis.CalculationKmkMoney;
                 }
                 else
                 {
-                    this.SelectedAllocationBasis = isBS ? AllocationBasis.T_YearlyEndRatio_BS : AllocationBasis.T_YearlyEndRatio_PL;
+                    this.SelectedAllocationBasis = isBS ? AllocationBasis.Kmk : AllocationBasis.CalculationKmk;
                 }
             }
             else
             {
                 if (calcRatioWay == CalcRatioWay.Money)
                 {
-                    this.SelectedAllocationBasis = isBS ? AllocationBasis.YearlyEndMoney_BS : AllocationBasis.YearlyEndMoney_PL;
+                    this.SelectedAllocationBasis = isBS ? AllocationBasis.KmkOccurredMoney : AllocationBasis.CalculationKmkOccurredMoney;
                 }
                 else
                 {
-                    this.SelectedAllocationBasis = isBS ? AllocationBasis.YearlyEndRatio_BS : AllocationBasis.YearlyEndRatio_PL;
+                    this.SelectedAllocationBasis = isBS ? AllocationBasis.KmkOccurred : AllocationBasis.CalculationKmkOccurred;
                 }
             }
             base.ClickOkButton();
@@ -251,17 +251,17 @@ namespace TORMETO.Acc.Client.Journal.Common
                     // Only BS and PL rows are kept. A BS row whose account or sub-account is not
                     // Active is dropped, along with the rows nested under it through parent
                     // lookup.
-                    if (item.DisplayItemType != DisplayItemType.BS && item.DisplayItemType != DisplayItemType.PL)
+                    if (item.DisplayItemType != DisplayItemType.Kmk && item.DisplayItemType != DisplayItemType.Calculation)
                     {
                         return false;
                     }
-                    if (item.DisplayItemType == DisplayItemType.BS)
+                    if (item.DisplayItemType == DisplayItemType.Kmk)
                     {
-                        if (item.Kmk != null && item.Kmk.KmkLockType != MasterLockType.Active)
+                        if (item.Kmk != null && item.Kmk.KmkLockType != MasterLockType.None)
                         {
                             return false;
                         }
-                        if (item.Hojo != null && item.Hojo.KmkLockType != MasterLockType.Active)
+                        if (item.Hojo != null && item.Hojo.KmkLockType != MasterLockType.None)
                         {
                             return false;
                         }
@@ -288,7 +288,7 @@ namespace TORMETO.Acc.Client.Journal.Common
                 item.OrderNumber = orderNumber;
                 orderNumber++;
 
-                if (item.DisplayItemType == DisplayItemType.BS)
+                if (item.DisplayItemType == DisplayItemType.Kmk)
                 {
                     var key = new PTuple<int, int, int>(
                         item.LayoutId, item.KmkId, item.HojoId);
@@ -303,7 +303,7 @@ namespace TORMETO.Acc.Client.Journal.Common
 
             //科目行、補助行の名称を変更している名称行を取得
             var editDict = (m_TrialBalancePattern.Edit
-                .Where(item => item.DisplayItemType == DisplayItemType.EDIT)
+                .Where(item => item.DisplayItemType == DisplayItemType.ChangeName)
                 .GroupBy(item => item.NpcPaperType))
                 .ToDictionary(groupKey => groupKey.Key,
                     groupValue => groupValue.ToDictionary(
@@ -315,7 +315,7 @@ namespace TORMETO.Acc.Client.Journal.Common
                 var items = tables.Select(item =>
                 {
                     int parentOrderNumber = 0;
-                    if (item.DisplayItemType == DisplayItemType.BS)
+                    if (item.DisplayItemType == DisplayItemType.Kmk)
                     {
                         int kmkId;
                         int hojoId;
@@ -324,13 +324,13 @@ namespace TORMETO.Acc.Client.Journal.Common
                         // throws.
                         switch (item.KmkDataType)
                         {
-                            case DataType.KmkGrp: //科目グループ行
-                            case DataType.KmkAddSum: //科目集計行
+                            case DataType.KmkGroupLine: //科目グループ行
+                            case DataType.KmkLine: //科目集計行
                                 kmkId = item.Kmk.KmkGroupId;
                                 hojoId = 0;
                                 break;
                             case DataType.CyuLine: //科目行
-                            case DataType.HojoSum: //補助集計行
+                            case DataType.HojoLine: //補助集計行
                                 kmkId = item.Hojo.KmkId;
                                 hojoId = 0;
                                 break;
@@ -380,17 +380,17 @@ namespace TORMETO.Acc.Client.Journal.Common
         private void InitializeMultiRadioButtonCalcMoneyType()
         {
             this.MultiRadioButtonCalcMoneyType.ItemList[0].Tag = CalcType.Total;
-            this.MultiRadioButtonCalcMoneyType.ItemList[1].Tag = CalcType.BalanceOnly;
+            this.MultiRadioButtonCalcMoneyType.ItemList[1].Tag = CalcType.Occur;
 
             // With no basis preselected (None), the first options are shown: Total and Percentage.
-            if (this.SelectedAllocationBasis == AllocationBasis.None
+            if (this.SelectedAllocationBasis == AllocationBasis.Manual
                 || AllocationPatternTool.IsAllocationBasisTotal(this.SelectedAllocationBasis))
             {
                 this.MultiRadioButtonCalcMoneyType.SelectedValue = CalcType.Total;
             }
             else
             {
-                this.MultiRadioButtonCalcMoneyType.SelectedValue = CalcType.BalanceOnly;
+                this.MultiRadioButtonCalcMoneyType.SelectedValue = CalcType.Occur;
             }
         }
 
@@ -402,7 +402,7 @@ namespace TORMETO.Acc.Client.Journal.Common
             this.MultiRadioButtonCalcRatioWay.ItemList[0].Tag = CalcRatioWay.Percentage;
             this.MultiRadioButtonCalcRatioWay.ItemList[1].Tag = CalcRatioWay.Money;
 
-            if (this.SelectedAllocationBasis == AllocationBasis.None
+            if (this.SelectedAllocationBasis == AllocationBasis.Manual
                 || AllocationPatternTool.IsAllocationBasisCalcByRatio(this.SelectedAllocationBasis))
             {
                 this.MultiRadioButtonCalcRatioWay.SelectedValue = CalcRatioWay.Percentage;
@@ -688,7 +688,7 @@ namespace TORMETO.Acc.Client.Journal.Common
             // The Designer gives the delete button DialogResult OK, so the dialog closes with OK
             // and returns a null line and the None basis to the caller.
             this.SelectedTrialBalanceBase = null;
-            this.SelectedAllocationBasis = AllocationBasis.None;
+            this.SelectedAllocationBasis = AllocationBasis.Manual;
             this.TreeView.SelectedNode = null;
 
         }
@@ -736,14 +736,14 @@ namespace TORMETO.Acc.Client.Journal.Common
             {
                 var item = this.ResultItemInformation.Item;
                 var editItem = this.ResultItemInformation.EditItem;
-                if (item.DisplayItemType == DisplayItemType.PL)
+                if (item.DisplayItemType == DisplayItemType.Calculation)
                 {
                     //名称行
                     string name = editItem == null ? item.ItemName : editItem.ItemName;
                     InitializeCalculation(name, 40, item.NpcPaperType);
                 }
-                else if ((item.DisplayItemType == DisplayItemType.BS)
-                    && (item.KmkDataType == DataType.KmkGrp || item.KmkDataType == DataType.KmkAddSum))
+                else if ((item.DisplayItemType == DisplayItemType.Kmk)
+                    && (item.KmkDataType == DataType.KmkGroupLine || item.KmkDataType == DataType.KmkLine))
                 {
                     //科目行
                     if (InitializeKmk(item.KmkId, comp.KmkCodeLength, kmkDict) == false)
@@ -751,8 +751,8 @@ namespace TORMETO.Acc.Client.Journal.Common
                         return false;
                     }
                 }
-                else if ((item.DisplayItemType == DisplayItemType.BS)
-                    && (item.KmkDataType == DataType.CyuLine || item.KmkDataType == DataType.HojoSum || item.KmkDataType == DataType.ShoLine))
+                else if ((item.DisplayItemType == DisplayItemType.Kmk)
+                    && (item.KmkDataType == DataType.CyuLine || item.KmkDataType == DataType.HojoLine || item.KmkDataType == DataType.ShoLine))
                 {
                     //補助行
                     int id = 0;
@@ -762,7 +762,7 @@ namespace TORMETO.Acc.Client.Journal.Common
                         // The code width follows the row level: HojoSum uses HojoCodeLength, Kmk
                         // uses CyuCodeLength and Hojo uses ShoCodeLength. In every case the Id
                         // comes from HojoId.
-                        case DataType.HojoSum:
+                        case DataType.HojoLine:
                             id = item.HojoId;
                             codeLength = comp.HojoCodeLength;
                             break;

@@ -208,7 +208,7 @@ namespace TORMETO.Acc.Client.Journal.Common
                             this.FlowLayoutPanel.SetFlowBreak(this.RangeDateSettingJournalDate, true);
                         }
                         break;
-                    case JournalNumberMode.Manual:
+                    case JournalNumberMode.Manually:
                         break;
                     default:
                         // Under modes other than NotUse and Manual, A260 also hides the number
@@ -222,7 +222,7 @@ namespace TORMETO.Acc.Client.Journal.Common
                 }
                 // Turning off the management-unit pattern changes CodeSetting's height, so the old
                 // height is saved first and the dialog shrinks by the difference.
-                if (this.BindingEntity.ConditionData.Comp.BuManageMode == BuManageMode.Off)
+                if (this.BindingEntity.ConditionData.Comp.BuManageMode == BuManageMode.NotManage)
                 {
                     int codeSettingHeight = this.CodeSetting.Height;
                     this.CodeSetting.MgrCodeSetPattern = MgrCodeSetPattern.Off;

@@ -196,7 +196,7 @@ namespace TORMETO.Acc.Client.Journal.N150
             Action masterCompletedAcion = () =>
                     {
                         BEMgr mgr = m_BEMgrList.Find(target => target.Id == this.Condition.MgrBu.Id);
-                        if (mgr == null || mgr.MgrLockType == MasterLockType.BanUse)
+                        if (mgr == null || mgr.MgrLockType == MasterLockType.Reference)
                         {
                             this.Condition.MgrBu.Id = 0;
                         }
@@ -280,7 +280,7 @@ namespace TORMETO.Acc.Client.Journal.N150
                 list.Add(this.m_BEMgrList);
                 // Sections are loaded, and their cache synced, only when section management is in
                 // use.
-                if (this.XComp.Comp.BuManageMode != BuManageMode.Unused)
+                if (this.XComp.Comp.BuManageMode != BuManageMode.NotManage)
                 {
                     list.Add(this.m_BEBuList);
                 }
@@ -300,7 +300,7 @@ namespace TORMETO.Acc.Client.Journal.N150
             {
                 flags |= SyncCacheMasterFlags.Mgr;
 
-                if (this.XComp.Comp.BuManageMode != BuManageMode.Unused)
+                if (this.XComp.Comp.BuManageMode != BuManageMode.NotManage)
                 {
                     flags |= SyncCacheMasterFlags.Bu;
                 }
@@ -386,7 +386,7 @@ namespace TORMETO.Acc.Client.Journal.N150
             this.m_BEKmkList.SyncFull();
             this.m_BEHojoList.SyncFull();
             this.m_BEMgrList.SyncFull();
-            if (this.XComp.Comp.BuManageMode != BuManageMode.Unused)
+            if (this.XComp.Comp.BuManageMode != BuManageMode.NotManage)
             {
                 this.m_BEBuList.SyncFull();
             }
@@ -408,7 +408,7 @@ namespace TORMETO.Acc.Client.Journal.N150
             IAsyncResult resultMgr = factoryMgr.BeginSyncCache(this.CallerId, null, null);
             IAsyncResult resultBu = null;
 
-            if (this.XComp.Comp.BuManageMode != BuManageMode.Unused)
+            if (this.XComp.Comp.BuManageMode != BuManageMode.NotManage)
             {
                 resultBu = factoryBu.BeginSyncCache(this.CallerId, null, null);
             }
@@ -753,7 +753,7 @@ namespace TORMETO.Acc.Client.Journal.N150
         public bool IsMoneyCopyKmk(BEKmk beKmk)
         {
             // 部門管理モードが管理部門のときは常に false
-            if (XComp.Comp.BuManageMode == BuManageMode.Mgr)
+            if (XComp.Comp.BuManageMode == BuManageMode.NotManage)
             {
                 return false;
             }
@@ -793,7 +793,7 @@ namespace TORMETO.Acc.Client.Journal.N150
         {
             // When departments are not the manage mode, this always answers true without looking
             // at any sections.
-            if (base.ConditionData.Comp.BuManageMode != BuManageMode.Mgr)
+            if (base.ConditionData.Comp.BuManageMode != BuManageMode.NotManage)
             {
                 return true;
             }
@@ -806,7 +806,7 @@ namespace TORMETO.Acc.Client.Journal.N150
         /// </summary>
         public bool FilterMgr(BEMgr mgr)
         {
-            return mgr.MgrLockType != MasterLockType.BanUse;
+            return mgr.MgrLockType != MasterLockType.Reference;
         }
 
         /// <summary>
@@ -814,7 +814,7 @@ namespace TORMETO.Acc.Client.Journal.N150
         /// </summary>
         public bool FilterBu(BEBu bu)
         {
-            return bu.BuLockType != MasterLockType.BanUse;
+            return bu.BuLockType != MasterLockType.Reference;
         }
         #endregion
 
@@ -827,7 +827,7 @@ namespace TORMETO.Acc.Client.Journal.N150
         private bool CalculateFromDataAreaCore(string dataAreaName)
         {
             // 利用不可、部門の集約をするかどうか
-            bool isBanUsePermitted = TormetoMessageBox.ShowQuestion(this.MainForm, DefMessage.CalculateFromDataAreaInTax, this.ClientInfo.Caption, (this.XComp.Comp.TaxAccountMode == TaxAccountMode.TotalConnection));
+            bool isBanUsePermitted = TormetoMessageBox.ShowQuestion(this.MainForm, DefMessage.CalculateFromDataAreaInTax, this.ClientInfo.Caption, (this.XComp.Comp.TaxAccountMode == TaxAccountMode.Include));
 
             // 指定されたデータ領域から集計を行う
             CPPastZan factory = CPPastZanFactory.Create();
@@ -942,16 +942,16 @@ namespace TORMETO.Acc.Client.Journal.N150
                 return true;
             }
 
-            if (report.DataType == DataType.Kmk)
+            if (report.DataType == DataType.KmkLine)
             {
                 kmk = report.Kmk;
             }
-            else if (report.DataType == DataType.Hojo)
+            else if (report.DataType == DataType.HojoLine)
             {
                 kmk = report.Kmk;
                 hojo = report.Hojo;
             }
-            else if (report.DataType == DataType.Sho)
+            else if (report.DataType == DataType.ShoLine)
             {
                 kmk = report.Kmk;
                 hojo = report.Hojo;
@@ -980,7 +980,7 @@ namespace TORMETO.Acc.Client.Journal.N150
 
             if (bePastZan.Month == 0)
             {
-                bePastZan.JournalClass = JournalClass.Acc;
+                bePastZan.JournalClass = JournalClass.Zan;
             }
 
             #region 部門・部署の設定
@@ -1128,23 +1128,23 @@ namespace TORMETO.Acc.Client.Journal.N150
             JournalClassFlags jc;
             switch (ReportCondition.JournalClass)
             {
-                case JournalClass.Acc:
-                    jc = JournalClassFlags.Acc;
+                case JournalClass.Zan:
+                    jc = JournalClassFlags.Zan;
                     break;
-                case JournalClass.Kaiji:
-                    jc = JournalClassFlags.Kaiji;
+                case JournalClass.Begin:
+                    jc = JournalClassFlags.Begin;
                     break;
-                case JournalClass.Tenpyo:
-                    jc = JournalClassFlags.Tenpyo;
+                case JournalClass.Normal:
+                    jc = JournalClassFlags.Normal;
                     break;
-                case JournalClass.TriStart:
-                    jc = JournalClassFlags.TriStart;
+                case JournalClass.Close1:
+                    jc = JournalClassFlags.Close1;
                     break;
-                case JournalClass.TriTenpyo:
-                    jc = JournalClassFlags.TriTenpyo;
+                case JournalClass.Close2:
+                    jc = JournalClassFlags.Close2;
                     break;
-                case JournalClass.TriClose:
-                    jc = JournalClassFlags.TriClose;
+                case JournalClass.Close3:
+                    jc = JournalClassFlags.Close3;
                     break;
                 default:
                     // Only the six journal classes listed are supported for erasing. Any other
@@ -1153,7 +1153,7 @@ namespace TORMETO.Acc.Client.Journal.N150
             }
             // The Acc flag is always added, so every erase also clears the Acc class. For example,
             // Kaiji erases Kaiji | Acc, and Acc alone gives Acc.
-            jc |= JournalClassFlags.Acc;
+            jc |= JournalClassFlags.Zan;
 
             YearBefore yearBefore = ReportCondition.YearBefore;
             BusinessResult result =
@@ -1428,7 +1428,7 @@ namespace TORMETO.Acc.Client.Journal.N150
         /// <returns></returns>
         private NpcProductType GetNpcProductType()
         {
-            NpcProductType productType = NpcProductType.Unknown;
+            NpcProductType productType = NpcProductType.Unclear;
             // Only Psc20 takes the product type from the company. Ssc20 is fixed to Scm, and any
             // other application gets Unknown, which matches no money-copy attribute.
             if (ApplicationConfig.AppId == "Psc20")

@@ -156,7 +156,7 @@ namespace TORMETO.Acc.Client.Journal.N150
                 switch (m_JournalClass)
                 {
                     // 月初
-                    case JournalClass.Begining:
+                    case JournalClass.Begin:
                         CommandBegin.Checked = true;
                         CommandMonthly.Checked = false;
                         CommandPeriod1.Checked = false;
@@ -165,7 +165,7 @@ namespace TORMETO.Acc.Client.Journal.N150
                         ToolItemJournalClass.Image = this.ToolItemBegin.Image;
                         break;
                     // 決算整理１次
-                    case JournalClass.Period1:
+                    case JournalClass.Close1:
                         CommandBegin.Checked = false;
                         CommandMonthly.Checked = false;
                         CommandPeriod1.Checked = true;
@@ -174,7 +174,7 @@ namespace TORMETO.Acc.Client.Journal.N150
                         ToolItemJournalClass.Image = this.ToolItemPeriod1.Image;
                         break;
                     // 決算整理２次
-                    case JournalClass.Period2:
+                    case JournalClass.Close2:
                         CommandBegin.Checked = false;
                         CommandMonthly.Checked = false;
                         CommandPeriod1.Checked = false;
@@ -183,7 +183,7 @@ namespace TORMETO.Acc.Client.Journal.N150
                         ToolItemJournalClass.Image = this.ToolItemPeriod2.Image;
                         break;
                     // 決算整理３次
-                    case JournalClass.Period3:
+                    case JournalClass.Close3:
                         CommandBegin.Checked = false;
                         CommandMonthly.Checked = false;
                         CommandPeriod1.Checked = false;
@@ -192,7 +192,7 @@ namespace TORMETO.Acc.Client.Journal.N150
                         ToolItemJournalClass.Image = this.ToolItemPeriod3.Image;
                         break;
                     // 月次
-                    case JournalClass.Monthly:
+                    case JournalClass.Normal:
                         CommandBegin.Checked = false;
                         CommandMonthly.Checked = true;
                         CommandPeriod1.Checked = false;
@@ -206,7 +206,7 @@ namespace TORMETO.Acc.Client.Journal.N150
                 SetCalcInfo(-1);
             }
         }
-        private JournalClass m_JournalClass = JournalClass.Monthly;
+        private JournalClass m_JournalClass = JournalClass.Normal;
 
         private List<Action> m_MasterCompletedAcionList = new List<Action>();
         //起動可否が保留優先マスター非同期処理待ちの場合に起動時可能にするコントロールリスト
@@ -460,7 +460,7 @@ namespace TORMETO.Acc.Client.Journal.N150
 
                 // 科目の合計残が存在する場合、月初から数えて最初の有効月にセルフォーカスを設定する。
                 TORMETO.Acc.BusinessEntity.BEPastZanReport row = this.ViewDocument.ReportList[0];
-                if (row.DataType == DataType.Kmk &&
+                if (row.DataType == DataType.KmkLine &&
                     row.MgrLockType == MasterLockType.None &&
                     row.BuLockType == MasterLockType.None &&
                     row.KmkLockType == MasterLockType.None)
@@ -475,12 +475,12 @@ namespace TORMETO.Acc.Client.Journal.N150
                 if (viewDocument.IsLocked == false)
                 {
                     //Label表示状態を変更
-                    HeaderLabel.State = LabelStateType.ReadOnly;
+                    HeaderLabel.State = LabelStateType.Refer;
                 }
                 else
                 {
                     //Label表示状態を変更
-                    HeaderLabel.State = LabelStateType.Enable;
+                    HeaderLabel.State = LabelStateType.Edit;
                 }
                 //フォーカス行科目の入力ロック状態チェック
                 SetHeaderTextKmkInputLock(TreeTable.InputFrame.Y);
@@ -502,9 +502,9 @@ namespace TORMETO.Acc.Client.Journal.N150
             if (difference != null)
             {
                 this.SetFooterRow(
-                    (difference.KmkLockType == MasterLockType.DataDisable ||
-                    difference.BuLockType == MasterLockType.DataDisable ||
-                    difference.MgrLockType == MasterLockType.DataDisable));
+                    (difference.KmkLockType == MasterLockType.Reference ||
+                    difference.BuLockType == MasterLockType.Reference ||
+                    difference.MgrLockType == MasterLockType.Reference));
 
                 difference.MonthlyItem.ForEach(
                     monthlyItem => this.TreeTable.SetFootCellValue(CellNames.GetCellName(monthlyItem.Month), monthlyItem.Money));
@@ -588,7 +588,7 @@ namespace TORMETO.Acc.Client.Journal.N150
             if (this.LabeledCodeSettingMgrBu.SelectedMgr != null)
             {
                 // 事業管理モードでなければ決算期数コンボボックスの方へ
-                if (m_Controller.ConditionData.Comp.BuManageMode == BuManageMode.Off)
+                if (m_Controller.ConditionData.Comp.BuManageMode == BuManageMode.NotManage)
                 {
                     this.ComboBoxNumber.Focus();
                     this.ComboBoxNumber.Select();
@@ -815,7 +815,7 @@ namespace TORMETO.Acc.Client.Journal.N150
             LabeledCodeSettingMgrBu.AllowMgrNoSpecify = false;
             LabeledCodeSettingMgrBu.AllowBuNoSpecify = false;
 
-            if (m_Controller.ConditionData.Comp.BuManageMode == BuManageMode.Off)
+            if (m_Controller.ConditionData.Comp.BuManageMode == BuManageMode.NotManage)
             {
                 LabeledCodeSettingMgrBu.CodeSetPattern = CodeSetPattern.Mgr;
                 LabeledCodeSettingMgrBu.LabelText = string.Format("{0}(&M)", TermTool.会計区分);
@@ -1669,7 +1669,7 @@ namespace TORMETO.Acc.Client.Journal.N150
                 TORMETO.Acc.BusinessEntity.BEPastZanReport row = treeData.Tag as TORMETO.Acc.BusinessEntity.BEPastZanReport;
                 // Below the root, the code cell to restore and to focus depends on the target
                 // row's type. Each type has its own fixed-row name.
-                if (row.DataType == DataType.Hojo)
+                if (row.DataType == DataType.HojoLine)
                 {
                     this.TreeTable.SetCellValue(pointY, "HojoCodeCell", this.m_Current);
 
@@ -1683,7 +1683,7 @@ namespace TORMETO.Acc.Client.Journal.N150
                     }
                     return;
                 }
-                else if (row.DataType == DataType.Sho)
+                else if (row.DataType == DataType.ShoLine)
                 {
                     this.TreeTable.SetCellValue(pointY, "ShoCodeCell", this.m_Current);
 
@@ -2051,9 +2051,9 @@ namespace TORMETO.Acc.Client.Journal.N150
             {
 
                 // An account input lock is reported before the "not in total" message.
-                if (rowBEPastZanReport.DataType == DataType.Kmk ||
-                    rowBEPastZanReport.DataType == DataType.Hojo ||
-                    rowBEPastZanReport.DataType == DataType.Sho)
+                if (rowBEPastZanReport.DataType == DataType.KmkLine ||
+                    rowBEPastZanReport.DataType == DataType.HojoLine ||
+                    rowBEPastZanReport.DataType == DataType.ShoLine)
                 {
                     if (rowBEPastZanReport.KmkLockType == MasterLockType.Input)
                     {
@@ -2062,10 +2062,10 @@ namespace TORMETO.Acc.Client.Journal.N150
                     }
                 }
 
-                if (rowBEPastZanReport.DataType == DataType.Kmk ||
-                    rowBEPastZanReport.DataType == DataType.Hojo ||
-                    rowBEPastZanReport.DataType == DataType.Sho ||
-                    rowBEPastZanReport.DataType == DataType.KmkGroup)
+                if (rowBEPastZanReport.DataType == DataType.KmkLine ||
+                    rowBEPastZanReport.DataType == DataType.HojoLine ||
+                    rowBEPastZanReport.DataType == DataType.ShoLine ||
+                    rowBEPastZanReport.DataType == DataType.KmkGroupLine)
                 {
                     if (rowBEPastZanReport.IsReflectTotal == false)
                     {
@@ -2203,31 +2203,31 @@ namespace TORMETO.Acc.Client.Journal.N150
 
             if (e.CommandItem == this.CommandBegin)
             {
-                this.JournalClass = JournalClass.Begining;
+                this.JournalClass = JournalClass.Begin;
                 return;
             }
 
             if (e.CommandItem == this.CommandMonthly)
             {
-                this.JournalClass = JournalClass.Monthly;
+                this.JournalClass = JournalClass.Normal;
                 return;
             }
 
             if (e.CommandItem == this.CommandPeriod1)
             {
-                this.JournalClass = JournalClass.Period1;
+                this.JournalClass = JournalClass.Close1;
                 return;
             }
 
             if (e.CommandItem == this.CommandPeriod2)
             {
-                this.JournalClass = JournalClass.Period2;
+                this.JournalClass = JournalClass.Close2;
                 return;
             }
 
             if (e.CommandItem == this.CommandPeriod3)
             {
-                this.JournalClass = JournalClass.Period3;
+                this.JournalClass = JournalClass.Close3;
                 return;
             }
 
@@ -2440,7 +2440,7 @@ namespace TORMETO.Acc.Client.Journal.N150
                 BEPastZanReport bePastZanReport = (BEPastZanReport)treeData.Tag;
                 if (bePastZanReport == null) { e.CommandItem.Enabled = false; return; }
 
-                if (bePastZanReport.DataType == DataType.KmkGroup) { e.CommandItem.Enabled = false; return; }
+                if (bePastZanReport.DataType == DataType.KmkGroupLine) { e.CommandItem.Enabled = false; return; }
 
                 // A leaf row additionally needs an account that allows money copy. Rows with
                 // children only need the lock checks.

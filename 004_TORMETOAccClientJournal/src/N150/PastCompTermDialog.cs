@@ -338,8 +338,8 @@ namespace TORMETO.Acc.Client.Journal.N150
             // The combo cells hold QuarterModeInfo or HalfModeInfo objects, so TableType is object
             // and not the enum.
             cell.TableType = typeof(object);
-            cell.SelectItems = new QuarterModeInfo[] { new QuarterModeInfo(QuarterMode.FirstQuarter), new QuarterModeInfo(QuarterMode.SecondQuarter),
-                                                       new QuarterModeInfo(QuarterMode.ThirdQuarter),  new QuarterModeInfo(QuarterMode.FourthQuarter) };
+            cell.SelectItems = new QuarterModeInfo[] { new QuarterModeInfo(QuarterMode.Qtr1), new QuarterModeInfo(QuarterMode.Qtr2),
+                                                       new QuarterModeInfo(QuarterMode.Qtr3),  new QuarterModeInfo(QuarterMode.Qtr4) };
             column.Cells.Add(cell);
             TableMonthRange.BodyColumns.Add(column);
 
@@ -355,7 +355,7 @@ namespace TORMETO.Acc.Client.Journal.N150
             cell.CellStyle.Border = BorderStyle.Fixed3D;
             cell.CellStyle.Alignment = StringAlignment.Center;
             cell.TableType = typeof(object);
-            cell.SelectItems = new HalfModeInfo[] { new HalfModeInfo(HalfMode.None), new HalfModeInfo(HalfMode.FirstHalf), new HalfModeInfo(HalfMode.SecondHalf) };
+            cell.SelectItems = new HalfModeInfo[] { new HalfModeInfo(HalfMode.None), new HalfModeInfo(HalfMode.Half1), new HalfModeInfo(HalfMode.Half2) };
             cell.Partner = "CellQuarterly";
             column.Cells.Add(cell);
             TableMonthRange.BodyColumns.Add(column);
@@ -708,13 +708,13 @@ namespace TORMETO.Acc.Client.Journal.N150
         {
             switch (quarterMode)
             {
-                case QuarterMode.FirstQuarter:
-                    return QuarterMode.SecondQuarter;
-                case QuarterMode.SecondQuarter:
-                    return QuarterMode.ThirdQuarter;
-                case QuarterMode.ThirdQuarter:
-                case QuarterMode.FourthQuarter:
-                    return QuarterMode.FourthQuarter;
+                case QuarterMode.Qtr1:
+                    return QuarterMode.Qtr2;
+                case QuarterMode.Qtr2:
+                    return QuarterMode.Qtr3;
+                case QuarterMode.Qtr3:
+                case QuarterMode.Qtr4:
+                    return QuarterMode.Qtr4;
                 default:
                     return QuarterMode.None;
             }
@@ -976,8 +976,8 @@ namespace TORMETO.Acc.Client.Journal.N150
                 {
                     // A newly enabled empty row defaults to the first quarter and the first
                     // half-year, which stay consistent with each other.
-                    this.TableMonthRange.SetCellValue(rowIndex, "CellQuarterly", new QuarterModeInfo(QuarterMode.FirstQuarter)); // 四半期
-                    this.TableMonthRange.SetCellValue(rowIndex, "CellHalfYearly", new HalfModeInfo(HalfMode.FirstHalf));      // 半期
+                    this.TableMonthRange.SetCellValue(rowIndex, "CellQuarterly", new QuarterModeInfo(QuarterMode.Qtr1)); // 四半期
+                    this.TableMonthRange.SetCellValue(rowIndex, "CellHalfYearly", new HalfModeInfo(HalfMode.Half1));      // 半期
                 }
             }
         }
@@ -1013,15 +1013,15 @@ namespace TORMETO.Acc.Client.Journal.N150
 
                 // The first and second quarters are the first half, and the third and fourth are
                 // the second half. Any other mode leaves the half-year as it is.
-                if (quarterMode.QuarterMode == QuarterMode.FirstQuarter || quarterMode.QuarterMode == QuarterMode.SecondQuarter)
+                if (quarterMode.QuarterMode == QuarterMode.Qtr1 || quarterMode.QuarterMode == QuarterMode.Qtr2)
                 {
-                    this.TableMonthRange.SetCellValue(rowIndex, "CellHalfYearly", new HalfModeInfo(HalfMode.FirstHalf));
+                    this.TableMonthRange.SetCellValue(rowIndex, "CellHalfYearly", new HalfModeInfo(HalfMode.Half1));
                     return;
                 }
 
-                if (quarterMode.QuarterMode == QuarterMode.ThirdQuarter || quarterMode.QuarterMode == QuarterMode.FourthQuarter)
+                if (quarterMode.QuarterMode == QuarterMode.Qtr3 || quarterMode.QuarterMode == QuarterMode.Qtr4)
                 {
-                    this.TableMonthRange.SetCellValue(rowIndex, "CellHalfYearly", new HalfModeInfo(HalfMode.SecondHalf));
+                    this.TableMonthRange.SetCellValue(rowIndex, "CellHalfYearly", new HalfModeInfo(HalfMode.Half2));
                     return;
                 }
             }
@@ -1273,7 +1273,7 @@ namespace TORMETO.Acc.Client.Journal.N150
 
             public override string ToString()
             {
-                if (HalfMode != HalfMode.FirstHalf && HalfMode != HalfMode.SecondHalf)
+                if (HalfMode != HalfMode.Half1 && HalfMode != HalfMode.Half2)
                 {
                     return "－";
                 }

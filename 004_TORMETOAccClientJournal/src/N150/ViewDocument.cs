@@ -51,7 +51,7 @@ namespace TORMETO.Acc.Client.Journal.N150
 		{
 			get
 			{
-				return this.ReportList.FindAll(target => target.DataType == DataType.KmkGroup);
+				return this.ReportList.FindAll(target => target.DataType == DataType.KmkGroupLine);
 			}
 		}
 
@@ -60,7 +60,7 @@ namespace TORMETO.Acc.Client.Journal.N150
 			get
 			{
 				return this.ReportList.FindAll(
-					target => target.DataType == DataType.PastZanCalc);
+					target => target.DataType == DataType.Calculation);
 			}
 		}
 
@@ -69,7 +69,7 @@ namespace TORMETO.Acc.Client.Journal.N150
 			get
 			{
 				return this.ReportList.Find(
-					target => target.DataType == DataType.PastZanResult);
+					target => target.DataType == DataType.Difference);
 			}
 		}
 
@@ -97,7 +97,7 @@ namespace TORMETO.Acc.Client.Journal.N150
 			this.ReportList.ForEach(report =>
 			{
 				// 末尾行（差異）は除外
-				if (report.DataType == DataType.PastZanResult)
+				if (report.DataType == DataType.Difference)
 					return;
 
 				if (report.IndentCount == IndentCount.None)
@@ -169,7 +169,7 @@ namespace TORMETO.Acc.Client.Journal.N150
 			switch ((int)report.DataType)
 			{
 				//Type:153-スタイル調整用の擬似的なヘッダー行
-				case (int)DataType.Dummy:
+				case (int)DataType.HeadLine:
 
 					treeData.CustomRowName = "HeadLineRow";
 
@@ -191,7 +191,7 @@ namespace TORMETO.Acc.Client.Journal.N150
 
 					break;
 				//Type:9
-				case (int)DataType.PastZanCalc:
+				case (int)DataType.Calculation:
 					treeData.CustomRowName = "CalculateRow";
 
 					treeData.CellDatas.Add(
@@ -225,7 +225,7 @@ namespace TORMETO.Acc.Client.Journal.N150
 
 					break;
 				//Type:100
-				case (int)DataType.KmkGroup:
+				case (int)DataType.KmkGroupLine:
 					treeData.CustomRowName = "KmkGroupRow";
 
 					treeData.CellDatas.Add(
@@ -243,7 +243,7 @@ namespace TORMETO.Acc.Client.Journal.N150
 					treeData.IsOpen = true;
 					break;
 				//Type:102
-				case (int)DataType.Hojo:
+				case (int)DataType.HojoLine:
 					treeData.CellDatas.Add(
 						new AccCellData(
 							"HojoCodeCell",
@@ -273,7 +273,7 @@ namespace TORMETO.Acc.Client.Journal.N150
 
 					break;
 				//Type:103
-				case (int)DataType.Sho:
+				case (int)DataType.ShoLine:
 					treeData.CellDatas.Add(
 						new AccCellData(
 							"ShoCodeCell",
@@ -332,7 +332,7 @@ namespace TORMETO.Acc.Client.Journal.N150
 			}
 
 			//G系参照の科目は行をロックし、名称を伏せ字にする
-			if (report.KmkLockType == MasterLockType.GReference)
+			if (report.KmkLockType == MasterLockType.Reference)
 				this.SetRowStyle(treeData, report);
 
 			AdjustCellDatas(treeData);
@@ -357,10 +357,10 @@ namespace TORMETO.Acc.Client.Journal.N150
 
 			// The code cell name must match the one set in CreateTreeData for this row type,
 			// otherwise the style does not apply.
-			if (report.DataType == DataType.Sho)
+			if (report.DataType == DataType.ShoLine)
 				cell = new TormetoRowCell("ShoCodeCell");
-			else if (report.DataType == DataType.Hojo ||
-				report.DataType == DataType.KmkGroupHojo)
+			else if (report.DataType == DataType.HojoLine ||
+				report.DataType == DataType.HojoLine)
 				cell = new TormetoRowCell("HojoCodeCell");
 			else
 				cell = new TormetoRowCell("KmkCodeCell");
@@ -438,7 +438,7 @@ namespace TORMETO.Acc.Client.Journal.N150
 		{
 			//マスタロック判定
 			//科目のロックタイプがG系参照なら、科目名称を「*」で表示
-			string tempKmkName = (report.KmkLockType == MasterLockType.GReference) ? new string('*', 14) : kmkName;
+			string tempKmkName = (report.KmkLockType == MasterLockType.Reference) ? new string('*', 14) : kmkName;
 
 			if (report.IndentCount == IndentCount.None)
 				return tempKmkName;
@@ -451,13 +451,13 @@ namespace TORMETO.Acc.Client.Journal.N150
 		private bool IsMasterLock(BEPastZanReport report)
 		{
 			//科目マスタロック判定
-			if (report.KmkLockType != MasterLockType.Unlocked)
+			if (report.KmkLockType != MasterLockType.None)
 				return true;
 			//部門
-			if (report.BuLockType != MasterLockType.Unlocked)
+			if (report.BuLockType != MasterLockType.None)
 				return true;
 			//役職
-			if (report.MgrLockType != MasterLockType.Unlocked)
+			if (report.MgrLockType != MasterLockType.None)
 				return true;
 
 			return false;
@@ -471,7 +471,7 @@ namespace TORMETO.Acc.Client.Journal.N150
 				return;
 
 			// 擬似的なヘッダー行は対象外
-			if ((int)pastZanReport.DataType == (int)DataType.Dummy)
+			if ((int)pastZanReport.DataType == (int)DataType.HeadLine)
 				return;
 
 			// Dummy header rows are skipped because their month cells are cleared in

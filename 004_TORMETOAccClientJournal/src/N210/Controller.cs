@@ -223,7 +223,7 @@ namespace TORMETO.Acc.Client.Journal.N210
       }
 
       // The condition dialog lives as long as the controller and is disposed in Dispose.
-      m_ConditionDialog = new AllocationConditionDialog<BEInputAllocation>(InputProgramClass.Allocation, this);
+      m_ConditionDialog = new AllocationConditionDialog<BEInputAllocation>(InputProgramClass.SimpleAllocation, this);
 
       m_ConditionDialog.OnBeginSerch += new EventHandler<OnBeginSerchEventArgs>(ConditionDialog_OnBeginSerch);
 		
@@ -257,10 +257,10 @@ namespace TORMETO.Acc.Client.Journal.N210
       // In Refer or Modify state a new slip defaults to the Transfer class rather than the class
       // selected on the form.
       entity.JournalClass = (this.State == JournalClientState.Refer || this.State == JournalClientState.Modify) ?
-                            JournalClass.Transfer : this.MainForm.SelectedJournalClass;
+                            JournalClass.Normal : this.MainForm.SelectedJournalClass;
       entity.AllocationSplitMode = this.AllocationSplitMode;
-      entity.AllocationTempKmkUseMode = AllocationTempKmkUseMode.UseImmediately;
-      entity.InputProgramClass = InputProgramClass.Allocation;
+      entity.AllocationTempKmkUseMode = AllocationTempKmkUseMode.Use;
+      entity.InputProgramClass = InputProgramClass.SimpleAllocation;
 
       return entity;
     }
@@ -277,13 +277,13 @@ namespace TORMETO.Acc.Client.Journal.N210
       this.SelectedEntity = inputAllocation;
       this.ModifiedEntity = this.CreateCloneEntity(activeEntity);
       // Only a Normal slip can be edited.
-      this.ModifiableEntity = (slipState == SlipState.Normal);
+      this.ModifiableEntity = (slipState == SlipState.Modifiable);
       this.SlipState = slipState;
 
       this.InitializeMainForm(this.ModifiedEntity);
       // With AutoImmediate numbering, JournalNumber goes back to 0, so the next
       // GetNextJournalNumber asks the server again.
-      if (this.Comp.JournalNumberMode == JournalNumberMode.AutoImmediate)
+      if (this.Comp.JournalNumberMode == JournalNumberMode.Monthly)
       {
         this.JournalNumber = 0;
       }
@@ -356,7 +356,7 @@ namespace TORMETO.Acc.Client.Journal.N210
       var initializeEntity = CreateInitialEntity();
       // After saving, the form starts over with an initial slip, and the source slip is reset as
       // well.
-      this.UpdateActiveEntity(initializeEntity, SlipState.Normal);
+      this.UpdateActiveEntity(initializeEntity, SlipState.Modifiable);
 
       //入力した配賦元伝票の内容を初期化する
       m_BEInputAllocation = this.CreateInitialEntity();
@@ -417,7 +417,7 @@ namespace TORMETO.Acc.Client.Journal.N210
         return true;
       }
 
-      this.ModifiedEntity.InputProgramClass = InputProgramClass.Allocation;
+      this.ModifiedEntity.InputProgramClass = InputProgramClass.SimpleAllocation;
       // In Modify with ImmediateManual numbering, rows take the numbers kept per key before the
       // second comparison.
       this.SetJournalNumberToDataList(this.ModifiedEntity);
@@ -436,7 +436,7 @@ namespace TORMETO.Acc.Client.Journal.N210
         TormetoBusinessErrorBox.Show(this.MainForm, result, this.MainForm.ProgramName);
         // 他ユーザー修正の場合
         if (result.ErrorCode == ErrorCode.GetErrorCodeString(
-          FunctionType.AllocationInput, ErrorType.UpdateConflict, "BCJNA"))
+          FunctionType.AllocationInput, ErrorType.NotUpdate, "BCJNA"))
         {
           // On an update conflict the edits are dropped without asking. The record list is set to
           // null so no unlock is tried, and the screen returns to refer mode.
@@ -523,8 +523,8 @@ namespace TORMETO.Acc.Client.Journal.N210
       }
       this.MainForm.ChangeReferState();
 
-      backUpEntity.SlipState = SlipState.Erased;
-      this.UpdateActiveEntity(backUpEntity, SlipState.Erased);
+      backUpEntity.SlipState = SlipState.Deleted;
+      this.UpdateActiveEntity(backUpEntity, SlipState.Deleted);
       this.MainForm.SetHeaderLabelInfoMessage(
                     string.Format("この{0}は修正または削除されています", this.MasterName));
       this.MainForm.ChangeControlsEnabled(false);
@@ -570,7 +570,7 @@ namespace TORMETO.Acc.Client.Journal.N210
         this.m_ExclusiveRecordList = result.ExclusiveRecordList;
       }
       this.m_BEInputAllocation = result.Target;
-      if (slipState != SlipState.Normal)
+      if (slipState != SlipState.Modifiable)
       {
         this.UpdateActiveEntity(m_BEInputAllocation.Clone(), slipState);
         this.SetHeaderLabelText(slipState);
@@ -605,7 +605,7 @@ namespace TORMETO.Acc.Client.Journal.N210
         this.MainForm.ShowInformationMessage(JournalCommonMessage.Information.NotSettingAllocationBaseHojo);
 
         using (var hojoSettingDialog = new HojoSettingDialog(
-          this.ClientInfo, InputProgramClass.Allocation))
+          this.ClientInfo, InputProgramClass.SimpleAllocation))
         {
           hojoSettingDialog.AllocationBaseKmk = drKmk;
           hojoSettingDialog.AllocationBaseHojo = drHojo;
@@ -635,9 +635,9 @@ namespace TORMETO.Acc.Client.Journal.N210
 
           // HojoId and ShoId mirror the side named by DrCrMode, so they are set after the four
           // side ids.
-          this.m_BEInputAllocation.HojoId = this.m_BEInputAllocation.DrCrMode == DrCrMode.Borrow ?
+          this.m_BEInputAllocation.HojoId = this.m_BEInputAllocation.DrCrMode == DrCrMode.Dr ?
             this.m_BEInputAllocation.DrHojoId : this.m_BEInputAllocation.CrHojoId;
-          this.m_BEInputAllocation.ShoId = this.m_BEInputAllocation.DrCrMode == DrCrMode.Borrow ?
+          this.m_BEInputAllocation.ShoId = this.m_BEInputAllocation.DrCrMode == DrCrMode.Dr ?
             this.m_BEInputAllocation.DrShoId : this.m_BEInputAllocation.CrShoId;
         }
         // Marks the slip as changed, since the chosen hojo and sho are not saved yet.
@@ -825,7 +825,7 @@ namespace TORMETO.Acc.Client.Journal.N210
       var entity = CreateCloneEntity(m_BEInputAllocation);
       this.SelectedEntity = entity;
       this.ModifiedEntity = this.CreateCloneEntity(m_BEInputAllocation);
-      this.ModifiableEntity = (entity.SlipState == SlipState.Normal);
+      this.ModifiableEntity = (entity.SlipState == SlipState.Modifiable);
       this.SlipState = entity.SlipState;
 
       this.InitializeMainForm(this.ModifiedEntity);
@@ -1036,7 +1036,7 @@ namespace TORMETO.Acc.Client.Journal.N210
         // NoRecord closes the form. Lock sets journalHeaderErased. After any error the slip is
         // read again with false.
         if (result.ErrorCode == ErrorCode.GetErrorCodeString(
-          FunctionType.DisplayInformationSendBackData, ErrorType.NoRecord, "BCJNA"))
+          FunctionType.DisplayInformationSendBackData, ErrorType.NotExistsInputSlip, "BCJNA"))
         {
           this.MainForm.Close();
           return;
@@ -1061,7 +1061,7 @@ namespace TORMETO.Acc.Client.Journal.N210
       var displayAllocationBaseHojo = false;
       // The same hojo and sho check as in LockCore. The cr side is tested only when the dr side
       // passed.
-      if (m_BEInputAllocation.SlipState == SlipState.Normal)
+      if (m_BEInputAllocation.SlipState == SlipState.Modifiable)
       {
         if (m_BEInputAllocation.DrHojoId == 0)
         {
@@ -1112,7 +1112,7 @@ namespace TORMETO.Acc.Client.Journal.N210
 
       // Not Normal, or a missing hojo or sho, gives refer mode and releases the lock. The Lock
       // error gives refer mode without releasing. Otherwise the slip opens for modifying.
-      if (m_BEInputAllocation.SlipState != SlipState.Normal)
+      if (m_BEInputAllocation.SlipState != SlipState.Modifiable)
       {
         this.MainForm.ChangeReferState();
         this.SetHeaderLabelText(m_BEInputAllocation.SlipState);
@@ -1233,7 +1233,7 @@ namespace TORMETO.Acc.Client.Journal.N210
     protected override Boolean IsSetKmkList(BEKmk kmk)
     {
       // Only kmk with the Haifu flag take part.
-      return kmk.IsExpansionType(KmkExpansionFlags.Haifu);
+      return kmk.IsExpansionType(KmkExpansionFlags.仕訳使用可);
     }
     /// <summary>
     /// 科目検索条件Entityを取得します。
@@ -1259,8 +1259,8 @@ namespace TORMETO.Acc.Client.Journal.N210
       if (beInputAllocation == null) { return; }
 
       beInputAllocation.AllocationTempKmkUseMode =
-        AllocationTempKmkUseMode.UseImmediately;
-      beInputAllocation.InputProgramClass = InputProgramClass.Allocation;
+        AllocationTempKmkUseMode.Use;
+      beInputAllocation.InputProgramClass = InputProgramClass.SimpleAllocation;
       beInputAllocation.DrCrMode = m_BEInputAllocation.DrCrMode;
 
       beInputAllocation.JournalSummary = m_BEInputAllocation.JournalSummary;
@@ -1318,9 +1318,9 @@ namespace TORMETO.Acc.Client.Journal.N210
       // Only Borrow and Lend are valid here and in the getters below; any other DrCrMode throws.
       switch (drCr)
       {
-        case DrCrMode.Borrow:
+        case DrCrMode.Dr:
           return m_BEInputAllocation.DrKmkId;
-        case DrCrMode.Lend:
+        case DrCrMode.Cr:
           return m_BEInputAllocation.CrKmkId;
         default:
           throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
@@ -1335,9 +1335,9 @@ namespace TORMETO.Acc.Client.Journal.N210
     {
       switch (drCr)
       {
-        case DrCrMode.Borrow:
+        case DrCrMode.Dr:
           return m_BEInputAllocation.DrHojoId;
-        case DrCrMode.Lend:
+        case DrCrMode.Cr:
           return m_BEInputAllocation.CrHojoId;
         default:
           throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
@@ -1352,9 +1352,9 @@ namespace TORMETO.Acc.Client.Journal.N210
     {
       switch (drCr)
       {
-        case DrCrMode.Borrow:
+        case DrCrMode.Dr:
           return m_BEInputAllocation.DrShoId;
-        case DrCrMode.Lend:
+        case DrCrMode.Cr:
           return m_BEInputAllocation.CrShoId;
         default:
           throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
@@ -1369,9 +1369,9 @@ namespace TORMETO.Acc.Client.Journal.N210
     {
       switch (drCr)
       {
-        case DrCrMode.Borrow:
+        case DrCrMode.Dr:
           return m_BEInputAllocation.DrTaxClassId;
-        case DrCrMode.Lend:
+        case DrCrMode.Cr:
           return m_BEInputAllocation.CrTaxClassId;
         default:
           throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
@@ -1386,9 +1386,9 @@ namespace TORMETO.Acc.Client.Journal.N210
     {
       switch (drCr)
       {
-        case DrCrMode.Borrow:
+        case DrCrMode.Dr:
           return m_BEInputAllocation.DrTaxCalcMode;
-        case DrCrMode.Lend:
+        case DrCrMode.Cr:
           return m_BEInputAllocation.CrTaxCalcMode;
         default:
           throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
@@ -1403,9 +1403,9 @@ namespace TORMETO.Acc.Client.Journal.N210
     {
       switch (drCr)
       {
-        case DrCrMode.Borrow:
+        case DrCrMode.Dr:
           return m_BEInputAllocation.DrMoney;
-        case DrCrMode.Lend:
+        case DrCrMode.Cr:
           return m_BEInputAllocation.CrMoney;
         default:
           throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
@@ -1420,9 +1420,9 @@ namespace TORMETO.Acc.Client.Journal.N210
     {
       switch (drCr)
       {
-        case DrCrMode.Borrow:
+        case DrCrMode.Dr:
           return m_BEInputAllocation.DrTaxMoney;
-        case DrCrMode.Lend:
+        case DrCrMode.Cr:
           return m_BEInputAllocation.CrTaxMoney;
         default:
           throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
@@ -1439,9 +1439,9 @@ namespace TORMETO.Acc.Client.Journal.N210
     {
       switch (drCr)
       {
-        case DrCrMode.Borrow:
+        case DrCrMode.Dr:
           return m_BEInputAllocation.DrTaxOrgMoney;
-        case DrCrMode.Lend:
+        case DrCrMode.Cr:
           return m_BEInputAllocation.CrTaxOrgMoney;
         default:
           throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
@@ -1698,7 +1698,7 @@ namespace TORMETO.Acc.Client.Journal.N210
     public bool ShowResultSettingDialog(List<BEInputSlipAllocationData> dataList)
     {
       using (var dialog =
-        new AllocationBasisChangeDialog<BEInputAllocation>(InputProgramClass.Allocation, this))
+        new AllocationBasisChangeDialog<BEInputAllocation>(InputProgramClass.SimpleAllocation, this))
       {
         dialog.AllocationBasis = m_BEInputAllocation.AllocationBasis;
         dialog.CalcKmkId = m_BEInputAllocation.CalcKmkId;
@@ -2195,8 +2195,8 @@ namespace TORMETO.Acc.Client.Journal.N210
     {
       var conditionData = new ConditionData();
       // Locked bu and mgr are left out.
-      conditionData.BuList.AddRange(base.BuList.FindAll(bu => bu.BuLockType == MasterLockType.NotLock));
-      conditionData.MgrList.AddRange(base.MgrList.FindAll(mgr => mgr.MgrLockType == MasterLockType.NotLock));
+      conditionData.BuList.AddRange(base.BuList.FindAll(bu => bu.BuLockType == MasterLockType.None));
+      conditionData.MgrList.AddRange(base.MgrList.FindAll(mgr => mgr.MgrLockType == MasterLockType.None));
       conditionData.Comp = this.Comp;
 
       return new ConditionEx
@@ -2220,12 +2220,12 @@ namespace TORMETO.Acc.Client.Journal.N210
       {
         // Batch rows are refreshed from unlocked masters only.
         m_BatchSettingEntity.UpdateMaster(
-          this.MgrList.FindAll(mgr => mgr.MgrLockType == MasterLockType.NotLock));
+          this.MgrList.FindAll(mgr => mgr.MgrLockType == MasterLockType.None));
       }
       else
       {
         m_BatchSettingEntity.UpdateMaster(
-          this.BuList.FindAll(bu => bu.BuLockType == MasterLockType.NotLock));
+          this.BuList.FindAll(bu => bu.BuLockType == MasterLockType.None));
       }
 
       // 回収した入力情報を一括設定行へ上書きする
@@ -2365,7 +2365,7 @@ namespace TORMETO.Acc.Client.Journal.N210
       // numbering is not ImmediateManual.
       if (this.State != JournalClientState.Refer &&
         this.State != JournalClientState.Modify &&
-        this.Comp.JournalNumberMode == JournalNumberMode.ImmediateManual)
+        this.Comp.JournalNumberMode == JournalNumberMode.Manually)
       {
         return;
       }
@@ -2407,7 +2407,7 @@ namespace TORMETO.Acc.Client.Journal.N210
     {
       // 修正中の手動採番以外は無処理
       if (this.State != JournalClientState.Modify ||
-        this.Comp.JournalNumberMode != JournalNumberMode.ImmediateManual ||
+        this.Comp.JournalNumberMode != JournalNumberMode.Manually ||
         JournalNumberDictionary == null ||
         inputAllocation == null || inputAllocation.DataList == null ||
         inputAllocation.DataList.Count == 0)
@@ -2442,13 +2442,13 @@ namespace TORMETO.Acc.Client.Journal.N210
       // With AutoImmediate every row gets the number of its key at once, new or reused. While
       // modifying in modes other than ImmediateManual, a number already kept for the key is
       // reused. Otherwise the row's number stays.
-      if (this.Comp.JournalNumberMode == JournalNumberMode.AutoImmediate)
+      if (this.Comp.JournalNumberMode == JournalNumberMode.Monthly)
       {
         data.JournalNumber = GetNextJournalNumber(date, data.MgrId, data.BuId);
       }
       // 修正中の場合に保持している伝番号を設定する
       else if (this.State == JournalClientState.Modify &&
-          this.Comp.JournalNumberMode != JournalNumberMode.ImmediateManual &&
+          this.Comp.JournalNumberMode != JournalNumberMode.Manually &&
           JournalNumberDictionary.ContainsKey(key))
       {
         data.JournalNumber = JournalNumberDictionary[key];
@@ -2688,7 +2688,7 @@ namespace TORMETO.Acc.Client.Journal.N210
             var entity = CreateCloneEntity(m_BEInputAllocation);
             this.SelectedEntity = entity;
             this.ModifiedEntity = this.CreateCloneEntity(m_BEInputAllocation);
-            this.ModifiableEntity = (entity.SlipState == SlipState.Normal);
+            this.ModifiableEntity = (entity.SlipState == SlipState.Modifiable);
             this.SlipState = m_BEInputAllocation.SlipState;
 
             this.InitializeMainForm(this.ModifiedEntity);
@@ -2700,7 +2700,7 @@ namespace TORMETO.Acc.Client.Journal.N210
           else
           {
             this.ModifiedEntity = this.CreateCloneEntity(m_BEInputAllocation);
-            this.ModifiableEntity = (m_BEInputAllocation.SlipState == SlipState.Normal);
+            this.ModifiableEntity = (m_BEInputAllocation.SlipState == SlipState.Modifiable);
             this.SlipState = m_BEInputAllocation.SlipState;
 
             this.InitializeMainForm(this.ModifiedEntity);
@@ -2753,13 +2753,13 @@ namespace TORMETO.Acc.Client.Journal.N210
 
           this.SetJournalNumberToDictionary();
 
-          if (result.Target.SlipState != SlipState.Normal)
+          if (result.Target.SlipState != SlipState.Modifiable)
           {
             this.SetHeaderLabelText(result.Target.SlipState);
           }
 
           this.MainForm.ChangeControlsEnabled(
-            result.Target.SlipState == SlipState.Normal);
+            result.Target.SlipState == SlipState.Modifiable);
 
           break;
 
@@ -2792,12 +2792,12 @@ namespace TORMETO.Acc.Client.Journal.N210
 
         switch (this.AllocationSourceDrCrMode)
         {
-          case DrCrMode.Lend:
+          case DrCrMode.Cr:
             data.KmkId = data.CrKmkId;
             data.HojoId = data.CrHojoId;
             data.ShoId = data.CrShoId;
             break;
-          case DrCrMode.Borrow:
+          case DrCrMode.Dr:
             data.KmkId = data.DrKmkId;
             data.HojoId = data.DrHojoId;
             data.ShoId = data.DrShoId;
@@ -2924,12 +2924,12 @@ namespace TORMETO.Acc.Client.Journal.N210
 
           data.LineNumber = ++lineNumber;
           data.Summary = this.AllocationSourceSummary;
-          data.DrTaxCalcMode = this.GetAllocationSourceTaxCalcMode(DrCrMode.Borrow);
-          data.CrTaxCalcMode = this.GetAllocationSourceTaxCalcMode(DrCrMode.Lend);
+          data.DrTaxCalcMode = this.GetAllocationSourceTaxCalcMode(DrCrMode.Dr);
+          data.CrTaxCalcMode = this.GetAllocationSourceTaxCalcMode(DrCrMode.Cr);
 
           switch (this.AllocationSourceDrCrMode)
           {
-            case DrCrMode.Lend:
+            case DrCrMode.Cr:
               // An entry with a kmk sets the kmk on the source side. An entry without one takes
               // the source slip's kmk. The other side always takes the source slip's kmk.
               if (entry.KmkId != 0)
@@ -2937,41 +2937,41 @@ namespace TORMETO.Acc.Client.Journal.N210
                 data.CrKmkId = entry.KmkId;
                 data.CrHojoId = entry.HojoId;
                 data.CrShoId = entry.ShoId;
-                data.CrTaxClassId = GetAllocationSourceTaxClassId(DrCrMode.Lend);
+                data.CrTaxClassId = GetAllocationSourceTaxClassId(DrCrMode.Cr);
               }
               else
               {
                 data.CrKmkId = m_BEInputAllocation.CrKmkId;
                 data.CrHojoId = m_BEInputAllocation.CrHojoId;
                 data.CrShoId = m_BEInputAllocation.CrShoId;
-                data.CrTaxClassId = GetAllocationSourceTaxClassId(DrCrMode.Lend);
+                data.CrTaxClassId = GetAllocationSourceTaxClassId(DrCrMode.Cr);
               }
 
               data.DrKmkId = m_BEInputAllocation.DrKmkId;
               data.DrHojoId = m_BEInputAllocation.DrHojoId;
               data.DrShoId = m_BEInputAllocation.DrShoId;
-              data.DrTaxClassId = GetAllocationSourceTaxClassId(DrCrMode.Borrow);
+              data.DrTaxClassId = GetAllocationSourceTaxClassId(DrCrMode.Dr);
               break;
-            case DrCrMode.Borrow:
+            case DrCrMode.Dr:
               if (entry.KmkId != 0)
               {
                 data.DrKmkId = entry.KmkId;
                 data.DrHojoId = entry.HojoId;
                 data.DrShoId = entry.ShoId;
-                data.DrTaxClassId = GetAllocationSourceTaxClassId(DrCrMode.Borrow);
+                data.DrTaxClassId = GetAllocationSourceTaxClassId(DrCrMode.Dr);
               }
               else
               {
                 data.DrKmkId = m_BEInputAllocation.DrKmkId;
                 data.DrHojoId = m_BEInputAllocation.DrHojoId;
                 data.DrShoId = m_BEInputAllocation.DrShoId;
-                data.DrTaxClassId = GetAllocationSourceTaxClassId(DrCrMode.Borrow);
+                data.DrTaxClassId = GetAllocationSourceTaxClassId(DrCrMode.Dr);
               }
 
               data.CrKmkId = m_BEInputAllocation.CrKmkId;
               data.CrHojoId = m_BEInputAllocation.CrHojoId;
               data.CrShoId = m_BEInputAllocation.CrShoId;
-              data.CrTaxClassId = GetAllocationSourceTaxClassId(DrCrMode.Lend);
+              data.CrTaxClassId = GetAllocationSourceTaxClassId(DrCrMode.Cr);
               break;
 
             default:
@@ -3075,35 +3075,35 @@ namespace TORMETO.Acc.Client.Journal.N210
         BuId = buId,
         MatchBuId = buId,
         Summary = this.AllocationSourceSummary,
-        DrTaxCalcMode = this.GetAllocationSourceTaxCalcMode(DrCrMode.Borrow),
-        CrTaxCalcMode = this.GetAllocationSourceTaxCalcMode(DrCrMode.Lend)
+        DrTaxCalcMode = this.GetAllocationSourceTaxCalcMode(DrCrMode.Dr),
+        CrTaxCalcMode = this.GetAllocationSourceTaxCalcMode(DrCrMode.Cr)
       };
 
       // 貸借区分に応じて科目情報をセットする
       switch (this.AllocationSourceDrCrMode)
       {
-        case DrCrMode.Lend: // 貸方起票
+        case DrCrMode.Cr: // 貸方起票
         {
           data.CrKmkId = m_BEInputAllocation.CrKmkId;
           data.CrHojoId = m_BEInputAllocation.CrHojoId;
           data.CrShoId = m_BEInputAllocation.CrShoId;
-          data.CrTaxClassId = GetAllocationSourceTaxClassId(DrCrMode.Lend);
+          data.CrTaxClassId = GetAllocationSourceTaxClassId(DrCrMode.Cr);
           data.DrKmkId = m_BEInputAllocation.DrKmkId;
           data.DrHojoId = m_BEInputAllocation.DrHojoId;
           data.DrShoId = m_BEInputAllocation.DrShoId;
-          data.DrTaxClassId = GetAllocationSourceTaxClassId(DrCrMode.Borrow);
+          data.DrTaxClassId = GetAllocationSourceTaxClassId(DrCrMode.Dr);
           break;
         }
-        case DrCrMode.Borrow: // 借方起票
+        case DrCrMode.Dr: // 借方起票
         {
           data.DrKmkId = m_BEInputAllocation.DrKmkId;
           data.DrHojoId = m_BEInputAllocation.DrHojoId;
           data.DrShoId = m_BEInputAllocation.DrShoId;
-          data.DrTaxClassId = GetAllocationSourceTaxClassId(DrCrMode.Borrow);
+          data.DrTaxClassId = GetAllocationSourceTaxClassId(DrCrMode.Dr);
           data.CrKmkId = m_BEInputAllocation.CrKmkId;
           data.CrHojoId = m_BEInputAllocation.CrHojoId;
           data.CrShoId = m_BEInputAllocation.CrShoId;
-          data.CrTaxClassId = GetAllocationSourceTaxClassId(DrCrMode.Lend);
+          data.CrTaxClassId = GetAllocationSourceTaxClassId(DrCrMode.Cr);
           break;
         }
         default:
@@ -3327,7 +3327,7 @@ namespace TORMETO.Acc.Client.Journal.N210
       m_SearchCondition.DateCollection[1] = e.FindCondition.CalcDateTo;
       
       m_SearchCondition.MgrId = e.FindCondition.MgrCondition.MgrId;
-      m_SearchCondition.InputProgramClass = InputProgramClass.Allocation;
+      m_SearchCondition.InputProgramClass = InputProgramClass.SimpleAllocation;
       m_SearchCondition.InputProgramClassOperator = WhereQueryOperator.IsEqual;
       // Id 0 means no filter on that field.
       if (m_SearchCondition.MgrId == 0)
@@ -3373,9 +3373,9 @@ namespace TORMETO.Acc.Client.Journal.N210
         findResult.Target.ForEach(target =>
         {
           // Hits with a locked mgr, bu or kmk, or an unknown kmk, are not listed.
-          if (target.MgrLockType == MasterLockType.NotLock &&
-            target.BuLockType == MasterLockType.NotLock &&
-            target.KmkLockType == MasterLockType.NotLock)
+          if (target.MgrLockType == MasterLockType.None &&
+            target.BuLockType == MasterLockType.None &&
+            target.KmkLockType == MasterLockType.None)
           {
             // The date text follows the company calendar mode.
             var date = this.Comp.KoyomiMode == KoyomiMode.Seireki ?

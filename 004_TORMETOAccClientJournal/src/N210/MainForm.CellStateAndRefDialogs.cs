@@ -61,11 +61,11 @@ namespace TORMETO.Acc.Client.Journal.N210
 				// A Kou sub-account fills the sub-account code and a Kyo one the Cyu code; the
 				// other cell keeps what it had, and both are cleared only when there is no
 				// sub-account or it is of another type.
-				if (hojo != null && hojo.HojoType == HojoType.Kou)
+				if (hojo != null && hojo.HojoType == HojoType.Hojo)
 				{
 					this.ViewAllocationSource.SetCellValue(0, drCrDefine.BodyHojoCodeName, hojo.Code);
 				}
-				else if (hojo != null && hojo.HojoType == HojoType.Kyo)
+				else if (hojo != null && hojo.HojoType == HojoType.Cyu)
 				{
 					this.ViewAllocationSource.SetCellValue(0, drCrDefine.BodyCyuCodeName, hojo.Code);
 				}
@@ -132,8 +132,8 @@ namespace TORMETO.Acc.Client.Journal.N210
 
 			// Both sides fill row 0 of the same source view, so debit and credit each write their
 			// own named cells.
-			actionSetViewAllocationSourceItems(DrCrMode.Debit);
-			actionSetViewAllocationSourceItems(DrCrMode.Credit);
+			actionSetViewAllocationSourceItems(DrCrMode.Dr);
+			actionSetViewAllocationSourceItems(DrCrMode.Cr);
 
 			// 摘要
 			this.ViewAllocationSource.SetCellValue(0, "RemText", this.Controller.AllocationSourceSummary);
@@ -203,11 +203,11 @@ namespace TORMETO.Acc.Client.Journal.N210
 				// Account cells are handled before sub-account cells for both sides;
 				// ControlShoCellsEnabled sets the branch cell last, so its result overrides the
 				// one set for an account with no ID.
-				this.ControlKmkCellsEnabled(row, DrCrMode.Debit);
-				this.ControlKmkCellsEnabled(row, DrCrMode.Credit);
+				this.ControlKmkCellsEnabled(row, DrCrMode.Dr);
+				this.ControlKmkCellsEnabled(row, DrCrMode.Cr);
 
-				this.ControlShoCellsEnabled(row, DrCrMode.Debit);
-				this.ControlShoCellsEnabled(row, DrCrMode.Credit);
+				this.ControlShoCellsEnabled(row, DrCrMode.Dr);
+				this.ControlShoCellsEnabled(row, DrCrMode.Cr);
 			}
 		}
 
@@ -290,17 +290,17 @@ namespace TORMETO.Acc.Client.Journal.N210
 		private bool IsJournalNumberCellEnabled(int row)
 		{
 			// 仕訳番号モードが指定伝票の場合
-			if (this.Controller.Comp.JournalNumberMode == JournalNumberMode.Specific)
+			if (this.Controller.Comp.JournalNumberMode == JournalNumberMode.Manually)
 			{
 				// 管理ごと分割モードの場合
 				return (this.Controller.AllocationSplitMode == AllocationSplitMode.Mgr && this.GetMgrId(row) != 0) ||
 					// 部門ごと分割モードの場合
-					 (this.Controller.AllocationSplitMode == AllocationSplitMode.MgrBu && this.GetBuId(row, true) != 0);
+					 (this.Controller.AllocationSplitMode == AllocationSplitMode.Bu && this.GetBuId(row, true) != 0);
 			}
 
 			// 新規登録モードで編集可能かつ仕訳番号モードが自動採番以外の場合
 			if (this.Controller.State == JournalClientState.New && this.Controller.ModifiableEntity &&
-				this.Controller.Comp.JournalNumberMode != JournalNumberMode.Generate)
+				this.Controller.Comp.JournalNumberMode != JournalNumberMode.Monthly)
 			{
 				// 管理部門の組み合わせごとの仕訳番号を保持している（一度は入力されている）場合
 				if (this.Controller.JournalNumberDictionary.ContainsKey(
@@ -310,7 +310,7 @@ namespace TORMETO.Acc.Client.Journal.N210
 					// 管理ごと分割モードの場合
 					return (this.Controller.AllocationSplitMode == AllocationSplitMode.Mgr && this.GetMgrId(row) != 0) ||
 						// 部門ごと分割モードの場合
-						 (this.Controller.AllocationSplitMode == AllocationSplitMode.MgrBu && this.GetBuId(row, true) != 0);
+						 (this.Controller.AllocationSplitMode == AllocationSplitMode.Bu && this.GetBuId(row, true) != 0);
 				}
 				else
 				{
@@ -471,9 +471,9 @@ namespace TORMETO.Acc.Client.Journal.N210
 			this.RefDialogEx.SelectedItem = this.GetSelectedEntity(row, drCrMode);
 			this.RefDialogEx.Location = ClTool.GetPopupLocation(this.TableAllocationDestination.RefButton);
 			this.RefDialogEx.PredicateItems = entity => this.ValidateKmkTaxClassCombination(entity, drCrMode);
-			this.RefDialogEx.ExtensionSetting.Type = EntityType.Kou;
+			this.RefDialogEx.ExtensionSetting.Type = EntityType.Hojo;
 			this.RefDialogEx.ExtensionSetting.ListViewFilter =
-				entity => (entity.ParentId == kmkId && entity.EntityType == EntityType.Kou);
+				entity => (entity.ParentId == kmkId && entity.EntityType == EntityType.Hojo);
 			if (!this.RefDialogEx.HasDisplayItems)
 			{
 				this.ShowInformationMessage("表示できるデータがありません。");
@@ -502,9 +502,9 @@ namespace TORMETO.Acc.Client.Journal.N210
 			this.RefDialogEx.SelectedItem = this.GetSelectedEntity(row, drCrMode);
 			this.RefDialogEx.Location = ClTool.GetPopupLocation(this.TableAllocationDestination.RefButton);
 			this.RefDialogEx.PredicateItems = entity => this.ValidateKmkTaxClassCombination(entity, drCrMode);
-			this.RefDialogEx.ExtensionSetting.Type = EntityType.Kyo;
+			this.RefDialogEx.ExtensionSetting.Type = EntityType.Cyu;
 			this.RefDialogEx.ExtensionSetting.ListViewFilter =
-				entity => (entity.ParentId == kmkId && entity.EntityType == EntityType.Kyo);
+				entity => (entity.ParentId == kmkId && entity.EntityType == EntityType.Cyu);
 			if (!this.RefDialogEx.HasDisplayItems)
 			{
 				this.ShowInformationMessage("表示できるデータがありません。");
@@ -572,8 +572,8 @@ namespace TORMETO.Acc.Client.Journal.N210
 				case EntityType.Kmk:
 					kmkId = entity.Id;
 					break;
-				case EntityType.Kou:
-				case EntityType.Kyo:
+				case EntityType.Hojo:
+				case EntityType.Cyu:
 					kmkId = entity.ParentId;
 					break;
 				case EntityType.Sho:
@@ -615,7 +615,7 @@ namespace TORMETO.Acc.Client.Journal.N210
 					selectedEntity.Id = sho.Id;
 					selectedEntity.EntityType = EntityType.Sho;
 					selectedEntity.ParentId = sho.CyuId;
-					selectedEntity.ParentEntityType = EntityType.Kyo;
+					selectedEntity.ParentEntityType = EntityType.Cyu;
 					selectedEntity.Target = sho;
 					return selectedEntity;
 				}
@@ -629,20 +629,20 @@ namespace TORMETO.Acc.Client.Journal.N210
 				{
 					// A sub-account of any type other than Kou or Kyo falls through to the account
 					// lookup.
-					if (hojo.HojoType == HojoType.Kou)
+					if (hojo.HojoType == HojoType.Hojo)
 					{
 						var selectedEntity = new BERefEntityEx();
 						selectedEntity.Id = hojo.Id;
-						selectedEntity.EntityType = EntityType.Kou;
+						selectedEntity.EntityType = EntityType.Hojo;
 						selectedEntity.ParentId = hojo.KmkId;
 						selectedEntity.ParentEntityType = EntityType.Kmk;
 						return selectedEntity;
 					}
-					else if (hojo.HojoType == HojoType.Kyo)
+					else if (hojo.HojoType == HojoType.Cyu)
 					{
 						var selectedEntity = new BERefEntityEx();
 						selectedEntity.Id = hojo.Id;
-						selectedEntity.EntityType = EntityType.Kyo;
+						selectedEntity.EntityType = EntityType.Cyu;
 						selectedEntity.ParentId = hojo.KmkId;
 						selectedEntity.ParentEntityType = EntityType.Kmk;
 						return selectedEntity;

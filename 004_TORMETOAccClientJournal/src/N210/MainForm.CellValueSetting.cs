@@ -687,8 +687,8 @@ namespace TORMETO.Acc.Client.Journal.N210
             }
 
             // 仕訳番号の設定内容に応じて、管理・部門ごとの仕訳番号を更新する
-            if (Controller.Comp.JournalNumberMode == JournalNumberMode.Main
-                || (Controller.State == JournalClientState.Web && Controller.Comp.JournalNumberMode != JournalNumberMode.None))
+            if (Controller.Comp.JournalNumberMode == JournalNumberMode.Manually
+                || (Controller.State == JournalClientState.Web && Controller.Comp.JournalNumberMode != JournalNumberMode.NotUse))
             {
                 // Only keys already in the dictionary are updated. A management and department
                 // pair without an entry gets no number stored.
@@ -723,7 +723,7 @@ namespace TORMETO.Acc.Client.Journal.N210
                     // In Mgr split mode, lines match on management alone. In MgrBu mode, the
                     // department must match as well. Any other mode never updates sibling lines.
                     if ((this.Controller.AllocationSplitMode == AllocationSplitMode.Mgr && data.MgrId == mgrId)
-                        || (this.Controller.AllocationSplitMode == AllocationSplitMode.MgrBu && data.MgrId == mgrId && data.BuId == buId))
+                        || (this.Controller.AllocationSplitMode == AllocationSplitMode.Bu && data.MgrId == mgrId && data.BuId == buId))
                     {
                         data.JournalNumber = newJournalNumber;
                         this.SetCellValue(data.LineNumber - 1, "JournalNum", newJournalNumber);
@@ -757,13 +757,13 @@ namespace TORMETO.Acc.Client.Journal.N210
                         SetCellValue(row, "DrMoney", string.Empty);
                         SetCellValue(row, "CrMoney", string.Empty);
                         // 税抜税込区分はDr,Crともにクリアする
-                        SetTaxMoney(row, DrCrMode.DrSide, 0, TaxCalcMode.Nothing);
-                        SetTaxMoney(row, DrCrMode.CrSide, 0, TaxCalcMode.Nothing);
+                        SetTaxMoney(row, DrCrMode.Dr, 0, TaxCalcMode.Nothing);
+                        SetTaxMoney(row, DrCrMode.Cr, 0, TaxCalcMode.Nothing);
                     }
                     else
                     {
-                        SetTaxMoney(row, DrCrMode.DrSide, 0);
-                        SetTaxMoney(row, DrCrMode.CrSide, 0);
+                        SetTaxMoney(row, DrCrMode.Dr, 0);
+                        SetTaxMoney(row, DrCrMode.Cr, 0);
                     }
                 }
                 else
@@ -772,7 +772,7 @@ namespace TORMETO.Acc.Client.Journal.N210
 
                     switch (drCrMode)
                     {
-                        case DrCrMode.CrSide:
+                        case DrCrMode.Cr:
                             // 配賦元:貸方
                             data.CrMoney = data.Money;
                             // 消費税科目の場合は消費税額を設定しない
@@ -796,7 +796,7 @@ namespace TORMETO.Acc.Client.Journal.N210
                             // 1000.
                             data.DrMoney = data.Money;
                             // 配賦元が内税ならば消費税額を加算する
-                            if (this.Controller.GetAllocationSourceTaxCalcMode(DrCrMode.CrSide) == TaxCalcMode.IncludingTax)
+                            if (this.Controller.GetAllocationSourceTaxCalcMode(DrCrMode.Cr) == TaxCalcMode.IncludingTax)
                             {
                                 data.DrMoney += data.TaxMoney;
                             }
@@ -804,19 +804,19 @@ namespace TORMETO.Acc.Client.Journal.N210
                             if (isSetCellValue)
                             {
                                 SetCellValue(row, "CrMoney", data.Money);
-                                SetTaxMoney(row, DrCrMode.CrSide, data.CrTaxMoney, this.Controller.GetAllocationSourceTaxCalcMode(DrCrMode.CrSide));
+                                SetTaxMoney(row, DrCrMode.Cr, data.CrTaxMoney, this.Controller.GetAllocationSourceTaxCalcMode(DrCrMode.Cr));
                                 SetCellValue(row, "DrMoney", data.DrMoney);
                             }
                             else
                             {
-                                SetTaxMoney(row, DrCrMode.CrSide, data.CrTaxMoney);
+                                SetTaxMoney(row, DrCrMode.Cr, data.CrTaxMoney);
                             }
 
                             // 課税計算
-                            this.CalcTax(row, DrCrMode.DrSide, true, isSetCellValue);
+                            this.CalcTax(row, DrCrMode.Dr, true, isSetCellValue);
 
                             break;
-                        case DrCrMode.DrSide:
+                        case DrCrMode.Dr:
                             // 配賦元:借方
 
                             data.DrMoney = data.Money;
@@ -835,24 +835,24 @@ namespace TORMETO.Acc.Client.Journal.N210
 
                             data.CrMoney = data.Money;
                             // 配賦元が内税ならば消費税額を加算する
-                            if (this.Controller.GetAllocationSourceTaxCalcMode(DrCrMode.DrSide) == TaxCalcMode.IncludingTax)
+                            if (this.Controller.GetAllocationSourceTaxCalcMode(DrCrMode.Dr) == TaxCalcMode.IncludingTax)
                             {
                                 data.CrMoney += data.TaxMoney;
                             }
                             if (isSetCellValue)
                             {
                                 SetCellValue(row, "DrMoney", data.Money);
-                                SetTaxMoney(row, DrCrMode.DrSide, data.DrTaxMoney, this.Controller.GetAllocationSourceTaxCalcMode(DrCrMode.DrSide));
+                                SetTaxMoney(row, DrCrMode.Dr, data.DrTaxMoney, this.Controller.GetAllocationSourceTaxCalcMode(DrCrMode.Dr));
                                 SetCellValue(row, "CrMoney", data.CrMoney);
                             }
                             else
                             {
                                 //コレクションに保持しているだけなのでロジックの再計算は必要ない
-                                SetTaxMoney(row, DrCrMode.DrSide, data.DrTaxMoney);
+                                SetTaxMoney(row, DrCrMode.Dr, data.DrTaxMoney);
                             }
 
                             // 課税計算
-                            this.CalcTax(row, DrCrMode.CrSide, true, isSetCellValue);
+                            this.CalcTax(row, DrCrMode.Cr, true, isSetCellValue);
 
                             break;
                         default:
@@ -907,7 +907,7 @@ namespace TORMETO.Acc.Client.Journal.N210
             this.TableAllocationDestination.SetFootCellValue("Diff", drTotal - crTotal);
 
             // 配賦先が合計値に対する割合
-            this.CalcParcentage(this.Controller.AllocationSourceDrCrMode == DrCrMode.DrSide ? drTotal : crTotal);
+            this.CalcParcentage(this.Controller.AllocationSourceDrCrMode == DrCrMode.Dr ? drTotal : crTotal);
         }
 
 

@@ -77,8 +77,8 @@ namespace TORMETO.Acc.Client.Journal.N210
             });
 
             DrCrMode drCrMode = this.Controller.AllocationSourceDrCrMode;
-            TaxCalcMode drTaxCalcMode = this.Controller.GetAllocationSourceTaxCalcMode(DrCrMode.Debit);
-            TaxCalcMode crTaxCalcMode = this.Controller.GetAllocationSourceTaxCalcMode(DrCrMode.Credit);
+            TaxCalcMode drTaxCalcMode = this.Controller.GetAllocationSourceTaxCalcMode(DrCrMode.Dr);
+            TaxCalcMode crTaxCalcMode = this.Controller.GetAllocationSourceTaxCalcMode(DrCrMode.Cr);
 
             // Dictionary keys here are the row numbers 0, 1, 2 and so on, in insertion order, so
             // rows are handled in clipboard order.
@@ -233,7 +233,7 @@ namespace TORMETO.Acc.Client.Journal.N210
                 // Only codes at account level are accepted. A group-level code is treated as
                 // unknown, and its sub-account and sub-item are then never looked up.
                 drKmk = this.Controller.JournalMasters.GetKmk(itemValueDictionary[itemIndex], true);
-                if (drKmk != null && drKmk.KmkGroupLevel != KmkGroupLevel.Kmk)
+                if (drKmk != null && drKmk.KmkGroupLevel != KmkGroupLevel.None)
                 {
                     drKmk = null;
                 }
@@ -279,9 +279,9 @@ namespace TORMETO.Acc.Client.Journal.N210
                     // On the allocation source side, the tax class comes from the source line and
                     // not from the clipboard. The pasted tax class column is ignored for that
                     // side.
-                    if (drCrMode == DrCrMode.Debit)
+                    if (drCrMode == DrCrMode.Dr)
                     {
-                        drTaxClass = this.Controller.JournalMasters.GetTaxClass(this.Controller.GetAllocationSourceTaxClassId(DrCrMode.Debit));
+                        drTaxClass = this.Controller.JournalMasters.GetTaxClass(this.Controller.GetAllocationSourceTaxClassId(DrCrMode.Dr));
                     }
                     else
                     {
@@ -339,7 +339,7 @@ namespace TORMETO.Acc.Client.Journal.N210
                 // The credit side repeats the debit rules. Its columns follow directly after the
                 // debit tax class.
                 crKmk = this.Controller.JournalMasters.GetKmk(itemValueDictionary[itemIndex], true);
-                if (crKmk != null && crKmk.KmkGroupLevel != KmkGroupLevel.Kmk)
+                if (crKmk != null && crKmk.KmkGroupLevel != KmkGroupLevel.None)
                 {
                     crKmk = null;
                 }
@@ -378,9 +378,9 @@ namespace TORMETO.Acc.Client.Journal.N210
                 crTaxClass = null;
                 if (crKmk != null)
                 {
-                    if (drCrMode == DrCrMode.Credit)
+                    if (drCrMode == DrCrMode.Cr)
                     {
-                        crTaxClass = this.Controller.JournalMasters.GetTaxClass(this.Controller.GetAllocationSourceTaxClassId(DrCrMode.Credit));
+                        crTaxClass = this.Controller.JournalMasters.GetTaxClass(this.Controller.GetAllocationSourceTaxClassId(DrCrMode.Cr));
                     }
                     else
                     {
@@ -602,7 +602,7 @@ namespace TORMETO.Acc.Client.Journal.N210
 
                 switch (form.LabelDialogResult)
                 {
-                    case LabelDialogResult.OK:
+                    case LabelDialogResult.Update:
                         // New slips change only the grid data. Saved slips are handled below.
                         if (this.Controller.State == JournalClientState.New)
                         {

@@ -85,7 +85,7 @@ namespace TORMETO.Acc.Client.Journal.N210 {
             // A stored journal number is shown as text only when numbering is not per slip and the
             // number is non-zero. Otherwise, in auto-number mode, the cell becomes a button
             // reading "自動". When neither holds, the cell type and value are not changed here.
-            if(Controller.Comp.JournalNumberMode != JournalNumberMode.EachSlip && journalNum != 0) {
+            if(Controller.Comp.JournalNumberMode != JournalNumberMode.Monthly && journalNum != 0) {
                 SetJournalNumberCellType(CellType.Text);
                 SetCellValue(row, "JournalNum", journalNum);
             } else if(Controller.AutoNumberMode) {
@@ -118,10 +118,10 @@ namespace TORMETO.Acc.Client.Journal.N210 {
                     SetCellValue(row, "RatioKmk", value);
                     SetCellValue(row, "BracketRight",
                         AccCommonTableDefine.StringDefine.GetStringBracket(
-                        MoneyColumnBracket.Ratio, false));
+                        MoneyColumnBracket.DiamondSquare, false));
                     SetCellValue(row, "BracketLeft", 
                         AccCommonTableDefine.StringDefine.GetStringBracket(
-                        MoneyColumnBracket.Ratio, true));
+                        MoneyColumnBracket.DiamondSquare, true));
                 } else {
                     SetCellValue(row, "BracketRight", string.Empty);
                     SetCellValue(row, "BracketLeft", string.Empty);
@@ -202,8 +202,8 @@ namespace TORMETO.Acc.Client.Journal.N210 {
                 return;
             };
 
-            complementCell(DrCrMode.Debit);
-            complementCell(DrCrMode.Credit);
+            complementCell(DrCrMode.Dr);
+            complementCell(DrCrMode.Cr);
         }
 
         private void OnSelectAll() {
@@ -267,15 +267,15 @@ namespace TORMETO.Acc.Client.Journal.N210 {
                     OnJournalClass(this.CommandItemJournalClassNormal);
                     break;
 
-                case JournalClass.Closing1:
+                case JournalClass.Close1:
                     OnJournalClass(this.CommandItemJournalClassClosing1);
                     break;
 
-                case JournalClass.Closing2:
+                case JournalClass.Close2:
                     OnJournalClass(this.CommandItemJournalClassClosing2);
                     break;
 
-                case JournalClass.Closing3:
+                case JournalClass.Close3:
                     OnJournalClass(this.CommandItemJournalClassClosing3);
                     break;
             }
@@ -300,13 +300,13 @@ namespace TORMETO.Acc.Client.Journal.N210 {
                 SelectedJournalClass = JournalClass.Normal;
             } else if(item == this.CommandItemJournalClassClosing1) {
                 this.ToolStripDropDownButtonJournalClass.Image = Properties.Resources.Acc_決算1;
-                SelectedJournalClass = JournalClass.Closing1;
+                SelectedJournalClass = JournalClass.Close1;
             } else if(item == this.CommandItemJournalClassClosing2) {
                 this.ToolStripDropDownButtonJournalClass.Image = Properties.Resources.Acc_決算2;
-                SelectedJournalClass = JournalClass.Closing2;
+                SelectedJournalClass = JournalClass.Close2;
             } else if(item == this.CommandItemJournalClassClosing3) {
                 this.ToolStripDropDownButtonJournalClass.Image = Properties.Resources.Acc_決算3;
-                SelectedJournalClass = JournalClass.Closing3;
+                SelectedJournalClass = JournalClass.Close3;
             }
 
             // Runs after SelectedJournalClass is assigned, so the controller reads the new class.

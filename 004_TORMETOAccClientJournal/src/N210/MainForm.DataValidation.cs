@@ -319,7 +319,7 @@ namespace TORMETO.Acc.Client.Journal.N210 {
             bool check = true;
             //出力元と出力先の金額を比較
             switch (beInputAllocation.DrCrMode) {
-                case DrCrMode.貸方:
+                case DrCrMode.Cr:
                     sorceMoneyTotal = beInputAllocation.CrMoney;
                     if (beInputAllocation.CrTaxCalcMode == TaxCalcMode.外税自動計算) {
                         sorceMoneyTotal += beInputAllocation.CrTaxMoney;
@@ -327,7 +327,7 @@ namespace TORMETO.Acc.Client.Journal.N210 {
 
                     check = crMoneyTotal == sorceMoneyTotal;
                     break;
-                case DrCrMode.借方:
+                case DrCrMode.Dr:
                     sorceMoneyTotal = beInputAllocation.DrMoney;
                     if (beInputAllocation.DrTaxCalcMode == TaxCalcMode.外税自動計算) {
                         sorceMoneyTotal += beInputAllocation.DrTaxMoney;
@@ -433,8 +433,8 @@ namespace TORMETO.Acc.Client.Journal.N210 {
         /// 自動計算情報の再設定を行います。
         /// </summary>
         private void SetTaxCalcMode() {
-            SetTaxCalcMode(DrCrMode.借方);
-            SetTaxCalcMode(DrCrMode.貸方);
+            SetTaxCalcMode(DrCrMode.Dr);
+            SetTaxCalcMode(DrCrMode.Cr);
         }
 
         /// <summary>
@@ -446,8 +446,8 @@ namespace TORMETO.Acc.Client.Journal.N210 {
             // The two last rows of CalculateInfo are reserved: the second to last holds the debit
             // mode and the last holds the credit mode. An unlisted TaxCalcMode leaves the row text
             // unchanged.
-            int infoRow = CalculateInfo.DataRowCount - (drCr == DrCrMode.借方 ? 2 : 1 );
-            string format = drCr == DrCrMode.借方 ? "【 借方 : {0} 】" : "【 貸方 : {0} 】";
+            int infoRow = CalculateInfo.DataRowCount - (drCr == DrCrMode.Dr ? 2 : 1 );
+            string format = drCr == DrCrMode.Dr ? "【 借方 : {0} 】" : "【 貸方 : {0} 】";
             switch (taxCalcMode) {
                 case TaxCalcMode.内税自動計算:
                     CalculateInfo.SetText(infoRow, string.Format(format, "内税自動計算"));

@@ -341,7 +341,7 @@ namespace TORMETO.Acc.Client.Journal.N210
             HashSet<int> filteredKmkSet = new HashSet<int>(filteredKmkList.Select(kmk => kmk.Id));
             // Only unlocked sub-accounts whose account passed the account filter are listed.
             List<BEHojo> filteredHojoList = base.Controller.HojoList.FindAll(
-                hojo => hojo.KmkLockType == MasterLockType.Unlock && filteredKmkSet.Contains(hojo.KmkId));
+                hojo => hojo.KmkLockType == MasterLockType.None && filteredKmkSet.Contains(hojo.KmkId));
 
             // EntityExに変換
             List<BERefEntityEx> entityExs = new List<BERefEntityEx>();
@@ -401,18 +401,18 @@ namespace TORMETO.Acc.Client.Journal.N210
 
             switch (entityEx.EntityType)
             {
-                case EntityType.EntityExBase: // 科目
+                case EntityType.Kmk: // 科目
                     kmk = masters.GetKmk(entityEx.Id, false);
                     break;
-                case EntityType.EntityExHojo: // 補助
-                case EntityType.EntityExHojoSaki: // 補助先
+                case EntityType.Hojo: // 補助
+                case EntityType.Cyu: // 補助先
                     hojo = masters.GetHojo(entityEx.Id);
                     // For a sub-account the account comes from the sub-account's KmkId; for a
                     // sundry entry both the sub-account (through CyuId) and the account come from
                     // the sundry entry. These lookups assume the ids exist.
                     kmk = masters.GetKmk(hojo.KmkId, false);
                     break;
-                case EntityType.EntityExSho: // 諸口
+                case EntityType.Sho: // 諸口
                     cyu = masters.GetHojo(entityEx.Id);
                     hojo = masters.GetHojo(cyu.CyuId);
                     kmk = masters.GetKmk(cyu.KmkId, false);
@@ -428,9 +428,9 @@ namespace TORMETO.Acc.Client.Journal.N210
             // Masters are set only when the chosen account, sub-account or sundry entry differs
             // from the row's current one, so choosing the same entry again keeps dependent values
             // such as tax class.
-            if ((entityEx.EntityType == EntityType.EntityExBase && kmkId != kmk.Id) ||
-                ((entityEx.EntityType == EntityType.EntityExHojo || entityEx.EntityType == EntityType.EntityExHojoSaki) && (kmkId != kmk.Id || hojoId != hojo.Id)) ||
-                (entityEx.EntityType == EntityType.EntityExSho && (kmkId != kmk.Id || hojoId != hojo.Id || shoId != cyu.Id)))
+            if ((entityEx.EntityType == EntityType.Kmk && kmkId != kmk.Id) ||
+                ((entityEx.EntityType == EntityType.Hojo || entityEx.EntityType == EntityType.Cyu) && (kmkId != kmk.Id || hojoId != hojo.Id)) ||
+                (entityEx.EntityType == EntityType.Sho && (kmkId != kmk.Id || hojoId != hojo.Id || shoId != cyu.Id)))
             {
                 // 科目をセット
                 SetMasterKmk(oldRow, drCrMode, kmk, true);
@@ -448,7 +448,7 @@ namespace TORMETO.Acc.Client.Journal.N210
                     }
 
                     // 補助が補助先の場合
-                    if (hojo.HojoType == HojoType.HojoSaki)
+                    if (hojo.HojoType == HojoType.Hojo)
                     {
                         // 諸口が選択されている場合
                         if (cyu != null && hojo.ShoCount > 1)
@@ -530,7 +530,7 @@ namespace TORMETO.Acc.Client.Journal.N210
 
             switch (entityEx.EntityType)
             {
-                case EntityType.EntityExMgr: // 主管理部門
+                case EntityType.Mgr: // 主管理部門
 
                     // 主管理部門を取得
                     mainMgr = this.Controller.JournalMasters.GetMgr(entityEx.Id, false);
@@ -563,7 +563,7 @@ namespace TORMETO.Acc.Client.Journal.N210
 
                     break;
 
-                case EntityType.EntityExBu: // 主部門
+                case EntityType.Bu: // 主部門
 
                     // 親IDから主管理部門を取得する
                     mainMgr = this.Controller.JournalMasters.GetMgr(entityEx.ParentId, false);
@@ -611,7 +611,7 @@ namespace TORMETO.Acc.Client.Journal.N210
             ControlCellsEnabled(row);
 
             // 主部門セルで主管理部門が変更された場合
-            if (cellName == "MainBuCode" && this.Controller.AllocationSplitMode == AllocationSplitMode.GmainDetail)
+            if (cellName == "MainBuCode" && this.Controller.AllocationSplitMode == AllocationSplitMode.Bu)
             {
                 // In GmainDetail split mode a change of management department from the department
                 // cell also renumbers the transfer slip, since the slip grouping depends on it.
@@ -691,19 +691,19 @@ namespace TORMETO.Acc.Client.Journal.N210
             string remStr = string.Empty;
             switch (RefDialogHojoEx.SetItemType)
             {
-                case SetItemType.Address:
+                case SetItemType.Adress:
                     remStr = entity.Address1 + " " + entity.Address2;
                     break;
                 case SetItemType.Name:
                     remStr = entity.Name;
                     break;
-                case SetItemType.Tel:
+                case SetItemType.TelephoneNumber:
                     remStr = entity.Tel;
                     break;
                 case SetItemType.Fax:
                     remStr = entity.Fax;
                     break;
-                case SetItemType.MyNumber:
+                case SetItemType.CorporationMyNumber:
                     remStr = entity.CorporateMyNumber;
                     break;
                 case SetItemType.RegistrationNumber:
@@ -713,7 +713,7 @@ namespace TORMETO.Acc.Client.Journal.N210
                     // 固定文言をセット
                     remStr = "免税事業者等からの仕入れ";
                     break;
-                case SetItemType.MemoSummary:
+                case SetItemType.Memo:
                     if (entity.Memo != null)
                     {
                         remStr = entity.Memo.Summary;
@@ -1063,7 +1063,7 @@ namespace TORMETO.Acc.Client.Journal.N210
             //--------------------------
             // (共通)配賦条件テーブル
             //--------------------------
-            AllocationConditionTableController allocationConditionTableController = new AllocationConditionTableController(ViewAllocationSource, InputProgramClass.Allocation, Controller);
+            AllocationConditionTableController allocationConditionTableController = new AllocationConditionTableController(ViewAllocationSource, InputProgramClass.SimpleAllocation, Controller);
             allocationConditionTableController.InitializeTable(DisplaySlipStyle.Simple, true, false);
             ViewAllocationSource.UpdateView();
 

@@ -31,7 +31,7 @@ namespace TORMETO.Acc.Client.Journal.N210 {
             string cellName = string.Empty;
 
             // 課税区分を使用し、自動スキップ設定が"しない"の場合。
-            if (IsTaxClassEnabled(kmk, DrCrMode.Debit) && !Controller.RefAndInputSetting.IsSkipTaxClass) {
+            if (IsTaxClassEnabled(kmk, DrCrMode.Dr) && !Controller.RefAndInputSetting.IsSkipTaxClass) {
                 cellName = "DrTaxClassCode";
             }
                 // 摘要コードを使用する場合。
@@ -55,7 +55,7 @@ namespace TORMETO.Acc.Client.Journal.N210 {
             string cellName = string.Empty;
 
             // 課税区分を使用し、自動スキップ設定が"しない"の場合。
-            if (IsTaxClassEnabled(kmk, DrCrMode.Credit) && !Controller.RefAndInputSetting.IsSkipTaxClass) {
+            if (IsTaxClassEnabled(kmk, DrCrMode.Cr) && !Controller.RefAndInputSetting.IsSkipTaxClass) {
                 cellName = "CrTaxClassCode";
             }
             else {
@@ -101,7 +101,7 @@ namespace TORMETO.Acc.Client.Journal.N210 {
 
             // Once all codes are filled, the debit side moves on to tax class or remarks, and the
             // credit side moves on to tax class or credit amount.
-            if (drCrMode == DrCrMode.Debit) {
+            if (drCrMode == DrCrMode.Dr) {
                 return this.GetNextCellName_TaxAndRem(kmk); // 課税区分あるいは摘要にフォーカスする。
             }
             return this.GetNextCellName_TaxAndMoney(kmk); // 課税区分あるいは貸方金額にフォーカスする。
@@ -239,7 +239,7 @@ namespace TORMETO.Acc.Client.Journal.N210 {
             int journalNumber;
 
             // 仕訳番号の管理が2:あり(手入力)の場合
-            if (Controller.Comp.JournalNumberMode == JournalNumberMode.Input)
+            if (Controller.Comp.JournalNumberMode == JournalNumberMode.Manually)
             {
                 // In manual-input mode, a number already used by another row with the same key is
                 // reused first, and a new number is fetched only when no row has one.
@@ -261,7 +261,7 @@ namespace TORMETO.Acc.Client.Journal.N210 {
                 SetJournalNumber(row, journalNumber);
             }
             // 表示中の場合かつ仕訳番号の管理が自動以外の場合
-            else if (Controller.State == JournalClientState.View && Controller.Comp.JournalNumberMode != JournalNumberMode.Auto)
+            else if (Controller.State == JournalClientState.View && Controller.Comp.JournalNumberMode != JournalNumberMode.Monthly)
             {
                 bool isAnyHit = SearchSameJournalNumber(row, out journalNumber);
 
@@ -321,7 +321,7 @@ namespace TORMETO.Acc.Client.Journal.N210 {
 
             switch (Controller.AllocationSplitMode)
             {
-                case AllocationSplitMode.IndependentByMgr:
+                case AllocationSplitMode.Mgr:
                     // In this mode the match is on owner ID. The value is stored in targetBuId
                     // even though it holds an owner ID.
                     targetBuId = GetMgrId(row);
@@ -330,7 +330,7 @@ namespace TORMETO.Acc.Client.Journal.N210 {
                     // having no journal number.
                     data = m_DataList.FirstOrDefault(d => targetBuId == d.MgrId && 0 != d.JournalNumber && row != d.LineNumber - 1);
                     break;
-                case AllocationSplitMode.IndependentByBuAndMgr:
+                case AllocationSplitMode.Bu:
                     targetBuId = GetBuId(row);
                     data = m_DataList.FirstOrDefault(d => targetBuId == d.BuId && 0 != d.JournalNumber && row != d.LineNumber - 1);
                     break;
@@ -357,7 +357,7 @@ namespace TORMETO.Acc.Client.Journal.N210 {
 
             // In Auto numbering mode no grey journal number column is created, so callers get
             // null.
-            if( glayCell == GlayOutCell.JournalNumber && Controller.Comp.JournalNumberMode == JournalNumberMode.Auto ) {
+            if( glayCell == GlayOutCell.JournalNumber && Controller.Comp.JournalNumberMode == JournalNumberMode.Monthly ) {
                 return null;
             }
 
@@ -478,7 +478,7 @@ namespace TORMETO.Acc.Client.Journal.N210 {
             m_DataList.ForEach(data => {
                 // In Auto numbering mode the journal number cell is never greyed, which matches
                 // CreateRowColumn returning null for that case.
-                if (Controller.Comp.JournalNumberMode != JournalNumberMode.Auto && glayOutCell != GlayOutCell.Ratio ) {
+                if (Controller.Comp.JournalNumberMode != JournalNumberMode.Monthly && glayOutCell != GlayOutCell.Ratio ) {
                     // The lookup happens before the key is added to the set, so the first
                     // occurrence is never greyed.
                     key = Controller.CreateMgrBuUniqueKeyForJournalNumber(data.MgrId, data.BuId);
@@ -822,7 +822,7 @@ namespace TORMETO.Acc.Client.Journal.N210 {
 
                 // A journal number already known for the same owner/department key replaces the
                 // copied number, keeping rows in the same group consistent.
-                if (Controller.Comp.JournalNumberMode != JournalNumberMode.Auto && this.Controller.JournalNumberDictionary.ContainsKey(key)) {
+                if (Controller.Comp.JournalNumberMode != JournalNumberMode.Monthly && this.Controller.JournalNumberDictionary.ContainsKey(key)) {
                     data.JournalNumber = this.Controller.JournalNumberDictionary[key];
                 }
 
@@ -839,13 +839,13 @@ namespace TORMETO.Acc.Client.Journal.N210 {
                 // 借方金額計算フラグがONの場合、税額計算を行う。
                 if (pastCalcTaxMoneyInfo[pasteDataCount].DrCalc)
                 {
-                    this.CalcTax(startRow, DrCrMode.Debit);
+                    this.CalcTax(startRow, DrCrMode.Dr);
                 }
 
                 // 貸方金額計算フラグがONの場合、税額計算を行う。
                 if (pastCalcTaxMoneyInfo[pasteDataCount].CrCalc)
                 {
-                    this.CalcTax(startRow, DrCrMode.Credit);
+                    this.CalcTax(startRow, DrCrMode.Cr);
                 }
 
                 // 取引内配分比の部門が被っている場合は比率をすべて等分にする

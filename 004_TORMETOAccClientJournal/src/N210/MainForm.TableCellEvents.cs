@@ -50,7 +50,7 @@ namespace TORMETO.Acc.Client.Journal.N210
 				// A nonzero stored number is shown as typed unless the company numbers everything
 				// automatically; otherwise the cell becomes a button labelled auto, but only when
 				// the controller is in auto numbering mode.
-				if (Controller.Comp.JournalNumberMode != JournalNumberMode.AutoAll &&
+				if (Controller.Comp.JournalNumberMode != JournalNumberMode.Monthly &&
 					jounalNumber != 0)
 				{
 					// 伝票番号：手動入力
@@ -105,7 +105,7 @@ namespace TORMETO.Acc.Client.Journal.N210
 			else if (colName == BodyCellName.DrHojoCode || colName == BodyCellName.CrHojoCode)
 			{
 				BEHojo hojo = Controller.JournalMasters.GetHojo(GetHojoId(rowIndex, GetDrCrMode(colName)));
-				args.NewValue = (hojo != null && hojo.HojoType == HojoType.Normal) ? hojo.Code : string.Empty;
+				args.NewValue = (hojo != null && hojo.HojoType == HojoType.Hojo) ? hojo.Code : string.Empty;
 			}
 			else if (colName == BodyCellName.DrHojoText || colName == BodyCellName.CrHojoText)
 			{
@@ -115,7 +115,7 @@ namespace TORMETO.Acc.Client.Journal.N210
 			else if (colName == BodyCellName.DrCyuCode || colName == BodyCellName.CrCyuCode)
 			{
 				BEHojo cyuKmk = Controller.JournalMasters.GetHojo(GetHojoId(rowIndex, GetDrCrMode(colName)));
-				args.NewValue = (cyuKmk != null && cyuKmk.HojoType == HojoType.CyuKmk) ? cyuKmk.Code : string.Empty;
+				args.NewValue = (cyuKmk != null && cyuKmk.HojoType == HojoType.Cyu) ? cyuKmk.Code : string.Empty;
 			}
 			else if (colName == BodyCellName.DrShoCode || colName == BodyCellName.CrShoCode)
 			{

@@ -665,7 +665,7 @@ namespace TORMETO.Acc.Client.Journal.N210
         private bool ValidateJournalNumber(int row, string number)
         {
             // When journal numbers are not entered by hand, any input here is rejected.
-            if (Controller.Comp.JournalNumberMode == JournalNumberMode.NotInput)
+            if (Controller.Comp.JournalNumberMode == JournalNumberMode.NotUse)
             {
                 return false;
             }

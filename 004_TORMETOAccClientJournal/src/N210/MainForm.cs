@@ -335,7 +335,7 @@ namespace TORMETO.Acc.Client.Journal.N210
                         }
                     }
                     //仮伝票は集計行を隠す
-                    if ( Controller.SlipState == SlipState.Provisional )
+                    if ( Controller.SlipState == SlipState.Temporary )
                     {
                         // FootRow can be null here, so an empty row is created first. The lock
                         // loop then has a row to walk, and totals cells added to it later come up
@@ -583,7 +583,7 @@ namespace TORMETO.Acc.Client.Journal.N210
 
             // 表の行数設定
             this.TableAllocationDestination.DataRowCount = m_DataList.Count;        // 配賦明細の行数を代入
-            if ( allocation.SlipState == SlipState.Provisional )
+            if ( allocation.SlipState == SlipState.Temporary )
             {
                 // Row 0 of the source view is replaced with a new locked row. Settings that row
                 // had before are not kept.
@@ -680,7 +680,7 @@ namespace TORMETO.Acc.Client.Journal.N210
             this.TableAllocationDestination.RefreshCellValues();
 
             //仮伝票以外の時
-            if ( allocation.SlipState != SlipState.Provisional )
+            if ( allocation.SlipState != SlipState.Temporary )
             {
                 //以下の処理はOnJournalClass内の網掛け処理の後でやらないと表示が崩れるので
                 //ここで行う

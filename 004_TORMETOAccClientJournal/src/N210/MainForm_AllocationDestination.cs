@@ -382,9 +382,9 @@ namespace TORMETO.Acc.Client.Journal.N210
 
             switch (drCrMode)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     return m_DataList[row].DrKmkId;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     return m_DataList[row].CrKmkId;
                 default:
                     // DrCrMode is expected to be only Debit or Credit. Any other value is a
@@ -408,10 +408,10 @@ namespace TORMETO.Acc.Client.Journal.N210
 
             switch (drCrMode)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     m_DataList[row].DrKmkId = id;
                     break;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     m_DataList[row].CrKmkId = id;
                     break;
                 default:
@@ -434,9 +434,9 @@ namespace TORMETO.Acc.Client.Journal.N210
 
             switch (drCrMode)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     return m_DataList[row].DrHojoId;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     return m_DataList[row].CrHojoId;
                 default:
                     throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
@@ -458,10 +458,10 @@ namespace TORMETO.Acc.Client.Journal.N210
 
             switch (drCrMode)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     m_DataList[row].DrHojoId = id;
                     break;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     m_DataList[row].CrHojoId = id;
                     break;
                 default:
@@ -484,9 +484,9 @@ namespace TORMETO.Acc.Client.Journal.N210
 
             switch (drCrMode)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     return m_DataList[row].DrShoId;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     return m_DataList[row].CrShoId;
                 default:
                     throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
@@ -508,10 +508,10 @@ namespace TORMETO.Acc.Client.Journal.N210
 
             switch (drCrMode)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     m_DataList[row].DrShoId = id;
                     break;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     m_DataList[row].CrShoId = id;
                     break;
                 default:
@@ -608,9 +608,9 @@ namespace TORMETO.Acc.Client.Journal.N210
 
             switch (drCrMode)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     return m_DataList[row].DrTaxClassId;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     return m_DataList[row].CrTaxClassId;
                 default:
                     throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
@@ -633,9 +633,9 @@ namespace TORMETO.Acc.Client.Journal.N210
 
             switch (drCrMode)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     return kmk.DrTaxClassId;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     return kmk.CrTaxClassId;
                 default:
                     throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
@@ -657,9 +657,9 @@ namespace TORMETO.Acc.Client.Journal.N210
 
             switch (drCrMode)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     return hojo.DrTaxClassId;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     return hojo.CrTaxClassId;
                 default:
                     throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
@@ -681,10 +681,10 @@ namespace TORMETO.Acc.Client.Journal.N210
 
             switch (drCrMode)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     m_DataList[row].DrTaxClassId = id;
                     break;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     m_DataList[row].CrTaxClassId = id;
                     break;
                 default:
@@ -707,9 +707,9 @@ namespace TORMETO.Acc.Client.Journal.N210
 
             switch (drCrMode)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     return m_DataList[row].DrMoney;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     return m_DataList[row].CrMoney;
                 default:
                     throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
@@ -731,10 +731,10 @@ namespace TORMETO.Acc.Client.Journal.N210
 
             switch (drCrMode)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     m_DataList[row].DrMoney = money;
                     break;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     m_DataList[row].CrMoney = money;
                     break;
                 default:
@@ -766,9 +766,9 @@ namespace TORMETO.Acc.Client.Journal.N210
 
             switch (drCrMode)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     return m_DataList[row].DrTaxMoney;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     return m_DataList[row].CrTaxMoney;
                 default:
                     throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
@@ -790,10 +790,10 @@ namespace TORMETO.Acc.Client.Journal.N210
 
             switch (drCrMode)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     m_DataList[row].DrTaxMoney = money;
                     break;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     m_DataList[row].CrTaxMoney = money;
                     break;
                 default:
@@ -825,10 +825,10 @@ namespace TORMETO.Acc.Client.Journal.N210
 
             switch (drCrMode)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     m_DataList[row].DrTaxOrgMoney = money;
                     break;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     m_DataList[row].CrTaxOrgMoney = money;
                     break;
                 default:

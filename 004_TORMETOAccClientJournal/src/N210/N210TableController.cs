@@ -58,13 +58,13 @@ namespace TORMETO.Acc.Client.Journal.N210
         #region コンストラクタ
 
         public N210TableController(TormetoTable table, IComp controller)
-            : base(table, InputProgramClass.Wake, controller)
+            : base(table, InputProgramClass.SimpleAllocation, controller)
         {
             m_DrDefine = new DrDefineClass();
             m_CrDefine = new CrDefineClass();
             // Cells that depend on the row's owning unit point at the manager code when business
             // units are off, otherwise at the main business code.
-            m_CellPartner = base.Comp.BuManageMode == BuManageMode.None ? "MgrCode" : "MainBuCode";
+            m_CellPartner = base.Comp.BuManageMode == BuManageMode.NotManage ? "MgrCode" : "MainBuCode";
         }
 
         #endregion
@@ -294,7 +294,7 @@ namespace TORMETO.Acc.Client.Journal.N210
             var column = new TormetoColumn("Rem", 18);
             column.CanResize = true;
             // The header shows the partner business caption only when business units are managed.
-            var cell = new TormetoCell(base.Comp.BuManageMode != BuManageMode.None
+            var cell = new TormetoCell(base.Comp.BuManageMode != BuManageMode.NotManage
                 ? "摘要／相手" + TermTool.事業_区分抜き_半角ｶﾅ : "摘　　　　　要", CellType.Label);
             cell.CellStyle.Alignment = StringAlignment.Center;
             cell.CellStyle.LineAlignment = StringAlignment.Center;
@@ -343,7 +343,7 @@ namespace TORMETO.Acc.Client.Journal.N210
             column.Cells.Add(cell);
 
             //続く相手内訳摘要
-            if (base.Comp.BuManageMode != BuManageMode.None)
+            if (base.Comp.BuManageMode != BuManageMode.NotManage)
             {
                 //入力するか自動で埋まるか
                 cell = JournalCommonTools.CreateBodyCell_BuCode("MatchBuCode", 0, 2, base.Comp.BuCodeLength);
@@ -364,7 +364,7 @@ namespace TORMETO.Acc.Client.Journal.N210
                 matchBuCodeWidth += cell.TextWidth;
             }
             //ボディ高さにフッター行を合わせるために下に空欄セルを配置する
-            cell = JournalTableTools.CreateBlankCell(0, 2, base.Comp.BuManageMode != BuManageMode.None
+            cell = JournalTableTools.CreateBlankCell(0, 2, base.Comp.BuManageMode != BuManageMode.NotManage
                 ? "MatchBuCode"
                 : "RemCode");
             cell.CellStyle.BorderSide = CellBorderSide.None;
@@ -406,7 +406,7 @@ namespace TORMETO.Acc.Client.Journal.N210
             //表ヘッダ部（配賦先）
             var buTitle = string.Format(AllocationDestination, TermTool.会計区分);
             string partnerName = "MgrCode";
-            if (base.Comp.BuManageMode != BuManageMode.None)
+            if (base.Comp.BuManageMode != BuManageMode.NotManage)
             {
                 w = Math.Max(w, (int)base.Comp.BuCodeLength);
                 // Max of 40 and 40 keeps the height at 40.
@@ -416,7 +416,7 @@ namespace TORMETO.Acc.Client.Journal.N210
             }
 
             //伝票番号がある場合は表示する
-            if (base.Comp.JournalNumberMode != JournalNumberMode.None)
+            if (base.Comp.JournalNumberMode != JournalNumberMode.NotUse)
             {
                 // The slip number caption is appended only when slip numbering is used.
                 buTitle = string.Format("{0}／{1}", buTitle, "伝票番号");
@@ -457,7 +457,7 @@ namespace TORMETO.Acc.Client.Journal.N210
             column.Cells.Add(cell);
 
             //事業
-            if (base.Comp.BuManageMode != BuManageMode.None)
+            if (base.Comp.BuManageMode != BuManageMode.NotManage)
             {
                 cell = JournalCommonTools.CreateBodyCell_BuCode("MainBuCode", 0, 1, base.Comp.BuCodeLength);
                 cell.Partner = "MgrCode";
@@ -478,7 +478,7 @@ namespace TORMETO.Acc.Client.Journal.N210
             cell.CellStyle.Alignment = StringAlignment.Near;
 
             //手動採番の場合のみ入力可
-            cell.Enabled = base.Comp.JournalNumberMode == JournalNumberMode.Manual;
+            cell.Enabled = base.Comp.JournalNumberMode == JournalNumberMode.Manually;
             column.Cells.Add(cell);
 
             cell = JournalTableTools.CreateBlankCell(0, 2, "JournalNum");

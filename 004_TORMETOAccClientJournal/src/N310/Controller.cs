@@ -496,7 +496,7 @@ namespace TORMETO.Acc.Client.Journal.N310
             hojoAsyncResult = hojoSync.BeginSyncCache(this.MainForm.CallerId, null, null);
 
             //部門の同期キャッシュを取得する。
-            if (this.XComp.Comp.BuManageMode != BuManageMode.Unused)
+            if (this.XComp.Comp.BuManageMode != BuManageMode.NotManage)
             {
                 buIAsyncResult = buSync.BeginSyncCache(this.MainForm.CallerId, null, null);
             }
@@ -541,13 +541,13 @@ namespace TORMETO.Acc.Client.Journal.N310
             //ステータス
             //「承認ルートなし」なら、正式に
             //承認ルートありなら、下書きに
-            if (base.XComp.Comp.JournalApprovalMode == JournalApprovalMode.Enabled)
+            if (base.XComp.Comp.JournalApprovalMode == JournalApprovalMode.Approval)
             {
-                beJournal.Header.State = JournalState.Draft;//下書き              
+                beJournal.Header.State = JournalState.Temporary;//下書き              
             }
             else
             {
-                beJournal.Header.State = JournalState.Fix;//正式
+                beJournal.Header.State = JournalState.Registered;//正式
             }
 
             //管理設定
@@ -562,7 +562,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                 beJournal.Header.MgrId = base.LogOnUser.InitMgrId;
             }
 
-            beJournal.Header.InputProgramClass = InputProgramClass.Input_Purchase_PlusMinus;
+            beJournal.Header.InputProgramClass = InputProgramClass.Keiri;
 
             /// 指定日付
             beJournal.Header.Date = base.DefaultDate;
@@ -589,13 +589,13 @@ namespace TORMETO.Acc.Client.Journal.N310
 
             //ステータス
             //「承認ルートなし」なら正式、「承認ルートあり」なら下書き
-            if (base.Comp.JournalApprovalMode == JournalApprovalMode.Enabled)
+            if (base.Comp.JournalApprovalMode == JournalApprovalMode.Approval)
             {
-                activeEntity.Header.State = JournalState.Draft;//下書き              
+                activeEntity.Header.State = JournalState.Temporary;//下書き              
             }
             else
             {
-                activeEntity.Header.State = JournalState.Fix;//正式
+                activeEntity.Header.State = JournalState.Registered;//正式
             }
             
             // State is set before the base call so the entity it stores already has the corrected
@@ -1334,8 +1334,8 @@ namespace TORMETO.Acc.Client.Journal.N310
 
             this.MainForm.ChangeReferState();
             /// 主画面を初期化。
-            beInputSlip.SlipState = SlipState.Delete;
-            UpdateActiveEntity(beInputSlip, SlipState.Delete);
+            beInputSlip.SlipState = SlipState.Deleted;
+            UpdateActiveEntity(beInputSlip, SlipState.Deleted);
             this.MainForm.SetHeaderLabelInfoMessage(string.Format("この{0}は修正または削除されています", this.MasterName));
             this.MainForm.ChangeControlsEnabled(false, false);
 
@@ -1527,7 +1527,7 @@ namespace TORMETO.Acc.Client.Journal.N310
             InitSearchCondition();
             //コピー伝票作成
             BEInputSlip copyEntity = TORMETO.Acc.ClTools.JournalCommonTools.CreateCopyJournal(base.ModifiedEntity);
-            copyEntity.Header.InputProgramClass = InputProgramClass.Input_Purchase_PlusMinus;
+            copyEntity.Header.InputProgramClass = InputProgramClass.Keiri;
             //もとのデータの入力形式・摘要をコピーする
             copyEntity.Keiri.DetailInputStyle = base.ModifiedEntity.Keiri.DetailInputStyle;
             copyEntity.Keiri.Remarks = base.ModifiedEntity.Keiri.Remarks;
@@ -1538,13 +1538,13 @@ namespace TORMETO.Acc.Client.Journal.N310
             
             //ステータス
             //「承認ルートなし」なら正式、「承認ルートあり」なら下書き
-            if (base.XComp.Comp.JournalApprovalMode == JournalApprovalMode.Enabled)
+            if (base.XComp.Comp.JournalApprovalMode == JournalApprovalMode.Approval)
             {
-                copyEntity.Header.State = JournalState.Draft;//下書き              
+                copyEntity.Header.State = JournalState.Temporary;//下書き              
             }
             else
             {
-                copyEntity.Header.State = JournalState.Fix;//正式
+                copyEntity.Header.State = JournalState.Registered;//正式
             }
 
             this.MainForm.ChangeNewState();
@@ -1556,7 +1556,7 @@ namespace TORMETO.Acc.Client.Journal.N310
             //コピー伝票を編集対象にする。
             base.ModifiedEntity = base.CreateCloneEntity(copyEntity);
             // Only an Update slip state is editable. The copy keeps the slip state of its source.
-            base.ModifiableEntity = (copyEntity.SlipState == SlipState.Update);
+            base.ModifiableEntity = (copyEntity.SlipState == SlipState.Modifiable);
             base.SlipState = copyEntity.SlipState;
             this.UpdateBudgetBlanceSelectedEntity();
             this.MainForm.UpdateLocalEntity(base.ModifiedEntity);
@@ -1588,7 +1588,7 @@ namespace TORMETO.Acc.Client.Journal.N310
             //次伝票検索
             base.SearchCondition.HeaderId = m_PrevSearchJournalHeaderId;
             base.SearchCondition.HeaderIdOperator = WhereQueryOperator.GreaterThan;
-            base.SearchCondition.JournalClass = JournalClass.SUT;
+            base.SearchCondition.JournalClass = JournalClass.Normal;
             base.SearchCondition.JournalClassOperator = WhereQueryOperator.Equal;
             // Browsing without the search dialog ignores the input date, taking the whole min–max
             // range.
@@ -1643,10 +1643,10 @@ namespace TORMETO.Acc.Client.Journal.N310
             //入力項目をクリアして切り替え。
             UpdateActiveEntity(result.Target, result.Target.SlipState);
 
-            if (result.Target.SlipState != SlipState.Update)
+            if (result.Target.SlipState != SlipState.Modifiable)
             {
                 //仕訳修正ロックなら、修正ボタンは有効状態にしない
-                bool editDeleteButtonEnable = !(result.Target.Header.LockType == MasterLockType.Lock);
+                bool editDeleteButtonEnable = !(result.Target.Header.LockType == MasterLockType.Reference);
                 this.MainForm.ChangeControlsEnabled(false, editDeleteButtonEnable);
             }
             else
@@ -1669,7 +1669,7 @@ namespace TORMETO.Acc.Client.Journal.N310
             //前伝票検索
             base.SearchCondition.HeaderId = m_PrevSearchJournalHeaderId;
             base.SearchCondition.HeaderIdOperator = WhereQueryOperator.LessThan;
-            base.SearchCondition.JournalClass = JournalClass.SUT;
+            base.SearchCondition.JournalClass = JournalClass.Normal;
             base.SearchCondition.JournalClassOperator = WhereQueryOperator.Equal;
             if (this.m_SearchFromConditionDlg == false)
             {
@@ -1718,10 +1718,10 @@ namespace TORMETO.Acc.Client.Journal.N310
             //入力項目をクリアして切り替え。
             UpdateActiveEntity(result.Target, result.Target.SlipState);
 
-            if (result.Target.SlipState != SlipState.Update)
+            if (result.Target.SlipState != SlipState.Modifiable)
             {
                 //仕訳修正ロックなら、修正ボタンは有効状態にしない
-                bool editDeleteButtonEnable = !(result.Target.Header.LockType == MasterLockType.Lock);
+                bool editDeleteButtonEnable = !(result.Target.Header.LockType == MasterLockType.Reference);
                 this.MainForm.ChangeControlsEnabled(false, editDeleteButtonEnable);
             }
             else
@@ -1744,10 +1744,10 @@ namespace TORMETO.Acc.Client.Journal.N310
             var conditionData = new ConditionData();
             conditionData.Comp = base.XComp.Comp;
             // Locked managers, departments and accounts are left out of the dialog's choices.
-            conditionData.MgrList.AddRange(base.MgrList.FindAll(mgr => mgr.MgrLockType != MasterLockType.Lock));
-            conditionData.BuList.AddRange(base.BuList.FindAll(bu => bu.BuLockType != MasterLockType.Lock));
+            conditionData.MgrList.AddRange(base.MgrList.FindAll(mgr => mgr.MgrLockType != MasterLockType.Reference));
+            conditionData.BuList.AddRange(base.BuList.FindAll(bu => bu.BuLockType != MasterLockType.Reference));
             conditionData.KmkAttributeGroupList.AddRange(base.KmkAttributeGroupList);
-            conditionData.KmkList.AddRange(base.KmkList.FindAll(kmk => kmk.KmkLockType != MasterLockType.Lock));
+            conditionData.KmkList.AddRange(base.KmkList.FindAll(kmk => kmk.KmkLockType != MasterLockType.Reference));
             conditionData.HojoList.AddRange(base.HojoList);
             conditionData.MonthRangeList.AddRange(base.XComp.MonthRanges);
             conditionData.AreaUserList.AddRange(base.AreaUserList);
@@ -1809,7 +1809,7 @@ namespace TORMETO.Acc.Client.Journal.N310
             condition.MoneyFrom = base.SearchCondition.MoneyCollection[0];
             condition.MoneyTo = base.SearchCondition.MoneyCollection[1];
             //仕訳クラス設定。
-            base.SearchCondition.JournalClass = JournalClass.SUT;
+            base.SearchCondition.JournalClass = JournalClass.Normal;
             base.SearchCondition.JournalClassOperator = WhereQueryOperator.Equal;
 
             //仕訳検索条件ダイアログを開く。
@@ -1954,10 +1954,10 @@ namespace TORMETO.Acc.Client.Journal.N310
 
             UpdateActiveEntity(nextResult.Target, nextResult.Target.SlipState);
 
-            if (nextResult.Target.SlipState != SlipState.Update)
+            if (nextResult.Target.SlipState != SlipState.Modifiable)
             {
                 //仕訳修正ロックなら、修正ボタンは有効状態にしない
-                bool editDeleteButtonEnable = !(nextResult.Target.Header.LockType == MasterLockType.Lock);
+                bool editDeleteButtonEnable = !(nextResult.Target.Header.LockType == MasterLockType.Reference);
                 this.MainForm.ChangeControlsEnabled(false, editDeleteButtonEnable);
             }
             else
@@ -1995,7 +1995,7 @@ namespace TORMETO.Acc.Client.Journal.N310
             base.InitSearchCondition();
             // Limits every search to vouchers entered by this input class.
             base.SearchCondition.InputProgramClassOperator = WhereQueryOperator.In;
-            base.SearchCondition.InputProgramClassCollection.Add(InputProgramClass.Input_Purchase_PlusMinus);
+            base.SearchCondition.InputProgramClassCollection.Add(InputProgramClass.Keiri);
             m_PrevSearchJournalHeaderId = 0;
         }
         #endregion
@@ -2411,7 +2411,7 @@ namespace TORMETO.Acc.Client.Journal.N310
             }
             DataCount = result.Target.DataList.Count;
 
-            if (result.Target.SlipState != SlipState.Cancel)
+            if (result.Target.SlipState != SlipState.Deleted)
             {
                 /// 削除の場合はロックしないで取得する。
                 base.ExclusiveRecord = result.ExclusiveRecord;
@@ -2419,11 +2419,11 @@ namespace TORMETO.Acc.Client.Journal.N310
             UpdateActiveEntity(result.Target, result.Target.SlipState);
 
             // A non-Update slip is shown read-only. The lock is released and false stops editing.
-            if (result.Target.SlipState != SlipState.Update)
+            if (result.Target.SlipState != SlipState.Modifiable)
             {
                 base.SetHeaderLabelText(result.Target.SlipState);
 
-                bool editDeleteButtonEnable = !(result.Target.Header.LockType == MasterLockType.Lock);
+                bool editDeleteButtonEnable = !(result.Target.Header.LockType == MasterLockType.Reference);
                 this.MainForm.ChangeControlsEnabled(false, editDeleteButtonEnable);
                 base.Unlock();
                 return false;
@@ -2609,14 +2609,14 @@ namespace TORMETO.Acc.Client.Journal.N310
             DataCount = beUpdatedJournal.DataList.Count;
 
             // A deleted voucher keeps no lock record.
-            if (result.Target.SlipState != SlipState.Cancel)
+            if (result.Target.SlipState != SlipState.Deleted)
             {
                 //削除の場合はロックしないで取得する。
                 base.ExclusiveRecord = result.ExclusiveRecord;
             }
             UpdateActiveEntity(beUpdatedJournal, beUpdatedJournal.SlipState);
 
-            if (beUpdatedJournal.SlipState != SlipState.Update)
+            if (beUpdatedJournal.SlipState != SlipState.Modifiable)
             {
                 this.MainForm.ChangeReferState();
                 base.SetHeaderLabelText(beUpdatedJournal.SlipState);

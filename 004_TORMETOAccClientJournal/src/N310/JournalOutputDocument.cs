@@ -164,7 +164,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                 case DataType.Normal:
                     context.RowType = "Default";
                     break;
-                case DataType.MeisaiTotal:
+                case DataType.Total:
                     context.RowType = "Total";
                     break;
             }
@@ -188,7 +188,7 @@ namespace TORMETO.Acc.Client.Journal.N310
 
                 if (context.Item.Name == "JournalNumber" || context.Item.Name == "PscJournalNumberItem" || context.Item.Name == "SscJournalNumberItem")
                 {
-                    if (this.Comp.JournalNumberMode == JournalNumberMode.NotPrint)
+                    if (this.Comp.JournalNumberMode == JournalNumberMode.NotUse)
                     {// 仕訳番号印字しない
                         context.Item.Value = null;
                         return;
@@ -388,15 +388,15 @@ namespace TORMETO.Acc.Client.Journal.N310
             // 正式名称出力設定に応じて、アライメントを指定する
             switch (this.Comp.FormalNameOutputMode)
             {
-                case FormalNameOutputMode.RightAlignment:
+                case FormalNameOutputMode.EqualSpacing:
                     // RightAlignment maps to Near for every caller, ignoring the right or center
                     // alignment passed in.
                     format.Alignment = TormetoStringAlignment.Near;
                     break;
-                case FormalNameOutputMode.NormalAlignment:
+                case FormalNameOutputMode.Normal:
                     format.Alignment = normalAlignment;
                     break;
-                case FormalNameOutputMode.NoSpace:
+                case FormalNameOutputMode.SpaceCut:
                     format.Alignment = normalAlignment;
                     // NoSpace removes both ASCII spaces and full-width spaces.
                     nameList = nameList.
@@ -576,14 +576,14 @@ namespace TORMETO.Acc.Client.Journal.N310
 
                 // The configured priority applies only when both sides or neither side carry tax.
                 // When exactly one side does, that side's amounts are shown instead.
-                DrCrMode showDrCrMoney = (this.TaxDrCrPriority == TaxDrCrPriority.Credit) ? DrCrMode.Credit : DrCrMode.Debit;
+                DrCrMode showDrCrMoney = (this.TaxDrCrPriority == TaxDrCrPriority.Credit) ? DrCrMode.Cr : DrCrMode.Dr;
                 if (existDrTax == true && existCrTax == false)
                 {
-                    showDrCrMoney = DrCrMode.Debit;
+                    showDrCrMoney = DrCrMode.Dr;
                 }
                 else if (existDrTax == false && existCrTax == true)
                 {
-                    showDrCrMoney = DrCrMode.Credit;
+                    showDrCrMoney = DrCrMode.Cr;
                 }
 
                 // 工程①　通常の仕訳
@@ -599,7 +599,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                     body.MgrName = beMgr.Name;
                     // With the number not printed, 0 is stored so the number is never carried onto
                     // the page.
-                    if (conditionData.Comp.JournalNumberMode == JournalNumberMode.NotPrint)
+                    if (conditionData.Comp.JournalNumberMode == JournalNumberMode.NotUse)
                     {
                         body.DenpNum = 0;
                     }
@@ -623,7 +623,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                     }
 
                     // 部署名表示
-                    if (this.Comp.BuManageMode != BuManageMode.None)
+                    if (this.Comp.BuManageMode != BuManageMode.NotManage)
                     {
                         BEBu beBu;
                         // The department is looked up from the debit department Id only.
@@ -684,10 +684,10 @@ namespace TORMETO.Acc.Client.Journal.N310
                     // the detail columns.
                     switch (slip.Keiri.DetailInputStyle)
                     {
-                        case DetailInputStyle.Dr1Cr2:
+                        case DetailInputStyle.Normal:
                             if (this.HojoDict.TryGetValue(data.DrHojoId, out beHojo))
                             {
-                                if (beHojo.HojoType == HojoType.Normal)
+                                if (beHojo.HojoType == HojoType.Hojo)
                                 {
                                     body.DrHojoFormalName = beHojo.FormalName;
                                     body.DrHojoName = beHojo.Name;
@@ -709,7 +709,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                             {
                                 if (this.HojoDict.TryGetValue(data.CrHojoId, out beHojo))
                                 {
-                                    if (beHojo.HojoType == HojoType.Normal)
+                                    if (beHojo.HojoType == HojoType.Hojo)
                                     {
                                         body.DetailHojoFormal = beHojo.FormalName;
                                         body.DetailHojo = beHojo.Name;
@@ -725,7 +725,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                             {
                                 if (this.HojoDict.TryGetValue(data.CrHojoId, out beHojo))
                                 {
-                                    if (beHojo.HojoType == HojoType.Normal)
+                                    if (beHojo.HojoType == HojoType.Hojo)
                                     {
                                         body.CrHojoFormalName = beHojo.FormalName;
                                         body.CrHojoName = beHojo.Name;
@@ -737,7 +737,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                                     }
                                     if (this.HojoDict.TryGetValue(data.CrShoId, out beHojo))
                                     {
-                                        if (beHojo.HojoType == HojoType.Normal)
+                                        if (beHojo.HojoType == HojoType.Hojo)
                                         {
                                             body.DetailHojoFormal = beHojo.FormalName;
                                             body.DetailHojo = beHojo.Name;
@@ -752,10 +752,10 @@ namespace TORMETO.Acc.Client.Journal.N310
                             }
                             break;
 
-                        case DetailInputStyle.Dr2Cr1:
+                        case DetailInputStyle.Dr:
                             if (this.HojoDict.TryGetValue(data.CrHojoId, out beHojo))
                             {
-                                if (beHojo.HojoType == HojoType.Normal)
+                                if (beHojo.HojoType == HojoType.Hojo)
                                 {
                                     body.CrHojoFormalName = beHojo.FormalName;
                                     body.CrHojoName = beHojo.Name;
@@ -776,7 +776,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                             {
                                 if (this.HojoDict.TryGetValue(data.DrHojoId, out beHojo))
                                 {
-                                    if (beHojo.HojoType == HojoType.Normal)
+                                    if (beHojo.HojoType == HojoType.Hojo)
                                     {
                                         body.DetailHojoFormal = beHojo.FormalName;
                                         body.DetailHojo = beHojo.Name;
@@ -792,7 +792,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                             {
                                 if (this.HojoDict.TryGetValue(data.DrHojoId, out beHojo))
                                 {
-                                    if (beHojo.HojoType == HojoType.Normal)
+                                    if (beHojo.HojoType == HojoType.Hojo)
                                     {
                                         body.DrHojoFormalName = beHojo.FormalName;
                                         body.DrHojoName = beHojo.Name;
@@ -804,7 +804,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                                     }
                                     if (this.HojoDict.TryGetValue(data.DrShoId, out beHojo))
                                     {
-                                        if (beHojo.HojoType == HojoType.Normal)
+                                        if (beHojo.HojoType == HojoType.Hojo)
                                         {
                                             body.DetailHojoFormal = beHojo.FormalName;
                                             body.DetailHojo = beHojo.Name;
@@ -819,10 +819,10 @@ namespace TORMETO.Acc.Client.Journal.N310
                             }
                             break;
 
-                        case DetailInputStyle.DrCr:
+                        case DetailInputStyle.Cr:
                             if (this.HojoDict.TryGetValue(data.DrHojoId, out beHojo))
                             {
-                                if (beHojo.HojoType == HojoType.Normal)
+                                if (beHojo.HojoType == HojoType.Hojo)
                                 {
                                     body.DrHojoFormalName = beHojo.FormalName;
                                     body.DrHojoName = beHojo.Name;
@@ -841,7 +841,7 @@ namespace TORMETO.Acc.Client.Journal.N310
 
                             if (this.HojoDict.TryGetValue(data.CrHojoId, out beHojo))
                             {
-                                if (beHojo.HojoType == HojoType.Normal)
+                                if (beHojo.HojoType == HojoType.Hojo)
                                 {
                                     body.CrHojoFormalName = beHojo.FormalName;
                                     body.CrHojoName = beHojo.Name;
@@ -864,7 +864,7 @@ namespace TORMETO.Acc.Client.Journal.N310
 
                     switch (showDrCrMoney)
                     {
-                        case DrCrMode.Debit:
+                        case DrCrMode.Dr:
                             body.Money = data.DrMoney;
                             if (data.DrTaxMoney != 0m)
                             {
@@ -887,7 +887,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                                 moneyTotal += data.DrTaxMoney;
                             }
                             break;
-                        case DrCrMode.Credit:
+                        case DrCrMode.Cr:
                             body.Money = data.CrMoney;
                             if (data.CrTaxMoney != 0m)
                             {
@@ -920,7 +920,7 @@ namespace TORMETO.Acc.Client.Journal.N310
 
                 // 工程②　明細行合計
                 BEInputDatePrintBody meisaiTotalBody = new BEInputDatePrintBody();
-                meisaiTotalBody.Type = DataType.MeisaiTotal;
+                meisaiTotalBody.Type = DataType.Total;
                 // Remarks are split only when printed.
                 if (this.OutputCondition.OtherOutputCondition.IsRemark)
                 {

@@ -43,7 +43,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                     row = data.LineNumber - 1;
                     // Only the side that holds the money column is updated, and only when it has a
                     // non-zero amount. A zero tax amount leaves the tax cells as they were.
-                    if (m_TableController.DrCrMoneyMode == DrCrMode.LeftCell
+                    if (m_TableController.DrCrMoneyMode == DrCrMode.Dr
                         && data.DrMoney != decimal.Zero)
                     {
                         Table.TableControl.SetCellValue(row, "DrMoney", data.DrMoney);
@@ -64,7 +64,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                             }
                         }
                     }
-                    else if (m_TableController.DrCrMoneyMode == DrCrMode.RightCell
+                    else if (m_TableController.DrCrMoneyMode == DrCrMode.Cr
                         && data.CrMoney != decimal.Zero)
                     {
                         Table.TableControl.SetCellValue(row, "CrMoney", data.CrMoney);
@@ -134,13 +134,13 @@ namespace TORMETO.Acc.Client.Journal.N310
 
                         // The id is written only when the row has none yet (0 on that side), so an
                         // id that is already set is never overwritten by the value shown.
-                        if (drCrMode == DrCrMode.LeftCell && m_BEInputSlip.DataList[row].DrHojoId == 0)
+                        if (drCrMode == DrCrMode.Dr && m_BEInputSlip.DataList[row].DrHojoId == 0)
                         {
-                            SetHojoId(row, DrCrMode.LeftCell, hojoCyuSho.Id);
+                            SetHojoId(row, DrCrMode.Dr, hojoCyuSho.Id);
                         }
-                        else if (drCrMode == DrCrMode.RightCell && m_BEInputSlip.DataList[row].CrHojoId == 0)
+                        else if (drCrMode == DrCrMode.Cr && m_BEInputSlip.DataList[row].CrHojoId == 0)
                         {
-                            SetHojoId(row, DrCrMode.RightCell, hojoCyuSho.Id);
+                            SetHojoId(row, DrCrMode.Cr, hojoCyuSho.Id);
                         }
                     }
 
@@ -154,13 +154,13 @@ namespace TORMETO.Acc.Client.Journal.N310
 
                         // The middle account id is stored in the same HojoId field as the
                         // sub-account id.
-                        if (drCrMode == DrCrMode.LeftCell && m_BEInputSlip.DataList[row].DrHojoId == 0)
+                        if (drCrMode == DrCrMode.Dr && m_BEInputSlip.DataList[row].DrHojoId == 0)
                         {
-                            SetHojoId(row, DrCrMode.LeftCell, hojoCyuSho.Id);
+                            SetHojoId(row, DrCrMode.Dr, hojoCyuSho.Id);
                         }
-                        else if (drCrMode == DrCrMode.RightCell && m_BEInputSlip.DataList[row].CrHojoId == 0)
+                        else if (drCrMode == DrCrMode.Cr && m_BEInputSlip.DataList[row].CrHojoId == 0)
                         {
-                            SetHojoId(row, DrCrMode.RightCell, hojoCyuSho.Id);
+                            SetHojoId(row, DrCrMode.Cr, hojoCyuSho.Id);
                         }
                     }
 
@@ -172,13 +172,13 @@ namespace TORMETO.Acc.Client.Journal.N310
                         Table.TableControl.SetCellValue(row, "ShoCode", hojoCyuSho.Code);
                         Table.TableControl.SetCellValue(row, "HojoCyuShoText", hojoCyuSho.Name);
 
-                        if (drCrMode == DrCrMode.LeftCell && m_BEInputSlip.DataList[row].DrShoId == 0)
+                        if (drCrMode == DrCrMode.Dr && m_BEInputSlip.DataList[row].DrShoId == 0)
                         {
-                            SetShoId(row, DrCrMode.LeftCell, hojoCyuSho.Id);
+                            SetShoId(row, DrCrMode.Dr, hojoCyuSho.Id);
                         }
-                        else if (drCrMode == DrCrMode.RightCell && m_BEInputSlip.DataList[row].CrShoId == 0)
+                        else if (drCrMode == DrCrMode.Cr && m_BEInputSlip.DataList[row].CrShoId == 0)
                         {
-                            SetShoId(row, DrCrMode.RightCell, hojoCyuSho.Id);
+                            SetShoId(row, DrCrMode.Cr, hojoCyuSho.Id);
                         }
                     }
                     break;
@@ -215,7 +215,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                     Table.TableControl.BodyColumns.GetCell("DrTaxClassCode").Enabled
                         = JournalCommonTools.GetTaxClassEnabled(kmk);
 
-                    if (m_TableController.DrCrMoneyMode == DrCrMode.LeftCell)
+                    if (m_TableController.DrCrMoneyMode == DrCrMode.Dr)
                     {
                         // A consumption-tax account never takes a separate tax amount, so its tax
                         // money cell is disabled whatever the row contents are.
@@ -226,7 +226,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                         else
                         {
                             Table.TableControl.BodyColumns.GetCell("DrTaxMoney").Enabled
-                                = IsTaxMoneyCellEnabled(DrCrMode.LeftCell, row);
+                                = IsTaxMoneyCellEnabled(DrCrMode.Dr, row);
                         }
                     }
                 }
@@ -235,7 +235,7 @@ namespace TORMETO.Acc.Client.Journal.N310
             {
                 Table.TableControl.BodyColumns.GetCell("DrTaxClassCode").Enabled = false;
 
-                if (m_TableController.DrCrMoneyMode == DrCrMode.LeftCell)
+                if (m_TableController.DrCrMoneyMode == DrCrMode.Dr)
                 {
                     Table.TableControl.BodyColumns.GetCell("DrTaxMoney").Enabled = false;
                 }
@@ -253,7 +253,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                     Table.TableControl.BodyColumns.GetCell("CrTaxClassCode").Enabled
                         = JournalCommonTools.GetTaxClassEnabled(kmk);
 
-                    if (m_TableController.DrCrMoneyMode == DrCrMode.RightCell)
+                    if (m_TableController.DrCrMoneyMode == DrCrMode.Cr)
                     {
                         if (JournalCommonTools.IsConsumptionTaxKmk(kmk))
                         {
@@ -262,7 +262,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                         else
                         {
                             Table.TableControl.BodyColumns.GetCell("CrTaxMoney").Enabled
-                                = IsTaxMoneyCellEnabled(DrCrMode.RightCell, row);
+                                = IsTaxMoneyCellEnabled(DrCrMode.Cr, row);
                         }
                     }
                 }
@@ -270,7 +270,7 @@ namespace TORMETO.Acc.Client.Journal.N310
             else
             {
                 Table.TableControl.BodyColumns.GetCell("CrTaxClassCode").Enabled = false;
-                if (m_TableController.DrCrMoneyMode == DrCrMode.RightCell)
+                if (m_TableController.DrCrMoneyMode == DrCrMode.Cr)
                 {
                     Table.TableControl.BodyColumns.GetCell("CrTaxMoney").Enabled = false;
                 }
@@ -310,7 +310,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                     {
                         // This condition does not depend on the row, so with DetailInputStyle
                         // NonUse no row is updated.
-                        if (m_BEInputSlip.Keiri.DetailInputStyle != DetailInputStyle.NonUse)
+                        if (m_BEInputSlip.Keiri.DetailInputStyle != DetailInputStyle.Normal)
                         {
                             SetDetailLineCellHojoCyuSho(data.LineNumber - 1, data);
                         }
@@ -743,11 +743,11 @@ namespace TORMETO.Acc.Client.Journal.N310
             // Any cell name other than "DrTaxClassCode" is treated as the credit side.
             if (cellName == "DrTaxClassCode")
             {
-                SetMasterTaxClass(row, DrCrMode.LeftCell, taxClass, true);
+                SetMasterTaxClass(row, DrCrMode.Dr, taxClass, true);
             }
             else
             {
-                SetMasterTaxClass(row, DrCrMode.RightCell, taxClass, true);
+                SetMasterTaxClass(row, DrCrMode.Cr, taxClass, true);
             }
 
             return true;
@@ -862,7 +862,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                 m_ErrorMessage = ExclamationMessage.NoMgrSelected;
                 m_ErrorControl = CodeSetMgr;
             }
-            else if (Controller.XComp.Comp.BuManageMode != BuManageMode.NonUse && m_Bu == null)
+            else if (Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage && m_Bu == null)
             {
                 m_ErrorMessage = ExclamationMessage.NoBuSelected;
                 m_ErrorControl = CodeSetService;
@@ -870,7 +870,7 @@ namespace TORMETO.Acc.Client.Journal.N310
             //科目の検証
             else if (CodeSettingDr.SelectedKmk == null)
             {
-                m_ErrorMessage = MessageDefine.NotKmkSelected(DrCrMode.LeftCell);
+                m_ErrorMessage = MessageDefine.NotKmkSelected(DrCrMode.Dr);
                 m_ErrorControl = CodeSettingDr;
             }
             else if (CodeSettingDr.SelectedKmk.CyuCount > 0 && CodeSettingDr.SelectedHojo == null
@@ -883,12 +883,12 @@ namespace TORMETO.Acc.Client.Journal.N310
             {
                 // 科目に紐づく中科目が存在する（小科目のない中科目が存在する）場合
                 // 中科目を入力すること
-                m_ErrorMessage = MessageDefine.NotCyuSelected(DrCrMode.LeftCell);
+                m_ErrorMessage = MessageDefine.NotCyuSelected(DrCrMode.Dr);
                 m_ErrorControl = CodeSettingDr;
             }
             else if (CodeSettingCr.SelectedKmk == null)
             {
-                m_ErrorMessage = MessageDefine.NotKmkSelected(DrCrMode.RightCell);
+                m_ErrorMessage = MessageDefine.NotKmkSelected(DrCrMode.Cr);
                 m_ErrorControl = CodeSettingCr;
             }
             else if (CodeSettingCr.SelectedKmk.CyuCount > 0 && CodeSettingCr.SelectedHojo == null
@@ -901,7 +901,7 @@ namespace TORMETO.Acc.Client.Journal.N310
             {
                 // 科目に紐づく中科目が存在する（小科目のない中科目が存在する）場合
                 // 中科目を入力すること
-                m_ErrorMessage = MessageDefine.NotCyuSelected(DrCrMode.RightCell);
+                m_ErrorMessage = MessageDefine.NotCyuSelected(DrCrMode.Cr);
                 m_ErrorControl = CodeSettingCr;
             }
             else if ((CodeSettingCr.SelectedKmk.HojoCount > 0 && CodeSettingCr.SelectedHojo == null) ||
@@ -938,7 +938,7 @@ namespace TORMETO.Acc.Client.Journal.N310
             // The result is false whenever detail-line entry is off, even though no detail account
             // is missing. For the Hojo and Cyu types the row's HojoId is checked; for Sho the
             // row's ShoId is checked.
-            if (m_TableController.DetailLineCellInputStyle == DetailInputStyle.NonUse
+            if (m_TableController.DetailLineCellInputStyle == DetailInputStyle.Normal
                 || m_TableController.DetailLineCellKmkType == DetailLineKmkType.None)
             {
                 return false;

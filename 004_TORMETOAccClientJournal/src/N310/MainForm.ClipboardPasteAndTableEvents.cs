@@ -490,7 +490,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                     drCrMode = DrCrMode.Dr;
                     break;
                 // The two-line style has no single side, so it maps to None instead of throwing.
-                case DetailInputStyle.DrCr2Lines:
+                case DetailInputStyle.Normal:
                     drCrMode = DrCrMode.None;
                     break;
                 default:
@@ -557,7 +557,7 @@ namespace TORMETO.Acc.Client.Journal.N310
             );
 
             //ヘッダーの部門クリアは部門管理モードの場合にのみ 
-            if (this.Controller.Comp.BuManageMode != BuManageMode.Invalid)
+            if (this.Controller.Comp.BuManageMode != BuManageMode.NotManage)
             {
                 this.CodeSetService.SetSelectedData(null, false);
             }
@@ -678,21 +678,21 @@ namespace TORMETO.Acc.Client.Journal.N310
                     {
                         case DetailInputStyle.Cr:
                             hojo = this.Controller.JournalMasters.GetHojo(beInputSlipData.CrHojoId);
-                            if ((hojo == null) || ((hojo.HojoType == HojoType.Analy1) && (hojo.ShoCount > 0) && (beInputSlipData.CrShoId == 0)))
+                            if ((hojo == null) || ((hojo.HojoType == HojoType.Cyu) && (hojo.ShoCount > 0) && (beInputSlipData.CrShoId == 0)))
                             {
                                 return;
                             }
                             break;
                         case DetailInputStyle.Dr:
                             hojo = this.Controller.JournalMasters.GetHojo(beInputSlipData.DrHojoId);
-                            if ((hojo == null) || ((hojo.HojoType == HojoType.Analy1) && (hojo.ShoCount > 0) && (beInputSlipData.DrShoId == 0)))
+                            if ((hojo == null) || ((hojo.HojoType == HojoType.Cyu) && (hojo.ShoCount > 0) && (beInputSlipData.DrShoId == 0)))
                             {
                                 return;
                             }
                             break;
                         // In the two-line style every row goes into the template without this
                         // check.
-                        case DetailInputStyle.DrCr2Lines:
+                        case DetailInputStyle.Normal:
                             break;
                         default:
                             throw new TormetoArgumentException("想定していない明細行入力形態が渡されました。");

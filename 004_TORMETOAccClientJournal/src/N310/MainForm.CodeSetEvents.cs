@@ -78,7 +78,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                 }
             }
 
-            if (this.Controller.XComp.Comp.BuManageMode != BuManageMode.Off)
+            if (this.Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
             {
                 // 部門条件を更新
                 if (this.Controller.Mgr != null && this.CodeSetService != null)
@@ -91,7 +91,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                         this.Controller.BuList.FindAll(
                             (BEBu target) =>
                             {
-                                return target.BuLockType == MasterLockType.All && target.MgrId == this.Controller.MgrId;
+                                return target.BuLockType == MasterLockType.None && target.MgrId == this.Controller.MgrId;
                             }));
 
                     // During async loading the group and area-user lists are not added yet. Note
@@ -103,7 +103,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                         this.m_ConditionEx.ConditionData.AreaUserList.Clear();
                         this.m_ConditionEx.ConditionData.BuGroupList.AddRange
                                             (this.Controller.BuGroupList.FindAll(
-                                                    (buGroup) => { return (buGroup.BuLockType == MasterLockType.All); }
+                                                    (buGroup) => { return (buGroup.BuLockType == MasterLockType.None); }
                                              ));
                         this.m_ConditionEx.ConditionData.AreaUserList.AddRange(this.Controller.AreaUserList);
                     }
@@ -248,13 +248,13 @@ namespace TORMETO.Acc.Client.Journal.N310
                     // for.
                     ChangeDetailLineKmkCellCore(DrCrMode.Dr, DetailLineKmkType.Hojo, !(this.CodeSettingDr.SelectedKmk == m_DetailLineDrKmk));
                     SetDetailLineKmkData(DrCrMode.Dr, DetailLineKmkType.Hojo);
-                    this.m_BEInputSlip.Keiri.DetailInputStyle = DetailInputStyle.DrFukugou;
+                    this.m_BEInputSlip.Keiri.DetailInputStyle = DetailInputStyle.Dr;
                 }
                 else if (this.CodeSettingDr.SelectedKmk.CyuCount > 0 && this.CodeSettingDr.SelectedHojo == null)
                 {
                     ChangeDetailLineKmkCellCore(DrCrMode.Dr, DetailLineKmkType.Cyu, !(this.CodeSettingDr.SelectedKmk == m_DetailLineDrKmk));
                     SetDetailLineKmkData(DrCrMode.Dr, DetailLineKmkType.Cyu);
-                    this.m_BEInputSlip.Keiri.DetailInputStyle = DetailInputStyle.DrFukugou;
+                    this.m_BEInputSlip.Keiri.DetailInputStyle = DetailInputStyle.Dr;
                 }
                 else if (this.CodeSettingDr.SelectedHojo != null && this.CodeSettingDr.SelectedHojo.ShoCount > 0 && this.CodeSettingDr.SelectedSho == null)
                 {
@@ -262,7 +262,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                     // choosing another sub-account under the same account still resets the cells.
                     ChangeDetailLineKmkCellCore(DrCrMode.Dr, DetailLineKmkType.Sho, !(this.CodeSettingDr.SelectedHojo == m_DetailLineDrHojoCyuSho));
                     SetDetailLineKmkData(DrCrMode.Dr, DetailLineKmkType.Sho);
-                    this.m_BEInputSlip.Keiri.DetailInputStyle = DetailInputStyle.DrFukugou;
+                    this.m_BEInputSlip.Keiri.DetailInputStyle = DetailInputStyle.Dr;
                 }
                 else
                 {
@@ -280,7 +280,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                 // 非複合の単純に戻す
                 ChangeDetailLineKmkCellCore(DrCrMode.None, DetailLineKmkType.None, true);
                 SetDetailLineKmkData(DrCrMode.None, DetailLineKmkType.None);
-                this.m_BEInputSlip.Keiri.DetailInputStyle = DetailInputStyle.None;
+                this.m_BEInputSlip.Keiri.DetailInputStyle = DetailInputStyle.Normal;
             }
 
             // 予算残高の表示
@@ -293,7 +293,7 @@ namespace TORMETO.Acc.Client.Journal.N310
 
             // Cell codes are cleared and refilled only when the table now shows compound cells. In
             // plain mode, the sub-account code cells are left as they are.
-            if (this.m_TableController.DetailLineCellInputStyle != DetailInputStyle.None)
+            if (this.m_TableController.DetailLineCellInputStyle != DetailInputStyle.Normal)
             {
                 int row;
                 // 科目コードを設定しなおしたとき、「補助」「中小」「細目」の「コード」をクリアする
@@ -357,32 +357,32 @@ namespace TORMETO.Acc.Client.Journal.N310
                 {
                     ChangeDetailLineKmkCellCore(DrCrMode.Cr, DetailLineKmkType.Hojo, !(this.CodeSettingCr.SelectedKmk == m_DetailLineCrKmk));
                     SetDetailLineKmkData(DrCrMode.Cr, DetailLineKmkType.Hojo);
-                    this.m_BEInputSlip.Keiri.DetailInputStyle = DetailInputStyle.CrFukugou;
+                    this.m_BEInputSlip.Keiri.DetailInputStyle = DetailInputStyle.Cr;
                 }
                 else if (this.CodeSettingCr.SelectedKmk.CyuCount > 0 && this.CodeSettingCr.SelectedHojo == null)
                 {
                     ChangeDetailLineKmkCellCore(DrCrMode.Cr, DetailLineKmkType.Cyu, !(this.CodeSettingCr.SelectedKmk == m_DetailLineCrKmk));
                     SetDetailLineKmkData(DrCrMode.Cr, DetailLineKmkType.Cyu);
-                    this.m_BEInputSlip.Keiri.DetailInputStyle = DetailInputStyle.CrFukugou;
+                    this.m_BEInputSlip.Keiri.DetailInputStyle = DetailInputStyle.Cr;
                 }
                 else if (this.CodeSettingCr.SelectedHojo != null && this.CodeSettingCr.SelectedHojo.ShoCount > 0 && this.CodeSettingCr.SelectedSho == null)
                 {
                     ChangeDetailLineKmkCellCore(DrCrMode.Cr, DetailLineKmkType.Sho, !(this.CodeSettingCr.SelectedHojo == m_DetailLineCrHojoCyuSho));
                     SetDetailLineKmkData(DrCrMode.Cr, DetailLineKmkType.Sho);
-                    this.m_BEInputSlip.Keiri.DetailInputStyle = DetailInputStyle.CrFukugou;
+                    this.m_BEInputSlip.Keiri.DetailInputStyle = DetailInputStyle.Cr;
                 }
                 else
                 {
                     ChangeDetailLineKmkCellCore(DrCrMode.None, DetailLineKmkType.None, true);
                     SetDetailLineKmkData(DrCrMode.None, DetailLineKmkType.None);
-                    this.m_BEInputSlip.Keiri.DetailInputStyle = DetailInputStyle.None;
+                    this.m_BEInputSlip.Keiri.DetailInputStyle = DetailInputStyle.Normal;
                 }
             }
             else
             {
                 ChangeDetailLineKmkCellCore(DrCrMode.None, DetailLineKmkType.None, true);
                 SetDetailLineKmkData(DrCrMode.None, DetailLineKmkType.None);
-                this.m_BEInputSlip.Keiri.DetailInputStyle = DetailInputStyle.None;
+                this.m_BEInputSlip.Keiri.DetailInputStyle = DetailInputStyle.Normal;
             }
         }
         #endregion

@@ -467,7 +467,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                 {
                     switch (slip.Keiri.DetailInputStyle)
                     {
-                        case DetailInputStyle.DrCr:
+                        case DetailInputStyle.Cr:
                             if (slip.DataList[0].DrHojoId != 0)
                             {
                                 CodeSettingDr.SetSelectedData(
@@ -490,7 +490,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                                 }
                             }
                             break;
-                        case DetailInputStyle.CrDr:
+                        case DetailInputStyle.Dr:
                             if (slip.DataList[0].CrHojoId != 0)
                             {
                                 CodeSettingCr.SetSelectedData(
@@ -511,7 +511,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                                 }
                             }
                             break;
-                        case DetailInputStyle.Independ:
+                        case DetailInputStyle.Normal:
                             if (slip.DataList[0].DrHojoId != 0)
                             {
                                 CodeSettingDr.SetSelectedData(
@@ -541,7 +541,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                     // LineNumber starts at 1, so line 1 goes to grid row 0.
                     slip.DataList.ForEach(delegate(BEInputSlipData data)
                     {
-                        if (slip.Keiri.DetailInputStyle != DetailInputStyle.Independ)
+                        if (slip.Keiri.DetailInputStyle != DetailInputStyle.Normal)
                         {
                             SetDetailLineCellHojoCyuSho(data.LineNumber - 1, data);
                         }
@@ -594,18 +594,18 @@ namespace TORMETO.Acc.Client.Journal.N310
             m_ConditionData.Comp = this.Controller.Comp;
 
             m_ConditionData.MgrList.AddRange(Controller.MgrList.FindAll(
-                delegate(BEMgr mgr) { return mgr.MgrLockType != MasterLockType.NotUse; }));
+                delegate(BEMgr mgr) { return mgr.MgrLockType != MasterLockType.Reference; }));
 
             // Departments are filtered to the current Mgr, or to the logged-on user's initial Mgr
             // when none is chosen.
             m_ConditionData.BuList.AddRange(Controller.BuList.FindAll(
                 delegate(BEBu bu)
-                { return (bu.BuLockType != MasterLockType.NotUse
+                { return (bu.BuLockType != MasterLockType.Reference
                     && bu.MgrId == ((this.Controller.Mgr != null) ? this.Controller.Mgr.Id : this.Controller.LogOnUser.InitMgrId)); }
                 ));
 
             m_ConditionData.KmkList.AddRange(
-                this.Controller.KmkList.FindAll(delegate(BEKmk kmk) { return kmk.KmkLockType != MasterLockType.NotUse; }));
+                this.Controller.KmkList.FindAll(delegate(BEKmk kmk) { return kmk.KmkLockType != MasterLockType.Reference; }));
 
             m_ConditionData.HojoList.AddRange(this.Controller.HojoList);
 
@@ -620,7 +620,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                 m_ConditionData.BuGroupList.AddRange(this.Controller.BuGroupList.FindAll(
                     delegate(BEBuGroup buGroup)
                     {
-                        return buGroup.BuLockType != MasterLockType.NotUse;
+                        return buGroup.BuLockType != MasterLockType.Reference;
                     }
                 ));
                 m_ConditionData.AreaUserList.AddRange(this.Controller.AreaUserList);

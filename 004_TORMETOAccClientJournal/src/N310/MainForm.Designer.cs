@@ -1788,7 +1788,7 @@ namespace TORMETO.Acc.Client.Journal.N310
 			// 
 			this.CodeSetService.AllowCodeTextFlags = TORMETO.Controls.AllowTextFlags.Number | TORMETO.Controls.AllowTextFlags.Alphabet;
 			this.CodeSetService.AutoTopMargin = false;
-			this.CodeSetService.CodeSetType = TORMETO.Acc.UIParts.CodeSet.CodeSetTypeEnum.Service;
+			this.CodeSetService.CodeSetType = TORMETO.Acc.UIParts.CodeSet.CodeSetTypeEnum.Bu;
 			this.CodeSetService.FillZeroFlag = true;
 			this.CodeSetService.FillZeroLength = 3;
 			this.CodeSetService.FilterCodeTextFlags = TORMETO.Controls.AllowTextFlags.Space;

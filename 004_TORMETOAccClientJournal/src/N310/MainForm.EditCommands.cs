@@ -137,7 +137,7 @@ namespace TORMETO.Acc.Client.Journal.N310
 			// carries per-line detail; the side edited per line is left blank.
 			switch(m_BEInputSlip.Keiri.DetailInputStyle)
 			{
-				case DetailInputStyle.DetailCr:
+				case DetailInputStyle.Cr:
 					blankData.DrHojoId = m_BEInputSlip.DataList[0].DrHojoId;
 					blankData.DrShoId = m_BEInputSlip.DataList[0].DrShoId;
 					if(m_TableController.DetailLineCellKmkType == DetailLineKmkType.Sho)
@@ -145,7 +145,7 @@ namespace TORMETO.Acc.Client.Journal.N310
 						blankData.CrHojoId = m_BEInputSlip.DataList[0].CrHojoId;
 					}
 					break;
-				case DetailInputStyle.BothSide:
+				case DetailInputStyle.Dr:
 					blankData.CrHojoId = m_BEInputSlip.DataList[0].CrHojoId;
 					blankData.CrShoId = m_BEInputSlip.DataList[0].CrShoId;
 					if(m_TableController.DetailLineCellKmkType == DetailLineKmkType.Sho)
@@ -153,7 +153,7 @@ namespace TORMETO.Acc.Client.Journal.N310
 						blankData.DrHojoId = m_BEInputSlip.DataList[0].DrHojoId;
 					}
 					break;
-				case DetailInputStyle.DetailCrDr:
+				case DetailInputStyle.Normal:
 					blankData.DrHojoId = m_BEInputSlip.DataList[0].DrHojoId;
 					blankData.CrHojoId = m_BEInputSlip.DataList[0].CrHojoId;
 					blankData.DrShoId = m_BEInputSlip.DataList[0].DrShoId;
@@ -256,18 +256,18 @@ namespace TORMETO.Acc.Client.Journal.N310
 		{
 			using(AccZoomTargetSelectDialog frm = new AccZoomTargetSelectDialog(Controller.ClientInfo))
 			{
-				frm.SelectType = ZoomTargetType.ZoomMaster;
+				frm.SelectType = ZoomTargetType.Master;
 				frm.ZoomTargetMasterItems.Add(new ZoomTargetMasterItem { MasterType = MasterType.Kmk, IsNew = true });
-				frm.ZoomTargetMasterItems.Add(new ZoomTargetMasterItem { MasterType = MasterType.Hojokmk, IsNew = true });
-				frm.ZoomTargetMasterItems.Add(new ZoomTargetMasterItem { MasterType = MasterType.Cyukmk, IsNew = true });
-				frm.ZoomTargetMasterItems.Add(new ZoomTargetMasterItem { MasterType = MasterType.Shokmk, IsNew = true });
+				frm.ZoomTargetMasterItems.Add(new ZoomTargetMasterItem { MasterType = MasterType.Hojo, IsNew = true });
+				frm.ZoomTargetMasterItems.Add(new ZoomTargetMasterItem { MasterType = MasterType.Hojo, IsNew = true });
+				frm.ZoomTargetMasterItems.Add(new ZoomTargetMasterItem { MasterType = MasterType.Hojo, IsNew = true });
 				// 部門管理モードが使用モードのとき
-				if(Controller.XComp.Comp.BuManageMode != BuManageMode.Disuse &&
+				if(Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage &&
 					Controller.ClientInfo.AppAlias != "Jiman")
 				{
-					frm.ZoomTargetMasterItems.Add(new ZoomTargetMasterItem { MasterType = MasterType.BuGroup, IsNew = true });
+					frm.ZoomTargetMasterItems.Add(new ZoomTargetMasterItem { MasterType = MasterType.Bu, IsNew = true });
 				}
-				frm.ZoomTargetMasterItems.Add(new ZoomTargetMasterItem { MasterType = MasterType.ExTekiyo, IsNew = true });
+				frm.ZoomTargetMasterItems.Add(new ZoomTargetMasterItem { MasterType = MasterType.Rem, IsNew = true });
 				frm.ZoomTargetMasterItems.Add(new ZoomTargetMasterItem { MasterType = MasterType.Project, IsNew = true });
 
 				// 伝票が新規状態ではない場合
@@ -288,10 +288,10 @@ namespace TORMETO.Acc.Client.Journal.N310
 						{
 							// The sub-account is shown as either a sub-account or a middle-class
 							// master depending on its type.
-							frm.ZoomTargetMasterItems.Add(new ZoomTargetMasterItem { MasterType = ((BEHojoSimple)drHojo).HojoType == HojoType.Hojokmk ? MasterType.Hojokmk : MasterType.Cyukmk, IsNew = false, Id = drHojo.Id, Code = drHojo.Code, Name = drHojo.Name });
+							frm.ZoomTargetMasterItems.Add(new ZoomTargetMasterItem { MasterType = ((BEHojoSimple)drHojo).HojoType == HojoType.Hojo ? MasterType.Hojo : MasterType.Hojo, IsNew = false, Id = drHojo.Id, Code = drHojo.Code, Name = drHojo.Name });
 							if(drSho != null)
 							{
-								frm.ZoomTargetMasterItems.Add(new ZoomTargetMasterItem { MasterType = MasterType.Shokmk, IsNew = false, Id = drSho.Id, Code = drSho.Code, Name = drSho.Name });
+								frm.ZoomTargetMasterItems.Add(new ZoomTargetMasterItem { MasterType = MasterType.Hojo, IsNew = false, Id = drSho.Id, Code = drSho.Code, Name = drSho.Name });
 							}
 						}
 					}
@@ -315,13 +315,13 @@ namespace TORMETO.Acc.Client.Journal.N310
 								if(drHojo == null || (drHojo != null
 													  && crHojo.Id != drHojo.Id))
 								{
-									frm.ZoomTargetMasterItems.Add(new ZoomTargetMasterItem { MasterType = crHojo.HojoType == HojoType.Hojokmk ? MasterType.Hojokmk : MasterType.Cyukmk, IsNew = false, Id = crHojo.Id, Code = crHojo.Code, Name = crHojo.Name });
+									frm.ZoomTargetMasterItems.Add(new ZoomTargetMasterItem { MasterType = crHojo.HojoType == HojoType.Hojo ? MasterType.Hojo : MasterType.Hojo, IsNew = false, Id = crHojo.Id, Code = crHojo.Code, Name = crHojo.Name });
 									if(crSho != null)
 									{
 										if(drSho == null || (drSho != null
 															 && crSho.Id != drSho.Id))
 										{
-											frm.ZoomTargetMasterItems.Add(new ZoomTargetMasterItem { MasterType = MasterType.Shokmk, IsNew = false, Id = crSho.Id, Code = crSho.Code, Name = crSho.Name });
+											frm.ZoomTargetMasterItems.Add(new ZoomTargetMasterItem { MasterType = MasterType.Hojo, IsNew = false, Id = crSho.Id, Code = crSho.Code, Name = crSho.Name });
 										}
 									}
 								}
@@ -413,11 +413,11 @@ namespace TORMETO.Acc.Client.Journal.N310
 				// 補助へ値を貼り付ける
 				if(m_TableController.DetailLineCellKmkType == DetailLineKmkType.Hojo)
 				{
-					if(m_TableController.DetailLineCellInputStyle == DetailInputStyle.BothSide && pasteData.DrHojoId != 0)
+					if(m_TableController.DetailLineCellInputStyle == DetailInputStyle.Dr && pasteData.DrHojoId != 0)
 					{
 						SetMasterHojo(detailRow, DrCrMode.Dr, Controller.JournalMasters.GetHojo(pasteData.DrHojoId), true);
 					}
-					else if(m_TableController.DetailLineCellInputStyle == DetailInputStyle.DetailCr && pasteData.CrHojoId != 0)
+					else if(m_TableController.DetailLineCellInputStyle == DetailInputStyle.Cr && pasteData.CrHojoId != 0)
 					{
 						SetMasterHojo(detailRow, DrCrMode.Cr, Controller.JournalMasters.GetHojo(pasteData.CrHojoId), true);
 					}
@@ -425,11 +425,11 @@ namespace TORMETO.Acc.Client.Journal.N310
 				// 中分類へ値を貼り付ける
 				else if(m_TableController.DetailLineCellKmkType == DetailLineKmkType.Cyu)
 				{
-					if(m_TableController.DetailLineCellInputStyle == DetailInputStyle.BothSide && pasteData.DrHojoId != 0)
+					if(m_TableController.DetailLineCellInputStyle == DetailInputStyle.Dr && pasteData.DrHojoId != 0)
 					{
 						SetMasterHojo(detailRow, DrCrMode.Dr, Controller.JournalMasters.GetHojo(pasteData.DrHojoId), true);
 					}
-					else if(m_TableController.DetailLineCellInputStyle == DetailInputStyle.DetailCr && pasteData.CrHojoId != 0)
+					else if(m_TableController.DetailLineCellInputStyle == DetailInputStyle.Cr && pasteData.CrHojoId != 0)
 					{
 						SetMasterHojo(detailRow, DrCrMode.Cr, Controller.JournalMasters.GetHojo(pasteData.CrHojoId), true);
 					}
@@ -437,11 +437,11 @@ namespace TORMETO.Acc.Client.Journal.N310
 				// 小分類へ値を貼り付ける
 				else if(m_TableController.DetailLineCellKmkType == DetailLineKmkType.Sho)
 				{
-					if(m_TableController.DetailLineCellInputStyle == DetailInputStyle.BothSide && pasteData.DrShoId != 0)
+					if(m_TableController.DetailLineCellInputStyle == DetailInputStyle.Dr && pasteData.DrShoId != 0)
 					{
 						SetMasterSho(detailRow, DrCrMode.Dr, Controller.JournalMasters.GetHojo(pasteData.DrShoId), true);
 					}
-					else if(m_TableController.DetailLineCellInputStyle == DetailInputStyle.DetailCr && pasteData.CrShoId != 0)
+					else if(m_TableController.DetailLineCellInputStyle == DetailInputStyle.Cr && pasteData.CrShoId != 0)
 					{
 						SetMasterSho(detailRow, DrCrMode.Cr, Controller.JournalMasters.GetHojo(pasteData.CrShoId), true);
 					}

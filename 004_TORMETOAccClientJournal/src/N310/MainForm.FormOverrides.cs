@@ -65,7 +65,7 @@ namespace TORMETO.Acc.Client.Journal.N310
 			{
 				// Controls are disabled, and the lock flag is passed on whenever the slip has any
 				// lock type other than NoLock.
-				bool flag = (m_BEInputSlip.Header.LockType == MasterLockType.NoLock);
+				bool flag = (m_BEInputSlip.Header.LockType == MasterLockType.None);
 				ChangeControlsEnabled(false, (!flag));
 
 				// 仮伝の場合更新不可なので合計をロックする
@@ -100,7 +100,7 @@ namespace TORMETO.Acc.Client.Journal.N310
 
 				UpdateFormItems(m_BEInputSlip);
 
-				bool flag = (m_BEInputSlip.Header.LockType == MasterLockType.NoLock);
+				bool flag = (m_BEInputSlip.Header.LockType == MasterLockType.None);
 				ChangeControlsEnabled(Controller.ModifiableEntity, (!flag));
 
 				// 前回登録失敗伝票を参照する場合、警告メッセージをステータスバーに表示する
@@ -110,7 +110,7 @@ namespace TORMETO.Acc.Client.Journal.N310
 					Controller.RefreshBudgetBalanceCondition();
 
 					// 伝票番号手動入力の場合、前回登録失敗伝票を参照するときは、伝票番号をセットする
-					if ((Controller.Comp.JournalNumberMode == JournalNumberMode.Manual) && (Controller.JournalNumber != 0))
+					if ((Controller.Comp.JournalNumberMode == JournalNumberMode.Manually) && (Controller.JournalNumber != 0))
 					{
 						LabeledTextBoxDenpNum.Text = Controller.JournalNumber.ToString();
 					}
@@ -141,7 +141,7 @@ namespace TORMETO.Acc.Client.Journal.N310
 				CommandItemBuGroupChange.Visible = true;
 
 				// 部門グループ＆部門コード＆部門名称設定
-				int maxBuLen = (Controller.Comp.BuManageMode != BuManageMode.Nashi)
+				int maxBuLen = (Controller.Comp.BuManageMode != BuManageMode.NotManage)
 					? Controller.Comp.BuCodeLength + 2
 					: 5;
 
@@ -240,7 +240,7 @@ namespace TORMETO.Acc.Client.Journal.N310
 					LabeledDate.IntDate = slip.Header.Date;
 				}
 
-				if (Controller.Comp.JournalNumberMode == JournalNumberMode.None)
+				if (Controller.Comp.JournalNumberMode == JournalNumberMode.NotUse)
 				{
 					LabeledTextBoxDenpNum.Visible = false;
 					this.FlowLayoutPanelJournal.SetFlowBreak(LabeledDate, true);
@@ -253,7 +253,7 @@ namespace TORMETO.Acc.Client.Journal.N310
 					LabeledTextBoxDenpNum.Text = slip.Header.Number.ToString();
 					LabeledTextBoxDenpNum.TextAlign = HorizontalAlignment.Right;
 				}
-				else if (Controller.Comp.JournalNumberMode == JournalNumberMode.Manual)
+				else if (Controller.Comp.JournalNumberMode == JournalNumberMode.Manually)
 				{
 					LabeledTextBoxDenpNum.AllowTextFlags = AllowTextFlags.AllDigitAllowed;
 					LabeledTextBoxDenpNum.TextAlign = HorizontalAlignment.Left;
@@ -290,7 +290,7 @@ namespace TORMETO.Acc.Client.Journal.N310
 
 				// With no department management, the department code set is hidden and the number
 				// box no longer breaks the flow.
-				if (Controller.Comp.BuManageMode == BuManageMode.Nashi)
+				if (Controller.Comp.BuManageMode == BuManageMode.NotManage)
 				{
 					CodeSetService.Visible = false;
 					CodeSetService.Enabled = false;
@@ -382,7 +382,7 @@ namespace TORMETO.Acc.Client.Journal.N310
 			Table.TableControl.ClearCellValues(false);
 
 			// 伝票番号手動入力設定
-			if (Controller.Comp.JournalNumberMode == JournalNumberMode.Manual)
+			if (Controller.Comp.JournalNumberMode == JournalNumberMode.Manually)
 			{
 				LabeledTextBoxDenpNum.Text = string.Empty;
 			}
@@ -408,8 +408,8 @@ namespace TORMETO.Acc.Client.Journal.N310
 			slip.Header.MgrId = Controller.MgrId;
 			slip.Header.Date = LabeledDate.IntDate;
 
-			if ((Controller.IsSearchModeOn && (Controller.XComp.Comp.JournalNumberMode != JournalNumberMode.None))
-				|| (Controller.XComp.Comp.JournalNumberMode == JournalNumberMode.Manual))
+			if ((Controller.IsSearchModeOn && (Controller.XComp.Comp.JournalNumberMode != JournalNumberMode.NotUse))
+				|| (Controller.XComp.Comp.JournalNumberMode == JournalNumberMode.Manually))
 			{
 				// Empty or non-numeric text leaves the number at 0, which the later check rejects
 				// as invalid.
@@ -426,7 +426,7 @@ namespace TORMETO.Acc.Client.Journal.N310
 
 			slip.Keiri.DetailInputStyle = m_TableController.DetailLineCellInputStyle;
 			slip.Keiri.Remarks = Table.RemarksText;
-			slip.Header.JournalClass = JournalClass.Keiri;
+			slip.Header.JournalClass = JournalClass.Normal;
 
 			// The auxiliary input mode comes from the working slip, not from any control on
 			// screen.
@@ -567,7 +567,7 @@ namespace TORMETO.Acc.Client.Journal.N310
 				m_InTranSettings.Initialize(6);
 				for (int i = 0; i < m_BEInputSlip.DataList.Count; i++)
 				{
-					m_InTranSettings[i].Existing = (m_BEInputSlip.DataList[i].InTranType != InTranType.Nashi);
+					m_InTranSettings[i].Existing = (m_BEInputSlip.DataList[i].InTranType != InTranType.None);
 				}
 
 				// 6行に足りない分は行を補完
@@ -601,7 +601,7 @@ namespace TORMETO.Acc.Client.Journal.N310
 						// a credit sub-item, and CrSho mirrors this. Any other style copies none.
 						switch (m_BEInputSlip.Keiri.DetailInputStyle)
 						{
-							case DetailInputStyle.DrSho:
+							case DetailInputStyle.Cr:
 								{
 									data.DrHojoId = copyData.DrHojoId;
 									data.DrShoId = copyData.DrShoId;
@@ -611,7 +611,7 @@ namespace TORMETO.Acc.Client.Journal.N310
 									}
 									break;
 								}
-							case DetailInputStyle.CrSho:
+							case DetailInputStyle.Dr:
 								{
 									data.CrHojoId = copyData.CrHojoId;
 									data.CrShoId = copyData.CrShoId;
@@ -621,7 +621,7 @@ namespace TORMETO.Acc.Client.Journal.N310
 									}
 									break;
 								}
-							case DetailInputStyle.Different:
+							case DetailInputStyle.Normal:
 								{
 									data.DrHojoId = copyData.DrHojoId;
 									data.DrShoId = copyData.DrShoId;
@@ -632,8 +632,8 @@ namespace TORMETO.Acc.Client.Journal.N310
 						}
 						// Tax classes are worked out again from the copied codes rather than
 						// copied, so they match the account, sub-account and sub-item combination.
-						data.DrTaxClassId = GetTaxClassId(data.DrKmkId, data.DrHojoId, data.DrShoId, DrCrMode.Debit);
-						data.CrTaxClassId = GetTaxClassId(data.CrKmkId, data.CrHojoId, data.CrShoId, DrCrMode.Credit);
+						data.DrTaxClassId = GetTaxClassId(data.DrKmkId, data.DrHojoId, data.DrShoId, DrCrMode.Dr);
+						data.CrTaxClassId = GetTaxClassId(data.CrKmkId, data.CrHojoId, data.CrShoId, DrCrMode.Cr);
 					}
 
 					m_BEInputSlip.DataList.Add(data);

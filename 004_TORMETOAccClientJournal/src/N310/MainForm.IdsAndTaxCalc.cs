@@ -93,9 +93,9 @@ namespace TORMETO.Acc.Client.Journal.N310
                                                     // Only automatic entries with every lock type set to
                                                     // Entirety are offered, and only if they belong to
                                                     // all managers (MgrId 0) or to the current one.
-                                                    return auto.MgrLockType == MasterLockType.Entirety
-                                                           && auto.BuLockType == MasterLockType.Entirety
-                                                           && auto.KmkLockType == MasterLockType.Entirety
+                                                    return auto.MgrLockType == MasterLockType.None
+                                                           && auto.BuLockType == MasterLockType.None
+                                                           && auto.KmkLockType == MasterLockType.None
                                                            && (auto.MgrId == 0 || auto.MgrId == Controller.MgrId);
                                                 });
 
@@ -144,7 +144,7 @@ namespace TORMETO.Acc.Client.Journal.N310
 
                 BEJournalLabel journalLabel = null;
 
-                if (labelDialog.LabelDialogResult == LabelDialogResult.Changed)
+                if (labelDialog.LabelDialogResult == LabelDialogResult.Update)
                 {
                     // A slip that has not been saved yet is edited in memory only and marked as
                     // changed.
@@ -182,7 +182,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                         }
                     }
                 }
-                else if (labelDialog.LabelDialogResult == LabelDialogResult.Deleted)
+                else if (labelDialog.LabelDialogResult == LabelDialogResult.Delete)
                 {
                     if (Controller.State == JournalClientState.Created)
                     {
@@ -399,7 +399,7 @@ namespace TORMETO.Acc.Client.Journal.N310
         {
             switch (drCrMode)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     // Reads the account currently chosen in the code setting control, not the row
                     // data, so it reflects the control's current state; 0 when none is chosen.
                     if (CodeSettingDr.SelectedKmk != null)
@@ -407,7 +407,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                         return CodeSettingDr.SelectedKmk.Id;
                     }
                     break;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
 
                     if (CodeSettingCr.SelectedKmk != null)
                     {
@@ -432,10 +432,10 @@ namespace TORMETO.Acc.Client.Journal.N310
         {
             switch (drCrMode)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     m_BEInputSlip.DataList[row].DrKmkId = kmkId;
                     break;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     m_BEInputSlip.DataList[row].CrKmkId = kmkId;
                     break;
                 default:
@@ -453,9 +453,9 @@ namespace TORMETO.Acc.Client.Journal.N310
         {
             switch (drCrMode)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     return m_BEInputSlip.DataList[row].DrHojoId;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     return m_BEInputSlip.DataList[row].CrHojoId;
                 default:
                     throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
@@ -472,10 +472,10 @@ namespace TORMETO.Acc.Client.Journal.N310
         {
             switch (drCrMode)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     m_BEInputSlip.DataList[row].DrHojoId = hojoId;
                     break;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     m_BEInputSlip.DataList[row].CrHojoId = hojoId;
                     break;
                 default:
@@ -493,9 +493,9 @@ namespace TORMETO.Acc.Client.Journal.N310
         {
             switch (drCrMode)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     return m_BEInputSlip.DataList[row].DrShoId;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     return m_BEInputSlip.DataList[row].CrShoId;
                 default:
                     throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
@@ -512,10 +512,10 @@ namespace TORMETO.Acc.Client.Journal.N310
         {
             switch (drCrMode)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     m_BEInputSlip.DataList[row].DrShoId = shoId;
                     break;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     m_BEInputSlip.DataList[row].CrShoId = shoId;
                     break;
                 default:
@@ -533,9 +533,9 @@ namespace TORMETO.Acc.Client.Journal.N310
         {
             switch (drCrMode)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     return kmk.DrTaxClassId;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     return kmk.CrTaxClassId;
                 default:
                     throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
@@ -552,9 +552,9 @@ namespace TORMETO.Acc.Client.Journal.N310
         {
             switch (drCrMode)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     return hojo.DrTaxClassId;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     return hojo.CrTaxClassId;
                 default:
                     throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
@@ -571,9 +571,9 @@ namespace TORMETO.Acc.Client.Journal.N310
         {
             switch (drCrMode)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     return m_BEInputSlip.DataList[row].DrTaxClassId;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     return m_BEInputSlip.DataList[row].CrTaxClassId;
                 default:
                     throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
@@ -590,10 +590,10 @@ namespace TORMETO.Acc.Client.Journal.N310
         {
             switch (drCrMode)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     m_BEInputSlip.DataList[row].DrTaxClassId = taxClassId;
                     return;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     m_BEInputSlip.DataList[row].CrTaxClassId = taxClassId;
                     return;
                 default:
@@ -611,9 +611,9 @@ namespace TORMETO.Acc.Client.Journal.N310
         {
             switch (drCrMode)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     return m_BEInputSlip.DataList[row].DrMoney;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     return m_BEInputSlip.DataList[row].CrMoney;
                 default:
                     throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
@@ -630,9 +630,9 @@ namespace TORMETO.Acc.Client.Journal.N310
         {
             switch (drCrMode)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     return m_BEInputSlip.DataList[row].DrTaxMoney;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     return m_BEInputSlip.DataList[row].CrTaxMoney;
                 default:
                     throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
@@ -649,10 +649,10 @@ namespace TORMETO.Acc.Client.Journal.N310
         {
             switch (drCrMode)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     m_BEInputSlip.DataList[row].DrTaxOrgMoney = money;
                     break;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     m_BEInputSlip.DataList[row].CrTaxOrgMoney = money;
                     break;
                 default:
@@ -669,9 +669,9 @@ namespace TORMETO.Acc.Client.Journal.N310
         {
             switch (drCrMode)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     return m_DrDefine;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     return m_CrDefine;
                 default:
                     throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
@@ -756,12 +756,12 @@ namespace TORMETO.Acc.Client.Journal.N310
 
             // Only the total for the side the table edits is shown; without a table controller the
             // debit total is used.
-            switch (m_TableController != null ? m_TableController.DrCrMoneyMode : DrCrMode.Debit)
+            switch (m_TableController != null ? m_TableController.DrCrMoneyMode : DrCrMode.Dr)
             {
-                case DrCrMode.Debit:
+                case DrCrMode.Dr:
                     Table.TableControl.SetFootCellValue("DrTotal", drTotal);
                     break;
-                case DrCrMode.Credit:
+                case DrCrMode.Cr:
                     Table.TableControl.SetFootCellValue("CrTotal", crTotal);
                     break;
             }
@@ -782,7 +782,7 @@ namespace TORMETO.Acc.Client.Journal.N310
             if (drCrMode != m_TableController.DrCrMoneyMode)
             {
                 // The opposite of the requested side, whose amount is mirrored.
-                DrCrMode modeCur = drCrMode == DrCrMode.Debit ? DrCrMode.Credit : DrCrMode.Debit;
+                DrCrMode modeCur = drCrMode == DrCrMode.Dr ? DrCrMode.Cr : DrCrMode.Dr;
                 orgMoney = GetMoney(row, modeCur);
                 SetReverseDrCrMoney(row, drCrMode, orgMoney);
                 return;
@@ -842,7 +842,7 @@ namespace TORMETO.Acc.Client.Journal.N310
             SetTaxMoney(row, drCrMode, calTaxMoney);
             if (drCrMode == m_TableController.DrCrMoneyMode)
             {
-                SetReverseDrCrMoney(row, drCrMode == DrCrMode.Debit ? DrCrMode.Credit : DrCrMode.Debit, orgMoney);
+                SetReverseDrCrMoney(row, drCrMode == DrCrMode.Dr ? DrCrMode.Cr : DrCrMode.Dr, orgMoney);
             }
 
             // The base amount was cleared to zero at the start, so an early return above leaves it

@@ -543,7 +543,7 @@ namespace TORMETO.Acc.Client.Journal.N310
 			this.RefDialogHojo.HojoType = HojoType.Hojo;
 			// Only sub-accounts of the current side's account whose lock type is Normal are
 			// offered.
-			this.RefDialogHojo.Items.AddRange(Controller.HojoList.FindAll(hojo => hojo.KmkLockType == MasterLockType.Normal && hojo.KmkId == kmkId));
+			this.RefDialogHojo.Items.AddRange(Controller.HojoList.FindAll(hojo => hojo.KmkLockType == MasterLockType.None && hojo.KmkId == kmkId));
 			if (!this.RefDialogHojo.HasDisplayItems)
 			{
 				this.ShowInformationMessage("表示できるデータがありません。");
@@ -571,7 +571,7 @@ namespace TORMETO.Acc.Client.Journal.N310
 			int kmkId = GetKmkId(drCrMode);
 			this.RefDialogHojo.Items.Clear();
 			this.RefDialogHojo.HojoType = HojoType.Cyu;
-			this.RefDialogHojo.Items.AddRange(Controller.HojoList.FindAll(cyu => cyu.KmkLockType == MasterLockType.Normal && cyu.KmkId == kmkId));
+			this.RefDialogHojo.Items.AddRange(Controller.HojoList.FindAll(cyu => cyu.KmkLockType == MasterLockType.None && cyu.KmkId == kmkId));
 			if (!this.RefDialogHojo.HasDisplayItems)
 			{
 				this.ShowInformationMessage("表示できるデータがありません。");
@@ -599,7 +599,7 @@ namespace TORMETO.Acc.Client.Journal.N310
 			int cyuId = GetHojoId(row, drCrMode);
 			this.RefDialogHojo.Items.Clear();
 			this.RefDialogHojo.HojoType = HojoType.Sho;
-			this.RefDialogHojo.Items.AddRange(Controller.HojoList.FindAll(sho => sho.KmkLockType == MasterLockType.Normal && sho.CyuId == cyuId));
+			this.RefDialogHojo.Items.AddRange(Controller.HojoList.FindAll(sho => sho.KmkLockType == MasterLockType.None && sho.CyuId == cyuId));
 			if (!this.RefDialogHojo.HasDisplayItems)
 			{
 				this.ShowInformationMessage("表示できるデータがありません。");

@@ -129,7 +129,7 @@ namespace TORMETO.Acc.Client.Journal.N310
             m_RefDialogEx.Location = popupLocation;
             // Sub-accounts are filtered by the account currently chosen on the same side, so a
             // side with no account has its list narrowed to parent id 0.
-            m_RefDialogEx.ExtensionSetting = CreateExtensionSetting(EntityType.HojoKmk, GetKmkId(drCrMode));
+            m_RefDialogEx.ExtensionSetting = CreateExtensionSetting(EntityType.Hojo, GetKmkId(drCrMode));
 
             if (!m_RefDialogEx.HasDisplayItems)
             {
@@ -153,7 +153,7 @@ namespace TORMETO.Acc.Client.Journal.N310
         {
             m_RefDialogEx.SelectedItem = GetSelectedEntity(drCrMode);
             m_RefDialogEx.Location = popupLocation;
-            m_RefDialogEx.ExtensionSetting = CreateExtensionSetting(EntityType.CyuKmk, GetKmkId(drCrMode));
+            m_RefDialogEx.ExtensionSetting = CreateExtensionSetting(EntityType.Cyu, GetKmkId(drCrMode));
 
             if (!m_RefDialogEx.HasDisplayItems)
             {
@@ -177,7 +177,7 @@ namespace TORMETO.Acc.Client.Journal.N310
         {
             m_RefDialogEx.SelectedItem = GetSelectedEntity(drCrMode);
             m_RefDialogEx.Location = popupLocation;
-            m_RefDialogEx.ExtensionSetting = CreateExtensionSetting(EntityType.ShoKmk, GetHojoId(0, drCrMode));
+            m_RefDialogEx.ExtensionSetting = CreateExtensionSetting(EntityType.Sho, GetHojoId(0, drCrMode));
 
             if (!m_RefDialogEx.HasDisplayItems)
             {
@@ -254,8 +254,8 @@ namespace TORMETO.Acc.Client.Journal.N310
 
                     break;
 
-                case EntityType.HojoKmk:
-                case EntityType.CyuKmk:
+                case EntityType.Hojo:
+                case EntityType.Cyu:
                     var hojoEntity = selectedKmk.Target as BEHojo;
                     if (hojoEntity == null)
                     {
@@ -276,7 +276,7 @@ namespace TORMETO.Acc.Client.Journal.N310
 
                     break;
 
-                case EntityType.ShoKmk:
+                case EntityType.Sho:
                     var shoEntity = selectedKmk.Target as BEHojo;
                     if (shoEntity == null)
                     {
@@ -344,9 +344,9 @@ namespace TORMETO.Acc.Client.Journal.N310
                 return new BERefEntityEx
                 {
                     Id = sho.Id,
-                    EntityType = EntityType.ShoKmk,
+                    EntityType = EntityType.Sho,
                     ParentId = sho.CyuId,
-                    ParentEntityType = EntityType.CyuKmk,
+                    ParentEntityType = EntityType.Cyu,
                     Target = sho
                 };
             }
@@ -359,7 +359,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                     return new BERefEntityEx
                     {
                         Id = hojo.Id,
-                        EntityType = EntityType.HojoKmk,
+                        EntityType = EntityType.Hojo,
                         ParentId = hojo.KmkId,
                         ParentEntityType = EntityType.Kmk,
                         Target = hojo
@@ -371,7 +371,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                     return new BERefEntityEx
                     {
                         Id = hojo.Id,
-                        EntityType = EntityType.CyuKmk,
+                        EntityType = EntityType.Cyu,
                         ParentId = hojo.KmkId,
                         ParentEntityType = EntityType.Kmk,
                         Target = hojo
@@ -470,7 +470,7 @@ namespace TORMETO.Acc.Client.Journal.N310
         private bool OnSave(bool isShowMessage, bool tryAsyncResult)
         {
             // 伝票番号が未設定の場合
-            if (this.Controller.XComp.Comp.JournalNumberMode == JournalNumberMode.Input
+            if (this.Controller.XComp.Comp.JournalNumberMode == JournalNumberMode.Manually
                 && this.Controller.JournalNumber == 0)
             {
                 this.Controller.JournalNumber =

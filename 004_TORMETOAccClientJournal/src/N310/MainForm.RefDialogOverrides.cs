@@ -242,13 +242,13 @@ namespace TORMETO.Acc.Client.Journal.N310
             string value = string.Empty;
             switch (RefDialogHojoEx.SetItemType)
             {
-                case SetItemType.Address:
+                case SetItemType.Adress:
                     value = dataValue.Address1 + " " + dataValue.Address2;
                     break;
                 case SetItemType.Name:
                     value = dataValue.Name;
                     break;
-                case SetItemType.Tel:
+                case SetItemType.TelephoneNumber:
                     value = dataValue.Tel;
                     break;
                 case SetItemType.Fax:
@@ -403,7 +403,7 @@ namespace TORMETO.Acc.Client.Journal.N310
             int targetRow = 0;
             decimal money = 0;
             DetailLineKmkType kmkType = DetailLineKmkType.None;
-            DetailInputStyle kmkStyle = DetailInputStyle.NONE;
+            DetailInputStyle kmkStyle = DetailInputStyle.Normal;
 
             BEAutoEntry autoEntry = autoData.DataList[0];
 
@@ -420,7 +420,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                 this.m_IsAutoEntitySetting = true;
 
                 //部門
-                if (this.Controller.Comp.BuManageMode != BuManageMode.None)
+                if (this.Controller.Comp.BuManageMode != BuManageMode.NotManage)
                 {
                     CodeSetService.SetSelectedData(
                         autoEntry.DrBuId == autoEntry.CrBuId ? autoEntry.DrBuId : 0, false);
@@ -459,7 +459,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                         {
                             case DetailLineKmkType.Hojo:
                             case DetailLineKmkType.Cyu:
-                                if (kmkStyle == DetailInputStyle.CR)
+                                if (kmkStyle == DetailInputStyle.Cr)
                                 {
                                     if ((autoEntry.CrHojoId != entry.CrHojoId) ||
                                         (autoEntry.CrShoId != entry.CrShoId))
@@ -467,7 +467,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                                         return true;
                                     }
                                 }
-                                if (kmkStyle == DetailInputStyle.DR)
+                                if (kmkStyle == DetailInputStyle.Dr)
                                 {
                                     if ((autoEntry.DrHojoId != entry.DrHojoId) ||
                                         (autoEntry.DrShoId != entry.DrShoId))
@@ -477,7 +477,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                                 }
                                 break;
                             case DetailLineKmkType.Sho:
-                                if (kmkStyle == DetailInputStyle.CR)
+                                if (kmkStyle == DetailInputStyle.Cr)
                                 {
                                     if ((autoEntry.CrHojoId != entry.CrHojoId) ||
                                         (autoEntry.CrShoId != entry.CrShoId) ||
@@ -486,7 +486,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                                         return true;
                                     }
                                 }
-                                if (kmkStyle == DetailInputStyle.DR)
+                                if (kmkStyle == DetailInputStyle.Dr)
                                 {
                                     if ((autoEntry.DrHojoId != entry.DrHojoId) ||
                                         (autoEntry.DrShoId != entry.DrShoId) ||
@@ -519,7 +519,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                             this.Controller.JournalMasters.GetHojo(entry.DrHojoId);
 
                         //補助明細の場合は科目のセットを行わない
-                        if (!((kmkType == DetailLineKmkType.Hojo || kmkType == DetailLineKmkType.Cyu) && kmkStyle == DetailInputStyle.CR))
+                        if (!((kmkType == DetailLineKmkType.Hojo || kmkType == DetailLineKmkType.Cyu) && kmkStyle == DetailInputStyle.Cr))
                         {
                             this.SetMasterHojo(targetRow, DrCrMode.Dr, drHojo, false);
                         }
@@ -531,7 +531,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                             drSho = this.Controller.JournalMasters.GetHojo(entry.DrShoId);
 
                             //明細小分類の場合は科目のセットを行わない
-                            if (!(kmkType == DetailLineKmkType.Sho && kmkStyle == DetailInputStyle.CR))
+                            if (!(kmkType == DetailLineKmkType.Sho && kmkStyle == DetailInputStyle.Cr))
                             {
                                 this.SetMasterSho(targetRow, DrCrMode.Dr, drSho, false);
                             }
@@ -578,7 +578,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                             this.Controller.JournalMasters.GetHojo(entry.CrHojoId);
 
                         //補助明細の場合は科目のセットを行わない
-                        if (!((kmkType == DetailLineKmkType.Hojo || kmkType == DetailLineKmkType.Cyu) && kmkStyle == DetailInputStyle.DR))
+                        if (!((kmkType == DetailLineKmkType.Hojo || kmkType == DetailLineKmkType.Cyu) && kmkStyle == DetailInputStyle.Dr))
                         {
                             this.SetMasterHojo(targetRow, DrCrMode.Cr, crHojo, false);
                         }
@@ -589,7 +589,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                             crSho = this.Controller.JournalMasters.GetHojo(entry.CrShoId);
 
                             //明細小分類の場合は科目のセットを行わない
-                            if (!(kmkType == DetailLineKmkType.Sho && kmkStyle == DetailInputStyle.DR))
+                            if (!(kmkType == DetailLineKmkType.Sho && kmkStyle == DetailInputStyle.Dr))
                             {
                                 this.SetMasterSho(targetRow, DrCrMode.Cr, crSho, false);
                             }

@@ -289,14 +289,14 @@ namespace TORMETO.Acc.Client.Journal.N310
                     args.CellName == "CrMoney")
                 {
                     //貸借の金額を空白に
-                    this.SetMoney(index, DrCrMode.Debit, 0);
-                    this.SetMoney(index, DrCrMode.Credit, 0);
+                    this.SetMoney(index, DrCrMode.Dr, 0);
+                    this.SetMoney(index, DrCrMode.Cr, 0);
                     //貸借の消費税金額を空白に
-                    this.SetTaxMoney(index, DrCrMode.Debit, 0);
-                    this.SetTaxMoney(index, DrCrMode.Credit, 0);
+                    this.SetTaxMoney(index, DrCrMode.Dr, 0);
+                    this.SetTaxMoney(index, DrCrMode.Cr, 0);
                     //貸借の消費税対象額金額を空白に
-                    this.SetTaxOrgMoney(index, DrCrMode.Debit, 0);
-                    this.SetTaxOrgMoney(index, DrCrMode.Credit, 0);
+                    this.SetTaxOrgMoney(index, DrCrMode.Dr, 0);
+                    this.SetTaxOrgMoney(index, DrCrMode.Cr, 0);
 
                     //次の行の摘要コード欄、最終行の場合は備考欄へ移動する
                     if (args.Point.Y != 5)
@@ -543,13 +543,13 @@ namespace TORMETO.Acc.Client.Journal.N310
                     }
 
                     // 金額に影響する項目を更新
-                    this.SetMoney(index, DrCrMode.Debit, drMoney);
+                    this.SetMoney(index, DrCrMode.Dr, drMoney);
 
                     // 借方の消費税金額の再計算を行う
-                    this.CalcTax(index, DrCrMode.Debit);
+                    this.CalcTax(index, DrCrMode.Dr);
 
                     // 貸方金額、貸方消費税金額を反転
-                    this.SetReverseDrCrMoney(index, DrCrMode.Credit, drMoney);
+                    this.SetReverseDrCrMoney(index, DrCrMode.Cr, drMoney);
                 }
                 else if (args.CellName == "CrMoney")
                 {
@@ -560,13 +560,13 @@ namespace TORMETO.Acc.Client.Journal.N310
                     }
 
                     // 金額に影響する項目を更新
-                    this.SetMoney(index, DrCrMode.Credit, crMoney);
+                    this.SetMoney(index, DrCrMode.Cr, crMoney);
 
                     // 貸方の消費税金額の再計算を行う
-                    this.CalcTax(index, DrCrMode.Credit);
+                    this.CalcTax(index, DrCrMode.Cr);
 
                     // 借方金額、借方消費税金額を反転
-                    this.SetReverseDrCrMoney(index, DrCrMode.Debit, crMoney);
+                    this.SetReverseDrCrMoney(index, DrCrMode.Dr, crMoney);
                 }
                 else if (args.CellName == "DrTaxMoney")
                 {
@@ -577,14 +577,14 @@ namespace TORMETO.Acc.Client.Journal.N310
                     }
 
                     // 消費税金額を更新
-                    this.SetTaxMoney(index, DrCrMode.Debit, drTaxMoney);
+                    this.SetTaxMoney(index, DrCrMode.Dr, drTaxMoney);
 
                     // 税計算方式が税抜きのときは逆反映を行う
                     // 消費税を反映するときに、貸方・借方金額にも反映させなくてはならない
                     if (m_TaxCalcMode == TaxCalcMode.External)
                     {
-                        this.SetReverseDrCrMoney(index, DrCrMode.Credit, 
-                                this.GetMoney(index, DrCrMode.Debit));
+                        this.SetReverseDrCrMoney(index, DrCrMode.Cr, 
+                                this.GetMoney(index, DrCrMode.Dr));
                     }
                 }
                 else if (args.CellName == "CrTaxMoney")
@@ -596,7 +596,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                     }
 
                     // 消費税金額を更新
-                    this.SetTaxMoney(index, DrCrMode.Credit, crTaxMoney);
+                    this.SetTaxMoney(index, DrCrMode.Cr, crTaxMoney);
 
                     // 税計算方式が税抜きのときは逆反映を行う
                     // 消費税を反映するときに、貸方・借方金額にも反映させなくてはならない
@@ -604,8 +604,8 @@ namespace TORMETO.Acc.Client.Journal.N310
                     {
                         // This is the credit-side counterpart: in external tax mode the debit side
                         // is mirrored from the current credit amount after its tax is set.
-                        this.SetReverseDrCrMoney(index, DrCrMode.Debit, 
-                                this.GetMoney(index, DrCrMode.Credit));
+                        this.SetReverseDrCrMoney(index, DrCrMode.Dr, 
+                                this.GetMoney(index, DrCrMode.Cr));
                     }
                 }
             }
@@ -781,7 +781,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                 // A number is proposed only in continuous numbering mode and only while the number
                 // is still 0, so a number that is already set or typed is kept on later entries.
                 if (this.Controller.XComp.Comp.JournalNumberMode
-                    == JournalNumberMode.Continuous
+                    == JournalNumberMode.Manually
                         && this.Controller.JournalNumber == 0)
                 {
                     // 最終仕訳番号を取得し、1を加算したものを自動番号とする。
@@ -922,7 +922,7 @@ namespace TORMETO.Acc.Client.Journal.N310
             }
 
             // 検索モードまたは、自動伝票番号採番のクライアントパラメータ設定時
-            if (this.Controller.IsSearchModeOn || this.Controller.XComp.Comp.JournalNumberMode == JournalNumberMode.Continuous)
+            if (this.Controller.IsSearchModeOn || this.Controller.XComp.Comp.JournalNumberMode == JournalNumberMode.Manually)
             {
                 // The number marks the voucher as changed only in search mode or continuous
                 // numbering mode; in other modes editing it does not call BeginChanged.

@@ -301,7 +301,7 @@ namespace TORMETO.Acc.Client.Journal.N310 {
 
                 // The test runs at the top of the next iteration. Once a line has set a style,
                 // later lines are not examined, so the first deciding line wins.
-                if (kmkTmpStyle != DetailInputStyle.Nuknown)
+                if (kmkTmpStyle != DetailInputStyle.Normal)
                 {
                     break;
                 }
@@ -354,18 +354,18 @@ namespace TORMETO.Acc.Client.Journal.N310 {
                             if (crHojoMaster.HojoType == HojoType.Hojo)
                             {
                                 lineKmkType = DetailLineKmkType.Hojo;
-                                kmkTmpStyle = DetailInputStyle.Row;
+                                kmkTmpStyle = DetailInputStyle.Cr;
                             }
                             else if (crHojoMaster.ShoCount == 0 && crHojoMaster2.ShoCount == 0)
                             {
                                 lineKmkType = DetailLineKmkType.Cyu;
-                                kmkTmpStyle = DetailInputStyle.Row;
+                                kmkTmpStyle = DetailInputStyle.Cr;
                             }
                         }
                         else  if (crHojoMaster.HojoType == HojoType.Cyu && crHojoMaster.ShoCount != 0 && headEntity.CrShoId != entity.CrShoId)
                         {
                             lineKmkType = DetailLineKmkType.Sho;
-                            kmkTmpStyle = DetailInputStyle.Row;
+                            kmkTmpStyle = DetailInputStyle.Cr;
                         }
                     }
                 }
@@ -380,18 +380,18 @@ namespace TORMETO.Acc.Client.Journal.N310 {
                             if (drHojoMaster.HojoType == HojoType.Hojo)
                             {
                                 lineKmkType = DetailLineKmkType.Hojo;
-                                kmkTmpStyle = DetailInputStyle.Column;
+                                kmkTmpStyle = DetailInputStyle.Dr;
                             }
                             else if (drHojoMaster.ShoCount == 0 && drHojoMaster2.ShoCount == 0)
                             {
                                 lineKmkType = DetailLineKmkType.Cyu;
-                                kmkTmpStyle = DetailInputStyle.Column;
+                                kmkTmpStyle = DetailInputStyle.Dr;
                             }
                         }
                         else if (drHojoMaster.HojoType == HojoType.Cyu && drHojoMaster.ShoCount != 0 && headEntity.DrShoId != entity.DrShoId)
                         {
                             lineKmkType = DetailLineKmkType.Sho;
-                            kmkTmpStyle = DetailInputStyle.Column;
+                            kmkTmpStyle = DetailInputStyle.Dr;
                         }
                     }
                 }
@@ -412,7 +412,7 @@ namespace TORMETO.Acc.Client.Journal.N310 {
                             }
 
                             lineKmkType = DetailLineKmkType.Cyu;
-                            kmkTmpStyle = DetailInputStyle.Row;
+                            kmkTmpStyle = DetailInputStyle.Cr;
                         }
                         else if (headEntity.DrHojoId != entity.DrHojoId && headEntity.CrHojoId == entity.CrHojoId)
                         {
@@ -424,12 +424,12 @@ namespace TORMETO.Acc.Client.Journal.N310 {
                             }
 
                             lineKmkType = DetailLineKmkType.Hojo;
-                            kmkTmpStyle = DetailInputStyle.Column;
+                            kmkTmpStyle = DetailInputStyle.Dr;
                         }
                         else if (headEntity.DrHojoId == entity.DrHojoId && headEntity.CrHojoId == entity.CrHojoId && headEntity.CrShoId != entity.CrShoId)
                         {
                             lineKmkType = DetailLineKmkType.Sho;
-                            kmkTmpStyle = DetailInputStyle.Row;
+                            kmkTmpStyle = DetailInputStyle.Cr;
                         }
                     }
                     else if (drHojoMaster.HojoType == HojoType.Cyu)
@@ -444,7 +444,7 @@ namespace TORMETO.Acc.Client.Journal.N310 {
                             }
 
                             lineKmkType = DetailLineKmkType.Cyu;
-                            kmkTmpStyle = DetailInputStyle.Column;
+                            kmkTmpStyle = DetailInputStyle.Dr;
                         }
                         else if (headEntity.DrHojoId == entity.DrHojoId && headEntity.CrHojoId != entity.CrHojoId)
                         {
@@ -454,12 +454,12 @@ namespace TORMETO.Acc.Client.Journal.N310 {
                             }
 
                             lineKmkType = DetailLineKmkType.Hojo;
-                            kmkTmpStyle = DetailInputStyle.Row;
+                            kmkTmpStyle = DetailInputStyle.Cr;
                         }
                         else if (headEntity.DrHojoId == entity.DrHojoId && headEntity.CrHojoId == entity.CrHojoId && headEntity.DrShoId != entity.DrShoId)
                         {
                             lineKmkType = DetailLineKmkType.Sho;
-                            kmkTmpStyle = DetailInputStyle.Column;
+                            kmkTmpStyle = DetailInputStyle.Dr;
                         }
                     }
                 }
@@ -481,7 +481,7 @@ namespace TORMETO.Acc.Client.Journal.N310 {
                             lineKmkType = DetailLineKmkType.Cyu;
                         }
 
-                        kmkTmpStyle = DetailInputStyle.Row;
+                        kmkTmpStyle = DetailInputStyle.Cr;
                     }
                     else if (headEntity.DrHojoId != entity.DrHojoId && headEntity.CrHojoId == entity.CrHojoId)
                     {
@@ -499,7 +499,7 @@ namespace TORMETO.Acc.Client.Journal.N310 {
                             lineKmkType = DetailLineKmkType.Cyu;
                         }
 
-                        kmkTmpStyle = DetailInputStyle.Column;
+                        kmkTmpStyle = DetailInputStyle.Dr;
                     }
                     else if (headEntity.DrHojoId == entity.DrHojoId && headEntity.CrHojoId == entity.CrHojoId)
                     {
@@ -513,12 +513,12 @@ namespace TORMETO.Acc.Client.Journal.N310 {
                         else if (headEntity.CrShoId == entity.CrShoId && headEntity.DrShoId != entity.DrShoId)
                         {
                             lineKmkType = DetailLineKmkType.Sho;
-                            kmkTmpStyle = DetailInputStyle.Column;
+                            kmkTmpStyle = DetailInputStyle.Dr;
                         }
                         else if (headEntity.CrShoId != entity.CrShoId && headEntity.DrShoId == entity.DrShoId)
                         {
                             lineKmkType = DetailLineKmkType.Sho;
-                            kmkTmpStyle = DetailInputStyle.Row;
+                            kmkTmpStyle = DetailInputStyle.Cr;
                         }
                     }
                 }
@@ -655,14 +655,14 @@ namespace TORMETO.Acc.Client.Journal.N310 {
             BETaxClass drTaxClass;
             
             // (1) rowIndex行以下から相手科目の補助を検索する
-            int drRefHojoId = JournalCommonTools.FindReferenceHojoId<BEInputSlipData>(inputTargets, rowIndex, DrCrMode.Debit, masterContainer);
+            int drRefHojoId = JournalCommonTools.FindReferenceHojoId<BEInputSlipData>(inputTargets, rowIndex, DrCrMode.Dr, masterContainer);
             
             // A zero reference hojo id means no counterpart sub-account was found. The default
             // class of the line's own master is used instead.
             if (drRefHojoId == 0)
             {
                 // (2) 無い場合はFromDrKmkId,DrHojo,DrSho補助から検索する
-                int defaultDrTaxClassId = GetDefaultTaxClassId(DrCrMode.Debit, inputEntity.DrKmkId, inputEntity.DrHojoId, inputEntity.DrShoId);
+                int defaultDrTaxClassId = GetDefaultTaxClassId(DrCrMode.Dr, inputEntity.DrKmkId, inputEntity.DrHojoId, inputEntity.DrShoId);
                 drTaxClass =  Controller.JournalMasters.GetTaxClass(defaultDrTaxClassId);
             }
             else
@@ -682,13 +682,13 @@ namespace TORMETO.Acc.Client.Journal.N310 {
             BETaxClass crTaxClass;
             
             // (1) rowIndex行以下から相手科目の補助を検索する
-            int crRefHojoId = JournalCommonTools.FindReferenceHojoId<BEInputSlipData>(inputTargets, rowIndex, DrCrMode.Credit, masterContainer);
+            int crRefHojoId = JournalCommonTools.FindReferenceHojoId<BEInputSlipData>(inputTargets, rowIndex, DrCrMode.Cr, masterContainer);
             
             // Same procedure as the debit side, applied to the credit columns.
             if (crRefHojoId == 0)
             {
                 // (2) 無い場合はFromCrKmkId,CrHojo,CrSho補助から検索する
-                int defaultCrTaxClassId = GetDefaultTaxClassId(DrCrMode.Credit, inputEntity.CrKmkId, inputEntity.CrHojoId, inputEntity.CrShoId);
+                int defaultCrTaxClassId = GetDefaultTaxClassId(DrCrMode.Cr, inputEntity.CrKmkId, inputEntity.CrHojoId, inputEntity.CrShoId);
                 crTaxClass =  Controller.JournalMasters.GetTaxClass(defaultCrTaxClassId);
             }
             else
@@ -712,19 +712,19 @@ namespace TORMETO.Acc.Client.Journal.N310 {
             BEHojo shoEntity = Controller.JournalMasters.GetHojo(shoId);
             if (shoEntity != null)
             {
-                return (targetDrCr == DrCrMode.Debit) ? shoEntity.DrTaxClassId : shoEntity.CrTaxClassId;
+                return (targetDrCr == DrCrMode.Dr) ? shoEntity.DrTaxClassId : shoEntity.CrTaxClassId;
             }
 
             BEHojo hojoEntity = Controller.JournalMasters.GetHojo(hojoId);
             if (hojoEntity != null)
             {
-                return (targetDrCr == DrCrMode.Debit) ? hojoEntity.DrTaxClassId : hojoEntity.CrTaxClassId;
+                return (targetDrCr == DrCrMode.Dr) ? hojoEntity.DrTaxClassId : hojoEntity.CrTaxClassId;
             }
 
             BEKmk kmkmaster = Controller.JournalMasters.GetKmk(kmkId);
             if (kmkmaster != null)
             {
-                return (targetDrCr == DrCrMode.Debit) ? kmkmaster.DrTaxClassId : kmkmaster.CrTaxClassId;
+                return (targetDrCr == DrCrMode.Dr) ? kmkmaster.DrTaxClassId : kmkmaster.CrTaxClassId;
             }
 
             return 0;

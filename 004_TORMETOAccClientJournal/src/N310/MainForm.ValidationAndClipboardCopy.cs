@@ -197,7 +197,7 @@ namespace TORMETO.Acc.Client.Journal.N310
 					return true;
 				}
 				// セグメント欄未入力チェック
-				if (Controller.XComp.Comp.BuManageMode != BuManageMode.BuNone)
+				if (Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
 				{
 					if ((drKmk != null && JournalCommonTools.GetBuEnabled(drKmk, Controller.XComp.Comp)
 						&& (entry.DrBuId == 0))
@@ -284,7 +284,7 @@ namespace TORMETO.Acc.Client.Journal.N310
 					if (IsDetailLineKmkSet(row) || !String.IsNullOrEmpty(entry.Summary))
 					{
 						errorMessage = "{0}行目の仕訳を入力してください。";
-						errorCellName = (this.DrCrMoneyMode == DrCrMode.DrMoney ? "DrMoney" : "CrMoney"); ;
+						errorCellName = (this.DrCrMoneyMode == DrCrMode.Dr ? "DrMoney" : "CrMoney"); ;
 
 						return true;
 					}
@@ -544,7 +544,7 @@ namespace TORMETO.Acc.Client.Journal.N310
 				// leaves code and name empty.
 				if (this.m_TableController.DetailLineCellKmkType == DetailLineKmkType.Hojo)
 				{
-					if (this.m_TableController.DetailLineCellInputStyle == DetailInputStyle.DebitStyle && beInputSlipData.DrHojoId != 0)
+					if (this.m_TableController.DetailLineCellInputStyle == DetailInputStyle.Dr && beInputSlipData.DrHojoId != 0)
 					{
 						BEHojo beHojo = this.Controller.JournalMasters.GetHojo(beInputSlipData.DrHojoId);
 						if (beHojo != null)
@@ -553,7 +553,7 @@ namespace TORMETO.Acc.Client.Journal.N310
 							drAlphaName = beHojo.Name;
 						}
 					}
-					else if (this.m_TableController.DetailLineCellInputStyle == DetailInputStyle.CreditStyle && beInputSlipData.CrHojoId != 0)
+					else if (this.m_TableController.DetailLineCellInputStyle == DetailInputStyle.Cr && beInputSlipData.CrHojoId != 0)
 					{
 						BEHojo beHojo = this.Controller.JournalMasters.GetHojo(beInputSlipData.CrHojoId);
 						if (beHojo != null)
@@ -565,7 +565,7 @@ namespace TORMETO.Acc.Client.Journal.N310
 				}
 				else if (this.m_TableController.DetailLineCellKmkType == DetailLineKmkType.Cyu)
 				{
-					if (this.m_TableController.DetailLineCellInputStyle == DetailInputStyle.DebitStyle && beInputSlipData.DrHojoId != 0)
+					if (this.m_TableController.DetailLineCellInputStyle == DetailInputStyle.Dr && beInputSlipData.DrHojoId != 0)
 					{
 						BEHojo beHojo = this.Controller.JournalMasters.GetHojo(beInputSlipData.DrHojoId);
 						if (beHojo != null)
@@ -574,7 +574,7 @@ namespace TORMETO.Acc.Client.Journal.N310
 							drAlphaName = beHojo.Name;
 						}
 					}
-					else if (this.m_TableController.DetailLineCellInputStyle == DetailInputStyle.CreditStyle && beInputSlipData.CrHojoId != 0)
+					else if (this.m_TableController.DetailLineCellInputStyle == DetailInputStyle.Cr && beInputSlipData.CrHojoId != 0)
 					{
 						BEHojo beHojo = this.Controller.JournalMasters.GetHojo(beInputSlipData.CrHojoId);
 						if (beHojo != null)
@@ -586,7 +586,7 @@ namespace TORMETO.Acc.Client.Journal.N310
 				}
 				else if (this.m_TableController.DetailLineCellKmkType == DetailLineKmkType.Sho)
 				{
-					if (this.m_TableController.DetailLineCellInputStyle == DetailInputStyle.DebitStyle && beInputSlipData.DrShoId != 0)
+					if (this.m_TableController.DetailLineCellInputStyle == DetailInputStyle.Dr && beInputSlipData.DrShoId != 0)
 					{
 						BEHojo beHojo = this.Controller.JournalMasters.GetHojo(beInputSlipData.DrShoId);
 						if (beHojo != null)
@@ -595,7 +595,7 @@ namespace TORMETO.Acc.Client.Journal.N310
 							drAlphaName = beHojo.Name;
 						}
 					}
-					else if (this.m_TableController.DetailLineCellInputStyle == DetailInputStyle.CreditStyle && beInputSlipData.CrShoId != 0)
+					else if (this.m_TableController.DetailLineCellInputStyle == DetailInputStyle.Cr && beInputSlipData.CrShoId != 0)
 					{
 						BEHojo beHojo = this.Controller.JournalMasters.GetHojo(beInputSlipData.CrShoId);
 						if (beHojo != null)

@@ -310,8 +310,8 @@ namespace TORMETO.Acc.Client.Journal.N310
             this.m_DrDefine = DrDefineClass.Instance;
             this.m_CrDefine = CrDefineClass.Instance;
 
-            this.CodeSettingDr.Tag = DrCrMode.Debit;
-            this.CodeSettingCr.Tag = DrCrMode.Credit;
+            this.CodeSettingDr.Tag = DrCrMode.Dr;
+            this.CodeSettingCr.Tag = DrCrMode.Cr;
 
             // 入替設定の初期化
             m_InTranSettings.Initialize(6);
@@ -367,7 +367,7 @@ namespace TORMETO.Acc.Client.Journal.N310
         {
             get
             {
-                return DrCrMode.Unknown;
+                return DrCrMode.None;
             }
         }
 
@@ -410,7 +410,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                     // pass the filter.
                     return delegate(BEKmk kmk)
                     {
-                        return kmk.KmkLockType != MasterLockType.Lock;
+                        return kmk.KmkLockType != MasterLockType.Reference;
                     };
                 }
             }
@@ -511,7 +511,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                 {
                     // Controls stay enabled unless the header is Readonly; a plain Lock still
                     // leaves them enabled.
-                    bool enabledControl = (m_BEInputSlip.Header.LockType != MasterLockType.Readonly);
+                    bool enabledControl = (m_BEInputSlip.Header.LockType != MasterLockType.Input);
                     this.ChangeControlsEnabled(false, enabledControl);
 
                     // With no slip state, every foot-row cell is locked so the foot row cannot be
@@ -564,7 +564,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                         BEInputSlipHeader header = this.Controller.SelectedEntity.Header;
                         // A Readonly header does not open the popup, so documents cannot be
                         // attached to a read-only voucher.
-                        if (header.LockType == MasterLockType.Readonly)
+                        if (header.LockType == MasterLockType.Input)
                         {
                             return;
                         }

@@ -28,9 +28,9 @@ namespace TORMETO.Acc.Client.Journal.N310
             // An automatic entry pattern is usable only when its manager, department and account
             // masters are all unlocked. It must also belong to no manager (0) or to the current
             // one.
-            return auto.MgrLockType == MasterLockType.No &&
-                auto.BuLockType == MasterLockType.No &&
-                auto.KmkLockType == MasterLockType.No &&
+            return auto.MgrLockType == MasterLockType.None &&
+                auto.BuLockType == MasterLockType.None &&
+                auto.KmkLockType == MasterLockType.None &&
                 (auto.MgrId == 0 || auto.MgrId == Controller.MgrId);
         }
     }
@@ -161,7 +161,7 @@ namespace TORMETO.Acc.Client.Journal.N310
         {
             // Conventional mode prints with debit priority; every other mode prints with credit
             // priority.
-            m_TaxDrCrPriority = (drCrMode == DrCrMode.Conventional) ? TaxDrCrPriority.Debit : TaxDrCrPriority.Credit;
+            m_TaxDrCrPriority = (drCrMode == DrCrMode.Dr) ? TaxDrCrPriority.Debit : TaxDrCrPriority.Credit;
         }
 
         protected override void AdjustDesignLayout(OutputDesignLayout outputDesignLayout)

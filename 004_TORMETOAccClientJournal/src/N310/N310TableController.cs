@@ -316,7 +316,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                     hojoCodeCell.CellStyle.Border = BorderStyle.None;
                     blankLineCell.CellStyle.Border = BorderStyle.None;
                     this.DetailLineCellKmkType = DetailLineKmkType.None;
-                    this.DetailLineCellInputStyle = Tormeto.DetailInputStyle.None;
+                    this.DetailLineCellInputStyle = Tormeto.DetailInputStyle.Normal;
                     return;
 
                 default:

@@ -278,17 +278,17 @@ namespace TORMETO.Acc.Client.Journal.N810
 		{
 			this.DataCount = 0;
 			BECashFlowAdjustedSlip bECashFlowAdjustedSlip = base.CreateInitialEntity();
-			if (base.Comp.JournalApprovalMode == JournalApprovalMode.Yes)
+			if (base.Comp.JournalApprovalMode == JournalApprovalMode.Approval)
 			{
-				bECashFlowAdjustedSlip.Header.State = JournalState.Check;
+				bECashFlowAdjustedSlip.Header.State = JournalState.Temporary;
 			}
 			else
 			{
-				bECashFlowAdjustedSlip.Header.State = JournalState.Fix;
+				bECashFlowAdjustedSlip.Header.State = JournalState.Registered;
 			}
 			// The active manager is used only while it is unlocked; otherwise the user's initial
 			// manager is the default.
-			if (base.Mgr != null && base.Mgr.MgrLockType == MasterLockType.UnLock)
+			if (base.Mgr != null && base.Mgr.MgrLockType == MasterLockType.None)
 			{
 				bECashFlowAdjustedSlip.Header.MgrId = base.MgrId;
 			}
@@ -321,14 +321,14 @@ namespace TORMETO.Acc.Client.Journal.N810
 			this.m_InputUserList.AddRange(businessResult.BusinessValue);
 			if (base.KmkList != null)
 			{
-				this.m_ReferenceDirectKmkList = base.KmkList.FindAll((BEKmk kmk) => RelationalKmkTool.CanSetReferenceCfDirectKmk(NpcProductType.All, kmk) || kmk.IsGroupType(NpcKmkAttributeGroupType.CashFlowGroup));
-				this.m_ReferenceIndirectKmkList = base.KmkList.FindAll((BEKmk kmk) => RelationalKmkTool.CanSetReferenceCfIndirectKmk(NpcProductType.All, kmk) || kmk.IsGroupType(NpcKmkAttributeGroupType.CashFlowGroup));
+				this.m_ReferenceDirectKmkList = base.KmkList.FindAll((BEKmk kmk) => RelationalKmkTool.CanSetReferenceCfDirectKmk(NpcProductType.All, kmk) || kmk.IsGroupType(NpcKmkAttributeGroupType.Koeki20_キャッシュ_フロー計算書));
+				this.m_ReferenceIndirectKmkList = base.KmkList.FindAll((BEKmk kmk) => RelationalKmkTool.CanSetReferenceCfIndirectKmk(NpcProductType.All, kmk) || kmk.IsGroupType(NpcKmkAttributeGroupType.Koeki20_キャッシュ_フロー計算書));
 			}
 		}
 
 		protected override bool IsSetKmkList(BEKmk beKmk)
 		{
-			return RelationalKmkTool.CanSetReferenceCfDirectKmk(NpcProductType.All, beKmk) || RelationalKmkTool.CanSetReferenceCfIndirectKmk(NpcProductType.All, beKmk) || beKmk.IsGroupType(NpcKmkAttributeGroupType.CashFlowGroup);
+			return RelationalKmkTool.CanSetReferenceCfDirectKmk(NpcProductType.All, beKmk) || RelationalKmkTool.CanSetReferenceCfIndirectKmk(NpcProductType.All, beKmk) || beKmk.IsGroupType(NpcKmkAttributeGroupType.Koeki20_キャッシュ_フロー計算書);
 		}
 
 		protected override BEKmkCondition GetkmkCondition()
@@ -381,7 +381,7 @@ namespace TORMETO.Acc.Client.Journal.N810
 			// 伝票日付操作権限制限と締日チェック
 			JournalRestrictionState journalRestrictionState = base.LogOnUser.GetJournalRestrictionState();
 			System.Int32 num;
-			if (journalRestrictionState == JournalRestrictionState.Both)
+			if (journalRestrictionState == JournalRestrictionState.OnlyAfterDays)
 			{
 				// Before the allowed range: move to the end of the month that contains the
 				// restriction start date.
@@ -420,7 +420,7 @@ namespace TORMETO.Acc.Client.Journal.N810
 					}
 				}
 			}
-			else if (journalRestrictionState == JournalRestrictionState.Start)
+			else if (journalRestrictionState == JournalRestrictionState.OnlyPeriodDays)
 			{
 				// For a start-only restriction, the end date marks the last blocked day, so the
 				// default moves to the end of the month containing the following day.
@@ -497,7 +497,7 @@ namespace TORMETO.Acc.Client.Journal.N810
 			this.MainForm.RetrieveFormItemValues<BECashFlowAdjustedSlip>(base.ModifiedEntity);
 			// For a deleted slip the manager is copied across so a manager change alone does not
 			// register as an edit.
-			if (this.MainForm.StateLabel.State == LabelStateType.Deleted)
+			if (this.MainForm.StateLabel.State == LabelStateType.Delete)
 			{
 				base.SelectedEntity.Header.MgrId = base.ModifiedEntity.Header.MgrId;
 			}
@@ -508,13 +508,13 @@ namespace TORMETO.Acc.Client.Journal.N810
 
 		public override void UpdateActiveEntity(BECashFlowAdjustedSlip activeEntity, SlipState slipState)
 		{
-			if (base.Comp.JournalApprovalMode == JournalApprovalMode.Yes)
+			if (base.Comp.JournalApprovalMode == JournalApprovalMode.Approval)
 			{
-				activeEntity.Header.State = JournalState.Check;
+				activeEntity.Header.State = JournalState.Temporary;
 			}
 			else
 			{
-				activeEntity.Header.State = JournalState.Fix;
+				activeEntity.Header.State = JournalState.Registered;
 			}
 			base.UpdateActiveEntity(activeEntity, slipState);
 			base.JournalNumber = activeEntity.Header.Number;
@@ -600,7 +600,7 @@ namespace TORMETO.Acc.Client.Journal.N810
 				base.ExclusiveRecord = businessEntityWithLockResult.ExclusiveRecord;
 			}
 			this.UpdateActiveEntity(businessEntityWithLockResult.Target, businessEntityWithLockResult.Target.SlipState);
-			if (businessEntityWithLockResult.Target.SlipState != SlipState.Fix)
+			if (businessEntityWithLockResult.Target.SlipState != SlipState.Modifiable)
 			{
 				base.SetHeaderLabelText(businessEntityWithLockResult.Target.SlipState);
 				this.MainForm.ChangeControlsEnabled(false);
@@ -649,8 +649,8 @@ namespace TORMETO.Acc.Client.Journal.N810
 				return false;
 			}
 			this.MainForm.ChangeReferState();
-			bECashFlowAdjustedSlip.SlipState = SlipState.Delete;
-			this.UpdateActiveEntity(bECashFlowAdjustedSlip, SlipState.Delete);
+			bECashFlowAdjustedSlip.SlipState = SlipState.Deleted;
+			this.UpdateActiveEntity(bECashFlowAdjustedSlip, SlipState.Deleted);
 			this.MainForm.SetHeaderLabelInfoMessage(string.Format("この{0}は修正または削除されています", this.MasterName));
 			this.MainForm.ChangeControlsEnabled(false);
 			if (base.IsLaunchedByReport)
@@ -768,13 +768,13 @@ namespace TORMETO.Acc.Client.Journal.N810
 			this.InitSearchCondition();
 			BECashFlowAdjustedSlip bECashFlowAdjustedSlip = Controller.CreateCopyCashFlowAdjustedJournal(base.ModifiedEntity);
 			bECashFlowAdjustedSlip.Header.Number = 0;
-			if (base.Comp.JournalApprovalMode == JournalApprovalMode.Yes)
+			if (base.Comp.JournalApprovalMode == JournalApprovalMode.Approval)
 			{
-				bECashFlowAdjustedSlip.Header.State = JournalState.Check;
+				bECashFlowAdjustedSlip.Header.State = JournalState.Temporary;
 			}
 			else
 			{
-				bECashFlowAdjustedSlip.Header.State = JournalState.Fix;
+				bECashFlowAdjustedSlip.Header.State = JournalState.Registered;
 			}
 			this.MainForm.ChangeNewState();
 			// The initial entity becomes the selected one and the copy only the form content, so
@@ -849,7 +849,7 @@ namespace TORMETO.Acc.Client.Journal.N810
 			{
 				base.IsSearchModeOn = true;
 			}
-			if (businessEntityResult.Target.SlipState != SlipState.Fix)
+			if (businessEntityResult.Target.SlipState != SlipState.Modifiable)
 			{
 				base.SetHeaderLabelText(businessEntityResult.Target.SlipState);
 				this.MainForm.ChangeControlsEnabled(false);
@@ -892,7 +892,7 @@ namespace TORMETO.Acc.Client.Journal.N810
 			{
 				base.IsSearchModeOn = true;
 			}
-			if (businessEntityResult.Target.SlipState != SlipState.Fix)
+			if (businessEntityResult.Target.SlipState != SlipState.Modifiable)
 			{
 				base.SetHeaderLabelText(businessEntityResult.Target.SlipState);
 				this.MainForm.ChangeControlsEnabled(false);
@@ -909,10 +909,10 @@ namespace TORMETO.Acc.Client.Journal.N810
 		{
 			ConditionData conditionData = new ConditionData();
 			conditionData.Comp = base.Comp;
-			conditionData.MgrList.AddRange(base.MgrList.FindAll((BEMgr mgr) => mgr.MgrLockType != MasterLockType.Locked));
-			conditionData.BuList.AddRange(base.BuList.FindAll((BEBu bu) => bu.BuLockType != MasterLockType.Locked));
+			conditionData.MgrList.AddRange(base.MgrList.FindAll((BEMgr mgr) => mgr.MgrLockType != MasterLockType.Reference));
+			conditionData.BuList.AddRange(base.BuList.FindAll((BEBu bu) => bu.BuLockType != MasterLockType.Reference));
 			conditionData.KmkAttributeGroupList.AddRange(base.KmkAttributeGroupList);
-			conditionData.KmkList.AddRange(base.KmkList.FindAll((BEKmk kmk) => kmk.KmkLockType != MasterLockType.Locked));
+			conditionData.KmkList.AddRange(base.KmkList.FindAll((BEKmk kmk) => kmk.KmkLockType != MasterLockType.Reference));
 			conditionData.HojoList.AddRange(base.HojoList);
 			conditionData.AreaUserList.AddRange(base.AreaUserList);
 			conditionData.InputUserIdList.AddRange(this.m_InputUserList);
@@ -1048,7 +1048,7 @@ namespace TORMETO.Acc.Client.Journal.N810
 			this.DataCount = businessEntityResult.Target.DataList.Count;
 			base.IsSearchModeOn = true;
 			this.MainForm.ChangeReferState();
-			if (businessEntityResult.Target.SlipState != SlipState.Fix)
+			if (businessEntityResult.Target.SlipState != SlipState.Modifiable)
 			{
 				base.SetHeaderLabelText(businessEntityResult.Target.SlipState);
 				this.MainForm.ChangeControlsEnabled(false);
@@ -1258,7 +1258,7 @@ namespace TORMETO.Acc.Client.Journal.N810
 					TormetoBusinessErrorBox.Show(this.MainForm, businessEntityResult, this.MainForm.ProgramName);
 					// Only the exclusive-lock error code discards the edits and drops the lock;
 					// other errors leave the user editing with the lock still held.
-					if (businessEntityResult.ErrorCode == ErrorCode.GetErrorCodeString(FunctionType.Journal, ErrorType.Exclusive, "BCCFA"))
+					if (businessEntityResult.ErrorCode == ErrorCode.GetErrorCodeString(FunctionType.Journal, ErrorType.Lock, "BCCFA"))
 					{
 						base.Undo(false);
 						base.ExclusiveRecord = null;
@@ -1427,7 +1427,7 @@ namespace TORMETO.Acc.Client.Journal.N810
 		private static BECashFlowAdjustedSlip CreateCopyCashFlowAdjustedJournal(BECashFlowAdjustedSlip target)
 		{
 			BECashFlowAdjustedSlip bECashFlowAdjustedSlip = new BECashFlowAdjustedSlip();
-			bECashFlowAdjustedSlip.SlipState = SlipState.Fix;
+			bECashFlowAdjustedSlip.SlipState = SlipState.Modifiable;
 			bECashFlowAdjustedSlip.Header.MgrId = target.Header.MgrId;
 			target.DataList.ForEach(delegate(BECashFlowAdjustedSlipData item)
 			{
@@ -1458,7 +1458,7 @@ namespace TORMETO.Acc.Client.Journal.N810
 			TormetoBusinessErrorBox.Show(this.MainForm, this.ErrorJournalResult, base.ClientInfo.Caption);
 			// Only the exclusive-lock error discards the reopened edits and drops the handed-over
 			// lock.
-			if (this.ErrorJournalResult.ErrorCode == ErrorCode.GetErrorCodeString(FunctionType.Journal, ErrorType.Exclusive, "BCCFA"))
+			if (this.ErrorJournalResult.ErrorCode == ErrorCode.GetErrorCodeString(FunctionType.Journal, ErrorType.Lock, "BCCFA"))
 			{
 				base.Undo(false);
 				base.ExclusiveRecord = null;
@@ -1577,12 +1577,12 @@ namespace TORMETO.Acc.Client.Journal.N810
 			BusinessEntityWithLockResult<BECashFlowAdjustedSlip> businessEntityWithLockResult = CPCashFlowAdjustedJournalFactory.Create().Get(base.ClientInfo.CallerId, kickInfoJournal.JournalHeaderId, true);
 			if (businessEntityWithLockResult.Status == BusinessStatus.Error)
 			{
-				if (businessEntityWithLockResult.ErrorCode == ErrorCode.GetErrorCodeString(FunctionType.Reference, ErrorType.UnMatch, "BCCFA"))
+				if (businessEntityWithLockResult.ErrorCode == ErrorCode.GetErrorCodeString(FunctionType.Get, ErrorType.UnMatch, "BCCFA"))
 				{
 					this.MainForm.Close();
 					return;
 				}
-				if (businessEntityWithLockResult.ErrorCode == ErrorCode.GetErrorCodeString(FunctionType.Reference, ErrorType.Find, "BCCFA"))
+				if (businessEntityWithLockResult.ErrorCode == ErrorCode.GetErrorCodeString(FunctionType.Get, ErrorType.Find, "BCCFA"))
 				{
 					flag = true;
 				}
@@ -1601,7 +1601,7 @@ namespace TORMETO.Acc.Client.Journal.N810
 				base.ExclusiveRecord = businessEntityWithLockResult.ExclusiveRecord;
 			}
 			this.UpdateActiveEntity(target, target.SlipState);
-			if (target.SlipState != SlipState.Fix)
+			if (target.SlipState != SlipState.Modifiable)
 			{
 				this.MainForm.ChangeReferState();
 				base.SetHeaderLabelText(target.SlipState);

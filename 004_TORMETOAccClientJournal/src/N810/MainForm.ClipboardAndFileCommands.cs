@@ -132,7 +132,7 @@ namespace TORMETO.Acc.Client.Journal.N810 {
                 // debit or credit id.
                 BEJournalLabel beJournalLabel = null;
                 // OKボタンが押されていた場合
-                if (dialog.LabelDialogResult == LabelDialogResult.Ok) {
+                if (dialog.LabelDialogResult == LabelDialogResult.Update) {
 
                     if (this.Controller.State == JournalClientState.New) {
                         this.m_BECashFlowAdjustedSlip.DataList[row].LabelId = dialog.SelectedLabel.Id;

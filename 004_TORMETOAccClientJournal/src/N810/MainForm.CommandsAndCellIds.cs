@@ -265,7 +265,7 @@ namespace TORMETO.Acc.Client.Journal.N810
 				// Only Hojo entries whose Kmk is unlocked and is in the new reference list are
 				// offered in the reference dialog.
 				List<BEHojo> hojoList
-					= Controller.HojoList.FindAll( cyu => cyu.KmkLockType == MasterLockType.OK
+					= Controller.HojoList.FindAll( cyu => cyu.KmkLockType == MasterLockType.None
 						&& referenceKmkSet.Contains( cyu.KmkId ) );
 				List<BERefEntityEx> refList = new List<BERefEntityEx>();
 				refList.AddRange(
@@ -299,7 +299,7 @@ namespace TORMETO.Acc.Client.Journal.N810
 			// The cell currently being edited picks the side to fill: the debit side when the
 			// debit money cell is focused, otherwise the credit side.
 			DrCrMode drCr = Table.InputName == "DrMoney"
-				? DrCrMode.Debit : DrCrMode.Credit;
+				? DrCrMode.Dr : DrCrMode.Cr;
 
 			//── 借方と貸方の合計金額を算出する ──
 			decimal drTotal = 0;
@@ -311,14 +311,14 @@ namespace TORMETO.Acc.Client.Journal.N810
 				// The focused cell's current amount is left out of the totals, so the difference
 				// replaces that amount instead of adding to it. For example, debit 1000 in total
 				// with 300 in the focused cell, and credit 1500, gives 1500 - 700 = 800.
-				if (Table.InputRow != i || drCr != DrCrMode.Debit)
+				if (Table.InputRow != i || drCr != DrCrMode.Dr)
 					drTotal += slipData.DrMoney;
-				if (Table.InputRow != i || drCr != DrCrMode.Credit)
+				if (Table.InputRow != i || drCr != DrCrMode.Cr)
 					crTotal += slipData.CrMoney;
 			}
 
 			//── 金額を差額を算出する ──
-			decimal targetMoney = drCr == DrCrMode.Debit
+			decimal targetMoney = drCr == DrCrMode.Dr
 				? crTotal - drTotal : drTotal - crTotal;
 
 			// 不正な値(99999999999超、-9999999999未満)
@@ -686,9 +686,9 @@ namespace TORMETO.Acc.Client.Journal.N810
 			// 指定貸借科目IDを返す
 			switch (drCr)
 			{
-				case DrCrMode.Debit:
+				case DrCrMode.Dr:
 					return m_BECashFlowAdjustedSlip.DataList[row].DrKmkId;
-				case DrCrMode.Credit:
+				case DrCrMode.Cr:
 					return m_BECashFlowAdjustedSlip.DataList[row].CrKmkId;
 				default:
 					throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
@@ -702,10 +702,10 @@ namespace TORMETO.Acc.Client.Journal.N810
 			// 指定貸借科目IDに設定
 			switch (drCr)
 			{
-				case DrCrMode.Debit:
+				case DrCrMode.Dr:
 					m_BECashFlowAdjustedSlip.DataList[row].DrKmkId = kmkId;
 					break;
-				case DrCrMode.Credit:
+				case DrCrMode.Cr:
 					m_BECashFlowAdjustedSlip.DataList[row].CrKmkId = kmkId;
 					break;
 				default:
@@ -724,9 +724,9 @@ namespace TORMETO.Acc.Client.Journal.N810
 			// 指定貸借科目IDを返す
 			switch (drCr)
 			{
-				case DrCrMode.Debit:
+				case DrCrMode.Dr:
 					return m_BECashFlowAdjustedSlip.DataList[row].DrHojoId;
-				case DrCrMode.Credit:
+				case DrCrMode.Cr:
 					return m_BECashFlowAdjustedSlip.DataList[row].CrHojoId;
 				default:
 					throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
@@ -740,10 +740,10 @@ namespace TORMETO.Acc.Client.Journal.N810
 			// 指定貸借科目IDに設定
 			switch (drCr)
 			{
-				case DrCrMode.Debit:
+				case DrCrMode.Dr:
 					m_BECashFlowAdjustedSlip.DataList[row].DrHojoId = CyuId;
 					break;
-				case DrCrMode.Credit:
+				case DrCrMode.Cr:
 					m_BECashFlowAdjustedSlip.DataList[row].CrHojoId = CyuId;
 					break;
 				default:
@@ -762,9 +762,9 @@ namespace TORMETO.Acc.Client.Journal.N810
 			// 指定貸借補助科目IDを返す
 			switch (drCr)
 			{
-				case DrCrMode.Debit:
+				case DrCrMode.Dr:
 					return m_BECashFlowAdjustedSlip.DataList[row].DrShoId;
-				case DrCrMode.Credit:
+				case DrCrMode.Cr:
 					return m_BECashFlowAdjustedSlip.DataList[row].CrShoId;
 				default:
 					throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
@@ -778,10 +778,10 @@ namespace TORMETO.Acc.Client.Journal.N810
 			// 指定貸借補助科目IDに設定
 			switch (drCr)
 			{
-				case DrCrMode.Debit:
+				case DrCrMode.Dr:
 					m_BECashFlowAdjustedSlip.DataList[row].DrShoId = shoId;
 					break;
-				case DrCrMode.Credit:
+				case DrCrMode.Cr:
 					m_BECashFlowAdjustedSlip.DataList[row].CrShoId = shoId;
 					break;
 				default:
@@ -799,9 +799,9 @@ namespace TORMETO.Acc.Client.Journal.N810
 			// 指定貸借部門IDを返す
 			switch (drCr)
 			{
-				case DrCrMode.Debit:
+				case DrCrMode.Dr:
 					return m_BECashFlowAdjustedSlip.DataList[row].DrBuId;
-				case DrCrMode.Credit:
+				case DrCrMode.Cr:
 					return m_BECashFlowAdjustedSlip.DataList[row].CrBuId;
 				default:
 					throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
@@ -815,10 +815,10 @@ namespace TORMETO.Acc.Client.Journal.N810
 			// 指定貸借部門IDに設定
 			switch (drCr)
 			{
-				case DrCrMode.Debit:
+				case DrCrMode.Dr:
 					m_BECashFlowAdjustedSlip.DataList[row].DrBuId = buId;
 					break;
-				case DrCrMode.Credit:
+				case DrCrMode.Cr:
 					m_BECashFlowAdjustedSlip.DataList[row].CrBuId = buId;
 					break;
 				default:
@@ -837,9 +837,9 @@ namespace TORMETO.Acc.Client.Journal.N810
 			// 指定貸借金額を返す
 			switch (drCr)
 			{
-				case DrCrMode.Debit:
+				case DrCrMode.Dr:
 					return m_BECashFlowAdjustedSlip.DataList[row].DrMoney;
-				case DrCrMode.Credit:
+				case DrCrMode.Cr:
 					return m_BECashFlowAdjustedSlip.DataList[row].CrMoney;
 				default:
 					throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
@@ -853,10 +853,10 @@ namespace TORMETO.Acc.Client.Journal.N810
 			// 指定貸借金額に設定
 			switch (drCr)
 			{
-				case DrCrMode.Debit:
+				case DrCrMode.Dr:
 					m_BECashFlowAdjustedSlip.DataList[row].DrMoney = money;
 					break;
-				case DrCrMode.Credit:
+				case DrCrMode.Cr:
 					m_BECashFlowAdjustedSlip.DataList[row].CrMoney = money;
 					break;
 				default:
@@ -895,9 +895,9 @@ namespace TORMETO.Acc.Client.Journal.N810
 		{
 			switch (drCr)
 			{
-				case DrCrMode.Debit:
+				case DrCrMode.Dr:
 					return m_DrDefine;
-				case DrCrMode.Credit:
+				case DrCrMode.Cr:
 					return m_CrDefine;
 				default:
 					throw new TormetoArgumentException(
@@ -915,7 +915,7 @@ namespace TORMETO.Acc.Client.Journal.N810
 				|| cellName == "DrBuCode" || cellName == "DrBuText"
 				|| cellName == "DrMoney")
 			{
-				return DrCrMode.Debit;
+				return DrCrMode.Dr;
 			}
 			else if (cellName == "CrKmkCode" || cellName == "CrKmkText"
 				|| cellName == "CrCyuCode" || cellName == "CrCyuText"
@@ -923,7 +923,7 @@ namespace TORMETO.Acc.Client.Journal.N810
 				|| cellName == "CrBuCode" || cellName == "CrBuText"
 				|| cellName == "CrMoney")
 			{
-				return DrCrMode.Credit;
+				return DrCrMode.Cr;
 			}
 
 			return DrCrMode.None;

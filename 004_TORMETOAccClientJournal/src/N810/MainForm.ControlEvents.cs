@@ -38,8 +38,8 @@ namespace TORMETO.Acc.Client.Journal.N810
                 {
                     //相手科目から部門を取得
                     bu = Controller.JournalMasters.GetBu(GetBuId(
-                       args.Point.Y, drCrMode == DrCrMode.Debit
-                       ? DrCrMode.Credit : DrCrMode.Debit), true);
+                       args.Point.Y, drCrMode == DrCrMode.Dr
+                       ? DrCrMode.Cr : DrCrMode.Dr), true);
                 }
 
                 if (bu == null)
@@ -63,7 +63,7 @@ namespace TORMETO.Acc.Client.Journal.N810
                     // Once a department has been filled, debit focus goes on to whatever comes
                     // after the debit department, and credit focus skips straight to the credit
                     // amount cell.
-                    if (drCrMode == DrCrMode.Debit)
+                    if (drCrMode == DrCrMode.Dr)
                     {
                         m_NextCellName = GetNextFocusCellName(args.Point.Y, "DrBuCode", true);
                     }
@@ -220,16 +220,16 @@ namespace TORMETO.Acc.Client.Journal.N810
                 DrCrMode drCrMode = GetDrCrMode(cellName);
                 if (cellName == "DrKmkCode" || cellName == "CrKmkCode")
                 {  // 科目入力で小科目が一つのみならば、その小科目を設定し、さらに小科目に細目が一つだけ付いていたら、その細目を設定する
-                    BEKmk drKamoku = Controller.JournalMasters.GetKmk(GetKmkId(row, DrCrMode.Debit), false);
-                    BEKmk crKamoku = Controller.JournalMasters.GetKmk(GetKmkId(row, DrCrMode.Credit), false);
+                    BEKmk drKamoku = Controller.JournalMasters.GetKmk(GetKmkId(row, DrCrMode.Dr), false);
+                    BEKmk crKamoku = Controller.JournalMasters.GetKmk(GetKmkId(row, DrCrMode.Cr), false);
                     // Automatic sub-account filling applies only when the account has exactly one
                     // sub-account and none has been picked yet; hojoList[0] relies on that count
                     // of one matching the list returned by the master lookup.
-                    if ((cellName == "DrKmkCode" && GetCyuId(row, DrCrMode.Debit) == 0 && drKamoku != null && drKamoku.CyuCount == 1) ||
-                        (cellName == "CrKmkCode" && GetCyuId(row, DrCrMode.Credit) == 0 && crKamoku != null && crKamoku.CyuCount == 1))
+                    if ((cellName == "DrKmkCode" && GetCyuId(row, DrCrMode.Dr) == 0 && drKamoku != null && drKamoku.CyuCount == 1) ||
+                        (cellName == "CrKmkCode" && GetCyuId(row, DrCrMode.Cr) == 0 && crKamoku != null && crKamoku.CyuCount == 1))
                     {
                         List<BEHojo> hojoList = Controller.JournalMasters.GetHojoListByKmkId(
-                            drCrMode == DrCrMode.Debit ? drKamoku.Id : crKamoku.Id);
+                            drCrMode == DrCrMode.Dr ? drKamoku.Id : crKamoku.Id);
                         SetMasterCyu(row, drCrMode, hojoList[0], false);
                         if (hojoList[0] != null)
                         {
@@ -434,7 +434,7 @@ namespace TORMETO.Acc.Client.Journal.N810
                     if (Controller.RefAndInputSetting.IsMatchBuCopy)
                     {
                         //相手科目から部門を取得
-                        bu = Controller.JournalMasters.GetBu(GetBuId(e.Point.Y, drCrMode == DrCrMode.Debit ? DrCrMode.Credit : DrCrMode.Debit), true);
+                        bu = Controller.JournalMasters.GetBu(GetBuId(e.Point.Y, drCrMode == DrCrMode.Dr ? DrCrMode.Cr : DrCrMode.Dr), true);
                     }
                     // 相手科目から部門を取得できない場合
                     if (bu == null)
@@ -456,16 +456,16 @@ namespace TORMETO.Acc.Client.Journal.N810
             }
             else if (e.CellName == "DrMoney")
             { // 金額（借）の場合
-                SetMoney(row, DrCrMode.Debit, decimal.Zero);
-                SetMasterKmk(row, DrCrMode.Debit, null, false);
-                SetMasterCyu(row, DrCrMode.Debit, null, false);
-                SetMasterSho(row, DrCrMode.Debit, null);
+                SetMoney(row, DrCrMode.Dr, decimal.Zero);
+                SetMasterKmk(row, DrCrMode.Dr, null, false);
+                SetMasterCyu(row, DrCrMode.Dr, null, false);
+                SetMasterSho(row, DrCrMode.Dr, null);
                 MoveFocusNextCell(row, e.CellName);
                 CalcMoney();
             }
             else if (e.CellName == "CrMoney")
             { // 金額（貸）の場合
-                SetMoney(row, DrCrMode.Credit, decimal.Zero);
+                SetMoney(row, DrCrMode.Cr, decimal.Zero);
                 // Space on the credit amount moves to the next row's debit amount, or stays on the
                 // same row if this is the last data row.
                 int nextRow = (row + 1 < Table.DataRowCount) ? row + 1 : row;  // 次の行へ
@@ -503,7 +503,7 @@ namespace TORMETO.Acc.Client.Journal.N810
             if (e.CellName == "DrMoney" || e.CellName == "CrMoney")
             {
                 // 相手側の金額を取得
-                result = GetMoney(row, (mode == DrCrMode.Debit) ? DrCrMode.Credit : DrCrMode.Debit);
+                result = GetMoney(row, (mode == DrCrMode.Dr) ? DrCrMode.Cr : DrCrMode.Dr);
                 // The opposite side's amount is copied only while it stays inside 99999999999 and
                 // -9999999999, so 100000000000 is refused and the key is passed back to the table.
                 if (result > 99999999999 || result < -9999999999)
@@ -640,11 +640,11 @@ namespace TORMETO.Acc.Client.Journal.N810
             }
             else if (e.CommandItem == CommandItemDirectKmk)
             {
-                OnReferenceKmk(CFCalcType.Value);
+                OnReferenceKmk(CFCalcType.Direct);
             }
             else if (e.CommandItem == CommandItemIndirectKmk)
             {
-                OnReferenceKmk(CFCalcType.AdjustableValue);
+                OnReferenceKmk(CFCalcType.InDirect);
             }
             else if (e.CommandItem == CommandItemMainMenu)
             {
@@ -893,7 +893,7 @@ namespace TORMETO.Acc.Client.Journal.N810
             // The department list and the initial department are refreshed only when departments
             // are managed and a manager is selected; the initial department is skipped while the
             // masters are still loading asynchronously.
-            if (Controller.Comp.BuManageMode != BuManageMode.None && Controller.Mgr != null)
+            if (Controller.Comp.BuManageMode != BuManageMode.NotManage && Controller.Mgr != null)
             {
                 if (RefDialogBu != null)
                 {
@@ -918,7 +918,7 @@ namespace TORMETO.Acc.Client.Journal.N810
             {
                 data.DrBuId = 0;
                 data.CrBuId = 0;
-                if (Controller.Comp.BuManageMode != BuManageMode.None)
+                if (Controller.Comp.BuManageMode != BuManageMode.NotManage)
                 {
                     Table.SetCellValue(index, "DrBuCode", string.Empty);
                     Table.SetCellValue(index, "DrBuText", string.Empty);

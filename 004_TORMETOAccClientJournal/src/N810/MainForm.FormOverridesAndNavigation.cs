@@ -26,7 +26,7 @@ namespace TORMETO.Acc.Client.Journal.N810
             // A sub-account is listed only if it is usable and its account is in the filtered
             // account list.
             List<BEHojo> filteredHojoList = this.Controller.HojoList.FindAll(
-                cyu => cyu.KmkLockType == MasterLockType.CanUse && filteredKmkSet.Contains(cyu.KmkId));
+                cyu => cyu.KmkLockType == MasterLockType.None && filteredKmkSet.Contains(cyu.KmkId));
 
             List<BERefEntityEx> items = new List<BERefEntityEx>();
 
@@ -64,7 +64,7 @@ namespace TORMETO.Acc.Client.Journal.N810
                     delegate(BEMgr mgr)
                     {
                         // Every management unit except those locked as CannotUse is offered.
-                        return mgr.MgrLockType != MasterLockType.CannotUse;
+                        return mgr.MgrLockType != MasterLockType.Reference;
                     }));
 
             this.CodeSetMgr.PredicateMgr = this.PredicateMgr; //管理を絞込む
@@ -84,7 +84,7 @@ namespace TORMETO.Acc.Client.Journal.N810
             conditionData.MgrList.AddRange(this.Controller.MgrList.FindAll(
                     delegate(BEMgr mgr)
                     {
-                        return mgr.MgrLockType != MasterLockType.CannotUse;
+                        return mgr.MgrLockType != MasterLockType.Reference;
                     }));
 
             ConditionEx ex = new ConditionEx();

@@ -423,7 +423,7 @@ namespace TORMETO.Acc.Client.Journal.N810
 			if(this.Controller.IsLaunchedByErrorJournal)
 			{
 				// 帳簿区分の設定により、帳簿入力起動時に伝票番号が表示されない場合を考慮 
-				if ((this.Controller.Comp.JournalNumberMode != JournalNumberMode.None) &&
+				if ((this.Controller.Comp.JournalNumberMode != JournalNumberMode.NotUse) &&
                     (this.Controller.JournalNumber != 0))
 				{
 					// Setting the text while IsInitializing is true keeps the change from being
@@ -443,7 +443,7 @@ namespace TORMETO.Acc.Client.Journal.N810
 				this.Controller.ShowKickError();
 			}
 			// DI部門リストの設定
-			if (null != Controller.Mgr && Controller.Comp.BuManageMode != BuManageMode.None)
+			if (null != Controller.Mgr && Controller.Comp.BuManageMode != BuManageMode.NotManage)
 			{
 				this.RefDialogBu.Items.Clear();
 				this.RefDialogBu.Items.AddRange(this.Controller.JournalMasters.GetFilteredBuExList(this.Controller.MgrId));
@@ -473,7 +473,7 @@ namespace TORMETO.Acc.Client.Journal.N810
 				this.HeaderLabel.ErrorDisplayTextLength = cs.BaseWidth * 24;
 
                 // 部門管理を行わない場合は、部門設定のメニューを非表示とする。
-                if (this.Controller.Comp.BuManageMode == BuManageMode.None)
+                if (this.Controller.Comp.BuManageMode == BuManageMode.NotManage)
                 {
                     this.CommandItemInitBuSetting.Visible = false;
                     this.CommandItemInitBuSetting.Enabled = false;
@@ -568,7 +568,7 @@ namespace TORMETO.Acc.Client.Journal.N810
 				LabeledDate.IntDate = slip.Header.Date;
 			}
 
-			if (this.Controller.Comp.JournalNumberMode == JournalNumberMode.None)
+			if (this.Controller.Comp.JournalNumberMode == JournalNumberMode.NotUse)
 			{
 				LabeledTextBoxDenpNum.Visible = false;
 			}
@@ -729,7 +729,7 @@ namespace TORMETO.Acc.Client.Journal.N810
 
 			// 日付・伝票番号
 			slip.Header.Date = LabeledDate.IntDate;
-			if (this.Controller.Comp.JournalNumberMode != JournalNumberMode.None)
+			if (this.Controller.Comp.JournalNumberMode != JournalNumberMode.NotUse)
 			{
 				// An empty or non-numeric slip number becomes 0, because a failed TryParse leaves
 				// num at 0. The controller's number is then overwritten with that value.

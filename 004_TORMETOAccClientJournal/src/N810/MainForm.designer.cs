@@ -1248,7 +1248,7 @@ namespace TORMETO.Acc.Client.Journal.N810
             // 
             this.CodeSetMgr.AllowCodeTextFlags = TORMETO.Controls.AllowTextFlags.Numeric;
             this.CodeSetMgr.AutoTopMargin = false;
-            this.CodeSetMgr.CodeSetType = TORMETO.Acc.UIParts.CodeSet.CodeSetTypeEnum.会計区分;
+            this.CodeSetMgr.CodeSetType = TORMETO.Acc.UIParts.CodeSet.CodeSetTypeEnum.Mgr;
             this.CodeSetMgr.FillZeroFlag = true;
             this.CodeSetMgr.FillZeroLength = 3;
             this.CodeSetMgr.FilterCodeTextFlags = TORMETO.Controls.AllowTextFlags.Is;

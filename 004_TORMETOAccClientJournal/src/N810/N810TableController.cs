@@ -43,7 +43,7 @@ namespace TORMETO.Acc.Client.Journal.N810
         /// <param name="table">伝票入力表</param>
         /// <param name="controller">伝票入力制御情報</param>
         public N810TableController(TormetoView table, IComp controller)
-            : base(table, InputProgramClass.JournalSlip, controller)
+            : base(table, InputProgramClass.Kokuyo, controller)
         {
         }
 
@@ -76,7 +76,7 @@ namespace TORMETO.Acc.Client.Journal.N810
             // 部門管理なしの場合、科目・補助欄の幅を+2行って、
             // 入力セッションの初期セルの位置と合わせる
             //
-            if (this.Comp.BuManageMode == BuManageMode.NoManage)
+            if (this.Comp.BuManageMode == BuManageMode.NotManage)
             {
                 // The +2 widens only the column itself. The name cells keep using
                 // m_ColumnKmkWidth.
@@ -141,7 +141,7 @@ namespace TORMETO.Acc.Client.Journal.N810
 		protected override string GetKmkColumnText(IDrCrDefine define)
 		{
             // Any mode other than NoManage shows the combined account-and-department text.
-            if(this.Comp.BuManageMode != BuManageMode.NoManage)
+            if(this.Comp.BuManageMode != BuManageMode.NotManage)
             {
                 return define.KmkAndBuText;
             }
@@ -212,7 +212,7 @@ namespace TORMETO.Acc.Client.Journal.N810
             column.Cells.Add(cell);
 
             //部門管理を使用するか
-            if (this.Comp.BuManageMode != BuManageMode.NoManage)
+            if (this.Comp.BuManageMode != BuManageMode.NotManage)
             {
                 // 部門コード(内訳科目の一つ下に表示)
                 cell = JournalCommonTools.CreateBodyCell_BuCode(define.BodyBuCodeName, 0, 3, Comp.BuCodeLength);

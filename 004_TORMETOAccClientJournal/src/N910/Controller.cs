@@ -423,7 +423,7 @@ namespace TORMETO.Acc.Client.Journal.N910
                     case "N940":
                         return NpcBudgetType.N940;
                     default:
-                        return NpcBudgetType.N910;
+                        return NpcBudgetType.First;
                 }
             }
         }
@@ -673,7 +673,7 @@ namespace TORMETO.Acc.Client.Journal.N910
             }
             BusinessResult result = CPBudgetFactory.Create().Copy(this.CallerId, fromType, fromNumber, this.Condition.NpcBudgetType, this.Condition.BudgetNumber,
                 mgrId, buId, this.Condition.BudgetDate, copyDistribution, copyItemize, this.InputAreaUserId,
-                copyNotes, fromType == NpcBudgetType.First ? NpcBudgetType.N910 : NpcBudgetType.N920, this.FootNotesBudgetType);
+                copyNotes, fromType == NpcBudgetType.First ? NpcBudgetType.First : NpcBudgetType.N920, this.FootNotesBudgetType);
             return this.Succeeded(result);
         }
 

@@ -100,7 +100,7 @@ namespace TORMETO.Acc.Client.Journal.N910
                     return true;
                 }
 
-                if (Controller.XComp.Comp.BuManageMode != BuManageMode.Off)
+                if (Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
                 {
                     // 部門管理ありの場合
                     return true;
@@ -749,7 +749,7 @@ namespace TORMETO.Acc.Client.Journal.N910
             // tab uses the NV list and every other tab the IE list.
             for (int cnt = 0; cnt < MainTabControl.TabCount; cnt++)
             {
-                PaperIndexPanel.AddNode(cnt, -1, IndentCount.Zero, MainTabControl.TabPages[cnt].Text);
+                PaperIndexPanel.AddNode(cnt, -1, IndentCount.None, MainTabControl.TabPages[cnt].Text);
 
                 if (MainTabControl.TabPages[cnt] == TabPageNV)
                 {
@@ -783,7 +783,7 @@ namespace TORMETO.Acc.Client.Journal.N910
                 rowIndex++;
 
                 // １，２番目のインデントの物の他は無視
-                if (target.IndentCount != IndentCount.Zero && target.IndentCount != IndentCount.One)
+                if (target.IndentCount != IndentCount.None && target.IndentCount != IndentCount.Indent1)
                 {
                     return;
                 }
@@ -810,7 +810,7 @@ namespace TORMETO.Acc.Client.Journal.N910
                 {
                     // Account rows show only at indent zero; search and carry-over rows also show
                     // at indent one.
-                    if (target.IndentCount == IndentCount.One)
+                    if (target.IndentCount == IndentCount.Indent1)
                     {
                         return;
                     }

@@ -123,7 +123,7 @@ namespace TORMETO.Acc.Client.Journal.N910
         /// </summary>
         private string AdjustCopyData(BEBudgetKmk beBudgetKmk, string data, int length)
         {
-            if (beBudgetKmk.KmkLockType != MasterLockType.Lock)
+            if (beBudgetKmk.KmkLockType != MasterLockType.Reference)
             {
                 return data;
             }
@@ -157,7 +157,7 @@ namespace TORMETO.Acc.Client.Journal.N910
             }
 
             // Auto copy is kept only for the Kaikei product type.
-            if (this.Controller.GetNpcProductType != NpcProductType.Kaikei)
+            if (this.Controller.GetNpcProductType != NpcProductType.Unclear)
             {
                 EditMenu.DropDownItems.Remove(EditItemBudgetAutoCopySeparator);
                 EditMenu.DropDownItems.Remove(EditItemBudgetAutoCopy);
@@ -496,7 +496,7 @@ namespace TORMETO.Acc.Client.Journal.N910
             // A distribution pull-down is offered only when a department with a positive id is
             // selected in Prior management mode, or when an accounting department is selected.
             // Otherwise the column holds an empty editable text box.
-            if ((this.Controller.Condition.MgrBu.Type == MgrBuConditionType.BuId && 0 < this.Controller.Condition.MgrBu.Id && this.Controller.GetBuManageMode == BuManageMode.Prior)
+            if ((this.Controller.Condition.MgrBu.Type == MgrBuConditionType.Bu && 0 < this.Controller.Condition.MgrBu.Id && this.Controller.GetBuManageMode == BuManageMode.Prior)
                 || this.Controller.Condition.MgrBu.Type == MgrBuConditionType.AccBuId)
             {
                 TormetoCell cellDistributionType = new TormetoCell("CellDistributionType", CellType.PulldownList);

@@ -38,7 +38,7 @@ namespace TORMETO.Acc.Client.Journal.N910
                 beFootNotes = CreateFootNotesEntity(beBudgetKmk);
             }
 
-            using (var dlg = new AccTextSettingDialog(beFootNotes.FootNotesType, FootNotesProgramType.DefaultText, Controller.ConditionData.Comp, Controller.ClientInfo))
+            using (var dlg = new AccTextSettingDialog(beFootNotes.FootNotesType, FootNotesProgramType.Budget, Controller.ConditionData.Comp, Controller.ClientInfo))
             {
                 dlg.InitializeMgrBu(Controller.ConditionData.MgrList, Controller.ConditionData.MgrGroupList, Controller.ConditionData.BuGroupList, Controller.ConditionData.BuList, Controller.Condition.MgrBu);
                 dlg.InitializeKmk(Controller.ConditionData.KmkList, Controller.ConditionData.HojoList, beFootNotes.KmkId, beFootNotes.HojoId, beFootNotes.ShoId);
@@ -160,7 +160,7 @@ namespace TORMETO.Acc.Client.Journal.N910
             // editable; a read-only or locked row may still open the dialog to view its figures.
             if (inputMoney < -99999999999m || 999999999999m < inputMoney)
             {
-                if (!ViewDocument.IsAllNotEdit && beBudgetKmk.KmkLockType == MasterLockType.Normal)
+                if (!ViewDocument.IsAllNotEdit && beBudgetKmk.KmkLockType == MasterLockType.None)
                 {
                     return false;
                 }
@@ -226,7 +226,7 @@ namespace TORMETO.Acc.Client.Journal.N910
             using (var dlg = new MonthlyBudgetInputDialog(beBudget, Controller.Condition, Controller.LabelAndInTranName, Controller.ClientInfo))
             {
                 dlg.ItemizeCopyRem = ItemizeCopyRem;
-                dlg.ReadOnly = ViewDocument.IsAllNotEdit || beBudgetKmk.KmkLockType != MasterLockType.Normal;
+                dlg.ReadOnly = ViewDocument.IsAllNotEdit || beBudgetKmk.KmkLockType != MasterLockType.None;
                 if (dlg.ShowDialog(this) != DialogResult.OK)
                 {
                     return;
@@ -317,12 +317,12 @@ namespace TORMETO.Acc.Client.Journal.N910
         {
             var entity = new BEFootNotes();
             entity.Id = 0;
-            entity.FootNotesProgramType = FootNotesProgramType.DefaultText;
+            entity.FootNotesProgramType = FootNotesProgramType.Budget;
             // This application Id always takes precedence over the selected tab when choosing the
             // paper type.
             if (ApplicationConfig.AppId == "Ssc20")
             {
-                entity.NpcPaperType = NpcPaperType.IE_Original;
+                entity.NpcPaperType = NpcPaperType.IE;
             }
             else if (MainTabControl.SelectedTab == TabPageIE)
             {
@@ -336,7 +336,7 @@ namespace TORMETO.Acc.Client.Journal.N910
             // value.
             if (Controller.ClientInfo.ProgramId == "N910")
             {
-                entity.NpcBudgetType = NpcBudgetType.N910;
+                entity.NpcBudgetType = NpcBudgetType.First;
             }
             else if (Controller.ClientInfo.ProgramId == "N920")
             {
@@ -395,7 +395,7 @@ namespace TORMETO.Acc.Client.Journal.N910
         {
             var entity = new BEFootNotesCopyCondition()
             {
-                FootNotesProgramType = FootNotesProgramType.DefaultText,
+                FootNotesProgramType = FootNotesProgramType.Budget,
                 NpcBudgetType = Controller.Condition.NpcBudgetType,
                 BudgetNumber = Controller.Condition.BudgetNumber,
                 FootNotesType = FootNotesType.File,
@@ -432,14 +432,14 @@ namespace TORMETO.Acc.Client.Journal.N910
             {
                 // A single account that is not in Normal lock state, in either list, disables the
                 // edit menu items for the whole report.
-                if (ViewDocument.BudgetReport.NvBudgetKmkList.Exists((target) => { return target.KmkLockType != MasterLockType.Normal; }))
+                if (ViewDocument.BudgetReport.NvBudgetKmkList.Exists((target) => { return target.KmkLockType != MasterLockType.None; }))
                 {
                     return false;
                 }
             }
             if (ViewDocument.BudgetReport.IeBudgetKmkList != null)
             {
-                if (ViewDocument.BudgetReport.IeBudgetKmkList.Exists((target) => { return target.KmkLockType != MasterLockType.Normal; }))
+                if (ViewDocument.BudgetReport.IeBudgetKmkList.Exists((target) => { return target.KmkLockType != MasterLockType.None; }))
                 {
                     return false;
                 }
@@ -455,7 +455,7 @@ namespace TORMETO.Acc.Client.Journal.N910
             {
                 return false;
             }
-            if (beWorkBudgetReport.MgrLockType == MasterLockType.ReferenceOnly || beWorkBudgetReport.BuLockType == MasterLockType.ReferenceOnly || beBudgetKmk.KmkLockType == MasterLockType.ReferenceOnly)
+            if (beWorkBudgetReport.MgrLockType == MasterLockType.Reference || beWorkBudgetReport.BuLockType == MasterLockType.Reference || beBudgetKmk.KmkLockType == MasterLockType.Reference)
             {
                 return false;
             }

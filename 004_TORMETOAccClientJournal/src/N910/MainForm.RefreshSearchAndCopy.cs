@@ -43,7 +43,7 @@ namespace TORMETO.Acc.Client.Journal.N910
             // checks below run from the widest scope to the narrowest, so the first lock that
             // matches decides the message, and row-level checks are reached only when no
             // header-level lock applies.
-            if (this.HeaderLabel.State != TORMETO.Acc.UIParts.Label.LabelStateType.KmkInputLock)
+            if (this.HeaderLabel.State != TORMETO.Acc.UIParts.Label.LabelStateType.EditModeLocked)
             {
                 this.HeaderLabel.LeftText = string.Empty;
                 return;
@@ -54,7 +54,7 @@ namespace TORMETO.Acc.Client.Journal.N910
             if (0 < this.ViewDocument.BudgetReport.MgrGroupId)
             {
                 if (((AccOutputControllerBase)this.Controller).ConditionData.MgrGroupList.Exists(target => target.Id == this.ViewDocument.BudgetReport.MgrGroupId
-                    && target.BuLockType == MasterLockType.Lock))
+                    && target.BuLockType == MasterLockType.Reference))
                 {
                     this.HeaderLabel.LeftText = string.Format(InputLockMessage, "管理グループ");
                     return;
@@ -66,17 +66,17 @@ namespace TORMETO.Acc.Client.Journal.N910
             if (0 < this.ViewDocument.BudgetReport.BuGroupId)
             {
                 if (((AccOutputControllerBase)this.Controller).ConditionData.BuGroupList.Exists(target => target.Id == this.ViewDocument.BudgetReport.BuGroupId
-                    && target.BuLockType == MasterLockType.Lock))
+                    && target.BuLockType == MasterLockType.Reference))
                 {
                     this.HeaderLabel.LeftText = string.Format(InputLockMessage, TermTool.事業グループ);
                     return;
                 }
             }
 
-            if (this.ViewDocument.BudgetReport.MgrLockType == MasterLockType.Lock)
+            if (this.ViewDocument.BudgetReport.MgrLockType == MasterLockType.Reference)
             {
                 // In MgrGroup manage mode the master is named 会計区分 and otherwise 事業.
-                string masterName = ((AccOutputControllerBase)this.Controller).ConditionData.Comp.BuManageMode == BuManageMode.MgrGroup ? TermTool.会計区分 : TermTool.事業;
+                string masterName = ((AccOutputControllerBase)this.Controller).ConditionData.Comp.BuManageMode == BuManageMode.NotManage ? TermTool.会計区分 : TermTool.事業;
 
                 // An id of zero means no single master is chosen, so the message that says a valid
                 // locked entry exists is used instead of the plain lock message.
@@ -92,11 +92,11 @@ namespace TORMETO.Acc.Client.Journal.N910
                 return;
             }
 
-            if (this.ViewDocument.BudgetReport.BuLockType == MasterLockType.Lock)
+            if (this.ViewDocument.BudgetReport.BuLockType == MasterLockType.Reference)
             {
                 // In MgrGroup manage mode the business lock is always reported with the
                 // exists-valid message under 会計区分, whatever BuId holds.
-                if (((AccOutputControllerBase)this.Controller).ConditionData.Comp.BuManageMode == BuManageMode.MgrGroup)
+                if (((AccOutputControllerBase)this.Controller).ConditionData.Comp.BuManageMode == BuManageMode.NotManage)
                 {
                     this.HeaderLabel.LeftText = string.Format(ExistValidInputLockMessage, TermTool.会計区分);
                 }
@@ -141,7 +141,7 @@ namespace TORMETO.Acc.Client.Journal.N910
 
             // A lock flag on a heading or total row does not show a message. Only
             // DisplayItemType.Kmk counts.
-            if (budgetKmk.DisplayItemType == DisplayItemType.Kmk && budgetKmk.KmkLockType == MasterLockType.Lock)
+            if (budgetKmk.DisplayItemType == DisplayItemType.Kmk && budgetKmk.KmkLockType == MasterLockType.Reference)
             {
                 this.HeaderLabel.LeftText = string.Format(InputLockMessage, "科目");
                 return;
@@ -165,7 +165,7 @@ namespace TORMETO.Acc.Client.Journal.N910
             if (this.ViewDocument.BudgetReport.BuId == 0)
             {
                 // In MgrGroup manage mode a BuId of zero is normal and gets no message.
-                if (((AccOutputControllerBase)this.Controller).ConditionData.Comp.BuManageMode != BuManageMode.MgrGroup)
+                if (((AccOutputControllerBase)this.Controller).ConditionData.Comp.BuManageMode != BuManageMode.NotManage)
                 {
                     if (0 < this.ViewDocument.BudgetReport.BuGroupId)
                     {
@@ -281,14 +281,14 @@ namespace TORMETO.Acc.Client.Journal.N910
 
             // After a refresh, a selected id that no longer exists in the refreshed lists is
             // reset. Every fallback ends as type MgrCd, and id 0 means no master is selected.
-            if (((BEAccCondition)((AccOutputControllerBase)this.Controller).Condition).MgrBu.Type == MgrBuConditionType.MgrCd)
+            if (((BEAccCondition)((AccOutputControllerBase)this.Controller).Condition).MgrBu.Type == MgrBuConditionType.Mgr)
             {
                 if (0 < ((BEAccCondition)((AccOutputControllerBase)this.Controller).Condition).MgrBu.Id)
                 {
                     if (((AccOutputControllerBase)this.Controller).ConditionData.MgrList.Exists(target => target.Id == ((BEAccCondition)((AccOutputControllerBase)this.Controller).Condition).MgrBu.Id) == false)
                     {
                         ((BEAccCondition)((AccOutputControllerBase)this.Controller).Condition).MgrBu.Id = 0;
-                        ((BEAccCondition)((AccOutputControllerBase)this.Controller).Condition).MgrBu.Type = MgrBuConditionType.MgrCd;
+                        ((BEAccCondition)((AccOutputControllerBase)this.Controller).Condition).MgrBu.Type = MgrBuConditionType.Mgr;
                     }
                 }
             }
@@ -297,7 +297,7 @@ namespace TORMETO.Acc.Client.Journal.N910
                 if (((AccOutputControllerBase)this.Controller).ConditionData.MgrGroupList.Exists(target => target.Id == ((BEAccCondition)((AccOutputControllerBase)this.Controller).Condition).MgrBu.Id) == false)
                 {
                     ((BEAccCondition)((AccOutputControllerBase)this.Controller).Condition).MgrBu.Id = 0;
-                    ((BEAccCondition)((AccOutputControllerBase)this.Controller).Condition).MgrBu.Type = MgrBuConditionType.MgrCd;
+                    ((BEAccCondition)((AccOutputControllerBase)this.Controller).Condition).MgrBu.Type = MgrBuConditionType.Mgr;
                 }
             }
             else if (((BEAccCondition)((AccOutputControllerBase)this.Controller).Condition).MgrBu.Type == MgrBuConditionType.BuGroup)
@@ -309,12 +309,12 @@ namespace TORMETO.Acc.Client.Journal.N910
                     if (((AccOutputControllerBase)this.Controller).ConditionData.MgrList.Exists(target => target.Id == mgr.Id) == false)
                     {
                         ((BEAccCondition)((AccOutputControllerBase)this.Controller).Condition).MgrBu.Id = 0;
-                        ((BEAccCondition)((AccOutputControllerBase)this.Controller).Condition).MgrBu.Type = MgrBuConditionType.MgrCd;
+                        ((BEAccCondition)((AccOutputControllerBase)this.Controller).Condition).MgrBu.Type = MgrBuConditionType.Mgr;
                     }
                     else
                     {
                         ((BEAccCondition)((AccOutputControllerBase)this.Controller).Condition).MgrBu.Id = mgr.Id;
-                        ((BEAccCondition)((AccOutputControllerBase)this.Controller).Condition).MgrBu.Type = MgrBuConditionType.MgrCd;
+                        ((BEAccCondition)((AccOutputControllerBase)this.Controller).Condition).MgrBu.Type = MgrBuConditionType.Mgr;
                     }
                 }
             }
@@ -325,12 +325,12 @@ namespace TORMETO.Acc.Client.Journal.N910
                     if (((AccOutputControllerBase)this.Controller).ConditionData.MgrList.Exists(target => target.Id == mgr.Id) == false)
                     {
                         ((BEAccCondition)((AccOutputControllerBase)this.Controller).Condition).MgrBu.Id = 0;
-                        ((BEAccCondition)((AccOutputControllerBase)this.Controller).Condition).MgrBu.Type = MgrBuConditionType.MgrCd;
+                        ((BEAccCondition)((AccOutputControllerBase)this.Controller).Condition).MgrBu.Type = MgrBuConditionType.Mgr;
                     }
                     else
                     {
                         ((BEAccCondition)((AccOutputControllerBase)this.Controller).Condition).MgrBu.Id = mgr.Id;
-                        ((BEAccCondition)((AccOutputControllerBase)this.Controller).Condition).MgrBu.Type = MgrBuConditionType.MgrCd;
+                        ((BEAccCondition)((AccOutputControllerBase)this.Controller).Condition).MgrBu.Type = MgrBuConditionType.Mgr;
                     }
                 }
             }
@@ -523,9 +523,9 @@ namespace TORMETO.Acc.Client.Journal.N910
             BudgetEraseType eraseType;
             if(r==DialogResult.Yes)
             {
-                eraseType = BudgetEraseType.IncludesHeader;
+                eraseType = BudgetEraseType.All;
             }else{
-                eraseType = BudgetEraseType.ExcludesHeader;
+                eraseType = BudgetEraseType.BudgetOnly;
             }
             //初期指定区分
             BudgetSyomiSyushiType syomiSyushi;
@@ -655,7 +655,7 @@ namespace TORMETO.Acc.Client.Journal.N910
                     this.FirstCopyDistribution = dialog.Distribution;
                     this.FirstCopyItemize = dialog.Itemize;
                     this.FirstCopyNotes = dialog.Notes;
-                    copySource = BudgetCopySource.First;
+                    copySource = BudgetCopySource.FistCopy;
                 }
                 else
                 {
@@ -708,9 +708,9 @@ namespace TORMETO.Acc.Client.Journal.N910
         private void OnBudgetAutoCopy(BudgetAutoRefectType budgetAutoRefectType)
         {
             bool syomiSyushiRefectNonCorrespond;
-            BudgetRefectWay budgetRefectWay = BudgetRefectWay.All;
+            BudgetRefectWay budgetRefectWay = BudgetRefectWay.Uniform;
 
-            if (budgetAutoRefectType == BudgetAutoRefectType.Syomi)
+            if (budgetAutoRefectType == BudgetAutoRefectType.SyomiToSyushi)
             {
                 if (!TormetoMessageBox.ShowQuestion(this, MessageBudgetAutoCopy.BudgetAutoCopySyomiToSyushiStart, this.Controller.ClientInfo.Caption))
                 {

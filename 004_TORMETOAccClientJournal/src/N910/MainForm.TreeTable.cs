@@ -392,7 +392,7 @@ namespace TORMETO.Acc.Client.Journal.N910
             if ((ViewDocument != null) && (ViewDocument.BudgetReport != null))
             {
                 // 科目ロック
-                isLock = ViewDocument.BudgetReport.IeBudgetKmkList.Exists(target => target.KmkLockType == MasterLockType.Lock);
+                isLock = ViewDocument.BudgetReport.IeBudgetKmkList.Exists(target => target.KmkLockType == MasterLockType.Reference);
             }
 
             TormetoCell cell;
@@ -776,7 +776,7 @@ namespace TORMETO.Acc.Client.Journal.N910
             if (target == null) return;
             
             // 科目行、科目ロック以外の場合
-            if ((target.DisplayItemType == DisplayItemType.Kmk) && (target.KmkLockType != MasterLockType.Lock))
+            if ((target.DisplayItemType == DisplayItemType.Kmk) && (target.KmkLockType != MasterLockType.Reference))
             {
                 OnNotesSetting();
             }

@@ -523,7 +523,7 @@ namespace TORMETO.Acc.Client.Journal.N910
 
             if (!this.Controller.IsLocked)
             {
-                this.HeaderLabel.State = TORMETO.Acc.UIParts.Label.LabelStateType.EditMode;
+                this.HeaderLabel.State = TORMETO.Acc.UIParts.Label.LabelStateType.Edit;
             }
             else
             {

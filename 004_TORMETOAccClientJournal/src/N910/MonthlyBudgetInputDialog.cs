@@ -170,8 +170,8 @@ namespace TORMETO.Acc.Client.Journal.N910
             InTranName = new List<BEInTranName>();
 
             // 未設定
-            initData.InTranType = InTranType.NotSet;
-            initData.Name = TermTool.GetEnumFieldText(typeof(InTranType), InTranType.NotSet);
+            initData.InTranType = InTranType.None;
+            initData.Name = TermTool.GetEnumFieldText(typeof(InTranType), InTranType.None);
             InTranName.Add(initData);
             
             // Names are later matched by text in ConvertToInTranType. If two entries share a name,
@@ -227,7 +227,7 @@ namespace TORMETO.Acc.Client.Journal.N910
             // 事業, 科目 and 補助 rows.
             int maxCodeLength = this.MaxCodeLength();
 
-            if (this.Comp.BuManageMode == BuManageMode.NotUse)
+            if (this.Comp.BuManageMode == BuManageMode.NotManage)
             {
                 this.LabelBuCode.Visible = false;
                 this.LabelBuName.Visible = false;
@@ -247,7 +247,7 @@ namespace TORMETO.Acc.Client.Journal.N910
             List<int> nameLengthList = new List<int>() { 
                 40, 40, BEKmk.FormalNameLength, BEHojo.GetFormalNameLength(false)};
 
-            if (this.Comp.BuManageMode != BuManageMode.NotUse)
+            if (this.Comp.BuManageMode != BuManageMode.NotManage)
             {
                 nameLengthList.Add(40);
                 nameLengthList.Add(40);
@@ -277,7 +277,7 @@ namespace TORMETO.Acc.Client.Journal.N910
             List<int> codeLengthList = new List<int>() { 
                 3, (int)this.Comp.KmkCodeLength, (int)this.Comp.CyuCodeLength, (int)this.Comp.ShoCodeLength};
 
-            if (this.Comp.BuManageMode != BuManageMode.NotUse)
+            if (this.Comp.BuManageMode != BuManageMode.NotManage)
             {
                 // A 事業 code is shown with a "00" prefix, so 4 covers a two-digit code plus that
                 // prefix.
@@ -1173,12 +1173,12 @@ namespace TORMETO.Acc.Client.Journal.N910
             int index = 0;
             // Without 事業 management, only "not set" and "general" are offered, and the array is
             // sized to exactly those 2 names.
-            if (Comp.BuManageMode == BuManageMode.NotUse)
+            if (Comp.BuManageMode == BuManageMode.NotManage)
             {
                 inTran = from target
                            in InTranName
-                         where target.InTranType == InTranType.NotSet
-                               || target.InTranType == InTranType.Ippan
+                         where target.InTranType == InTranType.None
+                               || target.InTranType == InTranType.Normal
                          select target.Name;
             }
             else
@@ -1189,7 +1189,7 @@ namespace TORMETO.Acc.Client.Journal.N910
                          select target.Name;
             }
 
-            string[] stringTrader = new string[Comp.BuManageMode == BuManageMode.NotUse ? 2 : inTran.Count()];
+            string[] stringTrader = new string[Comp.BuManageMode == BuManageMode.NotManage ? 2 : inTran.Count()];
 
             foreach (string tradar in inTran)
             {
@@ -1685,7 +1685,7 @@ namespace TORMETO.Acc.Client.Journal.N910
                 this.SetCellValue(table, 0, "Quantity1", "");
                 this.SetCellValue(table, 0, "Quantity2", "");
                 this.SetCellValue(table, 0, "BudgetMoney", Decimal.Zero);
-                this.SetCellValue(table, 0, "InTran", TermTool.GetEnumFieldText(typeof(InTranType), InTranType.NotSet)); 
+                this.SetCellValue(table, 0, "InTran", TermTool.GetEnumFieldText(typeof(InTranType), InTranType.None)); 
 
                 this.InsertBudgetItemizeItem(table.InsertRowIndex);
             }

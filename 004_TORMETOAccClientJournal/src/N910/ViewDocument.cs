@@ -93,7 +93,7 @@ namespace TORMETO.Acc.Client.Journal.N910
             // Tag must hold a BEBudgetKmk, as set in CreateDisplayTreeData; any other tag makes
             // this null and the next access throws. Headline rows carry no amounts, so they are
             // skipped.
-            if (beBudgetKmk.DisplayItemType != DisplayItemType.KeisanShiki && beBudgetKmk.DisplayItemType != DisplayItemType.Kamoku)
+            if (beBudgetKmk.DisplayItemType != DisplayItemType.Calculation && beBudgetKmk.DisplayItemType != DisplayItemType.Kmk)
             {
                 return;
             }
@@ -124,7 +124,7 @@ namespace TORMETO.Acc.Client.Journal.N910
 
             // Calculation rows stop here because they have no distribution, details or notes
             // cells; the keys below would not be found on them.
-            if (beBudgetKmk.DisplayItemType != DisplayItemType.Kamoku)
+            if (beBudgetKmk.DisplayItemType != DisplayItemType.Kmk)
             {
                 return;
             }
@@ -177,11 +177,11 @@ namespace TORMETO.Acc.Client.Journal.N910
         /// <returns>AccTreeDataクラス</returns>
         private AccTreeData CreateTreeData(BEBudgetKmk beBudgetKmk)
         {
-            if (beBudgetKmk.DisplayItemType == DisplayItemType.Kamoku)
+            if (beBudgetKmk.DisplayItemType == DisplayItemType.Kmk)
             {
                 return CreateKmkRow(beBudgetKmk);
             }
-            else if (beBudgetKmk.DisplayItemType == DisplayItemType.KeisanShiki)
+            else if (beBudgetKmk.DisplayItemType == DisplayItemType.Calculation)
             {
                 return CreateCalculationRow(beBudgetKmk);
             }
@@ -211,7 +211,7 @@ namespace TORMETO.Acc.Client.Journal.N910
             string foot = string.Empty;
             FormalNameOutputMode formalNameOutputMode = this.FormalNameOutputMode;
 
-            if (beBudgetKmk.Kmk.KmkGroupLevel == KmkGroupLevel.UpperKmk)
+            if (beBudgetKmk.Kmk.KmkGroupLevel == KmkGroupLevel.None)
             {
                 // A row is fixed when everything is printed as not editable or the line itself is
                 // locked; input lines keep a normal look as FixNormalRow, non-input lines become
@@ -263,7 +263,7 @@ namespace TORMETO.Acc.Client.Journal.N910
                     // requested.
                     if (beBudgetKmk.Kmk.IsExpansionType(KmkExpansionFlags.CustomAccount))
                     {
-                        formalNameOutputMode = FormalNameOutputMode.Regular;
+                        formalNameOutputMode = FormalNameOutputMode.Normal;
                     }
 
                     if (formalNameOutputMode == FormalNameOutputMode.ReadableWithPunctuation)
@@ -425,7 +425,7 @@ namespace TORMETO.Acc.Client.Journal.N910
                 treeData.CellDatas.Add(new AccCellData("CellAfterMoney", zan));
             }
 
-            FormalNameOutputMode formalNameOutputMode = FormalNameOutputMode.Regular;
+            FormalNameOutputMode formalNameOutputMode = FormalNameOutputMode.Normal;
             // The name alignment is changed only for locked calculation rows; unlocked ones pass
             // Regular and are left-aligned by CreateCellStyle.
             if (beBudgetKmk.KmkLockType == MasterLockType.Lock10Percent || this.BudgetReport.MgrLockType == MasterLockType.Lock10Percent || this.BudgetReport.BuLockType == MasterLockType.Lock10Percent)
@@ -449,7 +449,7 @@ namespace TORMETO.Acc.Client.Journal.N910
             treeData.CustomRowName = "HeadLineRow";
             treeData.CellDatas.Add(new AccCellData("CellName", beBudgetKmk.ItemNamePrefix + beBudgetKmk.ItemName));
 
-            this.CreateCellStyle(treeData, FormalNameOutputMode.Regular);
+            this.CreateCellStyle(treeData, FormalNameOutputMode.Normal);
             return treeData;
         }
 
@@ -536,9 +536,9 @@ namespace TORMETO.Acc.Client.Journal.N910
             // Only upper-level account lines without a sub-item count as mismatches, the same rows
             // that get a mismatch style in CreateKmkRow.
             return beBudgetKmkList.FindAll(target => target.IsMismatchKmk
-                && target.DisplayItemType == DisplayItemType.Kamoku
+                && target.DisplayItemType == DisplayItemType.Kmk
                 && target.Hojo == null
-                && target.Kmk.KmkGroupLevel == KmkGroupLevel.UpperKmk);
+                && target.Kmk.KmkGroupLevel == KmkGroupLevel.None);
         }
         
         /// <summary>
@@ -557,7 +557,7 @@ namespace TORMETO.Acc.Client.Journal.N910
                 if (beBudgetKmk.BudgetItemizeItemList != null)
                 {
                     cnt = beBudgetKmk.BudgetItemizeItemList.Count;
-                    recordCnt = beBudgetKmk.BudgetItemizeItemList.Count(target => target.InTranType != InTranType.NonTran);
+                    recordCnt = beBudgetKmk.BudgetItemizeItemList.Count(target => target.InTranType != InTranType.None);
                 }
 
                 // Shown as total lines (lines with a transaction), e.g. 12 lines, 5 non-NonTran

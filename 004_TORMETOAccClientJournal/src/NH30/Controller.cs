@@ -326,7 +326,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
                 return false;
             }
             this.Condition.MgrBu.Id = beAreaUser.InitMgrId;     // 起動時担当管理部署ＩＤ
-            this.Condition.MgrBu.Type = MgrBuConditionType.MgrSingle;
+            this.Condition.MgrBu.Type = MgrBuConditionType.Mgr;
 
             // 翌年度の月度リストの取得
             this.NextMonthRangeList.Clear();
@@ -339,10 +339,10 @@ namespace TORMETO.Acc.Client.Journal.NH30
             switch (this.ClientInfo.ProgramId)
             {
                 case "NH30":
-                    this.InTranKind = InTranKind.Normal;
+                    this.InTranKind = InTranKind.JournalData;
                     break;
                 case "NH40":
-                    this.InTranKind = InTranKind.Yosan;
+                    this.InTranKind = InTranKind.BudgetData;
                     break;
                 default:
                     throw new TormetoException("想定していないプログラムIDが設定されています。");
@@ -359,7 +359,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
                     return mgr.Id == this.Condition.MgrBu.Id;
                 });
                 // 権限で部門ロック又は、機能ロックしてる場合
-                if (retrievedMgr == null || retrievedMgr.MgrLockType == MasterLockType.FuncAndSecurity)
+                if (retrievedMgr == null || retrievedMgr.MgrLockType == MasterLockType.Reference)
                 {
                     // 担当管理部署の属する部門がなければ、最初の管理部署を設定
                     this.Condition.MgrBu.Id = 0;
@@ -489,7 +489,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
                 list.Add(this.BEOutputDesignList);
 
                 // 部署管理の場合
-                if (this.XComp.Comp.BuManageMode != BuManageMode.NotUse)
+                if (this.XComp.Comp.BuManageMode != BuManageMode.NotManage)
                 {
                     list.Add(this.m_BEBuList);
                 }
@@ -517,7 +517,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
             {
                 flags |= SyncCacheMasterFlags.AreaUser;
 
-                if (this.XComp.Comp.BuManageMode != BuManageMode.NotUse)
+                if (this.XComp.Comp.BuManageMode != BuManageMode.NotManage)
                 {
                     flags |= SyncCacheMasterFlags.Bu;
                 }
@@ -605,7 +605,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
             this.m_BEMgrList.SyncFull();
 
             // 部署管理の場合
-            if (this.XComp.Comp.BuManageMode != BuManageMode.NotUse)
+            if (this.XComp.Comp.BuManageMode != BuManageMode.NotManage)
             {
                 this.m_BEBuList.SyncFull();
             }
@@ -630,7 +630,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
             IAsyncResult ar_Mgr = cpMgr.BeginSyncCache(this.CallerId, null, null);
 
             IAsyncResult ar_Bu = null;
-            if (this.XComp.Comp.BuManageMode != BuManageMode.NotUse)
+            if (this.XComp.Comp.BuManageMode != BuManageMode.NotManage)
             {
                 ar_Bu = cpBu.BeginSyncCache(this.CallerId, null, null);
             }
@@ -756,7 +756,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
         public Boolean FormShown()
         {
             // 予算内部取引消去調整データの場合は、比較会社会計期間は使わないので、すぐに終了
-            if (this.InTranKind == InTranKind.Yosan)
+            if (this.InTranKind == InTranKind.BudgetData)
             {
                 return true;
             }
@@ -921,13 +921,13 @@ namespace TORMETO.Acc.Client.Journal.NH30
         public Boolean IsMoneyCopyKmk(BEKmk beKmk)
         {
             // 予算データの場合は非対象
-            if (this.InTranKind == InTranKind.Yosan)
+            if (this.InTranKind == InTranKind.BudgetData)
             {
                 return false;
             }
 
             // 部署管理を常に使用する場合
-            if (this.XComp.Comp.BuManageMode == BuManageMode.Always)
+            if (this.XComp.Comp.BuManageMode == BuManageMode.AllKmk)
             {
                 return false;
             }
@@ -963,7 +963,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
         public Boolean HasLockMgrBu(int mgrId)
         {
             // 部署管理を使用する場合
-            if (this.InTranKind == InTranKind.Normal && this.GetBuManageMode == BuManageMode.Always)
+            if (this.InTranKind == InTranKind.JournalData && this.GetBuManageMode == BuManageMode.AllKmk)
             {
                 // 指定された管理部署を持つロック部署が存在しないか
                 Boolean isNotExistsBu =
@@ -978,7 +978,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
             }
             // 部署管理を使用しないならば管理部門が抽出対象
             this.BuAllowNoSpecify = (this.GetBuManageMode ==
-                BuManageMode.NotUse) ? true : false;
+                BuManageMode.NotManage) ? true : false;
             return true;
         }
 
@@ -989,7 +989,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
         /// <returns>true:制限しない false:制限する</returns>
         public Boolean FilterMgr(BEMgr mgr)
         {
-            return !(mgr.MgrLockType == MasterLockType.FuncAndSecurity);
+            return !(mgr.MgrLockType == MasterLockType.Reference);
         }
 
         /// <summary>
@@ -999,7 +999,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
         /// <returns>true:制限しない false:制限する</returns>
         public Boolean FilterBu(BEBu bu)
         {
-            return !(bu.BuLockType == MasterLockType.FuncAndSecurity);
+            return !(bu.BuLockType == MasterLockType.Reference);
         }
 
         #region 「当年度」「翌年度」「前年度」の月度リストを取得
@@ -1009,7 +1009,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
         public List<BEMonthRange> GetTargetMonthRange(InZanYear inZanYear)
         {
             // 当年度
-            if (inZanYear == InZanYear.TargetYear)
+            if (inZanYear == InZanYear.ThisYear)
             {
                 return this.ConditionData.MonthRangeList;
             }
@@ -1019,7 +1019,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
                 return this.NextMonthRangeList;
             }
             // 前年度
-            else if (inZanYear == InZanYear.BeforeYear)
+            else if (inZanYear == InZanYear.Before1Year)
             {
                 List<BEMonthRange> beMonthRangeList = new List<BEMonthRange>();
                 // Last-year months come from the comparison-company period. If no LastYear period
@@ -1072,7 +1072,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
             {
                 // 集計定義名
                 string inTranTermName = "内部取引消去調整データ";
-                if (this.ReportCondition.Kind == InTranKind.Yosan)
+                if (this.ReportCondition.Kind == InTranKind.BudgetData)
                 {
                     inTranTermName = "予算内部取引消去調整データ";
                 }
@@ -1129,18 +1129,18 @@ namespace TORMETO.Acc.Client.Journal.NH30
 
             //// 保存する体系を判定
             // 科目
-            if (report.DataType == DataType.Kmk)
+            if (report.DataType == DataType.KmkLine)
             {
                 beKmk = report.Kmk;
             }
             // 科目-補助
-            else if (report.DataType == DataType.Kmk_Hojo)
+            else if (report.DataType == DataType.HojoLine)
             {
                 beKmk = report.Kmk;
                 beHojo = report.Hojo;
             }
             // 科目-補助-補助枝番
-            else if (report.DataType == DataType.Kmk_Hojo_Sho)
+            else if (report.DataType == DataType.ShoLine)
             {
                 beKmk = report.Kmk;
                 beHojo = report.Hojo;
@@ -1565,7 +1565,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
                         return target.Id == buId;
                     }).MgrId;
                 }
-                else if (this.ReportCondition.MgrBuCondition.Type == MgrBuConditionType.MgrSingle)
+                else if (this.ReportCondition.MgrBuCondition.Type == MgrBuConditionType.Mgr)
                 {
                     // 単独／部門
                     mgrId = this.ReportCondition.MgrBuCondition.Id;
@@ -1746,7 +1746,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
             beReportPrintHeader.JournalClass = this.ReportCondition.JournalClass.ToStringEx();
 
             // 部署管理なし
-            if (this.XComp.Comp.BuManageMode == BuManageMode.NotUse)
+            if (this.XComp.Comp.BuManageMode == BuManageMode.NotManage)
             {
                 // Codes are printed at least 3 characters wide. For example, a section code length
                 // of 5 gives 5, and of 2 gives 3.
@@ -1765,7 +1765,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
             beReportPrintHeader.EndDate = endDate;
 
             // 期首残高表示
-            if (this.InTranKind == InTranKind.Normal)
+            if (this.InTranKind == InTranKind.JournalData)
             {
                 document.CaptionList.Add("期首残高");
             }
@@ -1782,7 +1782,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
             });
 
             // 最大段数を設定
-            if (this.InTranKind == InTranKind.Yosan)
+            if (this.InTranKind == InTranKind.BudgetData)
             {
                 document.PrintMoneyColumnMaxCount = 6;
             }
@@ -2106,7 +2106,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
                         beBu = this.m_BEBuList.Find((BEBu target) => { return target.Id == mgrBu.Id; });
                         beMgr = this.m_BEMgrList.Find((BEMgr target) => { return target.Id == beBu.MgrId; });
                     }
-                    else if (mgrBu.Type == MgrBuConditionType.MgrSingle)
+                    else if (mgrBu.Type == MgrBuConditionType.Mgr)
                     {
                         beMgr = this.m_BEMgrList.Find((BEMgr target) => { return target.Id == mgrBu.Id; });
                         beBu = new BEBu();
@@ -2153,7 +2153,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
             endDate = new IntDate();
 
             // 選択された年度
-            if (inZanYear == InZanYear.TargetYear)
+            if (inZanYear == InZanYear.ThisYear)
             {
                 startDate = this.ConditionData.Comp.StartDate;
                 endDate = this.ConditionData.Comp.EndDate;
@@ -2168,7 +2168,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
                     endDate = this.NextMonthRangeList[this.NextMonthRangeList.Count() - 1].ToDate;
                 }
             }
-            else if (inZanYear == InZanYear.BeforeYear)
+            else if (inZanYear == InZanYear.Before1Year)
             {
                 // Without a LastYear period the dates stay as newly constructed IntDate values.
                 BEPastCompTerm beTarget = this.GetTargetPastCompTerm(YearBefore.LastYear);
@@ -2336,7 +2336,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
                 {
                     if (!IsExistsInputLockKmk)
                     {
-                        IsExistsInputLockKmk = result.Exists((BEKmk target) => { return target.KmkLockType != KmkLockType.UnLock; });
+                        IsExistsInputLockKmk = result.Exists((BEKmk target) => { return target.KmkLockType != KmkLockType.None; });
                     }
                 }
             }

@@ -151,7 +151,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
         /// <summary>
         /// 仕訳区分
         /// </summary>
-        private JournalClass m_JournalClass = JournalClass.Monthly;
+        private JournalClass m_JournalClass = JournalClass.Normal;
         /// <summary>
         /// 入力方向更新で使用します。
         /// </summary>
@@ -247,7 +247,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
                         CommandPeriod3.Checked = false;
                         ToolItemJournalClass.Image = ToolItemBegin.Image;
                         break;
-                    case JournalClass.Period1:
+                    case JournalClass.Close1:
                         CommandBegin.Checked = false;
                         CommandMonthly.Checked = false;
                         CommandPeriod1.Checked = true;
@@ -255,7 +255,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
                         CommandPeriod3.Checked = false;
                         ToolItemJournalClass.Image = ToolItemPeriod1.Image;
                         break;
-                    case JournalClass.Period2:
+                    case JournalClass.Close2:
                         CommandBegin.Checked = false;
                         CommandMonthly.Checked = false;
                         CommandPeriod1.Checked = false;
@@ -263,7 +263,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
                         CommandPeriod3.Checked = false;
                         ToolItemJournalClass.Image = ToolItemPeriod2.Image;
                         break;
-                    case JournalClass.Period3:
+                    case JournalClass.Close3:
                         CommandBegin.Checked = false;
                         CommandMonthly.Checked = false;
                         CommandPeriod1.Checked = false;
@@ -271,7 +271,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
                         CommandPeriod3.Checked = true;
                         ToolItemJournalClass.Image = ToolItemPeriod3.Image;
                         break;
-                    case JournalClass.Monthly:
+                    case JournalClass.Normal:
                         CommandBegin.Checked = false;
                         CommandMonthly.Checked = true;
                         CommandPeriod1.Checked = false;
@@ -519,7 +519,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
                     // Takes the first report as the top-left row. Focus moves only when that row
                     // is an account row with no unit, business or account lock.
                     BEInTranAdjustedDataReport reportFoot = viewDocument.ReportList[0];
-                    if (reportFoot.DataType == DataType.Kmk
+                    if (reportFoot.DataType == DataType.KmkLine
                         && reportFoot.MgrLockType == MasterLockType.None
                         && reportFoot.BuLockType == MasterLockType.None
                         && reportFoot.KmkLockType == MasterLockType.None)
@@ -536,11 +536,11 @@ namespace TORMETO.Acc.Client.Journal.NH30
 
                 if (viewDocument.IsLocked)
                 {
-                    HeaderLabel.State = LabelStateType.InputLock;
+                    HeaderLabel.State = LabelStateType.Edit;
                 }
                 else
                 {
-                    HeaderLabel.State = LabelStateType.Valid;
+                    HeaderLabel.State = LabelStateType.Refer;
                 }
 
                 // ヘッダテキストの設定
@@ -714,7 +714,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
             }
 
             // ツリーテーブルの初期化
-            bool createBeginningZan = (m_Controller.InTranKind == InTranKind.Accounting);
+            bool createBeginningZan = (m_Controller.InTranKind == InTranKind.JournalData);
             // At load, only the code, name and opening balance columns are built (createMonthly
             // false). The monthly columns need the selected year, so they are added when
             // totalling.
@@ -923,9 +923,9 @@ namespace TORMETO.Acc.Client.Journal.NH30
                     RadioButtonInTranType.ItemList.Add(new TormetoMultiRadioButton.Item(target.InTranType, target.Name));
                     // When accounting units are not managed, every type except CrossGroupTran is
                     // added but disabled.
-                    if (m_Controller.ConditionData.Comp.BuManageMode == BuManageMode.MgrNotManaged)
+                    if (m_Controller.ConditionData.Comp.BuManageMode == BuManageMode.NotManage)
                     {
-                        if (target.InTranType != InTranType.CrossGroupTran)
+                        if (target.InTranType != InTranType.BuGroup)
                         {
                             // Index of the item just added.
                             int index = RadioButtonInTranType.Count - 1;
@@ -934,7 +934,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
                     }
                 });
             // The default selection is CrossGroupTran, the only type that is always enabled.
-            RadioButtonInTranType.SelectedValue = InTranType.CrossGroupTran;
+            RadioButtonInTranType.SelectedValue = InTranType.BuGroup;
 
             #endregion
         }
@@ -954,7 +954,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
 
             // Without accounting unit management, only the unit code is entered. Otherwise unit
             // and business are both entered.
-            if (m_Controller.ConditionData.Comp.BuManageMode == BuManageMode.MgrNotManaged)
+            if (m_Controller.ConditionData.Comp.BuManageMode == BuManageMode.NotManage)
             {
                 LabeledCodeSettingMgrBu.CodeSetPattern = CodeSetPattern.Mgr;
                 LabeledCodeSettingMgrBu.LabelText = string.Format("{0}(&M)", TermTool.会計区分);
@@ -979,23 +979,23 @@ namespace TORMETO.Acc.Client.Journal.NH30
             // The opening-balance entry is always first.
             this.ComboBoxNumber.Items.Clear();
             // 期首
-            this.ComboBoxNumber.Items.Add(new InZanYearInfo() { InZanYear = InZanYear.BeginningBalance });
-            if (m_Controller.InTranKind == InTranKind.Accounting)
+            this.ComboBoxNumber.Items.Add(new InZanYearInfo() { InZanYear = InZanYear.ThisYear });
+            if (m_Controller.InTranKind == InTranKind.JournalData)
             {
                 // 入力年度
                 ComboBoxNumber.LabelText = "入力年度(&T)";
                 // 前年度
                 if (1 < m_Controller.XComp.Comp.Number)
                 {
-                    this.ComboBoxNumber.Items.Add(new InZanYearInfo() { InZanYear = InZanYear.PastCompanyTerm });
+                    this.ComboBoxNumber.Items.Add(new InZanYearInfo() { InZanYear = InZanYear.Before1Year });
                 }
             }
-            else if (m_Controller.InTranKind == InTranKind.Budget)
+            else if (m_Controller.InTranKind == InTranKind.BudgetData)
             {
                 // 入力予算
                 ComboBoxNumber.LabelText = "入力予算(&T)";
                 // 前年度予算
-                this.ComboBoxNumber.Items.Add(new InZanYearInfo() { InZanYear = InZanYear.PastBudget });
+                this.ComboBoxNumber.Items.Add(new InZanYearInfo() { InZanYear = InZanYear.Before1Year });
             }
 
             // Selects the first item whenever one exists. RetrieveCondition rejects SelectedIndex
@@ -1015,7 +1015,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
         /// </summary>
         private void InitializeMenuItem()
         {
-            if (m_Controller.InTranKind == InTranKind.Budget)
+            if (m_Controller.InTranKind == InTranKind.BudgetData)
             {
                 // 策定区分の場合（前年度会計期間の設定、仕訳区分、月次仕訳の場合の移動方向、自動更新は不要
 
@@ -1068,7 +1068,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
             LabeledCodeSettingMgrBu.BindData(DataBindingDirection.SourceIsTarget);
 
             // 期首繰越が表示されるか
-            bool createBeginningZan = (m_Controller.InTranKind == InTranKind.Accounting);
+            bool createBeginningZan = (m_Controller.InTranKind == InTranKind.JournalData);
             // Unlike the load-time call, the monthly columns are built here.
             InitializeTreeTableCore(createBeginningZan, true);
         }
@@ -1453,7 +1453,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
             customRow = new AccCustomRow("HeadLineRow");
             customRow.AllNotEdit = true;
             customRow.CustomColumns.Add(new AccCustomColumn("CodeColumn"));
-            if (m_Controller.InTranKind == InTranKind.Accounting)
+            if (m_Controller.InTranKind == InTranKind.JournalData)
                 customRow.CustomColumns.Add(new AccCustomColumn("BeginningBalanceColumn"));
 
             // The headline row lists the same month columns as the body, again skipping months
@@ -1835,7 +1835,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
                 AccTreeData treeDataDestination = TreeTable.GetOpenTreeData(pointYKmk);
 
                 BEInTranAdjustedDataReport reportDestination = treeDataDestination.Tag as BEInTranAdjustedDataReport;
-                if (reportDestination.DataType == DataType.Hojo) //補助科目へのジャンプ
+                if (reportDestination.DataType == DataType.HojoLine) //補助科目へのジャンプ
                 {
                     TreeTable.SetCellValue(pointY, "HojoCodeCell", m_Current);
                     if (treeDataDestination.CustomRowName != "FixHojoRow")
@@ -1847,7 +1847,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
                         TreeTable.InputFrame = new Point(0, pointYKmk);
                     }
                 }
-                else if (reportDestination.DataType == DataType.Sho)    //小科目へのジャンプ
+                else if (reportDestination.DataType == DataType.ShoLine)    //小科目へのジャンプ
                 {
                     TreeTable.SetCellValue(pointY, "ShoCodeCell", m_Current);
                     if (treeDataDestination.CustomRowName != "FixShoRow")
@@ -2196,9 +2196,9 @@ namespace TORMETO.Acc.Client.Journal.NH30
             if (report != null)
             {
                 // 科目ロックかどうかの判定
-                if (report.DataType == DataType.Kmk ||
-                    report.DataType == DataType.Hojo ||
-                    report.DataType == DataType.Sho)
+                if (report.DataType == DataType.KmkLine ||
+                    report.DataType == DataType.HojoLine ||
+                    report.DataType == DataType.ShoLine)
                 {
                     // An account lock message takes precedence over the not-in-total message.
                     if (report.KmkLockType == MasterLockType.Input)
@@ -2208,9 +2208,9 @@ namespace TORMETO.Acc.Client.Journal.NH30
                     }
                 }
                 if (report.DataType == DataType.Total ||
-                    report.DataType == DataType.Kmk ||
-                    report.DataType == DataType.Hojo ||
-                    report.DataType == DataType.Sho)
+                    report.DataType == DataType.KmkLine ||
+                    report.DataType == DataType.HojoLine ||
+                    report.DataType == DataType.ShoLine)
                 {
                     // Rows whose IsReflectTotal is false are flagged because they are left out of
                     // the total and the difference.
@@ -2259,7 +2259,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
         private void SetCalcInfo(int rowIndex)
         {
             // 仕訳区分の表示
-            if (m_Controller.InTranKind == InTranKind.Accounting)
+            if (m_Controller.InTranKind == InTranKind.JournalData)
             {
                 // The journal class is shown only for Accounting. Budget leaves the field blank.
                 CalculateInfo.SetText(0, JournalClassEx.ToStringEx(JournalClass));
@@ -2458,7 +2458,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
 
             if (e.CommandItem == CommandMonthly)
             {
-                JournalClass = JournalClass.Monthly;
+                JournalClass = JournalClass.Normal;
                 return;
             }
 
@@ -2468,19 +2468,19 @@ namespace TORMETO.Acc.Client.Journal.NH30
 
             if (e.CommandItem == CommandPeriod1)
             {
-                JournalClass = JournalClass.Period1;
+                JournalClass = JournalClass.Close1;
                 return;
             }
 
             if (e.CommandItem == CommandPeriod2)
             {
-                JournalClass = JournalClass.Period2;
+                JournalClass = JournalClass.Close2;
                 return;
             }
 
             if (e.CommandItem == CommandPeriod3)
             {
-                JournalClass = JournalClass.Period3;
+                JournalClass = JournalClass.Close3;
                 return;
             }
 
@@ -2685,7 +2685,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
 
             #region 過年度会計期間の設定
 
-            else if (e.CommandItem == CommandPastCompTerm && m_Controller.InTranKind == InTranKind.Accounting)
+            else if (e.CommandItem == CommandPastCompTerm && m_Controller.InTranKind == InTranKind.JournalData)
             {
                 // Like the combo entry, this needs Number above 1.
                 e.CommandItem.Enabled = (1 < m_Controller.XComp.Comp.Number);
@@ -3166,7 +3166,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
             };
             result.Add(info);
 
-            if (m_Controller.InTranKind == InTranKind.Accounting)
+            if (m_Controller.InTranKind == InTranKind.JournalData)
             {
                 info = new RowCopyInfo()
                 {

@@ -58,7 +58,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
 			{
 				// Only the first and last half have their own label. None and any other value are
 				// shown as a dash.
-				if (HalfMode == HalfMode.FirstHalf || HalfMode == HalfMode.LastHalf)
+				if (HalfMode == HalfMode.Half1 || HalfMode == HalfMode.Half2)
 				{
 					return TermTool.GetEnumFieldText(HalfMode.GetType(), HalfMode);
 				}
@@ -365,10 +365,10 @@ namespace TORMETO.Acc.Client.Journal.NH30
 			newCell.TableType = typeof(object);
 			newCell.SelectItems = new object[]
 			{
-				new QuarterModeInfo(QuarterMode.FirstQuarter),
-				new QuarterModeInfo(QuarterMode.SecondQuarter),
-				new QuarterModeInfo(QuarterMode.ThirdQuarter),
-				new QuarterModeInfo(QuarterMode.FourthQuarter)
+				new QuarterModeInfo(QuarterMode.Qtr1),
+				new QuarterModeInfo(QuarterMode.Qtr2),
+				new QuarterModeInfo(QuarterMode.Qtr3),
+				new QuarterModeInfo(QuarterMode.Qtr4)
 			};
 			newCol.Cells.Add(newCell);
 			TableMonthRange.BodyColumns.Add(newCol);
@@ -385,8 +385,8 @@ namespace TORMETO.Acc.Client.Journal.NH30
 			newCell.SelectItems = new object[]
 			{
 				new HalfModeInfo(HalfMode.None),
-				new HalfModeInfo(HalfMode.FirstHalf),
-				new HalfModeInfo(HalfMode.LastHalf)
+				new HalfModeInfo(HalfMode.Half1),
+				new HalfModeInfo(HalfMode.Half2)
 			};
 			// The half-year cell is read-only and is set from the quarter in
 			// TableMonthRange_ValidatingCell.
@@ -725,13 +725,13 @@ namespace TORMETO.Acc.Client.Journal.NH30
 		{
 			switch (quarterMode)
 			{
-				case QuarterMode.FirstQuarter:
-					return QuarterMode.SecondQuarter;
-				case QuarterMode.SecondQuarter:
-					return QuarterMode.ThirdQuarter;
-				case QuarterMode.ThirdQuarter:
-				case QuarterMode.FourthQuarter:
-					return QuarterMode.FourthQuarter;
+				case QuarterMode.Qtr1:
+					return QuarterMode.Qtr2;
+				case QuarterMode.Qtr2:
+					return QuarterMode.Qtr3;
+				case QuarterMode.Qtr3:
+				case QuarterMode.Qtr4:
+					return QuarterMode.Qtr4;
 			}
 			return QuarterMode.None;
 		}
@@ -997,8 +997,8 @@ namespace TORMETO.Acc.Client.Journal.NH30
 				// that casts these cells never meets null.
 				if (TableMonthRange.GetCellValue(rowIdx, "CellQuarterly") == null)
 				{
-					TableMonthRange.SetCellValue(rowIdx, "CellQuarterly", new QuarterModeInfo(QuarterMode.FirstQuarter));
-					TableMonthRange.SetCellValue(rowIdx, "CellHalfYearly", new HalfModeInfo(HalfMode.FirstHalf));
+					TableMonthRange.SetCellValue(rowIdx, "CellQuarterly", new QuarterModeInfo(QuarterMode.Qtr1));
+					TableMonthRange.SetCellValue(rowIdx, "CellHalfYearly", new HalfModeInfo(HalfMode.Half1));
 				}
 			}
 		}
@@ -1028,13 +1028,13 @@ namespace TORMETO.Acc.Client.Journal.NH30
 				{
 					TableMonthRange.SetCellValue(rowIdx, "CellHalfYearly", new HalfModeInfo(HalfMode.None));
 				}
-				else if (quarterModeInfo.QuarterMode == QuarterMode.FirstQuarter || quarterModeInfo.QuarterMode == QuarterMode.SecondQuarter)
+				else if (quarterModeInfo.QuarterMode == QuarterMode.Qtr1 || quarterModeInfo.QuarterMode == QuarterMode.Qtr2)
 				{
-					TableMonthRange.SetCellValue(rowIdx, "CellHalfYearly", new HalfModeInfo(HalfMode.FirstHalf));
+					TableMonthRange.SetCellValue(rowIdx, "CellHalfYearly", new HalfModeInfo(HalfMode.Half1));
 				}
-				else if (quarterModeInfo.QuarterMode == QuarterMode.ThirdQuarter || quarterModeInfo.QuarterMode == QuarterMode.FourthQuarter)
+				else if (quarterModeInfo.QuarterMode == QuarterMode.Qtr3 || quarterModeInfo.QuarterMode == QuarterMode.Qtr4)
 				{
-					TableMonthRange.SetCellValue(rowIdx, "CellHalfYearly", new HalfModeInfo(HalfMode.LastHalf));
+					TableMonthRange.SetCellValue(rowIdx, "CellHalfYearly", new HalfModeInfo(HalfMode.Half2));
 				}
 			}
 		}

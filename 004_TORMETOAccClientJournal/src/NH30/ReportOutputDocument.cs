@@ -267,23 +267,23 @@ namespace TORMETO.Acc.Client.Journal.NH30
                     break;
                 case DataType.Balance:
                 case DataType.Payment:
-                case DataType.Hojo:
-                case DataType.Sho:
+                case DataType.HojoLine:
+                case DataType.ShoLine:
                     switch (record.IndentCount)
                     {
-                        case IndentCount.D0:
+                        case IndentCount.None:
                             context.RowType = "Default";
                             break;
-                        case IndentCount.D1:
+                        case IndentCount.Indent1:
                             context.RowType = "Indent1";
                             break;
-                        case IndentCount.D2:
+                        case IndentCount.Indent2:
                             context.RowType = "Indent2";
                             break;
-                        case IndentCount.D3:
+                        case IndentCount.Indent3:
                             context.RowType = "Indent3";
                             break;
-                        case IndentCount.D4:
+                        case IndentCount.Indent4:
                             context.RowType = "Indent4";
                             break;
                         default:
@@ -305,13 +305,13 @@ namespace TORMETO.Acc.Client.Journal.NH30
 
             switch (body.IndentCount)
             {
-                case IndentCount.D0:
+                case IndentCount.None:
                     lockLength = this.GetCodeNameLockLength(context);
                     break;
-                case IndentCount.D1:
-                case IndentCount.D2:
-                case IndentCount.D3:
-                case IndentCount.D4:
+                case IndentCount.Indent1:
+                case IndentCount.Indent2:
+                case IndentCount.Indent3:
+                case IndentCount.Indent4:
                 default:
                     lockLength = this.GetCodeNameLockLength(context, body);
                     break;
@@ -368,23 +368,23 @@ namespace TORMETO.Acc.Client.Journal.NH30
                     lockLength = 14;
                     break;
                 case "Code":
-                    if (body.DataType == DataType.Hojo)
+                    if (body.DataType == DataType.HojoLine)
                     {
                         lockLength = (body.HojoType == HojoType.Cyu) ? this.Comp.CyuCodeLength : this.Comp.HojoCodeLength;
                     }
                     else
                     {
-                        lockLength = (body.DataType == DataType.Sho) ? this.Comp.ShoCodeLength : this.Comp.KmkCodeLength;
+                        lockLength = (body.DataType == DataType.ShoLine) ? this.Comp.ShoCodeLength : this.Comp.KmkCodeLength;
                     }
                     lockLength += 2;
                     break;
                 case "Name":
-                    if (body.DataType == DataType.Hojo && body.HojoType == HojoType.Kou)
+                    if (body.DataType == DataType.HojoLine && body.HojoType == HojoType.Hojo)
                     {
                         // 補助がない行、補助行の「科目名」を埋めない。
                         break;
                     }
-                    if (body.DataType == DataType.Hojo || body.DataType == DataType.Sho)
+                    if (body.DataType == DataType.HojoLine || body.DataType == DataType.ShoLine)
                     {
                         // ここまででレイアウト上消えるのは、補助行の「科目名」のみ
                         lockLength = 14;
@@ -394,7 +394,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
                     lockLength = 14;
                     break;
                 case "HojoName":
-                    if (body.DataType == DataType.Hojo && body.HojoType == HojoType.Kou)
+                    if (body.DataType == DataType.HojoLine && body.HojoType == HojoType.Hojo)
                     {
                         // ここでレイアウト上消えるのは、補助行を除いた科目行の「補助科目名」のみ
                         lockLength = 14;
@@ -701,12 +701,12 @@ namespace TORMETO.Acc.Client.Journal.NH30
                 // amounts are printed.
                 if (report.Kmk != null)
                 {
-                    if (report.IndentCount == IndentCount.D0)
+                    if (report.IndentCount == IndentCount.None)
                     {
                         body.KmkCode = report.Kmk.Code;
                         body.KmkName = report.Kmk.Name;
                     }
-                    else if (report.DataType == DataType.Hojo)
+                    else if (report.DataType == DataType.HojoLine)
                     {
                         // Assumes report.Hojo is set for Hojo rows, and report.Sho for Sho rows
                         // below.
@@ -714,7 +714,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
                         body.Code = report.Hojo.Code;
 
                         // 合計行から補助行以降は、コードと枝科目名を入れる
-                        if (report.Hojo.HojoType == HojoType.Kou)
+                        if (report.Hojo.HojoType == HojoType.Hojo)
                         {
                             body.HojoName = report.Hojo.Name;
                         }
@@ -723,7 +723,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
                             body.Name = report.Hojo.Name;
                         }
                     }
-                    else if (report.DataType == DataType.Sho)
+                    else if (report.DataType == DataType.ShoLine)
                     {
                         body.HojoType = report.Sho.HojoType;
                         body.Code = report.Sho.Code;

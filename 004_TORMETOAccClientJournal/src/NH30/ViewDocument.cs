@@ -42,7 +42,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
         {
             get
             {
-                return this.ReportList.FindAll(target => target.DataType == DataType.CalcLine);
+                return this.ReportList.FindAll(target => target.DataType == DataType.Calculation);
             }
         }
 
@@ -83,7 +83,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
 
                      // A level-zero row closes the previous top-level tree, which is added only
                      // now, so a tree is complete before it enters the list.
-                     if (report.IndentCount == IndentCount.Zero)
+                     if (report.IndentCount == IndentCount.None)
                      {
                          if (treeData != null)
                          {
@@ -92,7 +92,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
 
                          treeData = CreateTreeData(report);
                      }
-                     else if (report.IndentCount == IndentCount.One)
+                     else if (report.IndentCount == IndentCount.Indent1)
                      {
                          // Child rows attach to the most recent row one level up; a level-one row
                          // before any level-zero row, or a level skipped (e.g. Two straight after
@@ -100,17 +100,17 @@ namespace TORMETO.Acc.Client.Journal.NH30
                          indent1TreeData = CreateTreeData(report);
                          treeData.TreeItems.Add(indent1TreeData);
                      }
-                     else if (report.IndentCount == IndentCount.Two)
+                     else if (report.IndentCount == IndentCount.Indent2)
                      {
                          indent2TreeData = CreateTreeData(report);
                          indent1TreeData.TreeItems.Add(indent2TreeData);
                      }
-                     else if (report.IndentCount == IndentCount.Three)
+                     else if (report.IndentCount == IndentCount.Indent3)
                      {
                          indent3TreeData = CreateTreeData(report);
                          indent2TreeData.TreeItems.Add(indent3TreeData);
                      }
-                     else if (report.IndentCount == IndentCount.Four)
+                     else if (report.IndentCount == IndentCount.Indent4)
                      {
                          indent4TreeData = CreateTreeData(report);
                          indent3TreeData.TreeItems.Add(indent4TreeData);
@@ -147,7 +147,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
 
             // The title line drops the zeroed monthly cells so it shows only the name, and
             // AdjustCellDatas skips it for the same reason.
-            if (report.DataType == DataType.DifferenceTitleLine)
+            if (report.DataType == DataType.Difference)
             {
                 treeData.CustomRowName = "HeadLineRow";
                 treeData.CellDatas.Clear();
@@ -159,7 +159,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
                 headColumn.Cells.Add(headCell);
                 treeData.RowStyle.Columns.Add(headColumn);
             }
-            else if (report.DataType == DataType.CalcLine) // 計算行
+            else if (report.DataType == DataType.Calculation) // 計算行
             {
                 treeData.CustomRowName = "CalculateRow";
                 treeData.CellDatas.Add(new AccCellData("KmkNameCell", EditKmkName(report.ItemName, report)));
@@ -188,7 +188,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
 
                 treeData.IsOpen = true;
             }
-            else if (report.DataType == DataType.Hojo) // 補助科目
+            else if (report.DataType == DataType.HojoLine) // 補助科目
             {
                 treeData.CellDatas.Add(new AccCellData("HojoCodeCell", report.Hojo.Code));
                 treeData.CellDatas.Add(new AccCellData("KmkNameCell", EditKmkName(report.Hojo.Name, report)));
@@ -222,7 +222,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
                     treeData.CustomRowName = "FixHojoRow";
                 }
             }
-            else if (report.DataType == DataType.Sho) // 内訳科目
+            else if (report.DataType == DataType.ShoLine) // 内訳科目
             {
                 treeData.CellDatas.Add(new AccCellData("ShoCodeCell", report.Sho.Code));
                 treeData.CellDatas.Add(new AccCellData("KmkNameCell", EditKmkName(report.Sho.Name, report)));
@@ -317,11 +317,11 @@ namespace TORMETO.Acc.Client.Journal.NH30
             TormetoRowCell cell = null;
             // The code cell name must match the one the row added to CellDatas, otherwise the
             // colour lands on a cell that is not there.
-            if (report.DataType == DataType.Sho)
+            if (report.DataType == DataType.ShoLine)
             {
                 cell = new TormetoRowCell("ShoCodeCell") { Style = new TormetoColumnStyle() };
             }
-            else if (report.DataType == DataType.Hojo || report.DataType == DataType.Bu)
+            else if (report.DataType == DataType.HojoLine || report.DataType == DataType.Bu)
             {
                 cell = new TormetoRowCell("HojoCodeCell") { Style = new TormetoColumnStyle() };
             }
@@ -421,7 +421,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
             // マスタ参照不可の場合
             string name = report.KmkLockType == MasterLockType.Reference ? new string('*', 14) : kmkName;
 
-            if (report.IndentCount == IndentCount.Zero)
+            if (report.IndentCount == IndentCount.None)
             {
                 return name;
             }
@@ -460,7 +460,7 @@ namespace TORMETO.Acc.Client.Journal.NH30
                 return;
             }
 
-            if (detail.DataType == DataType.DifferenceTitleLine)
+            if (detail.DataType == DataType.Difference)
             {
                 return;
             }

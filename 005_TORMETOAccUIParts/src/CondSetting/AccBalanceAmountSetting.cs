@@ -322,7 +322,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
 		{
 			bool effective = false;
 			decimal amount = MinLimitMoneyBox;
-			RangeType range = RangeType.Above;
+			RangeType range = RangeType.Over;
 
 			// 有効の場合のみ値が入力できる
 			if ((ControlaEnabled == true) && (IsEffective == true))

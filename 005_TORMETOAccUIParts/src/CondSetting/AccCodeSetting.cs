@@ -1488,7 +1488,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
             // only accounts passing PredicateKmk count, or all accounts when there is none.
             if ( this.ReserveKmkHojoType == ReserveKmkHojoType.SubsidiaryLedger )
             {
-                var availableList = condition.HojoSimpleList.FindAll( hojo => hojo.KmkLockType != MasterLockType.Cash );
+                var availableList = condition.HojoSimpleList.FindAll( hojo => hojo.KmkLockType != MasterLockType.Input );
                 narrowIdSet = new HashSet<int>( availableList.ConvertAll( hojo => hojo.Id ) );
             }
             else

@@ -1276,7 +1276,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
                         }
 
                         OtherCondition otherCondition = pi.GetValue(this.BindingEntity, null) as OtherCondition;
-                        otherCondition.IsInTax = budgetClass.BudgetTaxAccountMode == TaxAccountMode.TaxIn;
+                        otherCondition.IsInTax = budgetClass.BudgetTaxAccountMode == TaxAccountMode.Include;
                     }
 
                     break;
@@ -1466,23 +1466,23 @@ namespace TORMETO.Acc.UIParts.CondSetting
                     // other index falls to Settlement3.
                     if (this.ComboBox.SelectedIndex == 0)
                     {
-                        journalClass = JournalClass.Month;
+                        journalClass = JournalClass.Begin;
                     }
                     else if (this.ComboBox.SelectedIndex == 1)
                     {
-                        journalClass = JournalClass.TrialBalance;
+                        journalClass = JournalClass.Normal;
                     }
                     else if (this.ComboBox.SelectedIndex == 2)
                     {
-                        journalClass = JournalClass.Settlement1;
+                        journalClass = JournalClass.Close1;
                     }
                     else if (this.ComboBox.SelectedIndex == 3)
                     {
-                        journalClass = JournalClass.Settlement2;
+                        journalClass = JournalClass.Close2;
                     }
                     else
                     {
-                        journalClass = JournalClass.Settlement3;
+                        journalClass = JournalClass.Close3;
                     }
 
                     pi.SetValue(this.BindingEntity, journalClass, null);

@@ -97,7 +97,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
         private void SetRadioButtonItemTag()
         {
             //多用ラジオボタン/並び順
-            this.MultiRadioButtonOrderTarget.ItemList[0].Tag = Acc.BusinessEntity.DisplayOrderType.Balance;
+            this.MultiRadioButtonOrderTarget.ItemList[0].Tag = Acc.BusinessEntity.DisplayOrderType.Zan;
             // The indexes follow the designer's item order: 0 is balance, 1 is code. Reordering
             // the items there means changing these tags too.
             this.MultiRadioButtonOrderTarget.ItemList[1].Tag = Acc.BusinessEntity.DisplayOrderType.Code;

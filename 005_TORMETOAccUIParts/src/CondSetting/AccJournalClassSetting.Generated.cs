@@ -204,7 +204,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
                 case TORMETO.Acc.BusinessEntity.JournalClass.Begin:
                     strFrom = CaptionText.Begin;
                     break;
-                case TORMETO.Acc.BusinessEntity.JournalClass.Monthly:
+                case TORMETO.Acc.BusinessEntity.JournalClass.Normal:
                     strFrom = CaptionText.Monthly;
                     break;
                 case TORMETO.Acc.BusinessEntity.JournalClass.Close1:
@@ -223,7 +223,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
                 case TORMETO.Acc.BusinessEntity.JournalClass.Begin:
                     strTo = CaptionText.Begin;
                     break;
-                case TORMETO.Acc.BusinessEntity.JournalClass.Monthly:
+                case TORMETO.Acc.BusinessEntity.JournalClass.Normal:
                     strTo = CaptionText.Monthly;
                     break;
                 case TORMETO.Acc.BusinessEntity.JournalClass.Close1:

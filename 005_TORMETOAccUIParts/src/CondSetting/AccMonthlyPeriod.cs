@@ -41,7 +41,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
         #region private member
 
         private CalcPeriodCompareType m_CalcPeriodCompareType;
-        private CalcPeriodMonthlyType m_CalcPeriodMonthlyType = CalcPeriodMonthlyType.ThisPeriod;
+        private CalcPeriodMonthlyType m_CalcPeriodMonthlyType = CalcPeriodMonthlyType.Current;
         /// <summary>
         /// Working month list for the selected term. It is cleared and refilled on every period
         /// change, which is why DataBindEntityToControl copies the entity's list into new lists
@@ -512,9 +512,9 @@ namespace TORMETO.Acc.UIParts.CondSetting
                     // shown falls back to the current term.
                     this.m_ManualEnabled = m_PastCompTermList.Count > 0 && m_PastCompTermList.Exists(target => target.StartDate != IntDate.Empty && target.EndDate != IntDate.Empty) ? this.AllowManual : false;
 
-                    if (this.m_CalcPeriodMonthlyType == CalcPeriodMonthlyType.SelfDefine && this.m_ManualEnabled == false)
+                    if (this.m_CalcPeriodMonthlyType == CalcPeriodMonthlyType.Manual && this.m_ManualEnabled == false)
                     {
-                        this.m_CalcPeriodMonthlyType = CalcPeriodMonthlyType.ThisPeriod;
+                        this.m_CalcPeriodMonthlyType = CalcPeriodMonthlyType.Current;
                     }
                     break;
 
@@ -702,46 +702,46 @@ namespace TORMETO.Acc.UIParts.CondSetting
                     int index = 0;
 
                     index = this.ComboBox.Items.Add(m_PeriodTextArr[0]);
-                    dictionary.Add(CalcPeriodCompareType.Month, index);
+                    dictionary.Add(CalcPeriodCompareType.Monthly, index);
 
                     index = this.ComboBox.Items.Add(m_PeriodTextArr[1]);
-                    dictionary.Add(CalcPeriodCompareType.Period, index);
+                    dictionary.Add(CalcPeriodCompareType.FullYear, index);
 
                     // A quarter or half is offered only if the month list marks months for it.
-                    if (MonthRangeTool.IsExistQuarter(m_MonthRangeList, QuarterMode.First))
+                    if (MonthRangeTool.IsExistQuarter(m_MonthRangeList, QuarterMode.Qtr1))
                     {
                         index = this.ComboBox.Items.Add(m_PeriodTextArr[2]);
-                        dictionary.Add(CalcPeriodCompareType.FirstQuarter, index);
+                        dictionary.Add(CalcPeriodCompareType.Qtr1, index);
                     }
 
-                    if (MonthRangeTool.IsExistQuarter(m_MonthRangeList, QuarterMode.Second))
+                    if (MonthRangeTool.IsExistQuarter(m_MonthRangeList, QuarterMode.Qtr2))
                     {
                         index = this.ComboBox.Items.Add(m_PeriodTextArr[3]);
-                        dictionary.Add(CalcPeriodCompareType.SecondQuarter, index);
+                        dictionary.Add(CalcPeriodCompareType.Qtr2, index);
                     }
 
-                    if (MonthRangeTool.IsExistQuarter(m_MonthRangeList, QuarterMode.Third))
+                    if (MonthRangeTool.IsExistQuarter(m_MonthRangeList, QuarterMode.Qtr3))
                     {
                         index = this.ComboBox.Items.Add(m_PeriodTextArr[4]);
-                        dictionary.Add(CalcPeriodCompareType.ThirdQuarter, index);
+                        dictionary.Add(CalcPeriodCompareType.Qtr3, index);
                     }
 
-                    if (MonthRangeTool.IsExistQuarter(m_MonthRangeList, QuarterMode.Fourth))
+                    if (MonthRangeTool.IsExistQuarter(m_MonthRangeList, QuarterMode.Qtr4))
                     {
                         index = this.ComboBox.Items.Add(m_PeriodTextArr[5]);
-                        dictionary.Add(CalcPeriodCompareType.FourthQuarter, index);
+                        dictionary.Add(CalcPeriodCompareType.Qtr4, index);
                     }
 
-                    if (MonthRangeTool.IsExistHalf(m_MonthRangeList, HalfMode.First))
+                    if (MonthRangeTool.IsExistHalf(m_MonthRangeList, HalfMode.Half1))
                     {
                         index = this.ComboBox.Items.Add(m_PeriodTextArr[6]);
-                        dictionary.Add(CalcPeriodCompareType.FirstHalf, index);
+                        dictionary.Add(CalcPeriodCompareType.Half1, index);
                     }
 
-                    if (MonthRangeTool.IsExistHalf(m_MonthRangeList, HalfMode.Second))
+                    if (MonthRangeTool.IsExistHalf(m_MonthRangeList, HalfMode.Half2))
                     {
                         index = this.ComboBox.Items.Add(m_PeriodTextArr[7]);
-                        dictionary.Add(CalcPeriodCompareType.SecondHalf, index);
+                        dictionary.Add(CalcPeriodCompareType.Half2, index);
                     }
 
                     // A stored type whose quarter or half no longer exists falls back to 月度指定.
@@ -777,7 +777,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
                 case MonthlyPeriodConditionItemType.CalcPeriodMonthly:
                     switch (this.m_CalcPeriodMonthlyType)
                     {
-                        case CalcPeriodMonthlyType.SelfDefine:
+                        case CalcPeriodMonthlyType.Manual:
                             // Free setting spans from the earliest known term start to the end of
                             // the current term.
                             this.m_MinLimitDate = this.m_Comp.StartDate;
@@ -794,30 +794,30 @@ namespace TORMETO.Acc.UIParts.CondSetting
                             this.m_MaxLimitDate = this.m_Comp.EndDate;
                             break;
 
-                        case CalcPeriodMonthlyType.ThisPeriod:
+                        case CalcPeriodMonthlyType.Current:
                             this.m_MinLimitDate = this.m_Comp.StartDate;
                             this.m_MaxLimitDate = this.m_Comp.EndDate;
                             break;
 
-                        case CalcPeriodMonthlyType.ClosingAccBefore1:
+                        case CalcPeriodMonthlyType.Pre1:
                             pastCompTerm = this.m_PastCompTermList.Find(target => target.YearBefore == YearBefore.YearBefore1);
                             this.m_MinLimitDate = pastCompTerm.StartDate;
                             this.m_MaxLimitDate = pastCompTerm.EndDate;
                             break;
 
-                        case CalcPeriodMonthlyType.ClosingAccBefore2:
+                        case CalcPeriodMonthlyType.Pre2:
                             pastCompTerm = this.m_PastCompTermList.Find(target => target.YearBefore == YearBefore.YearBefore2);
                             this.m_MinLimitDate = pastCompTerm.StartDate;
                             this.m_MaxLimitDate = pastCompTerm.EndDate;
                             break;
 
-                        case CalcPeriodMonthlyType.ClosingAccBefore3:
+                        case CalcPeriodMonthlyType.Pre3:
                             pastCompTerm = this.m_PastCompTermList.Find(target => target.YearBefore == YearBefore.YearBefore3);
                             this.m_MinLimitDate = pastCompTerm.StartDate;
                             this.m_MaxLimitDate = pastCompTerm.EndDate;
                             break;
 
-                        case CalcPeriodMonthlyType.ClosingAccBefore4:
+                        case CalcPeriodMonthlyType.Pre4:
                             pastCompTerm = this.m_PastCompTermList.Find(target => target.YearBefore == YearBefore.YearBefore4);
                             this.m_MinLimitDate = pastCompTerm.StartDate;
                             this.m_MaxLimitDate = pastCompTerm.EndDate;
@@ -895,32 +895,32 @@ namespace TORMETO.Acc.UIParts.CondSetting
                     BEPastCompTerm pastCompTerm = null;
                     switch (this.m_CalcPeriodMonthlyType)
                     {
-                        case CalcPeriodMonthlyType.SelfDefine:
+                        case CalcPeriodMonthlyType.Manual:
                             // Only free setting lets the user change the year; every other type is
                             // confined to one term.
                             this.RangeDate.YearEnabled = true;
                             break;
 
-                        case CalcPeriodMonthlyType.ThisPeriod:
+                        case CalcPeriodMonthlyType.Current:
                             this.RangeDate.YearEnabled = false;
                             break;
 
-                        case CalcPeriodMonthlyType.ClosingAccBefore1:
+                        case CalcPeriodMonthlyType.Pre1:
                             this.RangeDate.YearEnabled = false;
                             pastCompTerm = this.m_PastCompTermList.Find(target => target.YearBefore == YearBefore.Before1Year);
                             break;
 
-                        case CalcPeriodMonthlyType.ClosingAccBefore2:
+                        case CalcPeriodMonthlyType.Pre2:
                             this.RangeDate.YearEnabled = false;
                             pastCompTerm =this.m_PastCompTermList.Find(target => target.YearBefore == YearBefore.Before2Year);
                             break;
 
-                        case CalcPeriodMonthlyType.ClosingAccBefore3:
+                        case CalcPeriodMonthlyType.Pre3:
                             this.RangeDate.YearEnabled = false;
                             pastCompTerm =this.m_PastCompTermList.Find(target => target.YearBefore == YearBefore.Before3Year);
                             break;
 
-                        case CalcPeriodMonthlyType.ClosingAccBefore4:
+                        case CalcPeriodMonthlyType.Pre4:
                             this.RangeDate.YearEnabled = false;
                             pastCompTerm =this.m_PastCompTermList.Find(target => target.YearBefore == YearBefore.Before4Year);
                             break;
@@ -952,7 +952,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
                             this.m_MonthRangeList.Add(monthRange);
                         });
                     }
-                    else if (this.m_CalcPeriodMonthlyType == CalcPeriodMonthlyType.ThisPeriod)
+                    else if (this.m_CalcPeriodMonthlyType == CalcPeriodMonthlyType.Current)
                     {
                         this.m_MonthRangeList.AddRange(this.m_CurrentMonthRangeList);
                     }
@@ -991,11 +991,11 @@ namespace TORMETO.Acc.UIParts.CondSetting
                     PeriodDate periodDate = null;
                     switch (this.m_CalcPeriodCompareType)
                     {
-                        case CalcPeriodCompareType.Month:
+                        case CalcPeriodCompareType.Monthly:
                             this.RangeDate.Visible = true;
                             break;
 
-                        case CalcPeriodCompareType.Period:
+                        case CalcPeriodCompareType.FullYear:
                             // Any whole-period choice hides the date range; only 月度指定 lets the
                             // user pick months.
                             this.RangeDate.Visible = false;
@@ -1006,34 +1006,34 @@ namespace TORMETO.Acc.UIParts.CondSetting
                             };
                             break;
 
-                        case CalcPeriodCompareType.FirstQuarter:
+                        case CalcPeriodCompareType.Qtr1:
                             this.RangeDate.Visible = false;
-                            periodDate = MonthRangeTool.GetQuarterPeriod(this.m_MonthRangeList, QuarterMode.First);
+                            periodDate = MonthRangeTool.GetQuarterPeriod(this.m_MonthRangeList, QuarterMode.Qtr1);
                             break;
 
-                        case CalcPeriodCompareType.SecondQuarter:
+                        case CalcPeriodCompareType.Qtr2:
                             this.RangeDate.Visible = false;
-                            periodDate = MonthRangeTool.GetQuarterPeriod(this.m_MonthRangeList, QuarterMode.Second);
+                            periodDate = MonthRangeTool.GetQuarterPeriod(this.m_MonthRangeList, QuarterMode.Qtr2);
                             break;
 
-                        case CalcPeriodCompareType.ThirdQuarter:
+                        case CalcPeriodCompareType.Qtr3:
                             this.RangeDate.Visible = false;
-                            periodDate = MonthRangeTool.GetQuarterPeriod(this.m_MonthRangeList, QuarterMode.Third);
+                            periodDate = MonthRangeTool.GetQuarterPeriod(this.m_MonthRangeList, QuarterMode.Qtr3);
                             break;
 
-                        case CalcPeriodCompareType.FourthQuarter:
+                        case CalcPeriodCompareType.Qtr4:
                             this.RangeDate.Visible = false;
-                            periodDate = MonthRangeTool.GetQuarterPeriod(this.m_MonthRangeList, QuarterMode.Fourth);
+                            periodDate = MonthRangeTool.GetQuarterPeriod(this.m_MonthRangeList, QuarterMode.Qtr4);
                             break;
 
-                        case CalcPeriodCompareType.FirstHalf:
+                        case CalcPeriodCompareType.Half1:
                             this.RangeDate.Visible = false;
-                            periodDate = MonthRangeTool.GetHalfPeriod(this.m_MonthRangeList, HalfMode.First);
+                            periodDate = MonthRangeTool.GetHalfPeriod(this.m_MonthRangeList, HalfMode.Half1);
                             break;
 
-                        case CalcPeriodCompareType.SecondHalf:
+                        case CalcPeriodCompareType.Half2:
                             this.RangeDate.Visible = false;
-                            periodDate = MonthRangeTool.GetHalfPeriod(this.m_MonthRangeList, HalfMode.Second);
+                            periodDate = MonthRangeTool.GetHalfPeriod(this.m_MonthRangeList, HalfMode.Half2);
                             break;
                     }
 
@@ -1106,7 +1106,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
             // Free setting resolves year and month across all terms. Other modes pass only the
             // month, so it is snapped within the selected term's months.
             if (this.ControlType == MonthlyPeriodConditionItemType.CalcPeriodMonthly &&
-                this.m_CalcPeriodMonthlyType == CalcPeriodMonthlyType.SelfDefine)
+                this.m_CalcPeriodMonthlyType == CalcPeriodMonthlyType.Manual)
             {
                 e.FixedDate = ClTool.AdjustMonth(this.m_AllMonthRangeList, date.Year, date.Month);
                 return;
@@ -1145,7 +1145,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
             }
 
             if (this.ControlType == MonthlyPeriodConditionItemType.CalcPeriodMonthly &&
-                this.m_CalcPeriodMonthlyType == CalcPeriodMonthlyType.SelfDefine)
+                this.m_CalcPeriodMonthlyType == CalcPeriodMonthlyType.Manual)
             {
                 e.FixedDate = ClTool.AdjustMonth(this.m_AllMonthRangeList, date.Year, date.Month);
                 return;
@@ -1290,7 +1290,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
         {
             // The one-year limit applies only to free setting in monthly mode; other types are
             // already held within one term.
-            if (this.ControlType != MonthlyPeriodConditionItemType.CalcPeriodMonthly || this.m_CalcPeriodMonthlyType != CalcPeriodMonthlyType.SelfDefine)
+            if (this.ControlType != MonthlyPeriodConditionItemType.CalcPeriodMonthly || this.m_CalcPeriodMonthlyType != CalcPeriodMonthlyType.Manual)
             {
                 return;
             }
@@ -1328,7 +1328,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
         /// </summary>
         private void AdjustFromDate()
         {
-            if (this.ControlType != MonthlyPeriodConditionItemType.CalcPeriodMonthly || this.m_CalcPeriodMonthlyType != CalcPeriodMonthlyType.SelfDefine)
+            if (this.ControlType != MonthlyPeriodConditionItemType.CalcPeriodMonthly || this.m_CalcPeriodMonthlyType != CalcPeriodMonthlyType.Manual)
             {
                 return;
             }

@@ -289,9 +289,9 @@ namespace TORMETO.Acc.UIParts.CondSetting
 				#region 貸借対照表, 損益計算書, 製造原価報告書
 				case MultiCheckBoxConditionItemType.OutputSheetType1:
 					this.MultiCheckBox.ItemList.Clear();
-					this.MultiCheckBox.ItemList.Add(new TormetoMultiCheckBox.Item(OutputSheetTypeFlags.BalanceSheet, "貸借対照表"));
-					this.MultiCheckBox.ItemList.Add(new TormetoMultiCheckBox.Item(OutputSheetTypeFlags.ProfitLossStatement, "損益計算書"));
-					this.MultiCheckBox.ItemList.Add(new TormetoMultiCheckBox.Item(OutputSheetTypeFlags.ManufacturingCostReport, "当期製造原価"));
+					this.MultiCheckBox.ItemList.Add(new TormetoMultiCheckBox.Item(OutputSheetTypeFlags.BS, "貸借対照表"));
+					this.MultiCheckBox.ItemList.Add(new TormetoMultiCheckBox.Item(OutputSheetTypeFlags.PL, "損益計算書"));
+					this.MultiCheckBox.ItemList.Add(new TormetoMultiCheckBox.Item(OutputSheetTypeFlags.CR, "当期製造原価"));
 					break;
 				#endregion
 
@@ -299,8 +299,8 @@ namespace TORMETO.Acc.UIParts.CondSetting
 				#region 損益計算書、製造原価報告書
 				case MultiCheckBoxConditionItemType.OutputSheetType2:
 					this.MultiCheckBox.ItemList.Clear();
-					this.MultiCheckBox.ItemList.Add(new TormetoMultiCheckBox.Item(OutputSheetTypeFlags.ProfitLossStatement, "損益計算書"));
-					this.MultiCheckBox.ItemList.Add(new TormetoMultiCheckBox.Item(OutputSheetTypeFlags.ManufacturingCostReport, "当期製造原価"));
+					this.MultiCheckBox.ItemList.Add(new TormetoMultiCheckBox.Item(OutputSheetTypeFlags.PL, "損益計算書"));
+					this.MultiCheckBox.ItemList.Add(new TormetoMultiCheckBox.Item(OutputSheetTypeFlags.CR, "当期製造原価"));
 					break;
 				#endregion
 
@@ -331,10 +331,10 @@ namespace TORMETO.Acc.UIParts.CondSetting
 				case MultiCheckBoxConditionItemType.OutputSheetType5:
                     this.MultiCheckBox.ItemList.Clear();
                     this.MultiCheckBox.ItemList.Add(new TormetoMultiCheckBox.Item(OutputSheetTypeFlags.Cover, "表紙"));
-                    this.MultiCheckBox.ItemList.Add(new TormetoMultiCheckBox.Item(OutputSheetTypeFlags.BalanceSheet, "貸借対照表"));
-                    this.MultiCheckBox.ItemList.Add(new TormetoMultiCheckBox.Item(OutputSheetTypeFlags.ProfitLossStatement, "損益計算書"));
-                    this.MultiCheckBox.ItemList.Add(new TormetoMultiCheckBox.Item(OutputSheetTypeFlags.ManufacturingCostReport, "製造原価報告書"));
-                    this.MultiCheckBox.ItemList.Add(new TormetoMultiCheckBox.Item(OutputSheetTypeFlags.GeneralSellingAndAdministrativeExpense, "販売費及び一般管理費"));
+                    this.MultiCheckBox.ItemList.Add(new TormetoMultiCheckBox.Item(OutputSheetTypeFlags.BS, "貸借対照表"));
+                    this.MultiCheckBox.ItemList.Add(new TormetoMultiCheckBox.Item(OutputSheetTypeFlags.PL, "損益計算書"));
+                    this.MultiCheckBox.ItemList.Add(new TormetoMultiCheckBox.Item(OutputSheetTypeFlags.CR, "製造原価報告書"));
+                    this.MultiCheckBox.ItemList.Add(new TormetoMultiCheckBox.Item(OutputSheetTypeFlags.SG, "販売費及び一般管理費"));
                     this.MultiCheckBox.ItemList.Add(new TormetoMultiCheckBox.Item(OutputSheetTypeFlags.StatementOfChangesInNetAssets, "株主資本等変動計算書"));
                     this.MultiCheckBox.ItemList.Add(new TormetoMultiCheckBox.Item(OutputSheetTypeFlags.NonConsolidatedNotesToTheFinancialStatements, "個別注記表"));
 					break;
@@ -353,8 +353,8 @@ namespace TORMETO.Acc.UIParts.CondSetting
 				#region 転送条件設定（仕訳転送）
 				case MultiCheckBoxConditionItemType.JournalSetting:
                     this.MultiCheckBox.ItemList.Clear();
-                    this.MultiCheckBox.ItemList.Add(new TormetoMultiCheckBox.Item(OutputJournalSettingTypeFlags.CumulativeJournalTransfer, "集計仕訳を転送済みに変更する"));
-                    this.MultiCheckBox.ItemList.Add(new TormetoMultiCheckBox.Item(OutputJournalSettingTypeFlags.MakeDebtSlip, "支払伝票を作成する"));
+                    this.MultiCheckBox.ItemList.Add(new TormetoMultiCheckBox.Item(OutputJournalSettingTypeFlags.CalcJournal, "集計仕訳を転送済みに変更する"));
+                    this.MultiCheckBox.ItemList.Add(new TormetoMultiCheckBox.Item(OutputJournalSettingTypeFlags.PaymentSlip, "支払伝票を作成する"));
 					break;
 				#endregion
 
@@ -420,7 +420,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
 			// while it was still true, so the OutputData list may hold a 部門 box. The OutputData
 			// branch below hides that box instead of rebuilding the list. Only a later InitItems
 			// call leaves it out altogether.
-			m_BuEnabled = !(condData.Comp.BuManageMode == BuManageMode.Off);
+			m_BuEnabled = !(condData.Comp.BuManageMode == BuManageMode.NotManage);
 
 			PropertyInfo CondPropInfo = null;
 
@@ -629,19 +629,19 @@ namespace TORMETO.Acc.UIParts.CondSetting
 					}
 					OutputSheetTypeFlags Opt1 = (OutputSheetTypeFlags)CondPropInfo.GetValue(this.BindingEntity, null);
 
-					if (Opt1 == (Opt1 | OutputSheetTypeFlags.BalanceSheet))
+					if (Opt1 == (Opt1 | OutputSheetTypeFlags.BS))
 					{
-						this.MultiCheckBox.SetSelected(this.FindItemIndex(OutputSheetTypeFlags.BalanceSheet), true);
+						this.MultiCheckBox.SetSelected(this.FindItemIndex(OutputSheetTypeFlags.BS), true);
 					}
 
-					if (Opt1 == (Opt1 | OutputSheetTypeFlags.ProfitLossStatement))
+					if (Opt1 == (Opt1 | OutputSheetTypeFlags.PL))
 					{
-						this.MultiCheckBox.SetSelected(this.FindItemIndex(OutputSheetTypeFlags.ProfitLossStatement), true);
+						this.MultiCheckBox.SetSelected(this.FindItemIndex(OutputSheetTypeFlags.PL), true);
 					}
 
-					if (Opt1 == (Opt1 | OutputSheetTypeFlags.ManufacturingCostReport))
+					if (Opt1 == (Opt1 | OutputSheetTypeFlags.CR))
 					{
-						this.MultiCheckBox.SetSelected(this.FindItemIndex(OutputSheetTypeFlags.ManufacturingCostReport), true);
+						this.MultiCheckBox.SetSelected(this.FindItemIndex(OutputSheetTypeFlags.CR), true);
 					}
 					break;
 				#endregion
@@ -656,14 +656,14 @@ namespace TORMETO.Acc.UIParts.CondSetting
 					}
 					OutputSheetTypeFlags Opt2 = (OutputSheetTypeFlags)CondPropInfo.GetValue(this.BindingEntity, null);
 
-					if (Opt2 == (Opt2 | OutputSheetTypeFlags.ProfitLossStatement))
+					if (Opt2 == (Opt2 | OutputSheetTypeFlags.PL))
 					{
-						this.MultiCheckBox.SetSelected(this.FindItemIndex(OutputSheetTypeFlags.ProfitLossStatement), true);
+						this.MultiCheckBox.SetSelected(this.FindItemIndex(OutputSheetTypeFlags.PL), true);
 					}
 
-					if (Opt2 == (Opt2 | OutputSheetTypeFlags.ManufacturingCostReport))
+					if (Opt2 == (Opt2 | OutputSheetTypeFlags.CR))
 					{
-						this.MultiCheckBox.SetSelected(this.FindItemIndex(OutputSheetTypeFlags.ManufacturingCostReport), true);
+						this.MultiCheckBox.SetSelected(this.FindItemIndex(OutputSheetTypeFlags.CR), true);
 					}
 					break;
 				#endregion
@@ -773,24 +773,24 @@ namespace TORMETO.Acc.UIParts.CondSetting
 						this.MultiCheckBox.SetSelected(this.FindItemIndex(OutputSheetTypeFlags.Cover), true);
 					}
 
-					if (Opt5 == (Opt5 | OutputSheetTypeFlags.BalanceSheet))
+					if (Opt5 == (Opt5 | OutputSheetTypeFlags.BS))
 					{
-						this.MultiCheckBox.SetSelected(this.FindItemIndex(OutputSheetTypeFlags.BalanceSheet), true);
+						this.MultiCheckBox.SetSelected(this.FindItemIndex(OutputSheetTypeFlags.BS), true);
 					}
 
-					if (Opt5 == (Opt5 | OutputSheetTypeFlags.ProfitLossStatement))
+					if (Opt5 == (Opt5 | OutputSheetTypeFlags.PL))
 					{
-						this.MultiCheckBox.SetSelected(this.FindItemIndex(OutputSheetTypeFlags.ProfitLossStatement), true);
+						this.MultiCheckBox.SetSelected(this.FindItemIndex(OutputSheetTypeFlags.PL), true);
 					}
 
-					if (Opt5 == (Opt5 | OutputSheetTypeFlags.ManufacturingCostReport))
+					if (Opt5 == (Opt5 | OutputSheetTypeFlags.CR))
 					{
-						this.MultiCheckBox.SetSelected(this.FindItemIndex(OutputSheetTypeFlags.ManufacturingCostReport), true);
+						this.MultiCheckBox.SetSelected(this.FindItemIndex(OutputSheetTypeFlags.CR), true);
 					}
 
-					if (Opt5 == (Opt5 | OutputSheetTypeFlags.GeneralSellingAndAdministrativeExpense))
+					if (Opt5 == (Opt5 | OutputSheetTypeFlags.SG))
 					{
-						this.MultiCheckBox.SetSelected(this.FindItemIndex(OutputSheetTypeFlags.GeneralSellingAndAdministrativeExpense), true);
+						this.MultiCheckBox.SetSelected(this.FindItemIndex(OutputSheetTypeFlags.SG), true);
 					}
 
                     if (Opt5 == (Opt5 | OutputSheetTypeFlags.StatementOfChangesInNetAssets))
@@ -842,8 +842,8 @@ namespace TORMETO.Acc.UIParts.CondSetting
 					// The other branches only ever tick boxes. This one sets each box to exactly
 					// its bit, so a box left ticked from earlier is cleared when its bit is
 					// absent.
-					this.MultiCheckBox.SetSelected(this.FindItemIndex(OutputJournalSettingTypeFlags.CumulativeJournalTransfer), ((Opt7 & OutputJournalSettingTypeFlags.CumulativeJournalTransfer) == OutputJournalSettingTypeFlags.CumulativeJournalTransfer));
-					this.MultiCheckBox.SetSelected(this.FindItemIndex(OutputJournalSettingTypeFlags.MakeDebtSlip), ((Opt7 & OutputJournalSettingTypeFlags.MakeDebtSlip) == OutputJournalSettingTypeFlags.MakeDebtSlip));
+					this.MultiCheckBox.SetSelected(this.FindItemIndex(OutputJournalSettingTypeFlags.CalcJournal), ((Opt7 & OutputJournalSettingTypeFlags.CalcJournal) == OutputJournalSettingTypeFlags.CalcJournal));
+					this.MultiCheckBox.SetSelected(this.FindItemIndex(OutputJournalSettingTypeFlags.PaymentSlip), ((Opt7 & OutputJournalSettingTypeFlags.PaymentSlip) == OutputJournalSettingTypeFlags.PaymentSlip));
 
 					break;
 				#endregion
@@ -1004,7 +1004,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
                     }
                     // This starts from NoType, so with nothing ticked the property receives
                     // NoType.
-                    OutputSheetTypeFlags outputSheetTypeFlags = OutputSheetTypeFlags.NoType;
+                    OutputSheetTypeFlags outputSheetTypeFlags = OutputSheetTypeFlags.None;
                     foreach (TormetoMultiCheckBox.Item item in this.MultiCheckBox.SelectedItems)
                     {
                         outputSheetTypeFlags |= (OutputSheetTypeFlags)item.Tag;

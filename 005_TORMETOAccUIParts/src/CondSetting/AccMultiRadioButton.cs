@@ -209,7 +209,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
 			switch (this.MultiRadioButtonConditionItemType) {
 			case MultiRadioButtonConditionItemType.CalcType:				//集計区分
 				this.MultiRadioButton.ItemList.Clear();
-				this.MultiRadioButton.ItemList.Add(new TormetoMultiRadioButton.Item(CalcType.Desc, "発生"));
+				this.MultiRadioButton.ItemList.Add(new TormetoMultiRadioButton.Item(CalcType.Occur, "発生"));
 				this.MultiRadioButton.ItemList.Add(new TormetoMultiRadioButton.Item(CalcType.Total, "累計"));
 				break;
 			case MultiRadioButtonConditionItemType.CalcUnitType:			//区分
@@ -220,7 +220,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
 			case MultiRadioButtonConditionItemType.CheckItemType:			//番号チェック区分
 				this.MultiRadioButton.ItemList.Clear();
 				this.MultiRadioButton.ItemList.Add(new TormetoMultiRadioButton.Item(CheckItemType.Number, "使用番号と欠番"));
-				this.MultiRadioButton.ItemList.Add(new TormetoMultiRadioButton.Item(CheckItemType.Duplicate, "重複番号"));
+				this.MultiRadioButton.ItemList.Add(new TormetoMultiRadioButton.Item(CheckItemType.Repetition, "重複番号"));
 				break;
 			case MultiRadioButtonConditionItemType.DispType:				//表示モード
 				this.MultiRadioButton.ItemList.Clear();
@@ -234,7 +234,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
 				break;
 			case MultiRadioButtonConditionItemType.OutputCFCalcType:		//計算方法（間接法 or 直接法）
 				this.MultiRadioButton.ItemList.Clear();
-				this.MultiRadioButton.ItemList.Add(new TormetoMultiRadioButton.Item(CFCalcType.Indirect, "間接法"));
+				this.MultiRadioButton.ItemList.Add(new TormetoMultiRadioButton.Item(CFCalcType.InDirect, "間接法"));
 				this.MultiRadioButton.ItemList.Add(new TormetoMultiRadioButton.Item(CFCalcType.Direct, "直接法"));
 				break;
 			case MultiRadioButtonConditionItemType.OutputRatioType1:		//増減比率
@@ -299,8 +299,8 @@ namespace TORMETO.Acc.UIParts.CondSetting
 				break;
 			case MultiRadioButtonConditionItemType.CheckJournal:			//対象仕訳
 				this.MultiRadioButton.ItemList.Clear();
-				this.MultiRadioButton.ItemList.Add(new TormetoMultiRadioButton.Item(CheckJournalType.ChangedAutoCalcTax, "自動計算税額が変更された伝票"));
-				this.MultiRadioButton.ItemList.Add(new TormetoMultiRadioButton.Item(CheckJournalType.InputedConsumptionTax, "消費税科目が入力された伝票"));
+				this.MultiRadioButton.ItemList.Add(new TormetoMultiRadioButton.Item(CheckJournalType.ChangeTaxOrgMoney, "自動計算税額が変更された伝票"));
+				this.MultiRadioButton.ItemList.Add(new TormetoMultiRadioButton.Item(CheckJournalType.InputTaxKmk, "消費税科目が入力された伝票"));
 				break;
 			case MultiRadioButtonConditionItemType.NumberType:				//伝票番号
 				this.MultiRadioButton.ItemList.Clear();
@@ -309,8 +309,8 @@ namespace TORMETO.Acc.UIParts.CondSetting
 				break;
 			case MultiRadioButtonConditionItemType.BuCalcType:				//部門計算区分
 				this.MultiRadioButton.ItemList.Clear();
-				this.MultiRadioButton.ItemList.Add(new TormetoMultiRadioButton.Item(BuCalcType.Bumon, "部門"));
-				this.MultiRadioButton.ItemList.Add(new TormetoMultiRadioButton.Item(BuCalcType.BumonGroup, "部門グループ"));
+				this.MultiRadioButton.ItemList.Add(new TormetoMultiRadioButton.Item(BuCalcType.Bu, "部門"));
+				this.MultiRadioButton.ItemList.Add(new TormetoMultiRadioButton.Item(BuCalcType.BuGroup, "部門グループ"));
 				break;
 			case MultiRadioButtonConditionItemType.OutputMoneyType:			//金額
 				this.MultiRadioButton.ItemList.Clear();

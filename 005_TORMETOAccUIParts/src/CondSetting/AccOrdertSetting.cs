@@ -155,7 +155,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
                     MultiRadioButtonOrder1.ItemList.Clear();
                     // Entity-to-control binding uses the enum's numeric value as the list index,
                     // so these items must stay in enum value order.
-                    MultiRadioButtonOrder1.ItemList.Add(new TormetoMultiRadioButton.Item(DisplayOrderType.Balance, "残高順"));
+                    MultiRadioButtonOrder1.ItemList.Add(new TormetoMultiRadioButton.Item(DisplayOrderType.Zan, "残高順"));
                     MultiRadioButtonOrder1.ItemList.Add(new TormetoMultiRadioButton.Item(DisplayOrderType.Code, "コード順"));
                     this.MultiRadioButtonOrder2.Visible = false;
                     this.MultiRadioButtonOrder2.Enabled = false;

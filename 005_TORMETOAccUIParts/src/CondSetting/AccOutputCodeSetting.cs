@@ -802,7 +802,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
 			{
 				// A Kmk-level choice is labelled through the Kmk branch, because the selected IDs
 				// are Kmk IDs, not Hojo IDs.
-				MasterType masterType = m_HojoDialog.SelectedType == SelectType.Kmk ? MasterType.Kmk : MasterType.Hojo;
+				MasterType masterType = m_HojoDialog.SelectedType == SelectType.ManualKmk ? MasterType.Kmk : MasterType.Hojo;
 				LabelHojo.Text = this.CreateSelectedMasterText(m_HojoDialog.SelectedIdList, masterType, m_HojoDialog.SelectedType);
 
 				m_HojoCondition = new HojoOutputCondition();
@@ -812,7 +812,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
 				// Kmk is collected. For example, choosing Kmk 10 with Hojo 101 and 102 under it
 				// stores [101, 102]. In simple mode HojoSimpleList is searched, also when
 				// IsCommonHojoMode is set.
-				if (m_HojoCondition.SelectType == SelectType.Kmk)
+				if (m_HojoCondition.SelectType == SelectType.ManualKmk)
 				{
 					if (this.IsHojoSimpleMode)
 					{
@@ -918,7 +918,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
 					{
 						condition.IsGroup = true;
 					}
-					else if (m_BuDialog.SelectedType == SelectType.Bu)
+					else if (m_BuDialog.SelectedType == SelectType.ManualBu)
 					{
 						condition.IsGroup = false;
 					}
@@ -1263,7 +1263,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
 						// This reverses the click handler: stored Hojo IDs are turned back into
 						// their Kmk IDs for the dialog. For example, Hojo 101 and 102 under Kmk 10
 						// give [10]. A Hojo ID not found in the list leaves kmkId at 0.
-						if (m_HojoCondition.SelectType == SelectType.Kmk)
+						if (m_HojoCondition.SelectType == SelectType.ManualKmk)
 						{
 							m_HojoCondition.HojoIdList.ForEach(id =>
 							{
@@ -1715,16 +1715,16 @@ namespace TORMETO.Acc.UIParts.CondSetting
 				case SelectType.BuGroup:
 					result = SelectedMasterText.BuGroup;
 					break;
-				case SelectType.Bu:
+				case SelectType.ManualBu:
 					result = SelectedMasterText.Bu;
 					break;
-				case SelectType.Hojo:
+				case SelectType.ManualHojo:
 					result = SelectedMasterText.Hojo;
 					break;
-				case SelectType.Kmk:
+				case SelectType.ManualKmk:
 					result = SelectedMasterText.Kmk;
 					break;
-				case SelectType.Transfer:
+				case SelectType.ManualTransfer:
 					result = SelectedMasterText.Transfer;
 					break;
 				case SelectType.ForeignCurrency:
@@ -1768,7 +1768,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
 						result = string.Format(result, kmk.Name);
 						break;
 					case MasterType.Hojo:
-						if (selectType == SelectType.Kmk)
+						if (selectType == SelectType.ManualKmk)
 						{
 							if (PredicateKmk != null)
 							{
@@ -1839,7 +1839,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
 					case MasterType.Bu:
 						switch (selectType)
 						{
-							case SelectType.Bu:
+							case SelectType.ManualBu:
 								BEBu bu = null;
 								if (PredicateBu != null)
 								{

@@ -78,14 +78,14 @@ namespace TORMETO.Acc.UIParts.CondSetting
         private void SetRadioButtonItemTag()
         {
             //多用ラジオボタン/並び順
-            this.MultiRadioButtonOrderTarget.ItemList[0].Tag = Acc.BusinessEntity.SortOrderTypeFlags.Period;
+            this.MultiRadioButtonOrderTarget.ItemList[0].Tag = Acc.BusinessEntity.SortOrderTypeFlags.JournalDate;
             // The type items and the direction items each carry one flag. The entity stores a
             // single SortOrderType made by OR-ing one of each, for example Input | Descending.
-            this.MultiRadioButtonOrderTarget.ItemList[1].Tag = Acc.BusinessEntity.SortOrderTypeFlags.Input;
-            this.MultiRadioButtonOrderTarget.ItemList[2].Tag = Acc.BusinessEntity.SortOrderTypeFlags.Number;
+            this.MultiRadioButtonOrderTarget.ItemList[1].Tag = Acc.BusinessEntity.SortOrderTypeFlags.InpDate;
+            this.MultiRadioButtonOrderTarget.ItemList[2].Tag = Acc.BusinessEntity.SortOrderTypeFlags.JournalNumber;
             //多用ラジオボタン/順番
-            this.MultiRadioButtonOrderFrom.ItemList[0].Tag = Acc.BusinessEntity.SortOrderTypeFlags.Ascending;
-            this.MultiRadioButtonOrderFrom.ItemList[1].Tag = Acc.BusinessEntity.SortOrderTypeFlags.Descending;
+            this.MultiRadioButtonOrderFrom.ItemList[0].Tag = Acc.BusinessEntity.SortOrderTypeFlags.Asc;
+            this.MultiRadioButtonOrderFrom.ItemList[1].Tag = Acc.BusinessEntity.SortOrderTypeFlags.Desc;
         }
 
         /// <summary>
@@ -132,20 +132,20 @@ namespace TORMETO.Acc.UIParts.CondSetting
             // フラグの取り出し
             // 出力順と並び順を分ける
             Acc.BusinessEntity.SortOrderTypeFlags _typeFlag =
-                sortOrder & ~(Acc.BusinessEntity.SortOrderTypeFlags.Ascending | Acc.BusinessEntity.SortOrderTypeFlags.Descending);
+                sortOrder & ~(Acc.BusinessEntity.SortOrderTypeFlags.Asc | Acc.BusinessEntity.SortOrderTypeFlags.Desc);
 
             // 個別仕訳モードの場合は「仕訳番号順」は表示しない場所になっているので「伝票日付」へ変更（FB3270）
             if (cond.Comp.JournalNumberMode == Acc.BusinessEntity.JournalNumberMode.Individual
-                && _typeFlag == Acc.BusinessEntity.SortOrderTypeFlags.Number)
-                _typeFlag = Acc.BusinessEntity.SortOrderTypeFlags.Period;
+                && _typeFlag == Acc.BusinessEntity.SortOrderTypeFlags.JournalNumber)
+                _typeFlag = Acc.BusinessEntity.SortOrderTypeFlags.JournalDate;
 
             //多用ラジオボタン/並び順
             this.MultiRadioButtonOrderTarget.SelectedValue = _typeFlag;
             //多用ラジオボタン/順番
             this.MultiRadioButtonOrderFrom.SelectedValue =
-                sortOrder & ~(Acc.BusinessEntity.SortOrderTypeFlags.Period |
-                                Acc.BusinessEntity.SortOrderTypeFlags.Input |
-                                Acc.BusinessEntity.SortOrderTypeFlags.Number);
+                sortOrder & ~(Acc.BusinessEntity.SortOrderTypeFlags.JournalDate |
+                                Acc.BusinessEntity.SortOrderTypeFlags.InpDate |
+                                Acc.BusinessEntity.SortOrderTypeFlags.JournalNumber);
         }
 
         /// <summary>
@@ -163,8 +163,8 @@ namespace TORMETO.Acc.UIParts.CondSetting
             //型フラグの取得
             Acc.BusinessEntity.SortOrderTypeFlags sortOrderTypeFlag = (Acc.BusinessEntity.SortOrderTypeFlags)this.MultiRadioButtonOrderTarget.SelectedValue;
             //伝票番号の場合は常に昇順だが、ラジオコントロールはディセーブルになっている。
-            if ((Acc.BusinessEntity.SortOrderTypeFlags)this.MultiRadioButtonOrderTarget.SelectedValue == Acc.BusinessEntity.SortOrderTypeFlags.Number)
-                sortOrderTypeFlag |= Acc.BusinessEntity.SortOrderTypeFlags.Ascending;
+            if ((Acc.BusinessEntity.SortOrderTypeFlags)this.MultiRadioButtonOrderTarget.SelectedValue == Acc.BusinessEntity.SortOrderTypeFlags.JournalNumber)
+                sortOrderTypeFlag |= Acc.BusinessEntity.SortOrderTypeFlags.Asc;
             else
                 sortOrderTypeFlag |= (Acc.BusinessEntity.SortOrderTypeFlags)this.MultiRadioButtonOrderFrom.SelectedValue;
             prop.SetValue(this.BindingEntity, sortOrderTypeFlag, null);
@@ -184,7 +184,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
             // The direction row can be used only when the type is not Number. This matches the
             // forced ascending order on write.
             this.MultiRadioButtonOrderFrom.Enabled =
-                (Acc.BusinessEntity.SortOrderTypeFlags)(this.MultiRadioButtonOrderTarget.SelectedValue) != Acc.BusinessEntity.SortOrderTypeFlags.Number;
+                (Acc.BusinessEntity.SortOrderTypeFlags)(this.MultiRadioButtonOrderTarget.SelectedValue) != Acc.BusinessEntity.SortOrderTypeFlags.JournalNumber;
         }
         #endregion
     }

@@ -168,10 +168,10 @@ namespace TORMETO.Acc.UIParts.CondSetting
             int interval = (int)entProperty.GetValue(this.BindingEntity, null);
 
             //半期が無効で、バインド元のデータが半期の場合
-            if (!(this.HalfYearEnabled) && interval == (int)IntervalType.PCAC_CONSTANT_INTERVAL_WAY_1_HALFYEAR)
+            if (!(this.HalfYearEnabled) && interval == (int)IntervalType.HalfYear)
             {
                 //月度
-                this.MultiRadioButton.SelectedIndex = (int)IntervalType.PCAC_CONSTANT_INTERVAL_WAY_1_MONTH;
+                this.MultiRadioButton.SelectedIndex = (int)IntervalType.Monthly;
                 // A stored half-year cannot be shown while the half-year button is off, so month
                 // is selected instead. The next ControlToEntity then writes month back to the
                 // entity.

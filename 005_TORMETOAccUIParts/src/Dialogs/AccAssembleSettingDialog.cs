@@ -180,7 +180,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                         } else {
                             text = string.Format("{0}月度", startIndex);
                         }
-                    } else if (m_IntervalType == IntervalType.Quarterly) {
+                    } else if (m_IntervalType == IntervalType.Qtr) {
                         var startIndex = m_IntervalMonthRangeDict[info.From - 1].FromSimpleMonthRange.QuarterMode;
                         var endIndex = m_IntervalMonthRangeDict[info.To - 1].ToSimpleMonthRange.QuarterMode;
                         if (startIndex != endIndex) {
@@ -188,7 +188,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                         } else {
                             text = string.Format("{0}", startIndex.ToStringEx());
                         }
-                    } else if (m_IntervalType == IntervalType.HalfYearly) {
+                    } else if (m_IntervalType == IntervalType.HalfYear) {
                         var startIndex = m_IntervalMonthRangeDict[info.From - 1].FromSimpleMonthRange.HalfMode;
                         var endIndex = m_IntervalMonthRangeDict[info.To - 1].ToSimpleMonthRange.HalfMode;
                         if (startIndex != endIndex) {
@@ -245,7 +245,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                                 };
                                 m_IntervalMonthRangeDict.Add(keyIndex, intervalMonth);
                                 keyIndex++;
-                            } else if (m_IntervalType == IntervalType.Quarterly) {
+                            } else if (m_IntervalType == IntervalType.Qtr) {
                                 // The first month in range only opens a group. It is added when a
                                 // month of another quarter arrives, or when it is the last month.
                                 // Example with April to September in half-year style quarters:
@@ -283,7 +283,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                                 if (m_MonthRangeList[lastIndex].Equals(month)) {
                                     m_IntervalMonthRangeDict.Add(keyIndex, intervalMonth);
                                 }
-                            } else if (m_IntervalType == IntervalType.HalfYearly) {
+                            } else if (m_IntervalType == IntervalType.HalfYear) {
                                 // Same grouping as the quarterly branch, keyed on HalfMode.
                                 if (intervalMonth == null) {
                                     intervalMonth = new IntervalMonthRange() {
@@ -327,7 +327,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                                 };
                                 m_IntervalMonthRangeDict.Add(keyIndex, intervalMonth);
                                 keyIndex++;
-                            } else if (m_IntervalType == IntervalType.Quarterly) {
+                            } else if (m_IntervalType == IntervalType.Qtr) {
                                 if (intervalMonth == null) {
                                     intervalMonth = new IntervalMonthRange() {
                                         FromSimpleMonthRange = IntervalMonthRange.ConvertToSimpleMonthRange(month),
@@ -350,7 +350,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                                 if (m_PastMonthRangeList[lastIndex].Equals(month)) {
                                     m_IntervalMonthRangeDict.Add(keyIndex, intervalMonth);
                                 }
-                            } else if (m_IntervalType == IntervalType.HalfYearly) {
+                            } else if (m_IntervalType == IntervalType.HalfYear) {
                                 if (intervalMonth == null) {
                                     intervalMonth = new IntervalMonthRange() {
                                         FromSimpleMonthRange = IntervalMonthRange.ConvertToSimpleMonthRange(month),

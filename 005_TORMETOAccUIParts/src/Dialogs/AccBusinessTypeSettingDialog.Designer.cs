@@ -374,11 +374,11 @@ namespace TORMETO.Acc.UIParts.Dialogs
                 KmkList.ForEach(kmk => kmk.TaxCategory = (TORMETO.Acc.BusinessEntity.TaxCategory)columnIndex);
                 m_SelectedCategoryList_Kmk.ForEach(item => 
                 { 
-                    item[TORMETO.Acc.BusinessEntity.TaxCategory.First] = false;
-                    item[TORMETO.Acc.BusinessEntity.TaxCategory.Second] = false;
-                    item[TORMETO.Acc.BusinessEntity.TaxCategory.Third] = false;
-                    item[TORMETO.Acc.BusinessEntity.TaxCategory.Fourth] = false;
-                    item[TORMETO.Acc.BusinessEntity.TaxCategory.Fifth] = false;
+                    item[TORMETO.Acc.BusinessEntity.TaxCategory.Category1] = false;
+                    item[TORMETO.Acc.BusinessEntity.TaxCategory.Category2] = false;
+                    item[TORMETO.Acc.BusinessEntity.TaxCategory.Category3] = false;
+                    item[TORMETO.Acc.BusinessEntity.TaxCategory.Category4] = false;
+                    item[TORMETO.Acc.BusinessEntity.TaxCategory.Category5] = false;
                     item[TORMETO.Acc.BusinessEntity.TaxCategory.Sixth] = false;
                     item[(TORMETO.Acc.BusinessEntity.TaxCategory)columnIndex] = true;
                 });
@@ -388,11 +388,11 @@ namespace TORMETO.Acc.UIParts.Dialogs
                 BuList.ForEach(bu => bu.TaxCategory = (TORMETO.Acc.BusinessEntity.TaxCategory)columnIndex);
                 m_SelectedCategoryList_Bu.ForEach(item =>
                 {
-                    item[TORMETO.Acc.BusinessEntity.TaxCategory.First] = false;
-                    item[TORMETO.Acc.BusinessEntity.TaxCategory.Second] = false;
-                    item[TORMETO.Acc.BusinessEntity.TaxCategory.Third] = false;
-                    item[TORMETO.Acc.BusinessEntity.TaxCategory.Fourth] = false;
-                    item[TORMETO.Acc.BusinessEntity.TaxCategory.Fifth] = false;
+                    item[TORMETO.Acc.BusinessEntity.TaxCategory.Category1] = false;
+                    item[TORMETO.Acc.BusinessEntity.TaxCategory.Category2] = false;
+                    item[TORMETO.Acc.BusinessEntity.TaxCategory.Category3] = false;
+                    item[TORMETO.Acc.BusinessEntity.TaxCategory.Category4] = false;
+                    item[TORMETO.Acc.BusinessEntity.TaxCategory.Category5] = false;
                     item[TORMETO.Acc.BusinessEntity.TaxCategory.Sixth] = false;
                     item[(TORMETO.Acc.BusinessEntity.TaxCategory)columnIndex] = true;
                 });
@@ -411,11 +411,11 @@ namespace TORMETO.Acc.UIParts.Dialogs
             Dictionary<TORMETO.Acc.BusinessEntity.TaxCategory, bool> rtn = new Dictionary<BusinessEntity.TaxCategory, bool>();
 
             // 定数カテゴリへ置換
-            rtn.Add(TORMETO.Acc.BusinessEntity.TaxCategory.First, false);
-            rtn.Add(TORMETO.Acc.BusinessEntity.TaxCategory.Second, false);
-            rtn.Add(TORMETO.Acc.BusinessEntity.TaxCategory.Third, false);
-            rtn.Add(TORMETO.Acc.BusinessEntity.TaxCategory.Fourth, false);
-            rtn.Add(TORMETO.Acc.BusinessEntity.TaxCategory.Fifth, false);
+            rtn.Add(TORMETO.Acc.BusinessEntity.TaxCategory.Category1, false);
+            rtn.Add(TORMETO.Acc.BusinessEntity.TaxCategory.Category2, false);
+            rtn.Add(TORMETO.Acc.BusinessEntity.TaxCategory.Category3, false);
+            rtn.Add(TORMETO.Acc.BusinessEntity.TaxCategory.Category4, false);
+            rtn.Add(TORMETO.Acc.BusinessEntity.TaxCategory.Category5, false);
             rtn.Add(TORMETO.Acc.BusinessEntity.TaxCategory.Sixth, false);
 
             rtn[selectedCategory] = true;
@@ -484,11 +484,11 @@ namespace TORMETO.Acc.UIParts.Dialogs
 
                 // 選択用
                 var tmp = m_SelectedCategoryList_Kmk;
-                tmp[row][TORMETO.Acc.BusinessEntity.TaxCategory.First] = false;
-                tmp[row][TORMETO.Acc.BusinessEntity.TaxCategory.Second] = false;
-                tmp[row][TORMETO.Acc.BusinessEntity.TaxCategory.Third] = false;
-                tmp[row][TORMETO.Acc.BusinessEntity.TaxCategory.Fourth] = false;
-                tmp[row][TORMETO.Acc.BusinessEntity.TaxCategory.Fifth] = false;
+                tmp[row][TORMETO.Acc.BusinessEntity.TaxCategory.Category1] = false;
+                tmp[row][TORMETO.Acc.BusinessEntity.TaxCategory.Category2] = false;
+                tmp[row][TORMETO.Acc.BusinessEntity.TaxCategory.Category3] = false;
+                tmp[row][TORMETO.Acc.BusinessEntity.TaxCategory.Category4] = false;
+                tmp[row][TORMETO.Acc.BusinessEntity.TaxCategory.Category5] = false;
                 tmp[row][TORMETO.Acc.BusinessEntity.TaxCategory.Sixth] = false;
                 tmp[row][kmk.TaxCategory] = true;
             }
@@ -501,11 +501,11 @@ namespace TORMETO.Acc.UIParts.Dialogs
 
                 // 選択用
                 var tmp = m_SelectedCategoryList_Bu;
-                tmp[row][TORMETO.Acc.BusinessEntity.TaxCategory.First] = false;
-                tmp[row][TORMETO.Acc.BusinessEntity.TaxCategory.Second] = false;
-                tmp[row][TORMETO.Acc.BusinessEntity.TaxCategory.Third] = false;
-                tmp[row][TORMETO.Acc.BusinessEntity.TaxCategory.Fourth] = false;
-                tmp[row][TORMETO.Acc.BusinessEntity.TaxCategory.Fifth] = false;
+                tmp[row][TORMETO.Acc.BusinessEntity.TaxCategory.Category1] = false;
+                tmp[row][TORMETO.Acc.BusinessEntity.TaxCategory.Category2] = false;
+                tmp[row][TORMETO.Acc.BusinessEntity.TaxCategory.Category3] = false;
+                tmp[row][TORMETO.Acc.BusinessEntity.TaxCategory.Category4] = false;
+                tmp[row][TORMETO.Acc.BusinessEntity.TaxCategory.Category5] = false;
                 tmp[row][TORMETO.Acc.BusinessEntity.TaxCategory.Sixth] = false;
                 tmp[row][bu.TaxCategory] = true;
             }

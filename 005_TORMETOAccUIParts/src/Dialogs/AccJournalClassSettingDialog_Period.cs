@@ -42,8 +42,8 @@ namespace TORMETO.Acc.UIParts.Dialogs
 			this.CalendarStyle = BA.KoyomiMode.Seireki;
 			this.ReadOnlyFrom = false;
 			this.ReadOnlyTo = false;
-			this.JournalClassTypeFrom = BE.JournalClass.MonthBegin;
-			this.JournalClassTypeTo = BE.JournalClass.Closing3;
+			this.JournalClassTypeFrom = BE.JournalClass.Begin;
+			this.JournalClassTypeTo = BE.JournalClass.Close3;
 		}
 
 		#endregion
@@ -235,7 +235,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 				// On the From row, the chosen class and every later class are BurlyWood, and
 				// earlier ones are OldLace. The coloured cells are the journals included on the
 				// first day.
-				case BE.JournalClass.MonthBegin:
+				case BE.JournalClass.Begin:
 					{
 						this.LabelMonthBeginFrom.BackColor = System.Drawing.Color.BurlyWood;
 						this.LabelMonthlyFrom.BackColor = System.Drawing.Color.BurlyWood;
@@ -244,7 +244,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 						this.LabelClosing3From.BackColor = System.Drawing.Color.BurlyWood;
 						break;
 					}
-				case BE.JournalClass.Monthly:
+				case BE.JournalClass.Normal:
 					{
 						this.LabelMonthBeginFrom.BackColor = System.Drawing.Color.OldLace;
 						this.LabelMonthlyFrom.BackColor = System.Drawing.Color.BurlyWood;
@@ -253,7 +253,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 						this.LabelClosing3From.BackColor = System.Drawing.Color.BurlyWood;
 						break;
 					}
-				case BE.JournalClass.Closing1:
+				case BE.JournalClass.Close1:
 					{
 						this.LabelMonthBeginFrom.BackColor = System.Drawing.Color.OldLace;
 						this.LabelMonthlyFrom.BackColor = System.Drawing.Color.OldLace;
@@ -262,7 +262,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 						this.LabelClosing3From.BackColor = System.Drawing.Color.BurlyWood;
 						break;
 					}
-				case BE.JournalClass.Closing2:
+				case BE.JournalClass.Close2:
 					{
 						this.LabelMonthBeginFrom.BackColor = System.Drawing.Color.OldLace;
 						this.LabelMonthlyFrom.BackColor = System.Drawing.Color.OldLace;
@@ -271,7 +271,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 						this.LabelClosing3From.BackColor = System.Drawing.Color.BurlyWood;
 						break;
 					}
-				case BE.JournalClass.Closing3:
+				case BE.JournalClass.Close3:
 					{
 						this.LabelMonthBeginFrom.BackColor = System.Drawing.Color.OldLace;
 						this.LabelMonthlyFrom.BackColor = System.Drawing.Color.OldLace;
@@ -287,7 +287,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 			{
 				// On the To row, the chosen class and every earlier class are BurlyWood, mirroring
 				// the From row. The coloured cells are the journals included on the last day.
-				case BE.JournalClass.MonthBegin:
+				case BE.JournalClass.Begin:
 					{
 						this.LabelMonthBeginTo.BackColor = System.Drawing.Color.BurlyWood;
 						this.LabelMonthlyTo.BackColor = System.Drawing.Color.OldLace;
@@ -296,7 +296,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 						this.LabelClosing3To.BackColor = System.Drawing.Color.OldLace;
 						break;
 					}
-				case BE.JournalClass.Monthly:
+				case BE.JournalClass.Normal:
 					{
 						this.LabelMonthBeginTo.BackColor = System.Drawing.Color.BurlyWood;
 						this.LabelMonthlyTo.BackColor = System.Drawing.Color.BurlyWood;
@@ -305,7 +305,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 						this.LabelClosing3To.BackColor = System.Drawing.Color.OldLace;
 						break;
 					}
-				case BE.JournalClass.Closing1:
+				case BE.JournalClass.Close1:
 					{
 						this.LabelMonthBeginTo.BackColor = System.Drawing.Color.BurlyWood;
 						this.LabelMonthlyTo.BackColor = System.Drawing.Color.BurlyWood;
@@ -314,7 +314,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 						this.LabelClosing3To.BackColor = System.Drawing.Color.OldLace;
 						break;
 					}
-				case BE.JournalClass.Closing2:
+				case BE.JournalClass.Close2:
 					{
 						this.LabelMonthBeginTo.BackColor = System.Drawing.Color.BurlyWood;
 						this.LabelMonthlyTo.BackColor = System.Drawing.Color.BurlyWood;
@@ -323,7 +323,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 						this.LabelClosing3To.BackColor = System.Drawing.Color.OldLace;
 						break;
 					}
-				case BE.JournalClass.Closing3:
+				case BE.JournalClass.Close3:
 					{
 						this.LabelMonthBeginTo.BackColor = System.Drawing.Color.BurlyWood;
 						this.LabelMonthlyTo.BackColor = System.Drawing.Color.BurlyWood;
@@ -350,7 +350,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 			{
 				if (!this.ReadOnlyFrom)
 				{
-					this.JournalClassTypeFrom = BE.JournalClass.MonthBegin;
+					this.JournalClassTypeFrom = BE.JournalClass.Begin;
 					// Focus moves to the matching combo box so the keyboard continues from the
 					// side just picked.
 					this.LabeledComboBoxFrom.Focus();
@@ -360,7 +360,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 			{
 				if (!this.ReadOnlyFrom)
 				{
-					this.JournalClassTypeFrom = BE.JournalClass.Monthly;
+					this.JournalClassTypeFrom = BE.JournalClass.Normal;
                     this.LabeledComboBoxFrom.Focus();
                 }
 			}
@@ -368,7 +368,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 			{
 				if (!this.ReadOnlyFrom)
 				{
-					this.JournalClassTypeFrom = BE.JournalClass.Closing1;
+					this.JournalClassTypeFrom = BE.JournalClass.Close1;
                     this.LabeledComboBoxFrom.Focus();
                 }
 			}
@@ -376,7 +376,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 			{
 				if (!this.ReadOnlyFrom)
 				{
-					this.JournalClassTypeFrom = BE.JournalClass.Closing2;
+					this.JournalClassTypeFrom = BE.JournalClass.Close2;
                     this.LabeledComboBoxFrom.Focus();
                 }
 			}
@@ -384,7 +384,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 			{
 				if (!this.ReadOnlyFrom)
 				{
-					this.JournalClassTypeFrom = BE.JournalClass.Closing3;
+					this.JournalClassTypeFrom = BE.JournalClass.Close3;
                     this.LabeledComboBoxFrom.Focus();
                 }
 			}
@@ -394,7 +394,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 			{
 				if (!this.ReadOnlyTo)
 				{
-					this.JournalClassTypeTo = BE.JournalClass.MonthBegin;
+					this.JournalClassTypeTo = BE.JournalClass.Begin;
                     this.LabeledComboBoxTo.Focus();
                 }
 			}
@@ -402,7 +402,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 			{
 				if (!this.ReadOnlyTo)
 				{
-					this.JournalClassTypeTo = BE.JournalClass.Monthly;
+					this.JournalClassTypeTo = BE.JournalClass.Normal;
                     this.LabeledComboBoxTo.Focus();
                 }
 			}
@@ -410,7 +410,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 			{
 				if (!this.ReadOnlyTo)
 				{
-					this.JournalClassTypeTo = BE.JournalClass.Closing1;
+					this.JournalClassTypeTo = BE.JournalClass.Close1;
                     this.LabeledComboBoxTo.Focus();
                 }
 			}
@@ -418,7 +418,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 			{
 				if (!this.ReadOnlyTo)
 				{
-					this.JournalClassTypeTo = BE.JournalClass.Closing2;
+					this.JournalClassTypeTo = BE.JournalClass.Close2;
                     this.LabeledComboBoxTo.Focus();
                 }
 			}
@@ -426,7 +426,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 			{
 				if (!this.ReadOnlyTo)
 				{
-					this.JournalClassTypeTo = BE.JournalClass.Closing3;
+					this.JournalClassTypeTo = BE.JournalClass.Close3;
                     this.LabeledComboBoxTo.Focus();
                 }
 			}
@@ -507,7 +507,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 			if (rectMonthBeginFrom.Contains(pt))
 			{
 				if (!this.ReadOnlyFrom)
-					this.JournalClassTypeFrom = BE.JournalClass.MonthBegin;
+					this.JournalClassTypeFrom = BE.JournalClass.Begin;
 			}
 			else
 			{
@@ -515,7 +515,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 				if (rectMonthlyFrom.Contains(pt))
 				{
 					if (!this.ReadOnlyFrom)
-						this.JournalClassTypeFrom = BE.JournalClass.Monthly;
+						this.JournalClassTypeFrom = BE.JournalClass.Normal;
 				}
 				else
 				{
@@ -523,7 +523,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 					if (rectClosing1From.Contains(pt))
                     {
 						if (!this.ReadOnlyFrom)
-							this.JournalClassTypeFrom = BE.JournalClass.Closing1;
+							this.JournalClassTypeFrom = BE.JournalClass.Close1;
 					}
 					else
 					{
@@ -531,7 +531,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 						if (rectClosing2From.Contains(pt))
 						{
 							if (!this.ReadOnlyFrom)
-								this.JournalClassTypeFrom = BE.JournalClass.Closing2;
+								this.JournalClassTypeFrom = BE.JournalClass.Close2;
 						}
 						else
 						{
@@ -539,7 +539,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 							if (rectClosing3From.Contains(pt))
 							{
 								if (!this.ReadOnlyFrom)
-									this.JournalClassTypeFrom = BE.JournalClass.Closing3;
+									this.JournalClassTypeFrom = BE.JournalClass.Close3;
 							}
 						}
 					}
@@ -589,7 +589,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 			if (rectMonthBeginTo.Contains(pt))
 			{
 				if (!this.ReadOnlyTo)
-					this.JournalClassTypeTo = BE.JournalClass.MonthBegin;
+					this.JournalClassTypeTo = BE.JournalClass.Begin;
 			}
 			else
 			{
@@ -597,7 +597,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 				if (rectMonthlyTo.Contains(pt))
 				{
 					if (!this.ReadOnlyTo)
-						this.JournalClassTypeTo = BE.JournalClass.Monthly;
+						this.JournalClassTypeTo = BE.JournalClass.Normal;
 				}
 				else
 				{
@@ -605,7 +605,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 					if (rectClosing1To.Contains(pt))
 					{
 						if (!this.ReadOnlyTo)
-							this.JournalClassTypeTo = BE.JournalClass.Closing1;
+							this.JournalClassTypeTo = BE.JournalClass.Close1;
 					}
 					else
 					{
@@ -613,7 +613,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 						if (rectClosing2To.Contains(pt))
 						{
 							if (!this.ReadOnlyTo)
-								this.JournalClassTypeTo = BE.JournalClass.Closing2;
+								this.JournalClassTypeTo = BE.JournalClass.Close2;
 						}
 						else
 						{
@@ -621,7 +621,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 							if (rectClosing3To.Contains(pt))
 							{
 								if (!this.ReadOnlyTo)
-									this.JournalClassTypeTo = BE.JournalClass.Closing3;
+									this.JournalClassTypeTo = BE.JournalClass.Close3;
 							}
 						}
 					}
@@ -644,14 +644,14 @@ namespace TORMETO.Acc.UIParts.Dialogs
 		/// </summary>
 		private BE.JournalClass ConvertIndexToJournalClass(int index)
 		{
-			BE.JournalClass journalClass = BE.JournalClass.Monthly;
+			BE.JournalClass journalClass = BE.JournalClass.Normal;
 			switch (index)
 			{
-				case 0: journalClass = BE.JournalClass.MonthBegin; break;
-				case 1: journalClass = BE.JournalClass.Monthly; break;
-				case 2: journalClass = BE.JournalClass.Closing1; break;
-				case 3: journalClass = BE.JournalClass.Closing2; break;
-				case 4: journalClass = BE.JournalClass.Closing3; break;
+				case 0: journalClass = BE.JournalClass.Begin; break;
+				case 1: journalClass = BE.JournalClass.Normal; break;
+				case 2: journalClass = BE.JournalClass.Close1; break;
+				case 3: journalClass = BE.JournalClass.Close2; break;
+				case 4: journalClass = BE.JournalClass.Close3; break;
 			}
 
 			return journalClass;
@@ -666,11 +666,11 @@ namespace TORMETO.Acc.UIParts.Dialogs
 			int index = 0;
 			switch (journalClass)
 			{
-				case BE.JournalClass.MonthBegin: index = 0; break;
-				case BE.JournalClass.Monthly: index = 1; break;
-				case BE.JournalClass.Closing1: index = 2; break;
-				case BE.JournalClass.Closing2: index = 3; break;
-				case BE.JournalClass.Closing3: index = 4; break;
+				case BE.JournalClass.Begin: index = 0; break;
+				case BE.JournalClass.Normal: index = 1; break;
+				case BE.JournalClass.Close1: index = 2; break;
+				case BE.JournalClass.Close2: index = 3; break;
+				case BE.JournalClass.Close3: index = 4; break;
 			}
 
 			return index;

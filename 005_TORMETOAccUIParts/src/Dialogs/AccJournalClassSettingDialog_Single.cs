@@ -40,8 +40,8 @@ namespace TORMETO.Acc.UIParts.Dialogs
             InitializeComponent();
             // The dialog opens on the full range, month opening through closing 3, unless the
             // caller sets the properties before showing it.
-            this.JournalClassTypeFrom = JournalClass.MonthlyJournalBegin;
-            this.JournalClassTypeTo = JournalClass.ClosingEntry3;
+            this.JournalClassTypeFrom = JournalClass.Begin;
+            this.JournalClassTypeTo = JournalClass.Close3;
             this.AmongJournalClass = false;
             this.ReadOnlyFrom = false;
             this.ReadOnlyTo = false;
@@ -147,23 +147,23 @@ namespace TORMETO.Acc.UIParts.Dialogs
 
             switch( this.JournalClassTypeFrom )
             {
-            case JournalClass.MonthlyJournalBegin:
+            case JournalClass.Begin:
                 this.LabelMonthBegin.BackColor = Color.BurlyWood;
                 switch( this.JournalClassTypeTo )
                 {
-                case JournalClass.MonthlyJournal:
+                case JournalClass.Normal:
                     this.LabelMonthly.BackColor = Color.BurlyWood;
                     break;
-                case JournalClass.ClosingEntry1:
+                case JournalClass.Close1:
                     this.LabelMonthly.BackColor = Color.BurlyWood;
                     this.LabelClosing1.BackColor = Color.BurlyWood;
                     break;
-                case JournalClass.ClosingEntry2:
+                case JournalClass.Close2:
                     this.LabelMonthly.BackColor = Color.BurlyWood;
                     this.LabelClosing1.BackColor = Color.BurlyWood;
                     this.LabelClosing2.BackColor = Color.BurlyWood;
                     break;
-                case JournalClass.ClosingEntry3:
+                case JournalClass.Close3:
                     this.LabelMonthly.BackColor = Color.BurlyWood;
                     this.LabelClosing1.BackColor = Color.BurlyWood;
                     this.LabelClosing2.BackColor = Color.BurlyWood;
@@ -171,47 +171,47 @@ namespace TORMETO.Acc.UIParts.Dialogs
                     break;
                 }
                 break;
-            case JournalClass.MonthlyJournal:
+            case JournalClass.Normal:
                 this.LabelMonthly.BackColor = Color.BurlyWood;
                 switch( this.JournalClassTypeTo )
                 {
-                case JournalClass.ClosingEntry1:
+                case JournalClass.Close1:
                     this.LabelClosing1.BackColor = Color.BurlyWood;
                     break;
-                case JournalClass.ClosingEntry2:
+                case JournalClass.Close2:
                     this.LabelClosing1.BackColor = Color.BurlyWood;
                     this.LabelClosing2.BackColor = Color.BurlyWood;
                     break;
-                case JournalClass.ClosingEntry3:
+                case JournalClass.Close3:
                     this.LabelClosing1.BackColor = Color.BurlyWood;
                     this.LabelClosing2.BackColor = Color.BurlyWood;
                     this.LabelClosing3.BackColor = Color.BurlyWood;
                     break;
                 }
                 break;
-            case JournalClass.ClosingEntry1:
+            case JournalClass.Close1:
                 this.LabelClosing1.BackColor = Color.BurlyWood;
                 switch( this.JournalClassTypeTo )
                 {
-                case JournalClass.ClosingEntry2:
+                case JournalClass.Close2:
                     this.LabelClosing2.BackColor = Color.BurlyWood;
                     break;
-                case JournalClass.ClosingEntry3:
+                case JournalClass.Close3:
                     this.LabelClosing2.BackColor = Color.BurlyWood;
                     this.LabelClosing3.BackColor = Color.BurlyWood;
                     break;
                 }
                 break;
-            case JournalClass.ClosingEntry2:
+            case JournalClass.Close2:
                 this.LabelClosing2.BackColor = Color.BurlyWood;
                 switch( this.JournalClassTypeTo )
                 {
-                case JournalClass.ClosingEntry3:
+                case JournalClass.Close3:
                     this.LabelClosing3.BackColor = Color.BurlyWood;
                     break;
                 }
                 break;
-            case JournalClass.ClosingEntry3:
+            case JournalClass.Close3:
                 this.LabelClosing3.BackColor = Color.BurlyWood;
                 break;
             }
@@ -351,55 +351,55 @@ namespace TORMETO.Acc.UIParts.Dialogs
             {
                 if (!ReadOnlyFrom)
                 {
-                    this.JournalClassTypeFrom = JournalClass.MonthlyJournalBegin;
+                    this.JournalClassTypeFrom = JournalClass.Begin;
                 }
                 if (!ReadOnlyTo)
                 {
-                    this.JournalClassTypeTo = JournalClass.MonthlyJournalBegin;
+                    this.JournalClassTypeTo = JournalClass.Begin;
                 }
             }
             else if( sender.Equals( this.LabelMonthly ) )
             {
                 if (!ReadOnlyFrom)
                 {
-                    this.JournalClassTypeFrom = JournalClass.MonthlyJournal;
+                    this.JournalClassTypeFrom = JournalClass.Normal;
                 }
                 if (!ReadOnlyTo)
                 {
-                    this.JournalClassTypeTo = JournalClass.MonthlyJournal;
+                    this.JournalClassTypeTo = JournalClass.Normal;
                 }
             }
             else if( sender.Equals( this.LabelClosing1 ) )
             {
                 if (!ReadOnlyFrom)
                 {
-                    this.JournalClassTypeFrom = JournalClass.ClosingEntry1;
+                    this.JournalClassTypeFrom = JournalClass.Close1;
                 }
                 if (!ReadOnlyTo)
                 {
-                    this.JournalClassTypeTo = JournalClass.ClosingEntry1;
+                    this.JournalClassTypeTo = JournalClass.Close1;
                 }
             }
             else if( sender.Equals( this.LabelClosing2 ) )
             {
                 if (!ReadOnlyFrom)
                 {
-                    this.JournalClassTypeFrom = JournalClass.ClosingEntry2;
+                    this.JournalClassTypeFrom = JournalClass.Close2;
                 }
                 if (!ReadOnlyTo)
                 {
-                    this.JournalClassTypeTo = JournalClass.ClosingEntry2;
+                    this.JournalClassTypeTo = JournalClass.Close2;
                 }
             }
             else if( sender.Equals( this.LabelClosing3 ) )
             {
                 if (!ReadOnlyFrom)
                 {
-                    this.JournalClassTypeFrom = JournalClass.ClosingEntry3;
+                    this.JournalClassTypeFrom = JournalClass.Close3;
                 }
                 if (!ReadOnlyTo)
                 {
-                    this.JournalClassTypeTo = JournalClass.ClosingEntry3;
+                    this.JournalClassTypeTo = JournalClass.Close3;
                 }
             }
 
@@ -465,7 +465,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
             {
                 // The pointer is back on the anchor label, so the range collapses to that single
                 // category.
-                if( this.m_SelectedType == JournalClass.MonthlyJournalBegin )
+                if( this.m_SelectedType == JournalClass.Begin )
                 {
                     if (!ReadOnlyFrom)
                     {
@@ -479,7 +479,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                 else
                 {
                     // The direction is measured against the current From, not against the anchor.
-                    orgSelectedIndex = this.GetMoveDirection( JournalClass.MonthlyJournalBegin );
+                    orgSelectedIndex = this.GetMoveDirection( JournalClass.Begin );
                     // The hovered label lies after From. The anchor and the hovered label become
                     // the two ends, with the earlier one as From.
                     if( orgSelectedIndex == 1 )
@@ -488,7 +488,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                         {
                             if (!ReadOnlyFrom)
                             {
-                                this.JournalClassTypeFrom = JournalClass.MonthlyJournalBegin;
+                                this.JournalClassTypeFrom = JournalClass.Begin;
                             }
                             if (!ReadOnlyTo)
                             {
@@ -503,7 +503,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                             }
                             if (!ReadOnlyTo)
                             {
-                                this.JournalClassTypeTo = JournalClass.MonthlyJournalBegin;
+                                this.JournalClassTypeTo = JournalClass.Begin;
                             }
                         }
                     }
@@ -511,7 +511,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                     {
                         if (!ReadOnlyFrom)
                         {
-                            this.JournalClassTypeFrom = JournalClass.MonthlyJournalBegin;
+                            this.JournalClassTypeFrom = JournalClass.Begin;
                         }
                         if (!ReadOnlyTo)
                         {
@@ -521,14 +521,14 @@ namespace TORMETO.Acc.UIParts.Dialogs
                 }
                 // Records the last label reached, whether or not any locked end stopped the range
                 // from changing.
-                this.m_MovedType = JournalClass.MonthlyJournalBegin;
+                this.m_MovedType = JournalClass.Begin;
             }
             else
             {
                 rect = this.LabelMonthly.Bounds;
                 if( rect.Contains( point ) )
                 {
-                    if( this.m_SelectedType == JournalClass.MonthlyJournal )
+                    if( this.m_SelectedType == JournalClass.Normal )
                     {
                         if (!ReadOnlyFrom)
                         {
@@ -541,14 +541,14 @@ namespace TORMETO.Acc.UIParts.Dialogs
                     }
                     else
                     {
-                        orgSelectedIndex = this.GetMoveDirection( JournalClass.MonthlyJournal );
+                        orgSelectedIndex = this.GetMoveDirection( JournalClass.Normal );
                         if( orgSelectedIndex == 1 )
                         {
                             if( this.JournalClassTypeFrom < this.m_SelectedType )
                             {
                                 if (!ReadOnlyFrom)
                                 {
-                                    this.JournalClassTypeFrom = JournalClass.MonthlyJournal;
+                                    this.JournalClassTypeFrom = JournalClass.Normal;
                                 }
                                 if (!ReadOnlyTo)
                                 {
@@ -563,7 +563,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                                 }
                                 if (!ReadOnlyTo)
                                 {
-                                    this.JournalClassTypeTo = JournalClass.MonthlyJournal;
+                                    this.JournalClassTypeTo = JournalClass.Normal;
                                 }
                             }
                         }
@@ -571,7 +571,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                         {
                             if (!ReadOnlyFrom)
                             {
-                                this.JournalClassTypeFrom = JournalClass.MonthlyJournal;
+                                this.JournalClassTypeFrom = JournalClass.Normal;
                             }
                             if (!ReadOnlyTo)
                             {
@@ -579,14 +579,14 @@ namespace TORMETO.Acc.UIParts.Dialogs
                             }
                         }
                     }
-                    this.m_MovedType = JournalClass.MonthlyJournal;
+                    this.m_MovedType = JournalClass.Normal;
                 }
                 else
                 {
                     rect = this.LabelClosing1.Bounds;
                     if( rect.Contains( point ) )
                     {
-                        if( this.m_SelectedType == JournalClass.ClosingEntry1 )
+                        if( this.m_SelectedType == JournalClass.Close1 )
                         {
                             if (!ReadOnlyFrom)
                             {
@@ -599,14 +599,14 @@ namespace TORMETO.Acc.UIParts.Dialogs
                         }
                         else
                         {
-                            orgSelectedIndex = this.GetMoveDirection( JournalClass.ClosingEntry1 );
+                            orgSelectedIndex = this.GetMoveDirection( JournalClass.Close1 );
                             if( orgSelectedIndex == 1 )
                             {
-                                if( JournalClass.ClosingEntry1 < this.m_SelectedType )
+                                if( JournalClass.Close1 < this.m_SelectedType )
                                 {
                                     if (!ReadOnlyFrom)
                                     {
-                                        this.JournalClassTypeFrom = JournalClass.ClosingEntry1;
+                                        this.JournalClassTypeFrom = JournalClass.Close1;
                                     }
                                     if (!ReadOnlyTo)
                                     {
@@ -621,7 +621,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                                     }
                                     if (!ReadOnlyTo)
                                     {
-                                        this.JournalClassTypeTo = JournalClass.ClosingEntry1;
+                                        this.JournalClassTypeTo = JournalClass.Close1;
                                     }
                                 }
                             }
@@ -629,7 +629,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                             {
                                 if (!ReadOnlyFrom)
                                 {
-                                    this.JournalClassTypeFrom = JournalClass.ClosingEntry1;
+                                    this.JournalClassTypeFrom = JournalClass.Close1;
                                 }
                                 if (!ReadOnlyTo)
                                 {
@@ -637,14 +637,14 @@ namespace TORMETO.Acc.UIParts.Dialogs
                                 }
                             }
                         }
-                        this.m_MovedType = JournalClass.ClosingEntry1;
+                        this.m_MovedType = JournalClass.Close1;
                     }
                     else
                     {
                         rect = this.LabelClosing2.Bounds;
                         if( rect.Contains( point ) )
                         {
-                            if( this.m_SelectedType == JournalClass.ClosingEntry2 )
+                            if( this.m_SelectedType == JournalClass.Close2 )
                             {
                                 if (!ReadOnlyFrom)
                                 {
@@ -657,14 +657,14 @@ namespace TORMETO.Acc.UIParts.Dialogs
                             }
                             else
                             {
-                                orgSelectedIndex = this.GetMoveDirection( JournalClass.ClosingEntry2 );
+                                orgSelectedIndex = this.GetMoveDirection( JournalClass.Close2 );
                                 if( orgSelectedIndex == 1 )
                                 {
-                                    if( JournalClass.ClosingEntry2 < this.m_SelectedType )
+                                    if( JournalClass.Close2 < this.m_SelectedType )
                                     {
                                         if (!ReadOnlyFrom)
                                         {
-                                            this.JournalClassTypeFrom = JournalClass.ClosingEntry2;
+                                            this.JournalClassTypeFrom = JournalClass.Close2;
                                         }
                                         if (!ReadOnlyTo)
                                         {
@@ -679,7 +679,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                                         }
                                         if (!ReadOnlyTo)
                                         {
-                                            this.JournalClassTypeTo = JournalClass.ClosingEntry2;
+                                            this.JournalClassTypeTo = JournalClass.Close2;
                                         }
                                     }
                                 }
@@ -687,7 +687,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                                 {
                                     if (!ReadOnlyFrom)
                                     {
-                                        this.JournalClassTypeFrom = JournalClass.ClosingEntry2;
+                                        this.JournalClassTypeFrom = JournalClass.Close2;
                                     }
                                     if (!ReadOnlyTo)
                                     {
@@ -695,11 +695,11 @@ namespace TORMETO.Acc.UIParts.Dialogs
                                     }
                                 }
                             }
-                            this.m_MovedType = JournalClass.ClosingEntry2;
+                            this.m_MovedType = JournalClass.Close2;
                         }
                         else if( this.LabelClosing3.Bounds.Contains( point ) )
                         {
-                            if( this.m_SelectedType == JournalClass.ClosingEntry3 )
+                            if( this.m_SelectedType == JournalClass.Close3 )
                             {
                                 if (!ReadOnlyFrom)
                                 {
@@ -712,14 +712,14 @@ namespace TORMETO.Acc.UIParts.Dialogs
                             }
                             else
                             {
-                                orgSelectedIndex = this.GetMoveDirection( JournalClass.ClosingEntry3 );
+                                orgSelectedIndex = this.GetMoveDirection( JournalClass.Close3 );
                                 if( orgSelectedIndex == 1 )
                                 {
-                                    if( JournalClass.ClosingEntry3 < this.m_SelectedType )
+                                    if( JournalClass.Close3 < this.m_SelectedType )
                                     {
                                         if (!ReadOnlyFrom)
                                         {
-                                            this.JournalClassTypeFrom = JournalClass.ClosingEntry3;
+                                            this.JournalClassTypeFrom = JournalClass.Close3;
                                         }
                                         if (!ReadOnlyTo)
                                         {
@@ -734,7 +734,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                                         }
                                         if (!ReadOnlyTo)
                                         {
-                                            this.JournalClassTypeTo = JournalClass.ClosingEntry3;
+                                            this.JournalClassTypeTo = JournalClass.Close3;
                                         }
                                     }
                                 }
@@ -742,7 +742,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                                 {
                                     if (!ReadOnlyFrom)
                                     {
-                                        this.JournalClassTypeFrom = JournalClass.ClosingEntry3;
+                                        this.JournalClassTypeFrom = JournalClass.Close3;
                                     }
                                     if (!ReadOnlyTo)
                                     {
@@ -750,7 +750,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                                     }
                                 }
                             }
-                            this.m_MovedType = JournalClass.ClosingEntry3;
+                            this.m_MovedType = JournalClass.Close3;
                         }
                     }
                 }
@@ -796,78 +796,78 @@ namespace TORMETO.Acc.UIParts.Dialogs
             int ret = 0;
             switch( this.JournalClassTypeFrom )
             {
-            case JournalClass.MonthlyJournalBegin:
+            case JournalClass.Begin:
                 switch( afterType )
                 {
-                case JournalClass.MonthlyJournalBegin:
+                case JournalClass.Begin:
                     ret = 0;
                     break;
-                case JournalClass.MonthlyJournal:
-                case JournalClass.ClosingEntry1:
-                case JournalClass.ClosingEntry2:
-                case JournalClass.ClosingEntry3:
+                case JournalClass.Normal:
+                case JournalClass.Close1:
+                case JournalClass.Close2:
+                case JournalClass.Close3:
                     ret = 1;
                     break;
                 }
                 break;
-            case JournalClass.MonthlyJournal:
+            case JournalClass.Normal:
                 switch( afterType )
                 {
-                case JournalClass.MonthlyJournalBegin:
+                case JournalClass.Begin:
                     ret = -1;
                     break;
-                case JournalClass.MonthlyJournal:
+                case JournalClass.Normal:
                     ret = 0;
                     break;
-                case JournalClass.ClosingEntry1:
-                case JournalClass.ClosingEntry2:
-                case JournalClass.ClosingEntry3:
+                case JournalClass.Close1:
+                case JournalClass.Close2:
+                case JournalClass.Close3:
                     ret = 1;
                     break;
                 }
                 break;
-            case JournalClass.ClosingEntry1:
+            case JournalClass.Close1:
                 switch( afterType )
                 {
-                case JournalClass.MonthlyJournalBegin:
-                case JournalClass.MonthlyJournal:
+                case JournalClass.Begin:
+                case JournalClass.Normal:
                     ret = -1;
                     break;
-                case JournalClass.ClosingEntry1:
+                case JournalClass.Close1:
                     ret = 0;
                     break;
-                case JournalClass.ClosingEntry2:
-                case JournalClass.ClosingEntry3:
+                case JournalClass.Close2:
+                case JournalClass.Close3:
                     ret = 1;
                     break;
                 }
                 break;
-            case JournalClass.ClosingEntry2:
+            case JournalClass.Close2:
                 switch( afterType )
                 {
-                case JournalClass.MonthlyJournalBegin:
-                case JournalClass.MonthlyJournal:
-                case JournalClass.ClosingEntry1:
+                case JournalClass.Begin:
+                case JournalClass.Normal:
+                case JournalClass.Close1:
                     ret = -1;
                     break;
-                case JournalClass.ClosingEntry2:
+                case JournalClass.Close2:
                     ret = 0;
                     break;
-                case JournalClass.ClosingEntry3:
+                case JournalClass.Close3:
                     ret = 1;
                     break;
                 }
                 break;
-            case JournalClass.ClosingEntry3:
+            case JournalClass.Close3:
                 switch( afterType )
                 {
-                case JournalClass.MonthlyJournalBegin:
-                case JournalClass.MonthlyJournal:
-                case JournalClass.ClosingEntry1:
-                case JournalClass.ClosingEntry2:
+                case JournalClass.Begin:
+                case JournalClass.Normal:
+                case JournalClass.Close1:
+                case JournalClass.Close2:
                     ret = -1;
                     break;
-                case JournalClass.ClosingEntry3:
+                case JournalClass.Close3:
                     ret = 0;
                     break;
                 }
@@ -882,23 +882,23 @@ namespace TORMETO.Acc.UIParts.Dialogs
         /// </summary>
         private JournalClass ConvertIndexToJournalClass( int index )
         {
-            JournalClass ret = JournalClass.MonthlyJournal;
+            JournalClass ret = JournalClass.Normal;
             switch( index )
             {
             case 0:
-                ret = JournalClass.MonthlyJournalBegin;
+                ret = JournalClass.Begin;
                 break;
             case 1:
-                ret = JournalClass.MonthlyJournal;
+                ret = JournalClass.Normal;
                 break;
             case 2:
-                ret = JournalClass.ClosingEntry1;
+                ret = JournalClass.Close1;
                 break;
             case 3:
-                ret = JournalClass.ClosingEntry2;
+                ret = JournalClass.Close2;
                 break;
             case 4:
-                ret = JournalClass.ClosingEntry3;
+                ret = JournalClass.Close3;
                 break;
             }
             return ret;
@@ -913,19 +913,19 @@ namespace TORMETO.Acc.UIParts.Dialogs
             Int32 ret = 0;
             switch( journalClass )
             {
-            case JournalClass.MonthlyJournalBegin:
+            case JournalClass.Begin:
                 ret = 0;
                 break;
-            case JournalClass.MonthlyJournal:
+            case JournalClass.Normal:
                 ret = 1;
                 break;
-            case JournalClass.ClosingEntry1:
+            case JournalClass.Close1:
                 ret = 2;
                 break;
-            case JournalClass.ClosingEntry2:
+            case JournalClass.Close2:
                 ret = 3;
                 break;
-            case JournalClass.ClosingEntry3:
+            case JournalClass.Close3:
                 ret = 4;
                 break;
             }

@@ -93,7 +93,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 
             // Every row starts checked only in ALL mode. Otherwise the user checks rows one by
             // one.
-            bool selectAll = (this.SelectedType == SelectType.ALL);
+            bool selectAll = (this.SelectedType == SelectType.All);
 
             // The array is filled first and added with one AddRange, so the ListView is updated
             // once and not once per row.
@@ -171,7 +171,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                 // Entries whose KmkLockType is BURDEN are left out, so their ids drop out of every
                 // reserve list in the step below.
                 List<BEHojoSimple> filteredList =
-                    this.ConditionData.HojoSimpleList.FindAll(hojo => hojo.KmkLockType != MasterLockType.BURDEN);
+                    this.ConditionData.HojoSimpleList.FindAll(hojo => hojo.KmkLockType != MasterLockType.Input);
 
                 narrowIdSet = new HashSet<int>(filteredList.ConvertAll(hojo => hojo.Id));
             }
@@ -248,7 +248,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
         private void FindText(string text)
         {
             // 科目配賦基準検索
-            if (this.SelectedType == SelectType.KmkAllocationBasis || this.SelectedType == SelectType.ALL)
+            if (this.SelectedType == SelectType.KmkAllocationBasis || this.SelectedType == SelectType.All)
             {
                 // In these two modes a search only sorts the view again. The rows, groups and
                 // search box state stay as they are.
@@ -295,22 +295,22 @@ namespace TORMETO.Acc.UIParts.Dialogs
             // SelectType values without a case here leave the view empty.
             switch (this.SelectedType)
             {
-                case SelectType.Bu:                 // 部門
+                case SelectType.ManualBu:                 // 部門
                     this.FindText_Bu(columnIndex, text);
                     break;
                 case SelectType.BuGroup:            // 部門グループ
                     this.FindText_BuGroup(columnIndex, text);
                     break;
-                case SelectType.Kmk:                // 科目
+                case SelectType.ManualKmk:                // 科目
                     this.FindText_Kmk(columnIndex, text);
                     break;
-                case SelectType.Hojo:               // 補助科目
+                case SelectType.ManualHojo:               // 補助科目
                     this.FindText_Hojo(columnIndex, text);
                     break;
                 case SelectType.ReserveKmk:         // 予備科目補助名称
                     this.FindText_ReserveKmk(columnIndex, text);
                     break;
-                case SelectType.Transfer:           // 振替方法
+                case SelectType.ManualTransfer:           // 振替方法
                     this.FindText_Transfer(columnIndex, text);
                     break;
                 case SelectType.Rem:                // 定型摘要
@@ -343,14 +343,14 @@ namespace TORMETO.Acc.UIParts.Dialogs
                 case SelectType.AllocationBasis:
                     this.FindText_AllocationBasis(columnIndex, text);
                     break;
-                case SelectType.Designated:         // 税区分選択
+                case SelectType.Manual:         // 税区分選択
                     this.FindText_TaxClass(text);
                     break;
             }
 
             // After the refill, the first row is selected and scrolled into view. This is skipped
             // when nothing was added.
-            if (this.SelectedType != SelectType.ALL
+            if (this.SelectedType != SelectType.All
                 && this.SelectedType != SelectType.KmkAllocationBasis
                 && this.ListView.Items.Count > 0)
             {
@@ -416,7 +416,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
             {
                 // Only true in ALL mode. FindText returns early for ALL, so through that path rows
                 // here start unchecked.
-                bool selectAll = (this.SelectedType == SelectType.ALL);
+                bool selectAll = (this.SelectedType == SelectType.All);
                 ListViewItem[] items = new ListViewItem[selectedData.Count];
                 int row = 0;
 
@@ -484,7 +484,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 
             if (selectedData.Count > 0)
             {
-                bool selectAll = (this.SelectedType == SelectType.ALL);
+                bool selectAll = (this.SelectedType == SelectType.All);
                 ListViewItem[] items = new ListViewItem[selectedData.Count];
                 int row = 0;
 
@@ -552,7 +552,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
             if (selectedData.Count > 0)
             {
                 // Rows that cannot be entered stay unchecked even when all rows are selected.
-                bool selectAll = (this.SelectedType == SelectType.ALL);
+                bool selectAll = (this.SelectedType == SelectType.All);
                 ListViewItem[] items = new ListViewItem[selectedData.Count];
                 int row = 0;
 
@@ -610,7 +610,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 
             int targetLength = text.Length;
             // result is shared by the delegates below and set again for each id.
-            bool selectAll = (this.SelectedType == SelectType.ALL);
+            bool selectAll = (this.SelectedType == SelectType.All);
             bool result = false;
 
             //-------------------------------------

@@ -809,7 +809,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
             else
             {
                 //未指定の場合は"OK"ボタンを押せるようにしておく
-                if (SelectedType != SelectType.Unspecified)
+                if (SelectedType != SelectType.None)
                 {
                     // With no rows selected, OK is disabled only for types other than Unspecified.
                     // Unspecified needs no rows, so OK stays usable.
@@ -847,7 +847,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
         {
             // All and Unspecified leave the find box disabled, so they show no hint. Every other
             // type asks for the sort column's name.
-            if (selectType == SelectType.All || selectType == SelectType.Unspecified)
+            if (selectType == SelectType.All || selectType == SelectType.None)
             {
                 this.FindToolStripTextBox.TextBox.OverlayText = string.Empty;
             }
@@ -877,7 +877,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 
             // 指定選択グループ
             bool enabled = SelectedType != SelectType.All
-                && SelectedType != SelectType.Unspecified;
+                && SelectedType != SelectType.None;
 
             // The find box is usable only for specify-style types. All and Unspecified disable it.
             this.FindToolStripTextBox.Enabled = enabled;
@@ -902,7 +902,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 
             // Unspecified greys out the list and clears any selection, but keeps OK enabled so the
             // dialog can close with no items chosen.
-            if (SelectedType == SelectType.Unspecified)
+            if (SelectedType == SelectType.None)
             {
                 this.ListView.Enabled = false;
                 this.ListView.ForeColor = SystemColors.ControlDark;

@@ -52,7 +52,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                 switch (SelectedType)
                 {
                     case SelectType.None:
-                    case SelectType.Designated:
+                    case SelectType.Manual:
                     case SelectType.ForOutputTransferConditionFromAccount:
                         switch (DialogType)
                         {
@@ -572,7 +572,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                     // Both conditions drop the account. For example, an unlocked account with a
                     // HojoCount of 0 is still skipped.
                     if ((entity.HojoCount == 0) ||
-                        (entity.KmkLockType == MasterLockType.Locked))
+                        (entity.KmkLockType == MasterLockType.Reference))
                     {
                         return;
                     }

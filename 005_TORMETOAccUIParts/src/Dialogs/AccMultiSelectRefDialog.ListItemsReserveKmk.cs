@@ -26,7 +26,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
             List<BEKmk> kmkList;
             // When everything is selected, the entries are still listed but drawn in GrayText, so
             // the user can see they are already covered.
-            bool selectAll = (SelectedType == SelectType.ALL);
+            bool selectAll = (SelectedType == SelectType.All);
 
             int row = 0;
             ListViewItem item = null;

@@ -527,7 +527,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                     }
                     if (this.MultiRadioButton.SelectedIndex == 1)
                     {
-                        this.SelectedType = SelectType.RemCode;
+                        this.SelectedType = SelectType.Rem;
                         //リストビューから取得
                         foreach(ListViewItem SelectedItems in this.ListView.SelectedItems)
                         {
@@ -557,7 +557,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                     }
                     if (this.MultiRadioButton.SelectedIndex == 1)
                     {
-                        this.SelectedType = SelectType.AutoCode;
+                        this.SelectedType = SelectType.Auto;
                         //リストビューから取得
                         foreach (ListViewItem SelectedItems in this.ListView.SelectedItems)
                         {

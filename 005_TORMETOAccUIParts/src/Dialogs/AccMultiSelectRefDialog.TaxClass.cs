@@ -22,7 +22,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
             item.Tag = SelectType.All;
             this.MultiRadioButton.ItemList.Add(item);
             item = new TormetoMultiRadioButton.Item(0, "税区分選択");
-            item.Tag = SelectType.Designated;
+            item.Tag = SelectType.Manual;
             this.MultiRadioButton.ItemList.Add(item);
             item = new TormetoMultiRadioButton.Item(0, "指定なし");
             item.Tag = SelectType.None;
@@ -75,7 +75,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
             {
                 selected = this.ListView.Items.Cast<ListViewItem>().Select(item => (BETaxClass)item.Tag);
             }
-            else if (this.SelectedType == SelectType.Designated)
+            else if (this.SelectedType == SelectType.Manual)
             {
                 selected = this.ListView.SelectedItems.Cast<ListViewItem>().Select(item => (BETaxClass)item.Tag);
             }

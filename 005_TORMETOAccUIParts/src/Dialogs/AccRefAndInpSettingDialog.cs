@@ -952,7 +952,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
             }
 
             // 部門管理しない場合
-            if (this.Comp.BuManageMode == BuManageMode.None)
+            if (this.Comp.BuManageMode == BuManageMode.NotManage)
             {
                 // デフォルト入力部門は、見せないようにする
                 this.CodeSetDefBu.Visible = false;

@@ -301,7 +301,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
                 // m_BuEnabled records whether the department rows are currently shown, so the
                 // height is changed only when that state actually changes. Loading again in the
                 // same mode leaves the size alone instead of shrinking or growing it twice.
-                if (m_BuEnabled == true && m_Comp.BuManageMode == BuManageMode.Common)
+                if (m_BuEnabled == true && m_Comp.BuManageMode == BuManageMode.NotManage)
                 {
                     //部門管理モードが「共通」だった場合にのみ、サイズ（高さ）を調整する
                     LabeledTextBoxSBuCode.Enabled = false;
@@ -323,7 +323,7 @@ namespace TORMETO.Acc.UIParts.Dialogs
 
                     m_BuEnabled = false;
                 }
-                else if (m_BuEnabled == false && m_Comp.BuManageMode != BuManageMode.Common)
+                else if (m_BuEnabled == false && m_Comp.BuManageMode != BuManageMode.NotManage)
                 {
                     //部門管理モードが「共通」以外に変更されたら、サイズ（高さ）を戻す
                     LabeledTextBoxSBuCode.Enabled = true;

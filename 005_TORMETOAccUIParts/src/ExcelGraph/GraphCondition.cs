@@ -294,7 +294,7 @@ namespace TORMETO.Acc.UIParts.ExcelGraph
             if (null == this)
                 return false;
             //グラフの対象と、グラフ表示ES資料がnullで無いか
-            if (DataKind.Empty == DataKind)
+            if (DataKind.None == DataKind)
                 return false;
             //必須項目がnullで無いか
             if (DataKind.DailyTrialBalance == DataKind && null == OutputDate)

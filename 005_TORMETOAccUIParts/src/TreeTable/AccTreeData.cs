@@ -129,7 +129,7 @@ namespace TORMETO.Acc.UIParts.TreeTable {
           // CancelSpreadStateChangingがサブスクライブされていたら実行
           if (this.SpreadStateChanging != null) {
             var args = new CancelChangeSpreadStateArgs();
-            args.ChangeType = value ? ChangeSpreadStateType.opening : ChangeSpreadStateType.closing;
+            args.ChangeType = value ? ChangeSpreadStateType.Open : ChangeSpreadStateType.Close;
             args.TreeData = this;
 
             this.SpreadStateChanging(args);
@@ -143,7 +143,7 @@ namespace TORMETO.Acc.UIParts.TreeTable {
           // ChangeSpreadStateArgsがサブスクライブされていたら実行
           if (this.SpreadStateChanged != null) {
             var args = new ChangeSpreadStateArgs();
-            args.ChangeType = this.m_IsOpen ? ChangeSpreadStateType.opening : ChangeSpreadStateType.closing;
+            args.ChangeType = this.m_IsOpen ? ChangeSpreadStateType.Open : ChangeSpreadStateType.Close;
             args.TreeData = this;
 
             this.SpreadStateChanged(args);

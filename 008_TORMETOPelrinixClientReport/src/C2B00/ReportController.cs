@@ -156,7 +156,7 @@ namespace TORMETO.Pelrinix.Client.Report.C2B00
             // 条件の設定
             BEAreaUserCondition condition = new BEAreaUserCondition
             {
-                OrderBy = BEAreaUserCondition.OrderByType.CodeKana,
+                OrderBy = BEAreaUserCondition.OrderByType.UserId,
                 OrderByDirection = false
             };
             // リストでつかむ

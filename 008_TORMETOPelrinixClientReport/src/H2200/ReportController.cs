@@ -201,7 +201,7 @@ namespace TORMETO.Pelrinix.Client.Report.H2200
             EstimateCondition = CreateEstimateCondition(CPEstimateFactory.Create().LoadPelrinixApp(CallerId).Target)[0];
             //領域ユーザーの取得
             BEAreaUserCondition condition = new BEAreaUserCondition();
-            condition.OrderBy = BEAreaUserCondition.OrderByType.auc_cod;
+            condition.OrderBy = BEAreaUserCondition.OrderByType.UserId;
             condition.OrderByDirection = false;
             UserList = CPAreaUserFactory.Create().Find(CallerId, condition).Target;
             // The server returns users ordered by code; this re-sorts them by name using the

@@ -233,7 +233,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4400
             this.UserList =
                 CPAreaUserFactory.Create().Find(this.CallerId, new BEAreaUserCondition()
                 {
-                    OrderBy = BEAreaUserCondition.OrderByType.Code,
+                    OrderBy = BEAreaUserCondition.OrderByType.UserId,
                     OrderByDirection = false,
                 }).Target;
             // The user list is re-sorted by name using the server's collation, replacing the code

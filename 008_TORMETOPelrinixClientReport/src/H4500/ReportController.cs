@@ -96,7 +96,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4500
             }
 
             var condition = new BEAreaUserCondition();
-            condition.OrderBy = BEAreaUserCondition.OrderByType.UserName;
+            condition.OrderBy = BEAreaUserCondition.OrderByType.Name;
             condition.OrderByDirection = false;
 
             UserList = CPAreaUserFactory.Create().Find(CallerId, condition).Target;

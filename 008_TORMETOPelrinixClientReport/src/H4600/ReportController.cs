@@ -128,7 +128,7 @@ namespace TORMETO.Pelrinix.Client.Report.H4600
                                                                             }).Target;
 
             var userCond = new BEAreaUserCondition();
-            userCond.OrderBy = BEAreaUserCondition.OrderByType.UserCode;
+            userCond.OrderBy = BEAreaUserCondition.OrderByType.UserId;
             userCond.OrderByDirection = false;
             this.UserList = CPAreaUserFactory.Create().Find(this.CallerId, userCond).Target;
 

@@ -162,7 +162,7 @@ namespace TORMETO.Pelrinix.Client.Report.S3800
 
 			//⑤担当者は「担当者コード順」にコンボボックスの値にセットできるようにする
 			BEAreaUserCondition aCondition = new BEAreaUserCondition();
-			aCondition.OrderBy = BEAreaUserCondition.OrderByType.AreaUserCode;
+			aCondition.OrderBy = BEAreaUserCondition.OrderByType.UserId;
 			aCondition.OrderByDirection = false;
 			this.UserList = CPAreaUserFactory.Create().Find(this.CallerId, aCondition).Target;
 			// The users are fetched in code order and then re-sorted by name using the server

@@ -610,7 +610,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6300
                     && dataRow.RowType != "RowSyubetsugotoGokeiBodyTop"
                     || nextDataRow.RowType == "RowSyubetsugotoGokeiBodyBottom"
                     && dataRow.RowType != "RowSyubetsugotoGokeiBodyTop"
-                    && OutputTableEntity.GetRowHeightType(m_Condition) == OutputEntity.RowHeightType.OneLine
+                    && OutputTableEntity.GetRowHeightType(m_Condition) == OutputEntity.RowHeightType.TwoLine
                     || nextDataRow.RowType == "RowSyubetsugotoGokeiBodyTop")
                 {
                     List<string> rowTypes = new List<string>();

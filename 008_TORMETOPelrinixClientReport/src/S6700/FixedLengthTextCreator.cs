@@ -57,7 +57,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6700
                         return true;
 
                     case BankSeparator.None:
-                    case BankSeparator.NoneEOF:
+                    case BankSeparator.EOF:
                     default:
                         return false;
                 }
@@ -76,7 +76,7 @@ namespace TORMETO.Pelrinix.Client.Report.S6700
                 switch (m_BankAccountInfo.BankAccount.Separator)
                 {
                     case BankSeparator.CRLFEOF:
-                    case BankSeparator.NoneEOF:
+                    case BankSeparator.EOF:
                         return true;
 
                     case BankSeparator.None:

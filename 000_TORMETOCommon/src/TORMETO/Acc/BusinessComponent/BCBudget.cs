@@ -393,7 +393,7 @@ namespace TORMETO.Acc.BusinessComponent
         {
             return new BEFootNotesCondition
             {
-                FootNotesProgramType = FootNotesProgramType.DefaultText,
+                FootNotesProgramType = FootNotesProgramType.Budget,
                 FootNotesProgramTypeOperator = WhereQueryOperator.Equal,
                 NpcBudgetType = footNotesBudgetType,
                 NpcBudgetTypeOperator = WhereQueryOperator.Equal,

@@ -51,7 +51,7 @@ namespace TORMETO.Acc.BusinessComponent
             BECashFlowAdjustedJournal current = SelectJournal(slip.Header.Id, true);
             if (current == null || current.Header.State == JournalState.Deleted)
             {
-                return SetError(result, FunctionType.Journal, ErrorType.Exclusive, Code, "指定した伝票は他のユーザーによって削除されています。");
+                return SetError(result, FunctionType.Journal, ErrorType.Lock, Code, "指定した伝票は他のユーザーによって削除されています。");
             }
             BECashFlowAdjustedJournal journal = ToJournal(slip);
             journal.Header.InputDateTime = current.Header.InputDateTime;
@@ -80,7 +80,7 @@ namespace TORMETO.Acc.BusinessComponent
             BECashFlowAdjustedJournal journal = SelectJournal(slip.Header.Id, true);
             if (journal == null || journal.Header.State == JournalState.Deleted)
             {
-                return SetError(result, FunctionType.Erase, ErrorType.HasBeenDeleted, Code, "指定した伝票は他のユーザーによって削除されています。");
+                return SetError(result, FunctionType.Erase, ErrorType.Exist, Code, "指定した伝票は他のユーザーによって削除されています。");
             }
             journal.Header.State = JournalState.Deleted;
             journal.Header.DeleteDateTime = DateTime.Now;
@@ -100,7 +100,7 @@ namespace TORMETO.Acc.BusinessComponent
             BECashFlowAdjustedJournal journal = da.SelectJournalRemAndHeader(label.Id, true);
             if (journal == null || journal.Header.State == JournalState.Deleted)
             {
-                return SetError(result, FunctionType.ModifyLabel, ErrorType.HasBeenDeleted, Code, "指定した伝票は他のユーザーによって削除されています。");
+                return SetError(result, FunctionType.ModifyLabel, ErrorType.Exist, Code, "指定した伝票は他のユーザーによって削除されています。");
             }
             journal.RemList[0].LabelId = label.LabelId;
             journal.RemList[0].LabelString = label.LabelString;
@@ -126,7 +126,7 @@ namespace TORMETO.Acc.BusinessComponent
             result.Target = Read(headerId);
             if (result.Target == null)
             {
-                return SetError(result, FunctionType.Reference, ErrorType.UnMatch, Code, "指定した伝票が見つかりません。");
+                return SetError(result, FunctionType.Get, ErrorType.UnMatch, Code, "指定した伝票が見つかりません。");
             }
             if (forUpdate && result.Target.SlipState != SlipState.Deleted)
             {

@@ -100,7 +100,7 @@ namespace TORMETO.Acc.BusinessComponent
                 return condition;
             }
             BEDealDataCondition ordered = condition.Clone();
-            ordered.SortOrderType = SortOrderTypeFlags.Date | SortOrderTypeFlags.Asc;
+            ordered.SortOrderType = SortOrderTypeFlags.DealDate | SortOrderTypeFlags.Asc;
             return ordered;
         }
 

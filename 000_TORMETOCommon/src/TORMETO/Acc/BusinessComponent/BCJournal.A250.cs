@@ -76,7 +76,7 @@ namespace TORMETO.Acc.BusinessComponent
         {
             if (mgrBu.Type == MgrBuConditionType.One)
             {
-                return new MgrBuCondition { Type = MgrBuConditionType.MgrOnly, Id = mgrBu.Id };
+                return new MgrBuCondition { Type = MgrBuConditionType.Mgr, Id = mgrBu.Id };
             }
             return mgrBu;
         }

@@ -341,7 +341,7 @@ namespace TORMETO.Acc.BusinessComponent
         private static T SetHasBeenDeleted<T>(T result) where T : BusinessResult
         {
             result.Status = BusinessStatus.Error;
-            result.ErrorCode = ErrorCode.GetErrorCodeString(FunctionType.UpdateType, ErrorType.HasBeenDeleted, Code);
+            result.ErrorCode = ErrorCode.GetErrorCodeString(FunctionType.Modify, ErrorType.Exist, Code);
             result.ErrorMessage = "指定した伝票は他のユーザーによって削除されています。";
             return result;
         }

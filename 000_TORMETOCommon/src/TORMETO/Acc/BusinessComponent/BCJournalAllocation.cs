@@ -80,7 +80,7 @@ namespace TORMETO.Acc.BusinessComponent
             if (current.UpdateTime != allocation.UpdateTime && allocation.UpdateTime != DateTime.MinValue)
             {
                 result.Status = BusinessStatus.Error;
-                result.ErrorCode = ErrorCode.GetErrorCodeString(FunctionType.AllocationInput, ErrorType.UpdateConflict, Code);
+                result.ErrorCode = ErrorCode.GetErrorCodeString(FunctionType.AllocationInput, ErrorType.NotUpdate, Code);
                 result.ErrorMessage = "指定した配賦伝票は他のユーザーによって修正されています。";
                 return result;
             }
@@ -126,14 +126,14 @@ namespace TORMETO.Acc.BusinessComponent
             if (allocation == null)
             {
                 result.Status = BusinessStatus.Error;
-                result.ErrorCode = ErrorCode.GetErrorCodeString(FunctionType.DisplayInformationSendBackData, ErrorType.NoRecord, Code);
+                result.ErrorCode = ErrorCode.GetErrorCodeString(FunctionType.DisplayInformationSendBackData, ErrorType.NotExistsInputSlip, Code);
                 result.ErrorMessage = "指定した配賦伝票はありません。";
                 return result;
             }
             result.Target = this.ToInputAllocation(allocation);
             if (allocation.State == JournalState.Deleted)
             {
-                result.Target.SlipState = SlipState.Erased;
+                result.Target.SlipState = SlipState.Deleted;
             }
             else if (forUpdate)
             {
@@ -180,7 +180,7 @@ namespace TORMETO.Acc.BusinessComponent
         {
             BEInputAllocation input = CopyTo(allocation, new BEInputAllocation());
             input.DataList = new List<BEInputSlipAllocationData>();
-            input.SlipState = SlipState.Normal;
+            input.SlipState = SlipState.Modifiable;
             List<BEInputSlip> slips = this.ReadSlips(allocation.Id);
             foreach (BEInputSlip slip in slips)
             {
@@ -338,7 +338,7 @@ namespace TORMETO.Acc.BusinessComponent
         private static T SetHasBeenDeleted<T>(T result, FunctionType functionType) where T : BusinessResult
         {
             result.Status = BusinessStatus.Error;
-            result.ErrorCode = ErrorCode.GetErrorCodeString(functionType, ErrorType.HasBeenDeleted, Code);
+            result.ErrorCode = ErrorCode.GetErrorCodeString(functionType, ErrorType.Exist, Code);
             result.ErrorMessage = "指定した配賦伝票は他のユーザーによって削除されています。";
             return result;
         }

@@ -73,9 +73,9 @@ namespace TORMETO.Acc.BusinessComponent
                     Header = new BEInputSlipHeader
                     {
                         Date = group.Key.Item2,
-                        JournalClass = JournalClass.Journal,
+                        JournalClass = JournalClass.Normal,
                         InputProgramClass = InputProgramClass.TorihikiMeisai,
-                        InputMode = JournalInputMode.Input,
+                        InputMode = JournalInputMode.Manual,
                         MgrId = group.Key.Item1,
                     },
                     DataList = group.SelectMany(journal => journal.CreateJournal(masterContainer)).ToList(),
@@ -180,8 +180,8 @@ namespace TORMETO.Acc.BusinessComponent
                 UseMode = true,
                 Pattern = comp.DefaultKmkAttributePattern,
                 ByCache = true,
-                KmkGroupLevel = KmkGroupLevel.UserKmkAddon,
-            }).FindAll(kmk => kmk.IsExpansionType(KmkExpansionFlags.SubjectTo)));
+                KmkGroupLevel = KmkGroupLevel.None,
+            }).FindAll(kmk => kmk.IsExpansionType(KmkExpansionFlags.仕訳使用可)));
             container.AddHojo(new DAHojo().SelectSimple(new BEHojoCondition { ByCache = true }));
             container.AddTaxClass(new DATaxClass().Select(new BETaxClassCondition { ByCache = true }));
             container.AddFeeClass(new DAFeeClass().Select(null));

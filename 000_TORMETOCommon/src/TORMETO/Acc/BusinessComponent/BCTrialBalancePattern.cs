@@ -49,7 +49,7 @@ namespace TORMETO.Acc.BusinessComponent
             if (header == null)
             {
                 result.Status = BusinessStatus.Error;
-                result.ErrorCode = ErrorCode.GetErrorCodeString(FunctionType.Get, ErrorType.HasBeenDeleted, Code);
+                result.ErrorCode = ErrorCode.GetErrorCodeString(FunctionType.Get, ErrorType.Exist, Code);
                 result.ErrorMessage = string.Format("指定した{0}は他のユーザーによって削除されています。", BETrialBalancePattern.MasterName);
                 return result;
             }

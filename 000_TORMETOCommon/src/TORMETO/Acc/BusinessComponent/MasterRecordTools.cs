@@ -19,7 +19,7 @@ namespace TORMETO.Acc.BusinessComponent
         public static T HasBeenDeleted<T>(T result, FunctionType function, string code, string masterName) where T : BusinessResult
         {
             result.Status = BusinessStatus.Error;
-            result.ErrorCode = ErrorCode.GetErrorCodeString(function, ErrorType.HasBeenDeleted, code);
+            result.ErrorCode = ErrorCode.GetErrorCodeString(function, ErrorType.Exist, code);
             result.ErrorMessage = string.Format("指定した{0}は他のユーザーによって削除されています。", masterName);
             return result;
         }
@@ -28,7 +28,7 @@ namespace TORMETO.Acc.BusinessComponent
         public static T HasBeenEdit<T>(T result, FunctionType function, string code, string masterName) where T : BusinessResult
         {
             result.Status = BusinessStatus.Error;
-            result.ErrorCode = ErrorCode.GetErrorCodeString(function, ErrorType.HasBeenEdit, code);
+            result.ErrorCode = ErrorCode.GetErrorCodeString(function, ErrorType.NotUpdate, code);
             result.ErrorMessage = string.Format("指定した{0}は他のユーザーによって変更されています。", masterName);
             return result;
         }

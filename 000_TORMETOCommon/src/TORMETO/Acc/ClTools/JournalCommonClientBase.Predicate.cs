@@ -7,13 +7,13 @@ namespace TORMETO.Acc.ClTools
         /// <summary>コード選択に出す管理（ロックしていないもの）</summary>
         protected bool PredicateMgr(BEMgr mgr)
         {
-            return mgr.MgrLockType == MasterLockType.UnLock;
+            return mgr.MgrLockType == MasterLockType.None;
         }
 
         /// <summary>コード選択に出す部門（ロックしていないもの）</summary>
         protected bool PredicateBu(BEBu bu)
         {
-            return bu.BuLockType == MasterLockType.UnLock;
+            return bu.BuLockType == MasterLockType.None;
         }
     }
 }

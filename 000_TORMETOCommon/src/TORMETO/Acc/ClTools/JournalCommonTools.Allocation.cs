@@ -12,18 +12,18 @@ namespace TORMETO.Acc.ClTools
         {
             if (comp == null)
             {
-                return NpcKmkAttributeGroupType.GeneralAccount;
+                return NpcKmkAttributeGroupType.Koeki20_貸借対照表;
             }
             switch (comp.ProductType)
             {
-                case NpcProductType.GeneralFXAccount:
-                    return NpcKmkAttributeGroupType.GeneralFreightForwarderAgent;
-                case NpcProductType.BusinessAccountingModeConsulting:
-                    return NpcKmkAttributeGroupType.BusinessAccountingModeConsulting;
-                case NpcProductType.ConstructionAccount:
-                    return NpcKmkAttributeGroupType.Construction;
+                case NpcProductType.Koeki20:
+                    return NpcKmkAttributeGroupType.Koeki20_貸借対照表;
+                case NpcProductType.Koeki62:
+                    return NpcKmkAttributeGroupType.Koeki62_貸借対照表;
+                case NpcProductType.Syafuku23:
+                    return NpcKmkAttributeGroupType.Syafuku23_貸借対照表;
                 default:
-                    return NpcKmkAttributeGroupType.GeneralAccount;
+                    return NpcKmkAttributeGroupType.Koeki20_貸借対照表;
             }
         }
     }

@@ -91,12 +91,12 @@ namespace TORMETO.Acc.ClTools
             }
             foreach (TData data in dataList)
             {
-                this.AddBudgetBalanceKmkDict(this.JournalMasters.GetKmk(data.DrKmkId), DrCrMode.Debit);
-                this.AddBudgetBalanceHojoDict(this.JournalMasters.GetHojo(data.DrHojoId), DrCrMode.Debit);
-                this.AddBudgetBalanceHojoDict(this.JournalMasters.GetHojo(data.DrShoId), DrCrMode.Debit);
-                this.AddBudgetBalanceKmkDict(this.JournalMasters.GetKmk(data.CrKmkId), DrCrMode.Credit);
-                this.AddBudgetBalanceHojoDict(this.JournalMasters.GetHojo(data.CrHojoId), DrCrMode.Credit);
-                this.AddBudgetBalanceHojoDict(this.JournalMasters.GetHojo(data.CrShoId), DrCrMode.Credit);
+                this.AddBudgetBalanceKmkDict(this.JournalMasters.GetKmk(data.DrKmkId), DrCrMode.Dr);
+                this.AddBudgetBalanceHojoDict(this.JournalMasters.GetHojo(data.DrHojoId), DrCrMode.Dr);
+                this.AddBudgetBalanceHojoDict(this.JournalMasters.GetHojo(data.DrShoId), DrCrMode.Dr);
+                this.AddBudgetBalanceKmkDict(this.JournalMasters.GetKmk(data.CrKmkId), DrCrMode.Cr);
+                this.AddBudgetBalanceHojoDict(this.JournalMasters.GetHojo(data.CrHojoId), DrCrMode.Cr);
+                this.AddBudgetBalanceHojoDict(this.JournalMasters.GetHojo(data.CrShoId), DrCrMode.Cr);
             }
         }
 

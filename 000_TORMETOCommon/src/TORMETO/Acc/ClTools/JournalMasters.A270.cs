@@ -26,7 +26,7 @@ namespace TORMETO.Acc.ClTools
             {
                 return attribute;
             }
-            if (kmk.IsExpansionType(KmkExpansionFlags.JournalEntry))
+            if (kmk.IsExpansionType(KmkExpansionFlags.仕訳使用可))
             {
                 attribute |= JournalKmkAttribute.Journal;
             }

@@ -168,7 +168,7 @@ namespace TORMETO.Acc.DataAccess.DA.Journal.ReceivedJournal {
 			return new BEReceivedJournalPattern( reader.GetInt32( i++ ) ) {
 				MgrId = reader.GetInt32( i++ ),
 				MainBuId = reader.GetInt32( i++ ),
-				MatchElements = new BEJournalElements( BEJournalElements.JournalElementType.FeeAccount ) {
+				MatchElements = new BEJournalElements( BEJournalElements.JournalElementType.Fee ) {
 					KmkId = reader.GetInt32( i++ ),
 					HojoId = reader.GetInt32( i++ ),
 					ShoId = reader.GetInt32( i++ ),

@@ -130,13 +130,13 @@ namespace TORMETO.Pelrinix.Client.Report.S6700.TransferData.XML
                 {
                     switch (accountKind)
                     {
-                        case AccountKind.AccountKind_Ordinary:
+                        case AccountKind.Ordinary:
                             return "1";
 
-                        case AccountKind.AccountKind_Checking:
+                        case AccountKind.Checking:
                             return "2";
 
-                        case AccountKind.AccountKind_Other:
+                        case AccountKind.Other:
                             return "9";
 
                         default:
