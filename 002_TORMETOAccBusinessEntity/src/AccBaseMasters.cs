@@ -399,7 +399,7 @@ namespace TORMETO.Acc.BusinessEntity
         [EnumFieldText("毎日予約")] Daily,
         /// <summary>一回予約伝票</summary>
         [EnumFieldText("一回予約")] Once,
-        // 004b: 他の版の名前
+        // 他の版の名前
         Pick = Once, Normal = None, Init = None, 未指定 = None, MonthlyReserve = Monthly, WeeklyReserve = Weekly, DailyReserve = Daily, OneTimeReserve = Once,
         // 別の版の名前（A210）
         Standard = None,
@@ -944,7 +944,7 @@ namespace TORMETO.Acc.BusinessEntity
 
         /// <summary>変更可能 (他プログラムで編集中)</summary>
         AnotherInputProgram = 90,
-        // 004b (N310/N810): 他の版の名前
+        // 他の版の名前 (N310/N810)
         Update = Modifiable, Delete = Deleted, Cancel = Deleted, None = 100, Unkown = 110, T1 = 120, Lending = 130, Disapprove = 140, Cleared = 150, RemitAdviceInput = 160, New = 170, DirectRedBlack = 180,
         // 別の版の名前（A210）
         Confirmed = 181,

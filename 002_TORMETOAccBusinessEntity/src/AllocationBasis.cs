@@ -67,9 +67,9 @@ namespace TORMETO.Acc.BusinessEntity
         [EnumFieldText("固定値")]
         Fixedvalue = 9,
         none = Manual,
-        // 004b: 他の版の名前
+        // 他の版の名前
         None = Manual, T_YearlyEndRatio_BS = Kmk, T_YearlyEndRatio_PL = CalculationKmk, YearlyEndRatio_BS = KmkOccurred, YearlyEndRatio_PL = CalculationKmkOccurred, T_YearlyEndMoney_BS = KmkMoney, T_YearlyEndMoney_PL = CalculationKmkMoney, YearlyEndMoney_BS = KmkOccurredMoney, YearlyEndMoney_PL = CalculationKmkOccurredMoney,
-        // 004b: 他の版の名前
+        // 他の版の名前
         ByAmount = Manual, ByRatio = Kmk, KmkSum = Manual, KbnValue = Kmk, MannualAllocation = Manual, ManualInputOnly = Manual, ResultRatio = Kmk, AccountKmkBalance = Kmk, Ratio = Manual, ResultSettlementMonth = Kmk,
         // 配賦パターン (A160) の名前: なし/配賦先計上額 = 配賦率入力、科目実績/補助・セグメント実績 = 科目実績配賦、*集計 = 集計科目実績配賦
         KmkSouJi = Manual, Empty = Manual, なし = Manual, DestinationCostAmount = Manual, Bu = Manual,

@@ -27,13 +27,13 @@ namespace TORMETO.Acc.BusinessEntity
             /// [管理領域]ユーザーID順
             /// </summary>
             UserId,
-            // 004b: 他の版の名前
+            // 他の版の名前
             Id = UserId, OrderByCodeKana = UserId,
             // C2B00 の名前（別名・別の版の値）
             CodeKana = UserId,
-            // 004b: 他の版の名前
+            // 他の版の名前
             USER_NAME = UserId,
-            // 004b (A160): 他の版の名前
+            // 他の版の名前 (A160)
             Seq = UserId,
             // H6200 の名前（別名・別の版の値）：名前の順（データベースの照合順序による）
             /// <summary>[管理領域]ユーザー名の順</summary>

@@ -39,18 +39,18 @@ namespace TORMETO.Acc.BusinessEntity {
         Mgr = NotManage,
         // 他の版の名前（管理しない）
         NoManage = NotManage, NotManaged = NotManage, 無 = NotManage,
-        // 004b: 他の版の名前
+        // 他の版の名前
         Comp = NotManage, なし = NotManage, Nothing = NotManage, 会計区分毎管理 = NotManage, OFF = NotManage, Account = NotManage, NoInput = NotManage, Disuse = NotManage, HeadOfficeControl = NotManage, Multi = NotManage, Use = PLKmk, IncludeMiddleMgrAndBu = PLKmk,
-        // 004b: 他の版の名前
+        // 他の版の名前
         BuKeiManage = NotManage, Disable = NotManage,
         // 他の版の名前（部門管理「共通」: 部門を管理しない）
         Common = NotManage,
         Unused = NotManage, Off = NotManage,
-        // 004b: 他の版の名前
+        // 他の版の名前
         ExceptBalanceSheet = PLKmk,
-        // 004b (A160): 他の版の名前
+        // 他の版の名前 (A160)
         資産負債事業 = PLKmk, Zero = NotManage, Mode0 = NotManage, No = NotManage, Mode2 = PLKmk, CyuAndBu = AllKmk, BuiltInBusiness = PLKmk, BuiltInBusinessAndIndependent = AllKmk,
-        // 004b (N310/N810): 他の版の名前
+        // 他の版の名前 (N310/N810)
         BuNone = NotManage, Invalid = NotManage, Nashi = NotManage, NonUse = NotManage,
         // 別の版の名前（A210）
         NoBu = NotManage,

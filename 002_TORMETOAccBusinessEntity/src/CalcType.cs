@@ -15,7 +15,7 @@ namespace TORMETO.Acc.BusinessEntity {
         Total,
         Real = Occur,
         Fiscal = Total,
-        // 004b: 他の版の名前
+        // 他の版の名前
         BalanceOnly = Occur,
         // 部品（005）での呼び名
         Desc = Occur,

@@ -110,15 +110,15 @@ namespace TORMETO.Acc.BusinessEntity {
 
         /// <summary>消費税-リバースチャージ</summary>
         ParagraphReverseCharge = 154,
-        // 004b: 他の版の名前
+        // 他の版の名前
         KmkGrp = KmkGroupLine, KmkAddSum = KmkLine, HojoSum = HojoLine, Assets = KmkGroupLine, Loan = KmkLine, Income = HojoLine, NormalExpenses = CyuLine, Outlay = ShoLine,
 
         // 他の版の名前（過年度実績・内部取引の行種別）
         Kmk = KmkLine, Hojo = HojoLine, Sho = ShoLine, KmkGroup = KmkGroupLine, KmkGroupHojo = HojoLine,
         PastZanCalc = Calculation, PastZanResult = Difference, Dummy = HeadLine,
-        // 004b: 他の版の名前
+        // 他の版の名前
         NumberKamoku = KmkGroupLine, JigyouKamoku = KmkLine, NumberSunofKamoku = HojoLine, JigyouSunOfKamoku = CyuLine, JigyouCyuKei = ShoLine,
-        // 004b (A160): 他の版の名前
+        // 他の版の名前 (A160)
         KmkDataType_3 = KmkGroupLine, KmkDataType_4 = KmkLine, KmkDataType_5 = CyuLine, KmkDataType_6 = ShoLine, KmkDataType_7 = HojoLine,
         // 別の版の名前（A210）
         Data = Normal,
@@ -126,7 +126,7 @@ namespace TORMETO.Acc.BusinessEntity {
         Default = Normal,
         // 別の版の名前（A210）
         System = 155,
-        // 004b (N310/N810): 他の版の名前
+        // 他の版の名前 (N310/N810)
         MeisaiTotal = Total,
         // NH30 の名前（別名・別の版の値）
         CalcLine = Calculation,

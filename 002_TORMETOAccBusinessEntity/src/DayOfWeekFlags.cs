@@ -46,7 +46,7 @@ namespace TORMETO.Acc.BusinessEntity {
         /// 土曜日
         /// </summary>
         Saturday = 0x40,
-        // 004b: 他の版の名前
+        // 他の版の名前
         Sun = Sunday, Mon = Monday, Tue = Tuesday, Wed = Wednesday, Thu = Thursday, Fri = Friday, Sat = Saturday,
     }
 }

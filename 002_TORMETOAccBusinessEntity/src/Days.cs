@@ -168,7 +168,7 @@ namespace TORMETO.Acc.BusinessEntity {
         /// 月末
         /// </summary>
         Last = 32,
-        // 004b: 他の版の名前
+        // 他の版の名前
         LastDay = Last,
     }
 

@@ -33,11 +33,11 @@ namespace TORMETO.Acc.BusinessEntity {
 
         /// <summary>見出し</summary>
         HeadLine,
-        // 004b: 他の版の名前
+        // 他の版の名前
         BS = Kmk, PL = Calculation, EDIT = ChangeName, PresentItem = Kmk, Account = Kmk,
-        // 004b: 他の版の名前
+        // 他の版の名前
         Kamoku = Kmk, Keisan = Calculation,
-        // 004b (A160): 他の版の名前
+        // 他の版の名前 (A160)
         Normal = Kmk,
         // N910 の名前（別名・別の版の値）
         KeisanShiki = Calculation,

@@ -33,9 +33,9 @@ namespace TORMETO.Acc.BusinessEntity
         DrSide = Dr, CrSide = Cr, DrMode = Dr, CrMode = Cr, DebitSide = Dr, CreditSide = Cr, Debtor = Dr, Creditor = Cr,
         LeftCell = Dr, RightCell = Cr,
         NON = None, Non = None, NotSet = None, EMPTY = None, Undefined = None, Unknown = None, TYPE_NULL = None,
-        // 004b (N310/N810): 他の版の名前
+        // 他の版の名前 (N310/N810)
         DrMoney = Dr,
-        // 004b (N310/N810): 他の版の名前
+        // 他の版の名前 (N310/N810)
         Conventional = Dr,
         DebitOnly = Dr, CreditOnly = Cr,
         // N210 の名前（別名・別の版の値）

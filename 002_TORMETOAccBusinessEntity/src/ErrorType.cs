@@ -520,15 +520,15 @@ namespace TORMETO.Acc.BusinessEntity
         HasBeenDeleted = Exist,
         /// <summary>他のユーザーによって変更されている（更新できない）</summary>
         HasBeenEdit = NotUpdate,
-        // 004b: 他の版の名前
+        // 他の版の名前
         DataConsistency = HasBeenDeleted,
-        // 004b: 他の版の名前
+        // 他の版の名前
         BusinessAlert = HasBeenDeleted,
-        // 004b: 他の版の名前
+        // 他の版の名前
         FailedToAcquire = HasBeenDeleted,
-        // 004b (A160): 他の版の名前
+        // 他の版の名前 (A160)
         Exclusive = Lock,
-        // 004b (N310/N810): 他の版の名前
+        // 他の版の名前 (N310/N810)
         Closed = 129, Logic = 130, CacheSize = 131,
         // 別の版の名前（A210）
         UniqueError = CodeUnique,

@@ -13,7 +13,7 @@ namespace TORMETO.Acc.BusinessEntity
         EqualSpacing,
         [EnumFieldText("スペース削除")]
         SpaceCut,
-        // 004b (N310/N810): 他の版の名前
+        // 他の版の名前 (N310/N810)
         NormalAlignment = Normal, RightAlignment = EqualSpacing, NoSpace = SpaceCut,
         // N910 の名前（別名・別の版の値）
         Regular = Normal,

@@ -239,15 +239,15 @@ namespace TORMETO.Acc.BusinessEntity
         GetUsedReceivedEInvoiceIdList = 206,
         /// <summary>更新の処理（伝票の取得・更新の結果を比べる名前）</summary>
         UpdateType = Modify,
-        // 004b: 他の版の名前
+        // 他の版の名前
         JournalDefinition2Master = Get,
-        // 004b: 他の版の名前
+        // 他の版の名前
         Accounting = Get,
-        // 004b: 他の版の名前
+        // 他の版の名前
         AllocationBasis = Get,
-        // 004b (A160): 他の版の名前
+        // 他の版の名前 (A160)
         JPG = Get,
-        // 004b (N310/N810): 他の版の名前
+        // 他の版の名前 (N310/N810)
         Database = 207, Other = 208,
         // 別の版の名前（A210）
         CurrentSelect = 209,

@@ -28,7 +28,7 @@ namespace TORMETO.Acc.BusinessEntity
         Limit = Sho,
         Kamoku = Hojo,
         Sho2 = Sho,
-        // 004b (A160): 他の版の名前
+        // 他の版の名前 (A160)
         枝番 = Cyu,
         // A260 の名前（別名・別の版の値）
         AnyMeanNoSum = Hojo, AnyMeanSum = Cyu,

@@ -30,7 +30,7 @@ namespace TORMETO.Acc.BusinessEntity
         Saleary = 7,
         Bonus = 8,
         Tax = 9,
-        // 004b (N310/N810): 他の版の名前
+        // 他の版の名前 (N310/N810)
         Nashi = None, Debit = 10, Loan = 11, Regist = 12, Auto = 13,
         // 別の版の名前（A210）
         UnClassified = None,
@@ -79,7 +79,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>事業間取引区分フラグ</summary>
         [EnumFieldTextAttribute("@事業間グループ内@@PscSpace@取引")]
         Bu = 8,
-        // 004b (N310/N810): 他の版の名前
+        // 他の版の名前 (N310/N810)
         Debit = 16, Loan = 32, Regist = 64,
         // 別の版の名前（A210）
         NoSetting = 128,

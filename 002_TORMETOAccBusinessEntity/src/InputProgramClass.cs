@@ -102,11 +102,11 @@ namespace TORMETO.Acc.BusinessEntity
         Application = Other,
         All = None,
         入出金データの受入 = EBReceive,
-        // 004b: 他の版の名前
+        // 他の版の名前
         Normal = Kokuyo,
-        // 004b: 他の版の名前
+        // 他の版の名前
         IraProgram = Kokuyo,
-        // 004b (N310/N810): 他の版の名前
+        // 他の版の名前 (N310/N810)
         Input_Purchase_PlusMinus = Keiri,
         // 別の版の名前（A210）
         A210 = Kokuyo,

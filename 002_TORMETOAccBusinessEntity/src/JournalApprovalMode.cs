@@ -17,7 +17,7 @@ namespace TORMETO.Acc.BusinessEntity
         阿万ｼｺﾐモード = Approval,
         // 他の版の名前（承認する）
         Yes = Approval,
-        // 004b (N310/N810): 他の版の名前
+        // 他の版の名前 (N310/N810)
         Enabled = Approval,
         // 別の版の名前（A210）
         Approval1 = Approval,

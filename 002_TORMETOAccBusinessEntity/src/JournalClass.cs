@@ -44,7 +44,7 @@ namespace TORMETO.Acc.BusinessEntity
         Acc = Zan, Kaiji = Begin, Tenpyo = Normal, TriStart = Close1, TriTenpyo = Close2, TriClose = Close3,
         // 部品（005）での呼び名
         ClosingEntry1 = Close1, ClosingEntry2 = Close2, ClosingEntry3 = Close3, Closing1 = Close1, Closing2 = Close2, Closing3 = Close3, Settlement1 = Close1, Settlement2 = Close2, Settlement3 = Close3, MonthlyJournalBegin = Begin, MonthBegin = Begin, Month = Begin, MonthlyJournal = Normal, TrialBalance = Normal,
-        // 004b (N310/N810): 他の版の名前
+        // 他の版の名前 (N310/N810)
         SUT = Normal, Keiri = Normal,
         // 別の版の名前（A210）
         FromClosingEntry1 = Close1,

@@ -39,14 +39,14 @@ namespace TORMETO.Acc.BusinessEntity
         None = NotUse,
         // 他の版の個別仕訳モード。この版では 1 に意味がない（どの会社もこのモードにならない）
         Individual = 1,
-        // 004b (N310/N810): 他の版の名前
+        // 他の版の名前 (N310/N810)
         Continuous = Manually,
         // 別の版の名前（A210）
         Auto = Monthly,
         Cache = NotUse,
         AutoFromEdi = 7,
         Consecutive2 = 8,
-        // 004b (N310/N810): 他の版の名前
+        // 他の版の名前 (N310/N810)
         NotPrint = NotUse,
         // A260 の名前（別名・別の版の値）
         Branch = Manually, Designation = Manually, RowInput = Manually, Mgr = NotUse, 連番制 = Manually,

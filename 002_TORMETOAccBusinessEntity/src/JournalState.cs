@@ -48,7 +48,7 @@ namespace TORMETO.Acc.BusinessEntity
         Acctual = Registered,
         // 他の版の名前（未承認／確定）
         Check = Temporary, Fix = Registered,
-        // 004b (N310/N810): 他の版の名前
+        // 他の版の名前 (N310/N810)
         Draft = Temporary,
         // 別の版の名前（A210）
         Finished = Registered,

@@ -2323,11 +2323,11 @@ namespace TORMETO.Acc.BusinessEntity
         // 呼び出し側が使う別名
         HojoCode = Hojo,
         CyuShoCode = Cyu,
-        // 004b: 他の版の名前
+        // 他の版の名前
         Column = Cyu,
-        // 004b: 他の版の名前
+        // 他の版の名前
         Horn = Cyu,
-        // 004b (A160): 他の版の名前
+        // 他の版の名前 (A160)
         HojoKizami = Hojo, CyuKizami = Cyu,
         DualCode = Hojo, HojoOnly = Hojo, Normal = Hojo, 科目_補助科目 = Hojo,
         // N810 の名前（別名・別の版の値）
@@ -2457,13 +2457,13 @@ namespace TORMETO.Acc.BusinessEntity
         ImpTarget = 仕訳使用可,
         Atukaikin = 資金使用可,
         MROC = 仕訳使用可,
-        // 004b: 他の版の名前
+        // 他の版の名前
         IncludedKmkAttribute = 仕訳使用可,
-        // 004b: 他の版の名前
+        // 他の版の名前
         NONE = None,
-        // 004b: 他の版の名前
+        // 他の版の名前
         UseTax = 税区分変更可, Item18 = 仕訳使用可,
-        // 004b (A160): 他の版の名前
+        // 他の版の名前 (A160)
         UnrelatedConsumptionTaxClass = 税区分変更可, Allocable = 仕訳使用可,
         // N910 の名前（別の版の値）
         CustomAccount = 0x1000,
@@ -2512,9 +2512,9 @@ namespace TORMETO.Acc.BusinessEntity
         SubKmk = 3,
         // AF70 の名前（補助を持つ科目: 見出しでない科目）
         HojoKmk = None,
-        // 004b: 他の版の名前
+        // 他の版の名前
         VALUE = None,
-        // 004b (A160): 他の版の名前
+        // 他の版の名前 (A160)
         One = None, // 科目 (集計科目の見出しでない): この版では KmkGroupLevel 0 が科目,
         // N910 の名前（別名・別の版の値）
         UpperKmk = None,
@@ -3556,20 +3556,20 @@ namespace TORMETO.Acc.BusinessEntity
         // 他の版の名前（ロックしていない＝使える）
         NoLock = None, NotLock = None, NOTLOCK = None, NotLocked = None, NoLocked = None, NonLock = None,
         UnLock = None, Unlock = None, Unlocked = None, UNLOCKED = None, CanUse = None, OK = None, Normal = None,
-        // 004b: 他の版の名前
+        // 他の版の名前
         Allow = None, Active = None,
-        // 004b: 他の版の名前
+        // 他の版の名前
         参照不可 = None,
         // 他の版の名前（参照ロック＝利用不可・名称を伏せる）
         BanUse = Reference, DataDisable = Reference, GReference = Reference,
         // 部品（005）での呼び名
         BURDEN = Input, Cash = Input, Locked = Reference,
-        // 004b (N310/N810): 他の版の名前
+        // 他の版の名前 (N310/N810)
         Lock = Reference, NotUse = Reference, Readonly = Input, Entirety = None, All = None,
         // 別の版の名前（A210）
         NoEntry = Input,
         IsLocked = Reference,
-        // 004b (N310/N810): 他の版の名前
+        // 他の版の名前 (N310/N810)
         No = None,
         // N910 の名前（別名・別の版の値）
 

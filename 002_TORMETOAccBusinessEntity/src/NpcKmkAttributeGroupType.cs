@@ -348,7 +348,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// any existing value.
         /// </summary>
         Syafuku23_資金収支計算書_その他_前期末支払資金残高 = 267,
-        // 004b: 他の版の名前
+        // 他の版の名前
         GeneralAccount = Koeki20_貸借対照表, GeneralFreightForwarderAgent = Koeki20_貸借対照表, BusinessAccountingModeConsulting = Koeki62_貸借対照表, Construction = Syafuku23_貸借対照表,
         // N810 の名前（別名・別の版の値）
         CashFlowGroup = Koeki20_キャッシュ_フロー計算書,

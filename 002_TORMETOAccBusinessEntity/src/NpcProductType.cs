@@ -45,9 +45,9 @@ namespace TORMETO.Acc.BusinessEntity
         Unknown = Unclear,
         // 他の製品の種別（この版の会社は持たない）
         Npc31 = 31, Scm = 32,
-        // 004b: 他の版の名前
+        // 他の版の名前
         GeneralFXAccount = Koeki20, BusinessAccountingModeConsulting = Koeki62, ConstructionAccount = Syafuku23,
-        // 004b (A160): 他の版の名前
+        // 他の版の名前 (A160)
         _10 = Koeki20,
         // N910 の名前（別名・別の版の値）
         Kaikei = Accounting,

@@ -1902,7 +1902,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// </summary>
         [TORMETO.BaseFramework.EnumFieldText("配賦先基本科目")]
         BaseKmk = 1,
-        // 004b (A160): 他の版の名前
+        // 他の版の名前 (A160)
         Auto = AllocationBasis, Manual = BaseKmk,
         // A280 の名前（別名・別の版の値）
         InputSlipKmk = BaseKmk,
