@@ -105,8 +105,8 @@ namespace TORMETO.Acc.Client.Journal.A270
             }
 
             Table.RefreshCellValues();                              // 仕訳テーブル表示更新
-            // The income-and-expenditure table exists for both the Cf and Syusi editions, but the
-            // direct-method table exists only for Cf. The indirect-method table is not refreshed
+            // The income-and-expenditure table exists for both the Npc and NpcKyodan editions, but the
+            // direct-method table exists only for Npc. The indirect-method table is not refreshed
             // here.
             if ((Controller.ProductType == NpcProductType.Npc) || (Controller.ProductType == NpcProductType.NpcKyodan))
             {
@@ -392,8 +392,8 @@ namespace TORMETO.Acc.Client.Journal.A270
             string updating5PercentTaxClassErrorMessage = string.Empty;
             var isExist5PercentTaxClass = false;
             // お使いの仕訳帳のデータを5%から8%に更新する際、5%消費税区分が設定されているデータがあるとき
-            if (Controller.XComp.Comp.StartDate < (IntDate)20140401 &&
-                Controller.XComp.Comp.EndDate >= (IntDate)20140401)
+            if (Controller.XComp.Comp.StartDate < BETaxClass.Applied8PercentDate &&
+                Controller.XComp.Comp.EndDate >= BETaxClass.Applied8PercentDate)
             {
                 // 仕訳情報の中に、5%消費税区分の科目があるかチェック
                 isExist5PercentTaxClass = inputSlip.DataList.Exists(entry =>
@@ -401,7 +401,7 @@ namespace TORMETO.Acc.Client.Journal.A270
                     // Before the boundary, any eight-percent class on either side is a mismatch.
                     // From the boundary on, a five-percent class is a mismatch only when the
                     // master the entry points to now defaults to an eight-percent class.
-                    if (inputSlip.Header.Date < (IntDate)20140401)
+                    if (inputSlip.Header.Date < BETaxClass.Applied8PercentDate)
                     {
                         // 4月1日以前の日付に8%消費税区分が設定されているか
                         if (JournalCommonTools.IsEightPercentTaxClass(Controller.JournalMasters.GetTaxClass(entry.DrTaxClassId)) ||
@@ -547,15 +547,15 @@ namespace TORMETO.Acc.Client.Journal.A270
             // お使いの仕訳帳のデータを「リバースチャージ(新消費税8%)、リバースチャージ(新消費税10%）」に更新する際、
             // リバースチャージの消費区分が設定されて、かつ「新課税貸倒等、新3%特定課税仕入等、8%特定課税仕入等、新3%特定課税仕入等」
             // 以外の消費区分が設定されているか
-            if (Controller.XComp.Comp.StartDate < (IntDate)20151001 &&
-                Controller.XComp.Comp.EndDate >= (IntDate)20151001)
+            if (Controller.XComp.Comp.StartDate < BETaxClass.AppliedReverseChargeDate &&
+                Controller.XComp.Comp.EndDate >= BETaxClass.AppliedReverseChargeDate)
             {
                 // 仕訳情報の中に、リバースチャージの消費税区分があって、税区分は特定課税仕入でないかチェック
                 isExistReverseChargeTaxClass = inputSlip.DataList.Exists(entry =>
                 {
                     // Only slips dated before the boundary are checked. A reverse-charge class on
                     // a later slip never prompts here.
-                    if (inputSlip.Header.Date < (IntDate)20151001)
+                    if (inputSlip.Header.Date < BETaxClass.AppliedReverseChargeDate)
                     {
                         // リバースチャージ消費税区分か
                         var drTaxClass = Controller.JournalMasters.GetTaxClass(entry.DrTaxClassId);
