@@ -40,9 +40,6 @@ namespace TORMETO.Acc.Client.Journal.A270
         }
 
         /// <summary>
-        /// 読み替え不可科目フラグ
-        /// </summary>
-        /// <summary>
         /// 科目の行を作ります（A270: 科目ごとに一行）。
         /// </summary>
         /// <param name="parentKmk">上位の科目（なければ null）</param>
@@ -79,6 +76,9 @@ namespace TORMETO.Acc.Client.Journal.A270
         /// <summary>摘要</summary>
         public string Summary { get; set; }
 
+        /// <summary>
+        /// 読み替え不可科目フラグ
+        /// </summary>
         public bool LockedKmk { get; set; }
 
         public string KmkCode { get; set; }

@@ -506,9 +506,9 @@ namespace TORMETO.Acc.Client.Journal.A270
             if (base.Refresh())
             {
                 // 編集済のデータを引き継ぐ
-                var bKeepEntity = this.ModifiedEntity.Clone();
-                this.MainForm.RetrieveFormItemValues(bKeepEntity);
-                this.InitializeMainForm(bKeepEntity.Clone());
+                var keptEntity = this.ModifiedEntity.Clone();
+                this.MainForm.RetrieveFormItemValues(keptEntity);
+                this.InitializeMainForm(keptEntity.Clone());
                 return true;
             }
             return false;
@@ -596,10 +596,10 @@ namespace TORMETO.Acc.Client.Journal.A270
             if (m_SearchDialog.ShowDialog(this.MainForm) == DialogResult.OK)
             {
                 // リスト表示結果
-                int iActivaEntity = this.m_SearchDialog.SelectedJournalHeaderId;
+                int selectedHeaderId = this.m_SearchDialog.SelectedJournalHeaderId;
 
                 // 情報取得
-                var result = CPJournalFactory.Create().Get(this.ClientInfo.CallerId, iActivaEntity, false, false);
+                var result = CPJournalFactory.Create().Get(this.ClientInfo.CallerId, selectedHeaderId, false, false);
 
                 // 万一、取得エラーなら
                 if (result.Status == BusinessStatus.Error)

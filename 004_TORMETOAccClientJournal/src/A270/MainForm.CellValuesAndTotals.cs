@@ -7,7 +7,6 @@ using TORMETO.BaseFramework;
 using TORMETO.ClientTemplates;
 
 using TORMETO.Controls;
-using TormetoDate = TORMETO.BaseFramework.IntDate;
 
 using TORMETO.Acc.UIParts.CodeSet;
 using TORMETO.Acc.UIParts.Date;
@@ -339,7 +338,7 @@ namespace TORMETO.Acc.Client.Journal.A270
             decimal drShikinFundTotal = 0;
             decimal crShikinFundTotal = 0;
 
-            decimal drCfFundotal = 0;
+            decimal drCfFundTotal = 0;
             decimal crCfFundTotal = 0;
 
             decimal drShomiTotal = 0;
@@ -393,7 +392,7 @@ namespace TORMETO.Acc.Client.Journal.A270
 
                         if (kmk.CfShikinFundMode)
                         {
-                            drCfFundotal += dr;
+                            drCfFundTotal += dr;
                             crCfFundTotal += cr;
                         }
 
@@ -459,7 +458,7 @@ namespace TORMETO.Acc.Client.Journal.A270
                 // read these fields through GetFundTotal, so the Journal tab must be totalled
                 // before them.
                 m_ShikinFundTotal = drShikinFundTotal - crShikinFundTotal;
-                m_CfFundTotal = drCfFundotal - crCfFundTotal;
+                m_CfFundTotal = drCfFundTotal - crCfFundTotal;
                 m_ShomiTotal = drShomiTotal - crShomiTotal;
             }
             else if (journalTabPageName == JournalTabPageName.JournalSyushi || journalTabPageName == JournalTabPageName.JournalCfDirect)
@@ -713,8 +712,8 @@ namespace TORMETO.Acc.Client.Journal.A270
             }
 
             // The Syushi tab exists for both product types. The cash-flow tabs exist only for
-            // FreeSoftUsingAccounting. The same split is used in ChangeControlsEnabled.
-            if (Controller.ProductType == NpcProductType.FreeSoftUsingAccounting || Controller.ProductType == NpcProductType.BulkSoftUsingAccounting)
+            // Npc. The same split is used in ChangeControlsEnabled.
+            if (Controller.ProductType == NpcProductType.Npc || Controller.ProductType == NpcProductType.NpcKyodan)
             {
                 if (TableSyushi.BodyColumns.Count > 0 && TableSyushi.DataRowCount > 0)
                 {
@@ -722,7 +721,7 @@ namespace TORMETO.Acc.Client.Journal.A270
                 }
             }
 
-            if (Controller.ProductType == NpcProductType.FreeSoftUsingAccounting)
+            if (Controller.ProductType == NpcProductType.Npc)
             {
                 if (TableCfDirect.BodyColumns.Count > 0 && TableCfDirect.DataRowCount > 0)
                 {
@@ -747,7 +746,7 @@ namespace TORMETO.Acc.Client.Journal.A270
 
             BETaxClass taxClass = null;
 
-            TormetoDate date = Controller.DefaultDate;
+            IntDate date = Controller.DefaultDate;
             // In Edit or Copy state, the slip's header date is used. Otherwise the default date is
             // used.
             if (Controller.State == JournalClientState.Edit || Controller.State == JournalClientState.Copy)
@@ -779,7 +778,7 @@ namespace TORMETO.Acc.Client.Journal.A270
             BEKmk kmk = null;
             BETaxClass taxClass = null;
 
-            TormetoDate date = Controller.DefaultDate;
+            IntDate date = Controller.DefaultDate;
             if (Controller.State == JournalClientState.Edit || Controller.State == JournalClientState.Copy)
             {
                 date = (Controller.State == JournalClientState.New) ? Controller.DefaultDate : beInputSlip.Header.Date;
@@ -848,15 +847,15 @@ namespace TORMETO.Acc.Client.Journal.A270
             // the end.
             this.SuspendLayout();
 
-            ChengeCellEnabled(enabled, Table);
-            if (Controller.ProductType == NpcProductType.FreeSoftUsingAccounting || Controller.ProductType == NpcProductType.BulkSoftUsingAccounting)
+            ChangeCellEnabled(enabled, Table);
+            if (Controller.ProductType == NpcProductType.Npc || Controller.ProductType == NpcProductType.NpcKyodan)
             {
-                ChengeCellEnabled(enabled, TableSyushi);
+                ChangeCellEnabled(enabled, TableSyushi);
             }
-            if (Controller.ProductType == NpcProductType.FreeSoftUsingAccounting)
+            if (Controller.ProductType == NpcProductType.Npc)
             {
-                ChengeCellEnabled(enabled, TableCfDirect);
-                ChengeCellEnabled(enabled, TableCfIndirect);
+                ChangeCellEnabled(enabled, TableCfDirect);
+                ChangeCellEnabled(enabled, TableCfIndirect);
             }
 
             CodeSetMgr.Enabled = enabled;
@@ -873,7 +872,7 @@ namespace TORMETO.Acc.Client.Journal.A270
         /// <summary>
         /// 指定したテーブルのセルのEnabledプロパティと値を設定する
         /// </summary>
-        private void ChengeCellEnabled(bool enabled, TormetoTable table)
+        private void ChangeCellEnabled(bool enabled, TormetoTable table)
         {
             // This sets Enabled on every cell definition of every body column, which overrides any
             // per-cell enabling done earlier.

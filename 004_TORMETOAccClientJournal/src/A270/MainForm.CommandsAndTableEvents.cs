@@ -163,7 +163,7 @@ namespace TORMETO.Acc.Client.Journal.A270
 					return;
 				}
 				// "Yes" chooses income/expense as the priority CF paper; "No" chooses the
-				// financial CF paper. Cancelling aborts the conversion. Products other than CfPlus
+				// financial CF paper. Cancelling aborts the conversion. Products other than Npc
 				// keep DontIntegrate.
 				cfPaperType = (yesButton) ? CfPaperType.Syushi : CfPaperType.CfZaimu;
 			}
@@ -189,7 +189,7 @@ namespace TORMETO.Acc.Client.Journal.A270
 				var entity = new BEInputSlip();
 				entity.DataList.AddRange(recordList);
 
-				// CfPlus fills all three conversion tabs. Syushi fills only the income/expense
+				// Npc fills all three conversion tabs. NpcKyodan fills only the income/expense
 				// tab. Any other product has no conversion tabs, so it throws.
 				switch (this.Controller.ProductType)
 				 {
@@ -576,7 +576,7 @@ namespace TORMETO.Acc.Client.Journal.A270
 					else
 					 {
 						// 入力された科目コードに該当する行を取得
-						this.m_JumpToRow = this.GetJumpKmkCodeCellName(newValue, displayEntityList);
+						this.m_JumpToRow = this.GetJumpRowIndex(newValue, displayEntityList);
 						// 強制的に次のセルに移さない
 						args.Cancel = true;
 						// 次回にイベントが飛ばないために、MoveForCancel = True を行う
@@ -763,9 +763,9 @@ namespace TORMETO.Acc.Client.Journal.A270
 				// the row's TaxClassCellEnabled flag.
 				if (journalTabPageName == JournalTabPageName.Journal)
 				 {
-					var taxEnbale = displayEntityList[args.RowIndex].TaxClassCellEnabled;
-					table.BodyColumns.GetCell("DrTaxClassCode").Enabled = taxEnbale;
-					table.BodyColumns.GetCell("CrTaxClassCode").Enabled = taxEnbale;
+					var taxEnabled = displayEntityList[args.RowIndex].TaxClassCellEnabled;
+					table.BodyColumns.GetCell("DrTaxClassCode").Enabled = taxEnabled;
+					table.BodyColumns.GetCell("CrTaxClassCode").Enabled = taxEnabled;
 				}
 				// 消費税額セル状態変更処理
 				this.SetTaxMoneyCellEnabled(args.RowIndex, journalTabPageName);

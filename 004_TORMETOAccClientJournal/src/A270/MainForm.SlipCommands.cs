@@ -21,7 +21,7 @@ namespace TORMETO.Acc.Client.Journal.A270
     {
         #region 方法定義
 
-        private List<BEInputSlipData> ConvertDisplayEntityToSlip(int buId, int mgrId, string summery, List<A270DisplayEntity> displayEntityList)
+        private List<BEInputSlipData> ConvertDisplayEntityToSlip(int buId, int mgrId, string summary, List<A270DisplayEntity> displayEntityList)
         {
             // One entered row can yield zero, one or two slip lines: a debit line when it has
             // debit money or debit tax, then a credit line when it has credit money or credit tax.
@@ -30,7 +30,7 @@ namespace TORMETO.Acc.Client.Journal.A270
             BEInputSlipData beInputSlipData = null;
 
             // The common department for the manager is looked up once, outside the loop; every BS
-            // account in All mode and every line in None mode takes its Id.
+            // account in AllKmk mode and every line in NotManage mode takes its Id.
             BEBu bu = this.Controller.JournalMasters.GetCommonBu(mgrId, false);
 
             NpcProductType productType = this.Controller.ProductType;
@@ -47,8 +47,8 @@ namespace TORMETO.Acc.Client.Journal.A270
                     // mode only reaches the slip through this conversion.
                     beInputSlipData.DrTaxCalcMode = this.m_TaxCalcMode;
 
-                    // With BuManageMode.All, BS accounts take the common department and other
-                    // accounts take the selected one. With None, every line takes the common
+                    // With BuManageMode.AllKmk, BS accounts take the common department and other
+                    // accounts take the selected one. With NotManage, every line takes the common
                     // department. Any other mode uses the selected department for every line.
                     if (this.Controller.XComp.Comp.BuManageMode == BuManageMode.AllKmk)
                     {
@@ -78,7 +78,7 @@ namespace TORMETO.Acc.Client.Journal.A270
                     beInputSlipData.DrTaxMoney = entity.DrTaxMoney;
                     beInputSlipData.DrTaxOrgMoney = entity.DrTaxOrgMoney;
                     // The summary is the same header text for every line built from these rows.
-                    beInputSlipData.Summary = summery;
+                    beInputSlipData.Summary = summary;
                     beInputSlipData.DrStamp = entity.DrStamp;
                     // The label and the reference id come from the debit side here and from the
                     // credit side in the credit branch. The two lines of one row therefore never
@@ -128,7 +128,7 @@ namespace TORMETO.Acc.Client.Journal.A270
                     beInputSlipData.CrMoney = entity.CrMoney;
                     beInputSlipData.CrTaxMoney = entity.CrTaxMoney;
                     beInputSlipData.CrTaxOrgMoney = entity.CrTaxOrgMoney;
-                    beInputSlipData.Summary = summery;
+                    beInputSlipData.Summary = summary;
                     beInputSlipData.CrStamp = entity.CrStamp;
                     beInputSlipData.LabelId = entity.CrLabelId;
                     beInputSlipData.LabelString = entity.CrLabelString;
@@ -213,7 +213,7 @@ namespace TORMETO.Acc.Client.Journal.A270
 
             string message = string.Empty;
 
-            // The department is required whenever departments are managed; in None mode the
+            // The department is required whenever departments are managed; in NotManage mode the
             // conversion supplies the common department instead.
             if (this.Controller.Comp.BuManageMode != BuManageMode.NotManage && !(this.CodeSetBu.SelectedData is BEBuEx))
             {
@@ -340,8 +340,8 @@ namespace TORMETO.Acc.Client.Journal.A270
             bool cfDirectFundControlError = false;
             bool cfIndirectFundControlError = false;
 
-            // The income/outgo fund check does not apply to Class2 products, and the two CF checks
-            // apply only to Class1.
+            // The income/outgo fund check does not apply to NpcDokuji products, and the two CF checks
+            // apply only to Npc.
             if (this.Controller.Comp.ProductType != NpcProductType.NpcDokuji)
             {
                 // 入出科目
@@ -665,8 +665,8 @@ namespace TORMETO.Acc.Client.Journal.A270
                 return;
             }
 
-            // The tabs recalculated depend on the product type: Journal always; Syushi for Class1
-            // and Class3; both CF tabs only for Class1.
+            // The tabs recalculated depend on the product type: Journal always; Syushi for Npc
+            // and NpcKyodan; both CF tabs only for Npc.
             this.TaxBothCore(JournalTabPageName.Journal);
             
             if (this.Controller.ProductType == NpcProductType.Npc || this.Controller.ProductType == NpcProductType.NpcKyodan)

@@ -437,7 +437,7 @@ namespace TORMETO.Acc.Client.Journal.A270
         {
             int index;
             TormetoTable table = GetTable(journalTabPageName);
-            // A slip in the Elapse state is fully read only. Every data row and every registered
+            // A slip dated before the journal lock date is fully read only. Every data row and every registered
             // footer cell is locked, whatever the lock state of each account.
             if (beInputSlip.SlipState == SlipState.BeforeJournalLockDate)
             {
@@ -511,7 +511,7 @@ namespace TORMETO.Acc.Client.Journal.A270
                 }
 
                 // For an open slip every registered footer cell is unlocked, which undoes an
-                // earlier Elapse lock.
+                // earlier BeforeJournalLockDate lock.
                 foreach (TormetoRowColumn column in table.FootRow.Columns)
                 {
                     foreach (TormetoRowCell cell in column.Cells)
@@ -529,7 +529,7 @@ namespace TORMETO.Acc.Client.Journal.A270
         /// <summary>
         /// ジャンプする行インデックスを取得します
         /// </summary>
-        private int GetJumpKmkCodeCellName(string kmkCode, List<A270DisplayEntity> displayEntity)
+        private int GetJumpRowIndex(string kmkCode, List<A270DisplayEntity> displayEntity)
         {
             // Rows whose account is locked are skipped in all three searches, so a jump never
             // lands on a locked row.
@@ -576,8 +576,8 @@ namespace TORMETO.Acc.Client.Journal.A270
                     = new TORMETO.Controls.TormetoColumnStyle(
                     DefaultLabelStyle.TableTitleForeColor,
                     DefaultLabelStyle.TableTitleBackColor);
-                // The Syushi table is restyled only for IPALUS and PCAIX, and the cash flow tables
-                // only for IPALUS. The same column indices from the main table are used on each of
+                // The Syushi table is restyled only for Npc and NpcKyodan, and the cash flow tables
+                // only for Npc. The same column indices from the main table are used on each of
                 // them.
                 if (this.Controller.ProductType == NpcProductType.Npc
                     || this.Controller.ProductType == NpcProductType.NpcKyodan)

@@ -293,7 +293,7 @@ namespace TORMETO.Acc.Client.Journal.A270
                 {
                     ChangeControlsEnabled(false);
 
-                    // A slip that is already in the new-or-deleted state when the form opens also
+                    // A slip that is already in the deleted state when the form opens also
                     // gets the foot row of every shown table locked. These are the same tables the
                     // edition builds.
                     if (this.m_Controller.SlipState == SlipState.Deleted) //起動初めから削除データの場合はテーブルをロック
@@ -423,7 +423,7 @@ namespace TORMETO.Acc.Client.Journal.A270
             {
                 int buId2 = 0;
                 // Only debit accounts whose attribute flags include every bit of kmkAttribute
-                // count here: Journal for NPCone, CashFlow for other editions.
+                // count here: Journal for Npc, CashFlow for other editions.
                 JournalKmkAttribute kmkAttribute = m_Controller.ProductType == NpcProductType.Npc ? JournalKmkAttribute.Journal : JournalKmkAttribute.CashFlow;
                 // The predicate assigns buId2 only after the first two tests pass, so a matching
                 // line always leaves its nonzero debit department in buId2. If no line matches,
@@ -477,8 +477,8 @@ namespace TORMETO.Acc.Client.Journal.A270
             {
                 // The manager is matched by the ID now selected in CodeSetMgr, not by the slip
                 // header.
-                BEMgr mgForcus = this.m_Controller.MgrList.Find(mg => mg.Id == CodeSetMgr.Id);
-                CalculateInfo.SetText(0, JournalCommonTools.GetAttachedBuGroupText(mgForcus, this.m_Controller.BuGroup));
+                BEMgr selectedMgr = this.m_Controller.MgrList.Find(mg => mg.Id == CodeSetMgr.Id);
+                CalculateInfo.SetText(0, JournalCommonTools.GetAttachedBuGroupText(selectedMgr, this.m_Controller.BuGroup));
             }
             // 消費税計算書式取得
             TaxCalcMode taxCalcMode = this.m_Controller.XComp.Comp.TaxCalcMode;
@@ -624,7 +624,7 @@ namespace TORMETO.Acc.Client.Journal.A270
 
             var miniComp = new ConditionEx();
             miniComp.ConditionData = new ConditionData();
-            // Managers, departments and department groups marked MasterLocked are left out of the
+            // Managers, departments and department groups marked Reference are left out of the
             // selectable lists.
             miniComp.ConditionData.MgrList.AddRange(m_Controller.MgrList.FindAll(mgr => { return mgr.MgrLockType != MasterLockType.Reference; }));
             miniComp.ConditionData.BuList.AddRange(m_Controller.BuList.FindAll(bu => { return bu.MgrLockType != MasterLockType.Reference; }));
