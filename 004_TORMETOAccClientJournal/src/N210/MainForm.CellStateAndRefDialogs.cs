@@ -271,10 +271,10 @@ namespace TORMETO.Acc.Client.Journal.N210
 			// 補助情報がない場合は枝番欄は入力不可
 			if (this.GetHojoId(row, drCrMode) > 0)
 			{
-				var kouKmk = this.Controller.JournalMasters.GetHojo(
+				var hojo = this.Controller.JournalMasters.GetHojo(
 					this.GetHojoId(row, drCrMode));
 				this.TableAllocationDestination.BodyColumns.GetCell(drCrDefine.BodyShoCodeName).Enabled =
-					(kouKmk != null && JournalCommonTools.GetShoEnabled(kouKmk));
+					(hojo != null && JournalCommonTools.GetShoEnabled(hojo));
 			}
 			else
 			{

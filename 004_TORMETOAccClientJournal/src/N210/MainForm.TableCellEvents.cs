@@ -46,16 +46,16 @@ namespace TORMETO.Acc.Client.Journal.N210
 			}
 			else if (colName == BodyCellName.JournalNum)
 			{
-				int jounalNumber = m_DataList[rowIndex].JournalNumber;
+				int journalNumber = m_DataList[rowIndex].JournalNumber;
 				// A nonzero stored number is shown as typed unless the company numbers everything
 				// automatically; otherwise the cell becomes a button labelled auto, but only when
 				// the controller is in auto numbering mode.
 				if (Controller.Comp.JournalNumberMode != JournalNumberMode.Monthly &&
-					jounalNumber != 0)
+					journalNumber != 0)
 				{
 					// 伝票番号：手動入力
 					SetJournalNumberCellType(CellType.TextBox);
-					args.NewValue = jounalNumber;
+					args.NewValue = journalNumber;
 				}
                 else if (Controller.AutoNumberMode)
                 {
@@ -99,8 +99,8 @@ namespace TORMETO.Acc.Client.Journal.N210
 			else if (colName == BodyCellName.DrKmkText || colName == BodyCellName.CrKmkText)
 			{
 				BEKmk kmk = Controller.JournalMasters.GetKmk(GetKmkId(rowIndex, GetDrCrMode(colName)), false);
-				string kubun = (kmk != null) ? kmk.Name : string.Empty;
-				args.NewValue = kubun;
+				string name = (kmk != null) ? kmk.Name : string.Empty;
+				args.NewValue = name;
 			}
 			else if (colName == BodyCellName.DrHojoCode || colName == BodyCellName.CrHojoCode)
 			{
@@ -109,8 +109,8 @@ namespace TORMETO.Acc.Client.Journal.N210
 			}
 			else if (colName == BodyCellName.DrHojoText || colName == BodyCellName.CrHojoText)
 			{
-				BEHojo kubun = Controller.JournalMasters.GetHojo(GetHojoId(rowIndex, GetDrCrMode(colName)));
-				args.NewValue = (kubun != null) ? kubun.Name : string.Empty;
+				BEHojo hojo = Controller.JournalMasters.GetHojo(GetHojoId(rowIndex, GetDrCrMode(colName)));
+				args.NewValue = (hojo != null) ? hojo.Name : string.Empty;
 			}
 			else if (colName == BodyCellName.DrCyuCode || colName == BodyCellName.CrCyuCode)
 			{
@@ -119,13 +119,13 @@ namespace TORMETO.Acc.Client.Journal.N210
 			}
 			else if (colName == BodyCellName.DrShoCode || colName == BodyCellName.CrShoCode)
 			{
-				BEHojo cyuKmk = Controller.JournalMasters.GetHojo(GetShoId(rowIndex, GetDrCrMode(colName)));
-				args.NewValue = (cyuKmk != null) ? cyuKmk.Code : string.Empty;
+				BEHojo sho = Controller.JournalMasters.GetHojo(GetShoId(rowIndex, GetDrCrMode(colName)));
+				args.NewValue = (sho != null) ? sho.Code : string.Empty;
 			}
 			else if (colName == BodyCellName.DrShoText || colName == BodyCellName.CrShoText)
 			{
-				BEHojo kubun = Controller.JournalMasters.GetHojo(GetShoId(rowIndex, GetDrCrMode(colName)));
-				args.NewValue = (kubun != null) ? kubun.Name : string.Empty;
+				BEHojo sho = Controller.JournalMasters.GetHojo(GetShoId(rowIndex, GetDrCrMode(colName)));
+				args.NewValue = (sho != null) ? sho.Name : string.Empty;
 			}
 			else if (colName == BodyCellName.MainBuCode || colName == BodyCellName.MatchBuCode)
 			{
