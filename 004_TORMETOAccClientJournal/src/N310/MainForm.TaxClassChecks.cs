@@ -571,7 +571,7 @@ namespace TORMETO.Acc.Client.Journal.N310 {
                 object remText = this.Table.TableControl.GetCellValue(rowIndex, "RemText");
                 object drMoney = this.Table.TableControl.GetCellValue(rowIndex, "DrMoney");
                 object crMoney = this.Table.TableControl.GetCellValue(rowIndex, "CrMoney");
-                object franch = this.Table.TableControl.GetCellValue(rowIndex, "Label");
+                object labelValue = this.Table.TableControl.GetCellValue(rowIndex, "Label");
                 object hojoText = this.Table.TableControl.GetCellValue(rowIndex, "HojoCyuShoText");
 
                 // A row counts as blank only when remark, both amounts and sub-account text are
@@ -583,7 +583,7 @@ namespace TORMETO.Acc.Client.Journal.N310 {
                     {
                         if (crMoney == null || string.IsNullOrEmpty(crMoney.ToString()))
                         {
-                            if (franch == null || int.Parse(franch.ToString()) == -1)
+                            if (labelValue == null || int.Parse(labelValue.ToString()) == -1)
                             {
                                 if (hojoText == null || string.IsNullOrEmpty(hojoText.ToString()))
                                 {

@@ -386,9 +386,9 @@ namespace TORMETO.Acc.Client.Journal.N910
 
             TormetoColumn columnNotes = new TormetoColumn("ColumnNotes", 7f);
             columnNotes.CanResize = true;
-            TormetoCell cellNotesNotesptions = CreateCaptionCell("備  考");
-            cellNotesNotesptions.CanResize = true;
-            columnNotes.Cells.Add(cellNotesNotesptions);
+            TormetoCell cellNotesCaption = CreateCaptionCell("備  考");
+            cellNotesCaption.CanResize = true;
+            columnNotes.Cells.Add(cellNotesCaption);
             TreeTable.HeadColumns.Add(columnNotes);
         }
 

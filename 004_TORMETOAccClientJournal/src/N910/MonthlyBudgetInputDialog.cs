@@ -1191,9 +1191,9 @@ namespace TORMETO.Acc.Client.Journal.N910
 
             string[] stringTrader = new string[Comp.BuManageMode == BuManageMode.NotManage ? 2 : inTran.Count()];
 
-            foreach (string tradar in inTran)
+            foreach (string trader in inTran)
             {
-                stringTrader[index++] = tradar;
+                stringTrader[index++] = trader;
             }
 
             return stringTrader;

@@ -835,12 +835,12 @@ namespace TORMETO.Acc.Client.Journal.NH30
 						}
 
 						// 月次が連続しているか
-						int currentMouth = currentMonthRange.Month + 1;
-						if (currentMouth > 12)
+						int nextMonth = currentMonthRange.Month + 1;
+						if (nextMonth > 12)
 						{
-							currentMouth = 1;
+							nextMonth = 1;
 						}
-						if (targetMonthRange.Month != currentMouth)
+						if (targetMonthRange.Month != nextMonth)
 						{
 							TormetoMessageBox.ShowExclamation(this, "月度範囲が正しく設定されていません。\r\n月度範囲を確認してください。", this.Controller.ClientInfo.Caption);
 							this.TableMonthRange.SetCellFocus(originalCurrentMonthRange.OrderNumber - 1, "CellStartDate");
