@@ -166,10 +166,10 @@ namespace TORMETO.Acc.Client.Journal.N150
 				isOnlyBeginningBalance = true;
 			}
 
-			switch ((int)report.DataType)
+			switch (report.DataType)
 			{
 				//Type:153-スタイル調整用の擬似的なヘッダー行
-				case (int)DataType.HeadLine:
+				case DataType.HeadLine:
 
 					treeData.CustomRowName = "HeadLineRow";
 
@@ -191,7 +191,7 @@ namespace TORMETO.Acc.Client.Journal.N150
 
 					break;
 				//Type:9
-				case (int)DataType.Calculation:
+				case DataType.Calculation:
 					treeData.CustomRowName = "CalculateRow";
 
 					treeData.CellDatas.Add(
@@ -225,7 +225,7 @@ namespace TORMETO.Acc.Client.Journal.N150
 
 					break;
 				//Type:100
-				case (int)DataType.KmkGroupLine:
+				case DataType.KmkGroupLine:
 					treeData.CustomRowName = "KmkGroupRow";
 
 					treeData.CellDatas.Add(
@@ -243,7 +243,7 @@ namespace TORMETO.Acc.Client.Journal.N150
 					treeData.IsOpen = true;
 					break;
 				//Type:102
-				case (int)DataType.HojoLine:
+				case DataType.HojoLine:
 					treeData.CellDatas.Add(
 						new AccCellData(
 							"HojoCodeCell",
@@ -273,7 +273,7 @@ namespace TORMETO.Acc.Client.Journal.N150
 
 					break;
 				//Type:103
-				case (int)DataType.ShoLine:
+				case DataType.ShoLine:
 					treeData.CellDatas.Add(
 						new AccCellData(
 							"ShoCodeCell",
@@ -471,7 +471,7 @@ namespace TORMETO.Acc.Client.Journal.N150
 				return;
 
 			// 擬似的なヘッダー行は対象外
-			if ((int)pastZanReport.DataType == (int)DataType.HeadLine)
+			if (pastZanReport.DataType == DataType.HeadLine)
 				return;
 
 			// Dummy header rows are skipped because their month cells are cleared in

@@ -289,7 +289,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                         {
                             // For row 1, top equals InnerRect.Top; for row 2, top is Top plus
                             // height.
-                            float top = context.Item.InnerRect.Top + ((float)(height * row) - height);
+                            float top = context.Item.InnerRect.Top + ((height * row) - height);
                             RectangleF rect = new RectangleF(context.Item.InnerRect.Left, top, context.Item.InnerRect.Width, height);
                             DrawContext draw = context.DrawContext;
                             ItemContext item = context.Item;
