@@ -264,8 +264,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                 var catalogCondition = new BECommonOutputDesignCondition();
                 catalogCondition.ProgramId = "N340";
 
-                var catalogResult = CPCommonOutputDesignFactory.Create().Find(ClientInfo.CallerId, catalogCondition);
-                return catalogResult;
+                return CPCommonOutputDesignFactory.Create().Find(ClientInfo.CallerId, catalogCondition);
             };
 
             //固定マスタ情報取得スレッド。
@@ -2180,8 +2179,7 @@ namespace TORMETO.Acc.Client.Journal.N310
             Func<BusinessEntityResult<BEEDocLink>> create = () =>
             {
                 var client = CPEDocLinkFactory.Create();
-                var result = client.Create(ClientInfo.CallerId, link);
-                return result;
+                return client.Create(ClientInfo.CallerId, link);
             };
 
             var createResult = create();
@@ -2657,10 +2655,10 @@ namespace TORMETO.Acc.Client.Journal.N310
             DataCount = errEntity.DataList.Count;
 
             //エラー仕訳照会で選択された行情報
-            BEInputSlip seltEntity = kickInfoJournalError.SelectedInputSlip;
+            BEInputSlip selectedEntity = kickInfoJournalError.SelectedInputSlip;
 
             /// 主画面を初期化。
-            UpdateActiveEntity(seltEntity, seltEntity.SlipState);
+            UpdateActiveEntity(selectedEntity, selectedEntity.SlipState);
             // 起動時の仕訳情報を退避
             base.ModifiedEntity = errEntity;
 
@@ -2735,7 +2733,7 @@ namespace TORMETO.Acc.Client.Journal.N310
             });
             #endregion
 
-            if (seltEntity != null && seltEntity.Header.Id != 0)
+            if (selectedEntity != null && selectedEntity.Header.Id != 0)
             {
                 /// 番号があったら照会状態で開く
                 base.IsSearchModeOn = true;
@@ -2765,7 +2763,7 @@ namespace TORMETO.Acc.Client.Journal.N310
 
             m_ErrorJournalResult = kickInfoJournalError.ErrorResult;
             //新規伝票なら新規状態、既存伝票なら修正状態とする。
-            if (seltEntity == null || seltEntity.Header.Id == 0)
+            if (selectedEntity == null || selectedEntity.Header.Id == 0)
             {
                 this.MainForm.ChangeNewState();
             }
