@@ -288,7 +288,7 @@ namespace TORMETO.Acc.Client.Journal.N310
 						{
 							// The sub-account is shown as either a sub-account or a middle-class
 							// master depending on its type.
-							frm.ZoomTargetMasterItems.Add(new ZoomTargetMasterItem { MasterType = ((BEHojoSimple)drHojo).HojoType == HojoType.Hojo ? MasterType.Hojo : MasterType.Hojo, IsNew = false, Id = drHojo.Id, Code = drHojo.Code, Name = drHojo.Name });
+							frm.ZoomTargetMasterItems.Add(new ZoomTargetMasterItem { MasterType = drHojo.HojoType == HojoType.Hojo ? MasterType.Hojo : MasterType.Hojo, IsNew = false, Id = drHojo.Id, Code = drHojo.Code, Name = drHojo.Name });
 							if(drSho != null)
 							{
 								frm.ZoomTargetMasterItems.Add(new ZoomTargetMasterItem { MasterType = MasterType.Hojo, IsNew = false, Id = drSho.Id, Code = drSho.Code, Name = drSho.Name });
