@@ -279,7 +279,7 @@ namespace TORMETO.Acc.Client.Journal.N310
             Keys keys = args.KeyData & ~(Keys.Shift | Keys.Control | Keys.Alt);
             int index = args.Point.Y;
 
-            bool mode1 = false;
+            bool isMoneyCleared = false;
             // Only Space is handled; every other key returns before Handled is set.
             if (keys == Keys.Space)
             {
@@ -313,7 +313,7 @@ namespace TORMETO.Acc.Client.Journal.N310
                     // Totals are recalculated after all six values are set, so they never reflect
                     // a half-cleared row.
                     this.CalcMoney();
-                    mode1 = true;
+                    isMoneyCleared = true;
                 }
                 else if (args.CellName == "RemCode")
                 {
@@ -340,7 +340,7 @@ namespace TORMETO.Acc.Client.Journal.N310
 
             // The budget balance is recalculated only after the money was cleared, since only that
             // changes the amounts.
-            if (mode1)
+            if (isMoneyCleared)
             {
                 // 予算情報の算出
                 this.Controller.CalculateBudgetBalance();
