@@ -158,7 +158,7 @@ namespace TORMETO.Acc.Client.Journal.N910
             decimal inputMoney = beBudgetKmk.BudgetMonthlyItemList.Sum(target => target.Money);
             // Sums outside -99,999,999,999 to 999,999,999,999 are refused only when the row is
             // editable; a read-only or locked row may still open the dialog to view its figures.
-            if (inputMoney < -99999999999m || 999999999999m < inputMoney)
+            if (inputMoney < TableDefine.MinLimit || TableDefine.MaxLimit < inputMoney)
             {
                 if (!ViewDocument.IsAllNotEdit && beBudgetKmk.KmkLockType == MasterLockType.None)
                 {

@@ -1381,7 +1381,7 @@ namespace TORMETO.Acc.Client.Journal.N910
 
                             // The table holds at most 100 rows. Appending by typing on the last
                             // row is turned off once that limit is reached.
-                            if (this.TableIntegration.DataRowCount >= 100)
+                            if (this.TableIntegration.DataRowCount >= TableDefine.MaxDataCount)
                             {
                                 TableIntegration.LastRowInsertMode = false;
                             }
@@ -1700,7 +1700,7 @@ namespace TORMETO.Acc.Client.Journal.N910
 
             int index = table.InputFrame.Y;
             // F6キーが利きすぎないようにはじく。
-            if (index < 0 || table.DataRowCount <= index || 100 <= this.TableIntegration.DataRowCount)
+            if (index < 0 || table.DataRowCount <= index || TableDefine.MaxDataCount <= this.TableIntegration.DataRowCount)
             {
                 return;
             }
@@ -1708,7 +1708,7 @@ namespace TORMETO.Acc.Client.Journal.N910
             //挿入サイン
             table.BeginInsertRow(index);
             //行の最大行処理
-            if (100 <= this.TableIntegration.DataRowCount)
+            if (TableDefine.MaxDataCount <= this.TableIntegration.DataRowCount)
             {
                 this.TableIntegration.LastRowInsertMode = false;
             }
@@ -1741,7 +1741,7 @@ namespace TORMETO.Acc.Client.Journal.N910
             CalcFooterTotalDifference(false);
 
             //最大９９データだから、行挿入利用可能
-            if (this.TableIntegration.DataRowCount < 100)
+            if (this.TableIntegration.DataRowCount < TableDefine.MaxDataCount)
             {
                 TableIntegration.LastRowInsertMode = true;
             }
@@ -2063,7 +2063,7 @@ namespace TORMETO.Acc.Client.Journal.N910
             this.CalcFooterTotalDifference(false);
             this.TableIntegration.Invalidate();
             //最大行数に達している場合は最終行挿入モードを解除する
-            if (this.TableIntegration.DataRowCount >= 100)
+            if (this.TableIntegration.DataRowCount >= TableDefine.MaxDataCount)
             {
                 this.TableIntegration.LastRowInsertMode = false;
             }
