@@ -122,9 +122,9 @@ namespace TORMETO.Acc.Client.Journal.A260
 			// All widths are in SizeUnit.BaseWidth units. For example, code lengths 5/6/3/3 give a
 			// code width of 6.
 			int maxCodeColumnWidth = 0;
-			int maxTitileColumnWidth = 0;
-			float colmunKmkWidth = 0;
-			float colmunTaxWidth = 0;
+			int maxTitleColumnWidth = 0;
+			float columnKmkWidth = 0;
+			float columnTaxWidth = 0;
 
 			// 最大コード幅の取得。
             maxCodeColumnWidth = Math.Max(m_Controller.XComp.Comp.KmkCodeLength, maxCodeColumnWidth);
@@ -133,8 +133,8 @@ namespace TORMETO.Acc.Client.Journal.A260
             maxCodeColumnWidth = Math.Max(m_Controller.XComp.Comp.ShoCodeLength, maxCodeColumnWidth);
 
 			// 科目名、補助名、中分類、小分類に相当する列幅の取得。
-            maxTitileColumnWidth = Math.Max(14, maxTitileColumnWidth);
-            maxTitileColumnWidth = Math.Max(14, maxTitileColumnWidth);
+            maxTitleColumnWidth = Math.Max(14, maxTitleColumnWidth);
+            maxTitleColumnWidth = Math.Max(14, maxTitleColumnWidth);
 
 			// 部門項目の設定行数が増えたら、ここにも取得処理を追加する。
             if (m_DisplayRowCountType == DisplaySlipStyle.DisplaySingleRow &&
@@ -150,15 +150,15 @@ namespace TORMETO.Acc.Client.Journal.A260
                 case DisplaySlipStyle.DisplayTwoRow:
                     // Two-row example: code width 6 plus title width 14 plus 5 gives an account
                     // column of 25.
-                    colmunKmkWidth = maxCodeColumnWidth + maxTitileColumnWidth + 5;
+                    columnKmkWidth = maxCodeColumnWidth + maxTitleColumnWidth + 5;
                     if (m_Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
                     {
                         //部門列幅を取得
-                        colmunTaxWidth = Math.Max(m_Controller.XComp.Comp.BuCodeLength + 2, 8f);
+                        columnTaxWidth = Math.Max(m_Controller.XComp.Comp.BuCodeLength + 2, 8f);
                     }
                     else
                     {
-                        colmunTaxWidth = 4f;
+                        columnTaxWidth = 4f;
                     }
                     break;
                 case DisplaySlipStyle.DisplaySingleRow:
@@ -169,17 +169,17 @@ namespace TORMETO.Acc.Client.Journal.A260
                         // The wider of code+title+tax area (14) and code+40 is used, so the
                         // four-row department line fits. For example, 6+14+18=38 against 6+44=50
                         // gives 50.
-                        colmunKmkWidth = Math.Max(maxCodeColumnWidth + maxTitileColumnWidth + 14 + 4, maxCodeColumnWidth + 40 + 4);
+                        columnKmkWidth = Math.Max(maxCodeColumnWidth + maxTitleColumnWidth + 14 + 4, maxCodeColumnWidth + 40 + 4);
                     }
                     else
                     {
                         // For example, 6+14+14+6 = 40.
-                        colmunKmkWidth = maxCodeColumnWidth + maxTitileColumnWidth + 14 + 6;
+                        columnKmkWidth = maxCodeColumnWidth + maxTitleColumnWidth + 14 + 6;
                     }
                     break;
             }
             //各行に共通の初期化処理
-			InitializeTable(colmunKmkWidth, colmunTaxWidth);
+			InitializeTable(columnKmkWidth, columnTaxWidth);
             //参照ダイアログの初期化
             InitRefDialog();
 
@@ -197,15 +197,15 @@ namespace TORMETO.Acc.Client.Journal.A260
                 case DisplaySlipStyle.DisplayTwoRow:
                     // 19 is the project column. The account and tax pair appears for both sides.
                     // For example, (19+(25+8)*2)*BaseWidth plus three units of margin.
-                    Table.Width = (int)((19 + (colmunKmkWidth + colmunTaxWidth) * 2) * SizeUnit.BaseWidth) +
+                    Table.Width = (int)((19 + (columnKmkWidth + columnTaxWidth) * 2) * SizeUnit.BaseWidth) +
                                         (SizeUnit.BaseWidth * 3);
-                    ClientSize = new Size((int)((19 + (colmunKmkWidth + colmunTaxWidth) * 2) * SizeUnit.BaseWidth) +
+                    ClientSize = new Size((int)((19 + (columnKmkWidth + columnTaxWidth) * 2) * SizeUnit.BaseWidth) +
                                         (Table.Location.X * 2), yLocation);
                     break;
                 case DisplaySlipStyle.DisplaySingleRow:
                     // For example, (19+50*2)*BaseWidth = 119 units.
-                    Table.Width = (int)((19 + colmunKmkWidth * 2) * SizeUnit.BaseWidth);
-                    ClientSize = new Size((int)((19 + colmunKmkWidth * 2) * SizeUnit.BaseWidth) +
+                    Table.Width = (int)((19 + columnKmkWidth * 2) * SizeUnit.BaseWidth);
+                    ClientSize = new Size((int)((19 + columnKmkWidth * 2) * SizeUnit.BaseWidth) +
                                         (Table.Location.X * 2), yLocation);
                     break;
             }
@@ -303,9 +303,9 @@ namespace TORMETO.Acc.Client.Journal.A260
         /// <summary>
         /// テーブルを初期化する。
         /// </summary>
-        /// <param name="colmunKmkWidth">科目コード列幅</param>
-        /// <param name="colmunTaxWidth">税区分／部門コード列幅</param>
-        private void InitializeTable(float colmunKmkWidth, float colmunTaxWidth)
+        /// <param name="columnKmkWidth">科目コード列幅</param>
+        /// <param name="columnTaxWidth">税区分／部門コード列幅</param>
+        private void InitializeTable(float columnKmkWidth, float columnTaxWidth)
         {
             switch (m_DisplayRowCountType)
             {
@@ -362,7 +362,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     column.Cells.Add(cell);
                     Table.HeadColumns.Add(column);
 
-                    column = new TormetoColumn("DrKmk", colmunKmkWidth);
+                    column = new TormetoColumn("DrKmk", columnKmkWidth);
                     cell = new TormetoCell("借方科目", CellType.BodyCell);
                     cell.TextHeight = 1;
                     cell.CellStyle.Border = BorderStyle.None;
@@ -371,7 +371,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     column.Cells.Add(cell);
                     Table.HeadColumns.Add(column);
 
-                    column = new TormetoColumn("DrTax", colmunTaxWidth);
+                    column = new TormetoColumn("DrTax", columnTaxWidth);
                     if (m_Controller.XComp.Comp.BuManageMode == BuManageMode.NotManage)
                     {
                         cell = new TormetoCell("税", CellType.BodyCell);
@@ -392,7 +392,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     }
                     Table.HeadColumns.Add(column);
 
-                    column = new TormetoColumn("CrKmk", colmunKmkWidth);
+                    column = new TormetoColumn("CrKmk", columnKmkWidth);
                     cell = new TormetoCell("貸方科目", CellType.BodyCell);
                     cell.TextHeight = 1;
                     cell.CellStyle.Border = BorderStyle.None;
@@ -401,7 +401,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     column.Cells.Add(cell);
                     Table.HeadColumns.Add(column);
 
-                    column = new TormetoColumn("CrTax", colmunTaxWidth);
+                    column = new TormetoColumn("CrTax", columnTaxWidth);
                     if (m_Controller.XComp.Comp.BuManageMode == BuManageMode.NotManage)
                     {
                         cell = new TormetoCell("税", CellType.BodyCell);
@@ -446,7 +446,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     Table.BodyColumns.Add(column);
                     #endregion
                     #region 借方科目
-                    column = new TormetoColumn("DrKmk", colmunKmkWidth);
+                    column = new TormetoColumn("DrKmk", columnKmkWidth);
                     cell = JournalCommonTools.CreateBodyCell_Blank("Blank" + m_BlankNum, 0, 0);
                     m_BlankNum++;
                     cell.Partner = "DrKmkCode";
@@ -494,7 +494,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     Table.BodyColumns.Add(column);
                     #endregion
                     #region 借方税区分
-                    column = new TormetoColumn("DrTax", colmunTaxWidth);
+                    column = new TormetoColumn("DrTax", columnTaxWidth);
                     if (m_Controller.XComp.Comp.BuManageMode == BuManageMode.NotManage)
                     {
                         cell = JournalCommonTools.CreateBodyCell_Blank("Blank" + m_BlankNum, 0, 0);
@@ -541,7 +541,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     Table.BodyColumns.Add(column);
                     #endregion
                     #region 貸方科目
-                    column = new TormetoColumn("CrKmk", colmunKmkWidth);
+                    column = new TormetoColumn("CrKmk", columnKmkWidth);
                     cell = JournalCommonTools.CreateBodyCell_Blank("Blank" + m_BlankNum, 0, 0);
                     m_BlankNum++;
                     cell.Partner = "CrKmkCode";
@@ -589,7 +589,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     Table.BodyColumns.Add(column);
                     #endregion
                     #region 貸方税区分
-                    column = new TormetoColumn("CrTax", colmunTaxWidth);
+                    column = new TormetoColumn("CrTax", columnTaxWidth);
                     if (m_Controller.XComp.Comp.BuManageMode == BuManageMode.NotManage)
                     {
                         cell = JournalCommonTools.CreateBodyCell_Blank("Blank" + m_BlankNum, 0, 0);
@@ -656,7 +656,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     #endregion
 
                     #region 借方科目の列
-                    column = new TormetoColumn("DrKmk", colmunKmkWidth);
+                    column = new TormetoColumn("DrKmk", columnKmkWidth);
                     //列の見出しセルを作成
                     if (m_Controller.XComp.Comp.BuManageMode == BuManageMode.NotManage)
                     {
@@ -675,7 +675,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     #endregion
 
                     #region 貸方科目の列
-                    column = new TormetoColumn("CrKmk", colmunKmkWidth);
+                    column = new TormetoColumn("CrKmk", columnKmkWidth);
                     //列の見出しセルを作成
                     if (m_Controller.XComp.Comp.BuManageMode == BuManageMode.NotManage)
                     {
@@ -719,7 +719,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     #endregion
 
                     #region 借方科目の列
-                    column = new TormetoColumn("DrKmk", colmunKmkWidth);
+                    column = new TormetoColumn("DrKmk", columnKmkWidth);
                     cell = JournalCommonTools.CreateBodyCell_Blank("Blank" + m_BlankNum, 0, 0);
                     m_BlankNum++;
                     cell.Partner = "DrKmkCode";
@@ -733,7 +733,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     m_BlankNum++;
                     cell.Partner = "DrTaxClassCode";
                     cell.TextHeight = 1;
-                    cell.TextWidth = colmunKmkWidth - maxTitleWidth - 16f;
+                    cell.TextWidth = columnKmkWidth - maxTitleWidth - 16f;
                     column.Cells.Add(cell);
 
                     cell = JournalCommonTools.CreateBodyCell_Blank("Blank" + m_BlankNum, 0, 1);
@@ -763,7 +763,7 @@ namespace TORMETO.Acc.Client.Journal.A260
 
                     cell = JournalCommonTools.CreateBodyCell_TaxClassText("DrTaxClassName", maxTitleWidth + 16f, 0f);
                     cell.Partner = "DrTaxClassCode";
-                    cell.TextWidth = colmunKmkWidth - maxTitleWidth - 16f;
+                    cell.TextWidth = columnKmkWidth - maxTitleWidth - 16f;
                     column.Cells.Add(cell);
 
                     cell = JournalCommonTools.CreateBodyCell_HojoCode("DrHojoCode", 0f, 1f, m_Controller.XComp.Comp.HojoCodeLength, m_Controller.XComp.Comp.HojoCodeFillZero);
@@ -807,7 +807,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     #endregion
 
                     #region 貸方科目の列
-                    column = new TormetoColumn("CrKmk", colmunKmkWidth);
+                    column = new TormetoColumn("CrKmk", columnKmkWidth);
                     cell = JournalCommonTools.CreateBodyCell_Blank("Blank" + m_BlankNum, 0, 0);
                     m_BlankNum++;
                     cell.Partner = "CrKmkCode";
@@ -818,7 +818,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     m_BlankNum++;
                     cell.Partner = "CrTaxClassCode";
                     cell.TextHeight = 1;
-                    cell.TextWidth = colmunKmkWidth - maxTitleWidth - 16f;
+                    cell.TextWidth = columnKmkWidth - maxTitleWidth - 16f;
                     column.Cells.Add(cell);
                     cell = JournalCommonTools.CreateBodyCell_Blank("Blank" + m_BlankNum, 0, 1);
                     m_BlankNum++;
@@ -867,7 +867,7 @@ namespace TORMETO.Acc.Client.Journal.A260
 
                     cell = JournalCommonTools.CreateBodyCell_TaxClassText("CrTaxClassName", maxTitleWidth + 16f, 0f);
                     cell.Partner = "CrTaxClassCode";
-                    cell.TextWidth = colmunKmkWidth - maxTitleWidth - 16f;
+                    cell.TextWidth = columnKmkWidth - maxTitleWidth - 16f;
                     column.Cells.Add(cell);
                     if (m_Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
                     {

@@ -28,7 +28,7 @@ namespace TORMETO.Acc.Client.Journal.A260
             // call runs, so reordering those calls changes the keyboard tab order. Cells whose Add
             // is skipped, such as JournalNum when numbering is not manual, are left out of the
             // order.
-            int findex = 0;
+            int focusIndex = 0;
 
             //// 各コードの最大桁数
             // プリセット用
@@ -147,14 +147,14 @@ namespace TORMETO.Acc.Client.Journal.A260
                     cell = JournalCommonTools.CreateBodyCell_MgrCode("MgrCode", 0, 0);
                     cell.ToolTipVisible = true;
                     col.Cells.Add(cell);
-                    m_InputFocusOrderDic.Add("MgrCode", findex++);
+                    m_InputFocusOrderDic.Add("MgrCode", focusIndex++);
 
                     cell = JournalCommonTools.CreateBodyCell_Date("Date", 0, 1, Controller.XComp.Comp.StartDate, Controller.XComp.Comp.EndDate,
                                                                   Controller.XComp.Comp.KoyomiMode, true);
                     col.Cells.Add(cell);
                     // The date is added to the focus order after the manager code, so focus moves
                     // from MgrCode to Date.
-                    m_InputFocusOrderDic.Add("Date", findex++);
+                    m_InputFocusOrderDic.Add("Date", focusIndex++);
 
                     // 伝票番号
                     cell = JournalCommonTools.CreateBodyCell_JournalNumber("JournalNum", 3, 2,
@@ -164,7 +164,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     // Otherwise it is laid out but left out of the focus order.
                     if (Controller.XComp.Comp.JournalNumberMode == JournalNumberMode.Manually)
                     {
-                        m_InputFocusOrderDic.Add("JournalNum", findex++);
+                        m_InputFocusOrderDic.Add("JournalNum", focusIndex++);
                         cell.Enabled = true;
                     }
                     col.Cells.Add(cell);
@@ -206,7 +206,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     // The focus order within each side runs subject, sub-account, middle item and
                     // then sundry code. The name cells are display-only and are not added to the
                     // order.
-                    m_InputFocusOrderDic.Add("DrKmkCode", findex++);
+                    m_InputFocusOrderDic.Add("DrKmkCode", focusIndex++);
 
                     // 科目名称
                     cell = JournalCommonTools.CreateBodyCell_KmkText("DrKmkText", subjCodeLength, 0);
@@ -219,7 +219,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                         this.Controller.XComp.Comp.HojoCodeFillZero);
                     cell.Partner = "DrCyuCode";
                     col.Cells.Add(cell);
-                    m_InputFocusOrderDic.Add("DrHojoCode", findex++);
+                    m_InputFocusOrderDic.Add("DrHojoCode", focusIndex++);
 
                     // 中項目コード
                     cell = JournalCommonTools.CreateBodyCell_CyuCode("DrCyuCode", 0, 1,
@@ -227,7 +227,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                         this.Controller.XComp.Comp.CyuCodeFillZero);
                     cell.Partner = "DrKmkCode";
                     col.Cells.Add(cell);
-                    m_InputFocusOrderDic.Add("DrCyuCode", findex++);
+                    m_InputFocusOrderDic.Add("DrCyuCode", focusIndex++);
 
                     // 補助名称
                     cell = JournalCommonTools.CreateBodyCell_HojoText("DrHojoText", subjCodeLength, 1);
@@ -240,7 +240,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                         this.Controller.XComp.Comp.ShoCodeFillZero);
                     cell.Partner = "DrHojoCode";
                     col.Cells.Add(cell);
-                    m_InputFocusOrderDic.Add("DrShoCode", findex++);
+                    m_InputFocusOrderDic.Add("DrShoCode", focusIndex++);
 
                     // 諸口名称
                     cell = JournalCommonTools.CreateBodyCell_ShoText("DrShoText", subjCodeLength, 2);
@@ -270,7 +270,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                         cell.Partner = "DrShoText";
                         cell.ToolTipVisible = true;
                         col.Cells.Add(cell);
-                        m_InputFocusOrderDic.Add("DrTaxClassCode", findex++);
+                        m_InputFocusOrderDic.Add("DrTaxClassCode", focusIndex++);
                     }
                     else
                     {
@@ -296,7 +296,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                         cell.CellStyle.Alignment = StringAlignment.Near;
                         cell.ToolTipVisible = true;
                         col.Cells.Add(cell);
-                        m_InputFocusOrderDic.Add("DrTaxClassCode", findex++);
+                        m_InputFocusOrderDic.Add("DrTaxClassCode", focusIndex++);
 
                         // 部門コード
                         cell = JournalCommonTools.CreateBodyCell_BuCode("DrBuCode", 0, 1,
@@ -304,7 +304,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                         cell.Partner = "DrTaxClassCode";
                         cell.ToolTipVisible = true;
                         col.Cells.Add(cell);
-                        m_InputFocusOrderDic.Add("DrBuCode", findex++);
+                        m_InputFocusOrderDic.Add("DrBuCode", focusIndex++);
                     }
                     this.TableInput.BodyColumns.Add(col);
 
@@ -338,7 +338,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                         this.Controller.XComp.Comp.KmkCodeLength,
                         this.Controller.XComp.Comp.KmkCodeFillZero);
                     col.Cells.Add(cell);
-                    m_InputFocusOrderDic.Add("CrKmkCode", findex++);
+                    m_InputFocusOrderDic.Add("CrKmkCode", focusIndex++);
 
                     // 科目名称
                     cell = JournalCommonTools.CreateBodyCell_KmkText("CrKmkText", subjCodeLength, 0);
@@ -351,7 +351,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                         this.Controller.XComp.Comp.HojoCodeFillZero);
                     cell.Partner = "CrCyuCode";
                     col.Cells.Add(cell);
-                    m_InputFocusOrderDic.Add("CrHojoCode", findex++);
+                    m_InputFocusOrderDic.Add("CrHojoCode", focusIndex++);
 
                     // 中項目コード
                     cell = JournalCommonTools.CreateBodyCell_CyuCode("CrCyuCode", 0, 1,
@@ -359,7 +359,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                         this.Controller.XComp.Comp.CyuCodeFillZero);
                     cell.Partner = "CrKmkCode";
                     col.Cells.Add(cell);
-                    m_InputFocusOrderDic.Add("CrCyuCode", findex++);
+                    m_InputFocusOrderDic.Add("CrCyuCode", focusIndex++);
 
                     // 補助名称
                     cell = JournalCommonTools.CreateBodyCell_HojoText("CrHojoText", subjCodeLength, 1);
@@ -372,7 +372,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                         this.Controller.XComp.Comp.ShoCodeFillZero);
                     cell.Partner = "CrHojoCode";
                     col.Cells.Add(cell);
-                    m_InputFocusOrderDic.Add("CrShoCode", findex++);
+                    m_InputFocusOrderDic.Add("CrShoCode", focusIndex++);
 
                     // 諸口名称
                     cell = JournalCommonTools.CreateBodyCell_ShoText("CrShoText", subjCodeLength, 2);
@@ -402,7 +402,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                         cell.Partner = "CrShoText";
                         cell.ToolTipVisible = true;
                         col.Cells.Add(cell);
-                        m_InputFocusOrderDic.Add("CrTaxClassCode", findex++);
+                        m_InputFocusOrderDic.Add("CrTaxClassCode", focusIndex++);
                     }
                     else
                     {
@@ -425,7 +425,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                         cell.CellStyle.Alignment = StringAlignment.Near;
                         cell.ToolTipVisible = true;
                         col.Cells.Add(cell);
-                        m_InputFocusOrderDic.Add("CrTaxClassCode", findex++);
+                        m_InputFocusOrderDic.Add("CrTaxClassCode", focusIndex++);
 
                         // 部門コード
                         cell = JournalCommonTools.CreateBodyCell_BuCode("CrBuCode", 0, 1,
@@ -433,7 +433,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                         cell.Partner = "CrTaxClassCode";
                         cell.ToolTipVisible = true;
                         col.Cells.Add(cell);
-                        m_InputFocusOrderDic.Add("CrBuCode", findex++);
+                        m_InputFocusOrderDic.Add("CrBuCode", focusIndex++);
                     }
                     this.TableInput.BodyColumns.Add(col);
 
@@ -444,7 +444,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     col.Cells.Add(cell);
                     // The amount is the only focusable cell in this column. The tax calculation
                     // mode and the tax amount are shown but not added to the focus order.
-                    m_InputFocusOrderDic.Add("Money", findex++);
+                    m_InputFocusOrderDic.Add("Money", focusIndex++);
 
                     // 集計方法 - 常時表示
                     cell = JournalCommonTools.CreateBodyCell_TaxCalcMode("TaxCalcMode", 0, 1);
@@ -465,7 +465,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     // The remark code occupies the first 6.4 units of row 2.
                     cell.TextWidth = 6.4f;
                     col.Cells.Add(cell);
-                    m_InputFocusOrderDic.Add("RemCode", findex++);
+                    m_InputFocusOrderDic.Add("RemCode", focusIndex++);
 
                     // ラベル
                     cell = JournalCommonTools.CreateBodyCell_Label("Label", 0.3f, 2);
@@ -486,17 +486,17 @@ namespace TORMETO.Acc.Client.Journal.A260
                     // setting.
                     cell.TextHeight = 2;
                     col.Cells.Add(cell);
-                    m_InputFocusOrderDic.Add("RemText", findex++);
+                    m_InputFocusOrderDic.Add("RemText", focusIndex++);
 
                     cell = JournalCommonTools.CreateBodyCell_Number1("Number1", next, 2);
                     col.Cells.Add(cell);
                     next += 8;
-                    m_InputFocusOrderDic.Add("Number1", findex++);
+                    m_InputFocusOrderDic.Add("Number1", focusIndex++);
 
                     cell = JournalCommonTools.CreateBodyCell_Number2("Number2", next, 2);
                     col.Cells.Add(cell);
                     next += 25;
-                    m_InputFocusOrderDic.Add("Number2", findex++);
+                    m_InputFocusOrderDic.Add("Number2", focusIndex++);
 
                     cell = JournalCommonTools.CreateBodyCell_Blank("Blank" + m_BlankNum.ToString(), next, 2);
                     m_BlankNum++;
@@ -539,7 +539,7 @@ namespace TORMETO.Acc.Client.Journal.A260
 
                     col.Cells.Add(cell);
 
-                    m_InputFocusOrderDic.Add("MgrCode", findex++);
+                    m_InputFocusOrderDic.Add("MgrCode", focusIndex++);
 
                     cell = JournalCommonTools.CreateBodyCell_MgrText("MgrName", 5, 0);
                     cell.Partner = "MgrCode";
@@ -553,7 +553,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                                                                              Controller.XComp.Comp.KoyomiMode, true);
                     cell.TextWidth = 19;
                     col.Cells.Add(cell);
-                    m_InputFocusOrderDic.Add("Date", findex++);
+                    m_InputFocusOrderDic.Add("Date", focusIndex++);
 
                     cell = JournalCommonTools.CreateBodyCell_JournalNumber("JournalNum", 3, 2,
                                                                            this.Controller.XComp.Comp.JournalNumberMode);
@@ -561,7 +561,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     cell.CellStyle.Alignment = StringAlignment.Near;
                     if (Controller.XComp.Comp.JournalNumberMode == JournalNumberMode.Manually)
                     {
-                        m_InputFocusOrderDic.Add("JournalNum", findex++);
+                        m_InputFocusOrderDic.Add("JournalNum", focusIndex++);
                         cell.Enabled = true;
                     }
                     col.Cells.Add(cell);
@@ -623,7 +623,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                         this.Controller.XComp.Comp.KmkCodeFillZero);
 
                     col.Cells.Add(cell);
-                    m_InputFocusOrderDic.Add("DrKmkCode", findex++);
+                    m_InputFocusOrderDic.Add("DrKmkCode", focusIndex++);
 
                     // 科目名称
                     cell = JournalCommonTools.CreateBodyCell_KmkText("DrKmkText", subjCodeLength, 0);
@@ -638,7 +638,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     cell.Partner = "DrCyuCode";
 
                     col.Cells.Add(cell);
-                    m_InputFocusOrderDic.Add("DrHojoCode", findex++);
+                    m_InputFocusOrderDic.Add("DrHojoCode", focusIndex++);
 
                     // 中項目コード
                     cell = JournalCommonTools.CreateBodyCell_CyuCode("DrCyuCode", 0, 1,
@@ -647,7 +647,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     cell.Partner = "DrKmkCode";
 
                     col.Cells.Add(cell);
-                    m_InputFocusOrderDic.Add("DrCyuCode", findex++);
+                    m_InputFocusOrderDic.Add("DrCyuCode", focusIndex++);
 
                     // 補助名称
                     cell = JournalCommonTools.CreateBodyCell_HojoText("DrHojoText", subjCodeLength, 1);
@@ -662,7 +662,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     cell.Partner = "DrHojoCode";
 
                     col.Cells.Add(cell);
-                    m_InputFocusOrderDic.Add("DrShoCode", findex++);
+                    m_InputFocusOrderDic.Add("DrShoCode", focusIndex++);
 
                     // 諸口名称
                     cell = JournalCommonTools.CreateBodyCell_ShoText("DrShoText", subjCodeLength, 2);
@@ -689,7 +689,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     col.Cells.Add(cell);
                     // In this layout the tax class gets focus right after the sundry code, before
                     // the department code.
-                    m_InputFocusOrderDic.Add("DrTaxClassCode", findex++);
+                    m_InputFocusOrderDic.Add("DrTaxClassCode", focusIndex++);
 
                     // 部門コード
                     if (this.Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
@@ -707,7 +707,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                             this.Controller.XComp.Comp.BuCodeLength);
                         cell.Partner = "DrShoCode";
                         col.Cells.Add(cell);
-                        m_InputFocusOrderDic.Add("DrBuCode", findex++);
+                        m_InputFocusOrderDic.Add("DrBuCode", focusIndex++);
                         // The department name starts at the same offset as the other names, so it
                         // lines up with them.
                         cell = JournalCommonTools.CreateBodyCell_BuText("DrBuText", subjCodeLength, 3);
@@ -763,7 +763,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                         this.Controller.XComp.Comp.KmkCodeFillZero);
 
                     col.Cells.Add(cell);
-                    m_InputFocusOrderDic.Add("CrKmkCode", findex++);
+                    m_InputFocusOrderDic.Add("CrKmkCode", focusIndex++);
 
                     // 科目名称
                     cell = JournalCommonTools.CreateBodyCell_KmkText("CrKmkText", subjCodeLength, 0);
@@ -778,7 +778,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     cell.Partner = "CrCyuCode";
 
                     col.Cells.Add(cell);
-                    m_InputFocusOrderDic.Add("CrHojoCode", findex++);
+                    m_InputFocusOrderDic.Add("CrHojoCode", focusIndex++);
 
                     // 中項目コード
                     cell = JournalCommonTools.CreateBodyCell_CyuCode("CrCyuCode", 0, 1,
@@ -787,7 +787,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     cell.Partner = "CrKmkCode";
 
                     col.Cells.Add(cell);
-                    m_InputFocusOrderDic.Add("CrCyuCode", findex++);
+                    m_InputFocusOrderDic.Add("CrCyuCode", focusIndex++);
 
                     // 補助名称
                     cell = JournalCommonTools.CreateBodyCell_HojoText("CrHojoText", subjCodeLength, 1);
@@ -802,7 +802,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     cell.Partner = "CrHojoCode";
 
                     col.Cells.Add(cell);
-                    m_InputFocusOrderDic.Add("CrShoCode", findex++);
+                    m_InputFocusOrderDic.Add("CrShoCode", focusIndex++);
 
                     // 諸口名称
                     cell = JournalCommonTools.CreateBodyCell_ShoText("CrShoText", subjCodeLength, 2);
@@ -828,7 +828,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     col.Cells.Add(cell);
 
 
-                    m_InputFocusOrderDic.Add("CrTaxClassCode", findex++);
+                    m_InputFocusOrderDic.Add("CrTaxClassCode", focusIndex++);
 
                     // 部門コード
                     if (this.Controller.XComp.Comp.BuManageMode != BuManageMode.NotManage)
@@ -844,7 +844,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                             this.Controller.XComp.Comp.BuCodeLength);
                         cell.Partner = "CrShoCode";
                         col.Cells.Add(cell);
-                        m_InputFocusOrderDic.Add("CrBuCode", findex++);
+                        m_InputFocusOrderDic.Add("CrBuCode", focusIndex++);
                         cell = JournalCommonTools.CreateBodyCell_BuText("CrBuText", subjCodeLength, 3);
                         cell.Partner = "CrBuCode";
                         col.Cells.Add(cell);
@@ -858,7 +858,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     cell = JournalCommonTools.CreateBodyCell_Money("Money", 0, 0, false);
 
                     col.Cells.Add(cell);
-                    m_InputFocusOrderDic.Add("Money", findex++);
+                    m_InputFocusOrderDic.Add("Money", focusIndex++);
 
                     // 集計方法 - 常時表示
                     cell = JournalCommonTools.CreateBodyCell_TaxCalcMode("TaxCalcMode", 0, 1);
@@ -889,7 +889,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     cell = JournalCommonTools.CreateBodyCell_RemCode("RemCode", 0, TableView.BodyTextHeight - 1);
                     cell.TextWidth = 6.4f;
                     col.Cells.Add(cell);
-                    m_InputFocusOrderDic.Add("RemCode", findex++);
+                    m_InputFocusOrderDic.Add("RemCode", focusIndex++);
 
                     // ラベル
                     cell = JournalCommonTools.CreateBodyCell_Label("Label", 0.3f, TableView.BodyTextHeight - 1);
@@ -906,17 +906,17 @@ namespace TORMETO.Acc.Client.Journal.A260
                     cell.TextWrap = true;
                     cell.TextWrapLength = 0;
                     col.Cells.Add(cell);
-                    m_InputFocusOrderDic.Add("RemText", findex++);
+                    m_InputFocusOrderDic.Add("RemText", focusIndex++);
 
                     cell = JournalCommonTools.CreateBodyCell_Number1("Number1", next, TableView.BodyTextHeight - 1);
                     col.Cells.Add(cell);
-                    m_InputFocusOrderDic.Add("Number1", findex++);
+                    m_InputFocusOrderDic.Add("Number1", focusIndex++);
 
                     next += 8;
                     cell = JournalCommonTools.CreateBodyCell_Number2("Number2", next, TableView.BodyTextHeight - 1);
                     col.Cells.Add(cell);
 
-                    m_InputFocusOrderDic.Add("Number2", findex++);
+                    m_InputFocusOrderDic.Add("Number2", focusIndex++);
 
                     next += 25;
                     cell = JournalCommonTools.CreateBodyCell_Blank("Blank" + m_BlankNum.ToString(), next, TableView.BodyTextHeight - 1);

@@ -88,15 +88,15 @@ namespace TORMETO.Acc.Client.Journal.A260
                     // department cells are excluded, so they stay empty here and get their default
                     // elsewhere. If the online value equals the current value, the move is
                     // cancelled but still carried out (MoveForCancel), so nothing is rewritten.
-                    object onlineVaue = GetOnLineValue(args.CellName, args.NewValue);
+                    object onlineValue = GetOnLineValue(args.CellName, args.NewValue);
 
-                    if ((onlineVaue != null && args.CurValue == null)
-                        || (onlineVaue == null && args.CurValue != null)
-                        || (onlineVaue != null && args.CurValue != null 
-                            && !onlineVaue.Equals(args.CurValue)))
+                    if ((onlineValue != null && args.CurValue == null)
+                        || (onlineValue == null && args.CurValue != null)
+                        || (onlineValue != null && args.CurValue != null 
+                            && !onlineValue.Equals(args.CurValue)))
                     {
                         isValueChanged = true;
-                        newValue = onlineVaue == null ? string.Empty : onlineVaue.ToString();
+                        newValue = onlineValue == null ? string.Empty : onlineValue.ToString();
                     }
                     else
                     {
@@ -646,9 +646,9 @@ namespace TORMETO.Acc.Client.Journal.A260
                     object value = TableInput.GetCellValue(args.Point.Y, args.CellName);
                     if (value == null || string.IsNullOrEmpty(value.ToString()))
                     {
-                        object onlineVaue = GetOnLineValue(args.CellName, value);
+                        object onlineValue = GetOnLineValue(args.CellName, value);
 
-                        string newValue = onlineVaue == null ? string.Empty : onlineVaue.ToString();
+                        string newValue = onlineValue == null ? string.Empty : onlineValue.ToString();
 
                         if (!string.IsNullOrEmpty(newValue) && Controller.RefAndInputSetting.IsRemCopy)
                         {

@@ -291,22 +291,22 @@ namespace TORMETO.Acc.Client.Journal.A260
             else if (args.Name == "Date")
             {
                 // 伝票の日付を設定する
-                var date_date = m_BEInputSlip.Header.Date;
+                var slipDate = m_BEInputSlip.Header.Date;
 
                 // An empty IntDate leaves the cell as the blank string set above.
-                if (date_date != IntDate.Empty)
+                if (slipDate != IntDate.Empty)
                 {
-                    args.NewValue = date_date;
+                    args.NewValue = slipDate;
                 }
             }
             else if (args.Name == "JournalNum")
             {
                 // 指定番号
-                var designation_o = m_BEInputSlip.Header.Number;
+                var designatedNumber = m_BEInputSlip.Header.Number;
 
                 // 伝票番号の採番方法が指定の時
                 if (this.Controller.XComp.Comp.JournalNumberMode == JournalNumberMode.Manually
-                    && designation_o != 0)
+                    && designatedNumber != 0)
                 {
                     // 指定番号を表示する
                     args.NewValue = m_BEInputSlip.Header.Number;
@@ -588,14 +588,14 @@ namespace TORMETO.Acc.Client.Journal.A260
         {
             // 年、月、日から、日付を求める
             IntDate date;
-            int int_DaysInMonth_i = IntDate.DaysInMonth(e.Year, e.Month);
+            int daysInMonth = IntDate.DaysInMonth(e.Year, e.Month);
 
             // A day past the end of the month is pulled back to the month's last day. For example,
             // 31 in a 30-day month becomes 30, so the DateTime constructor is never handed an
             // invalid day.
-            if (int_DaysInMonth_i < e.Day)
+            if (daysInMonth < e.Day)
             {
-                date = new IntDate(new DateTime(e.Year, e.Month, int_DaysInMonth_i));
+                date = new IntDate(new DateTime(e.Year, e.Month, daysInMonth));
             }
             else
             {
@@ -630,38 +630,38 @@ namespace TORMETO.Acc.Client.Journal.A260
         private void TableInput_ColumnUserResized(object sender, ColumnUserResizedEventArgs e)
         {
             // 変更後の日付列の幅
-            var float_DateWidth_f = TableInput.HeadColumns["Date"].TextWidth + e.IncreasedWidth;
+            var dateWidth = TableInput.HeadColumns["Date"].TextWidth + e.IncreasedWidth;
 
             // 日付列の最小幅
-            float float_DateMinWidth_f = 19f;
+            float dateMinWidth = 19f;
 
             // A drag that would shrink the date column below 19 is clamped: IncreasedWidth is
             // rewritten so the header grows only to 19, and the body width is forced to 19 too.
             // Example: TextWidth 25 with IncreasedWidth -10 gives 15, so IncreasedWidth becomes -6
             // and the width becomes 19.
-            if (float_DateWidth_f < float_DateMinWidth_f)
+            if (dateWidth < dateMinWidth)
             {
-                e.IncreasedWidth = float_DateMinWidth_f - TableInput.HeadColumns["Date"].TextWidth;
-                float_DateWidth_f = float_DateMinWidth_f;
+                e.IncreasedWidth = dateMinWidth - TableInput.HeadColumns["Date"].TextWidth;
+                dateWidth = dateMinWidth;
             }
 
             // 日付列の幅を拡大する
-            TableView.BodyColumns["Date"].TextWidth = float_DateWidth_f;
+            TableView.BodyColumns["Date"].TextWidth = dateWidth;
 
             // 日付列の幅をコントローラに保持する
-            this.Controller.DateColumnWidth = float_DateWidth_f;
+            this.Controller.DateColumnWidth = dateWidth;
 
             // 管理部門名称の幅を計算する(日付の幅が47を超える場合は42に固定される)
-            float float_ColumnWidth_f = float_DateWidth_f <= 47
-                ? float_DateWidth_f - 3 - 2
+            float mgrNameWidth = dateWidth <= 47
+                ? dateWidth - 3 - 2
                 : 42;
 
             // 管理部門名称の幅を設定する
-            TableInput.BodyColumns["Date"].Cells["MgrName"].TextWidth = float_ColumnWidth_f;
+            TableInput.BodyColumns["Date"].Cells["MgrName"].TextWidth = mgrNameWidth;
             // The same management department name width is applied to both the input table and the
             // list table, so the two stay aligned. Up to a date width of 47 the name width is the
             // date width minus 5 (for example 30 gives 25); above 47 it is always 42.
-            TableView.BodyColumns["Date"].Cells["MgrName"].TextWidth = float_ColumnWidth_f;
+            TableView.BodyColumns["Date"].Cells["MgrName"].TextWidth = mgrNameWidth;
         }
         #endregion
 

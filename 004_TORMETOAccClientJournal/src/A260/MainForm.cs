@@ -431,8 +431,8 @@ namespace TORMETO.Acc.Client.Journal.A260
             // Pads the working slip up to exactly one data line; with one or more lines the count
             // is zero or negative and the loop adds nothing. Example: an empty DataList gives 1 -
             // 0 = 1 blank line, so RetrieveFormItemValues can always read DataList[0].
-            int tempDifferent = 1 - m_BEInputSlip.DataList.Count;
-            for (int i = 0; i < tempDifferent; i++)
+            int missingLineCount = 1 - m_BEInputSlip.DataList.Count;
+            for (int i = 0; i < missingLineCount; i++)
             {
                 BEInputSlipData slipData = new BEInputSlipData();
 
@@ -463,18 +463,18 @@ namespace TORMETO.Acc.Client.Journal.A260
         public override void BackupLastFocus()
         {
             //Col変更前にコントロールを取得(合っている）
-            Control bfocusControl = FindFocusedControl(this.Controls);
-            if (bfocusControl is TormetoTable)
+            Control focusedControl = FindFocusedControl(this.Controls);
+            if (focusedControl is TormetoTable)
             {
                 // With no input row active, the selected row is saved in its place, so focus
                 // returns to the same grid line.
                 if (TableInput.InputRow < 0) //入力行でなかったら選択行
                 {
-                    FocusInfo = new FocusInfo() { FocusedControl = bfocusControl, IsTable = true, TableRow = TableInput.SelectedArea.Y, FocusCellName = TableInput.InputName };
+                    FocusInfo = new FocusInfo() { FocusedControl = focusedControl, IsTable = true, TableRow = TableInput.SelectedArea.Y, FocusCellName = TableInput.InputName };
                 }
                 else
                 {
-                    FocusInfo = new FocusInfo() { FocusedControl = bfocusControl, IsTable = true, TableRow = TableInput.InputRow, FocusCellName = TableInput.InputName };
+                    FocusInfo = new FocusInfo() { FocusedControl = focusedControl, IsTable = true, TableRow = TableInput.InputRow, FocusCellName = TableInput.InputName };
                 }
 
                 //変更時は一覧の選択行も保持
@@ -484,13 +484,13 @@ namespace TORMETO.Acc.Client.Journal.A260
                     FocusInfo.ViewRow = TableView.SelectedArea.Y;
                 }
             }
-            else if (bfocusControl is TormetoView)
+            else if (focusedControl is TormetoView)
             {
-                FocusInfo = new FocusInfo() { FocusedControl = bfocusControl, IsView = true, ViewRow = TableView.SelectedArea.Y, FocusCellName = String.Empty };
+                FocusInfo = new FocusInfo() { FocusedControl = focusedControl, IsView = true, ViewRow = TableView.SelectedArea.Y, FocusCellName = String.Empty };
             }
             else
             {
-                FocusInfo = new FocusInfo() { FocusedControl = bfocusControl };
+                FocusInfo = new FocusInfo() { FocusedControl = focusedControl };
             }
         }
 

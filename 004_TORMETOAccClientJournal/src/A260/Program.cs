@@ -316,11 +316,11 @@ namespace TORMETO.Acc.Client.Journal.A260
 
 					if (mgrcode != null && bucode != null)
 					{
-						string _mgrcode = mgrcode == null ? string.Empty : mgrcode.ToString();
-						string _bucode = bucode == null ? string.Empty : bucode.ToString();
+						string mgrCodeText = mgrcode == null ? string.Empty : mgrcode.ToString();
+						string buCodeText = bucode == null ? string.Empty : bucode.ToString();
 
 						// 前回発生部門担当者ID取得
-						bu = Controller.JournalMasters.GetBu(_bucode, true, Controller.JournalMasters.GetMgr(_mgrcode, true).Id);
+						bu = Controller.JournalMasters.GetBu(buCodeText, true, Controller.JournalMasters.GetMgr(mgrCodeText, true).Id);
 
 						//一般モード
 						if (bu != null && bu.MgrId != Controller.MgrId)
@@ -540,11 +540,11 @@ namespace TORMETO.Acc.Client.Journal.A260
 				// RemCode nor RemText, the text is set to empty.
 				if (TableInput.InputName == "RemCode")
 				{
-					object temp = TableInput.GetCellValue(row, "RemText");
-					string temp2 = (temp != null) ? temp.ToString() + rem.Name : rem.Name;
+					object currentRemText = TableInput.GetCellValue(row, "RemText");
+					string joinedRemText = (currentRemText != null) ? currentRemText.ToString() + rem.Name : rem.Name;
 
-				remString = temp2;
-                remString = temp2;
+				remString = joinedRemText;
+                remString = joinedRemText;
 				}
 				else if (TableInput.InputName == "RemText")
 				{
