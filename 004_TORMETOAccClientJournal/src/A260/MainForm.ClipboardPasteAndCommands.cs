@@ -78,24 +78,24 @@ namespace TORMETO.Acc.Client.Journal.A260
             int intValue = 0;
             // Columns come in code/name pairs, so after each code lookup the index advances by 2
             // and skips the name column.
-            BEMgr mgr = ((JournalControllerCore)base.Controller).JournalMasters.GetMgr(columns[column], true);
+            BEMgr mgr = base.Controller.JournalMasters.GetMgr(columns[column], true);
             if (mgr == null)
             {
                 return null;
             }
             mClipboardInputSlip.Header.MgrId = mgr.Id;
             column += 2;
-            IntDate intDate = ((JournalControllerCore)base.Controller).XComp.Comp.StartDate;
+            IntDate intDate = base.Controller.XComp.Comp.StartDate;
             if (int.TryParse(columns[column], out intValue) && BEInputSlipHeader.ValidateDate((IntDate)intValue, false, intValue))
             {
                 intDate = (IntDate)intValue;
-                if (intDate < ((JournalControllerCore)base.Controller).XComp.Comp.StartDate || ((JournalControllerCore)base.Controller).XComp.Comp.EndDate < intDate)
+                if (intDate < base.Controller.XComp.Comp.StartDate || base.Controller.XComp.Comp.EndDate < intDate)
                 {
                     // Only a date that parses and validates is checked against the period; an
                     // out-of-period date is replaced by the period start rather than rejected, so
                     // the paste still goes ahead.
                     TormetoMessageBox.ShowInformation(this, "期間外の仕訳のため会計期間内の日付に調整して貼り付けられます。", base.ProgramName);
-                    intDate = ((JournalControllerCore)base.Controller).XComp.Comp.StartDate;
+                    intDate = base.Controller.XComp.Comp.StartDate;
                 }
             }
             mClipboardInputSlip.Header.Date = intDate;
@@ -136,7 +136,7 @@ namespace TORMETO.Acc.Client.Journal.A260
             }
             column++;
             BEKmk kmk = null;
-            kmk = ((JournalControllerCore)base.Controller).JournalMasters.GetKmk(columns[column], true);
+            kmk = base.Controller.JournalMasters.GetKmk(columns[column], true);
             if (kmk != null)
             {
                 slipData.DrKmkId = kmk.Id;
@@ -149,7 +149,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                 // entries; otherwise the column is ignored even if filled.
                 if (kmk.HojoCount > 0 || kmk.CyuCount > 0)
                 {
-                    hojo = ((JournalControllerCore)base.Controller).JournalMasters.GetHojo(columns[column], kmk.Id);
+                    hojo = base.Controller.JournalMasters.GetHojo(columns[column], kmk.Id);
                     if (hojo != null)
                     {
                         slipData.DrHojoId = ((BEHojoSimple)hojo).Id;
@@ -162,7 +162,7 @@ namespace TORMETO.Acc.Client.Journal.A260
             // id at zero.
             if (hojo != null && ((BEHojoSimple)hojo).ShoCount > 0)
             {
-                sho = ((JournalControllerCore)base.Controller).JournalMasters.GetSho(columns[column], ((BEHojoSimple)hojo).Id);
+                sho = base.Controller.JournalMasters.GetSho(columns[column], ((BEHojoSimple)hojo).Id);
                 if (sho != null)
                 {
                     slipData.DrShoId = ((BEHojoSimple)sho).Id;
@@ -172,11 +172,11 @@ namespace TORMETO.Acc.Client.Journal.A260
             BETaxClass taxClass = null;
             if (kmk != null)
             {
-                taxClass = ((JournalControllerCore)base.Controller).JournalMasters.GetTaxClass(columns[column]);
+                taxClass = base.Controller.JournalMasters.GetTaxClass(columns[column]);
                 // A tax class is kept only when it is a valid combination with the account under
                 // the client collation; otherwise the id stays zero, which clears the whole side
                 // below.
-                if (taxClass != null && JournalCommonTools.ValidateKmkTaxClassCombination(kmk, taxClass, ((JournalControllerCore)base.Controller).ClientInfo.Collation))
+                if (taxClass != null && JournalCommonTools.ValidateKmkTaxClassCombination(kmk, taxClass, base.Controller.ClientInfo.Collation))
                 {
                     slipData.DrTaxClassId = taxClass.Id;
                 }
@@ -185,9 +185,9 @@ namespace TORMETO.Acc.Client.Journal.A260
             BEBu bu = null;
             // Passing a null account is possible here when the account code did not resolve; the
             // department is read only when the department setting allows it.
-            if (JournalCommonTools.GetBuEnabled(kmk, ((JournalControllerCore)base.Controller).XComp.Comp))
+            if (JournalCommonTools.GetBuEnabled(kmk, base.Controller.XComp.Comp))
             {
-                bu = ((JournalControllerCore)base.Controller).JournalMasters.GetBu(columns[column], true, (mgr != null) ? mgr.Id : 0);
+                bu = base.Controller.JournalMasters.GetBu(columns[column], true, (mgr != null) ? mgr.Id : 0);
                 if (bu != null)
                 {
                     slipData.DrBuId = bu.Id;
@@ -235,7 +235,7 @@ namespace TORMETO.Acc.Client.Journal.A260
             // The same variables are reused for the credit side, so each is reset first to keep
             // debit results from leaking into the credit lookups.
             kmk = null;
-            kmk = ((JournalControllerCore)base.Controller).JournalMasters.GetKmk(columns[column], true);
+            kmk = base.Controller.JournalMasters.GetKmk(columns[column], true);
             if (kmk != null)
             {
                 slipData.CrKmkId = kmk.Id;
@@ -246,7 +246,7 @@ namespace TORMETO.Acc.Client.Journal.A260
             {
                 if (kmk.HojoCount > 0 || kmk.CyuCount > 0)
                 {
-                    hojo = ((JournalControllerCore)base.Controller).JournalMasters.GetHojo(columns[column], kmk.Id);
+                    hojo = base.Controller.JournalMasters.GetHojo(columns[column], kmk.Id);
                     if (hojo != null)
                     {
                         slipData.CrHojoId = ((BEHojoSimple)hojo).Id;
@@ -257,7 +257,7 @@ namespace TORMETO.Acc.Client.Journal.A260
             sho = null;
             if (hojo != null && ((BEHojoSimple)hojo).ShoCount > 0)
             {
-                sho = ((JournalControllerCore)base.Controller).JournalMasters.GetSho(columns[column], ((BEHojoSimple)hojo).Id);
+                sho = base.Controller.JournalMasters.GetSho(columns[column], ((BEHojoSimple)hojo).Id);
                 if (sho != null)
                 {
                     slipData.CrShoId = ((BEHojoSimple)sho).Id;
@@ -267,17 +267,17 @@ namespace TORMETO.Acc.Client.Journal.A260
             taxClass = null;
             if (kmk != null)
             {
-                taxClass = ((JournalControllerCore)base.Controller).JournalMasters.GetTaxClass(columns[column]);
-                if (taxClass != null && JournalCommonTools.ValidateKmkTaxClassCombination(kmk, taxClass, ((JournalControllerCore)base.Controller).ClientInfo.Collation))
+                taxClass = base.Controller.JournalMasters.GetTaxClass(columns[column]);
+                if (taxClass != null && JournalCommonTools.ValidateKmkTaxClassCombination(kmk, taxClass, base.Controller.ClientInfo.Collation))
                 {
                     slipData.CrTaxClassId = taxClass.Id;
                 }
             }
             column += 2;
             bu = null;
-            if (JournalCommonTools.GetBuEnabled(kmk, ((JournalControllerCore)base.Controller).XComp.Comp))
+            if (JournalCommonTools.GetBuEnabled(kmk, base.Controller.XComp.Comp))
             {
-                bu = ((JournalControllerCore)base.Controller).JournalMasters.GetBu(columns[column], true, (mgr != null) ? mgr.Id : 0);
+                bu = base.Controller.JournalMasters.GetBu(columns[column], true, (mgr != null) ? mgr.Id : 0);
                 if (bu != null)
                 {
                     slipData.CrBuId = bu.Id;
@@ -309,7 +309,7 @@ namespace TORMETO.Acc.Client.Journal.A260
             column++;
             // The label text is read only for a known label id. Either branch advances past the
             // label text column so the next field lands on the same index.
-            if (int.TryParse(columns[column], out intValue) && ((JournalControllerCore)base.Controller).LabelList.Exists((BELabel label) => label.Id == intValue))
+            if (int.TryParse(columns[column], out intValue) && base.Controller.LabelList.Exists((BELabel label) => label.Id == intValue))
             {
                 slipData.LabelId = intValue;
                 column++;
@@ -351,7 +351,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                 slipData.CrTaxMoney = 0m;
                 slipData.CrTaxOrgMoney = 0m;
             }
-            BETaxClass drTaxClass = ((JournalControllerCore)base.Controller).JournalMasters.GetTaxClass(slipData.DrTaxClassId);
+            BETaxClass drTaxClass = base.Controller.JournalMasters.GetTaxClass(slipData.DrTaxClassId);
             // A zero-percent class or no-tax mode cannot carry tax; if tax amounts were pasted
             // anyway, the whole side, money included, is dropped rather than partly kept.
             if (JournalCommonTools.IsZeroPercentTaxClass(drTaxClass) || slipData.DrTaxCalcMode == TaxCalcMode.None)
@@ -363,7 +363,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                     slipData.DrTaxOrgMoney = 0m;
                 }
             }
-            BETaxClass crTaxClass = ((JournalControllerCore)base.Controller).JournalMasters.GetTaxClass(slipData.CrTaxClassId);
+            BETaxClass crTaxClass = base.Controller.JournalMasters.GetTaxClass(slipData.CrTaxClassId);
             if (JournalCommonTools.IsZeroPercentTaxClass(crTaxClass) || slipData.CrTaxCalcMode == TaxCalcMode.None)
             {
                 if (slipData.CrTaxMoney != 0m || slipData.CrTaxOrgMoney != 0m)
@@ -389,7 +389,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                 slipData.CrTaxOrgMoney = 0m;
                 slipData.CrTaxCalcMode = TaxCalcMode.None;
             }
-            BEKmk drKmk = ((JournalControllerCore)base.Controller).JournalMasters.GetKmk(slipData.DrKmkId, false);
+            BEKmk drKmk = base.Controller.JournalMasters.GetKmk(slipData.DrKmkId, false);
             // A consumption-tax account holds tax itself, so it carries no separate tax amount.
             if (JournalCommonTools.IsConsumptionTaxKmk(drKmk))
             {
@@ -398,16 +398,16 @@ namespace TORMETO.Acc.Client.Journal.A260
             }
             else if (drKmk != null && slipData.DrMoney != 0m && slipData.DrTaxCalcMode != TaxCalcMode.None)
             {
-                BEHojo drHojo = ((JournalControllerCore)base.Controller).JournalMasters.GetHojo(slipData.DrHojoId);
-                TaxRoundType taxRoundMode = JournalCommonTools.GetTaxRoundMode(drKmk, (BEHojoSimple)drHojo, ((JournalControllerCore)base.Controller).XComp.Comp.TaxRoundMode);
-                decimal drTaxMoney = JournalCommonTools.CalcTaxMoney(slipData.DrMoney, drTaxClass, slipData.DrTaxCalcMode, taxRoundMode, ((JournalControllerCore)base.Controller).Comp);
+                BEHojo drHojo = base.Controller.JournalMasters.GetHojo(slipData.DrHojoId);
+                TaxRoundType taxRoundMode = JournalCommonTools.GetTaxRoundMode(drKmk, (BEHojoSimple)drHojo, base.Controller.XComp.Comp.TaxRoundMode);
+                decimal drTaxMoney = JournalCommonTools.CalcTaxMoney(slipData.DrMoney, drTaxClass, slipData.DrTaxCalcMode, taxRoundMode, base.Controller.Comp);
                 if (slipData.DrTaxOrgMoney != drTaxMoney)
                 {
                     slipData.DrTaxOrgMoney = drTaxMoney;
                     slipData.DrTaxMoney = slipData.DrTaxOrgMoney;
                 }
             }
-            BEKmk crKmk = ((JournalControllerCore)base.Controller).JournalMasters.GetKmk(slipData.CrKmkId, false);
+            BEKmk crKmk = base.Controller.JournalMasters.GetKmk(slipData.CrKmkId, false);
             if (JournalCommonTools.IsConsumptionTaxKmk(crKmk))
             {
                 slipData.CrTaxMoney = 0m;
@@ -415,9 +415,9 @@ namespace TORMETO.Acc.Client.Journal.A260
             }
             else if (crKmk != null && slipData.CrMoney != 0m && slipData.CrTaxCalcMode != TaxCalcMode.None)
             {
-                BEHojo crHojo = ((JournalControllerCore)base.Controller).JournalMasters.GetHojo(slipData.CrHojoId);
-                TaxRoundType taxRoundMode2 = JournalCommonTools.GetTaxRoundMode(crKmk, (BEHojoSimple)crHojo, ((JournalControllerCore)base.Controller).XComp.Comp.TaxRoundMode);
-                decimal crTaxMoney = JournalCommonTools.CalcTaxMoney(slipData.CrMoney, crTaxClass, slipData.CrTaxCalcMode, taxRoundMode2, ((JournalControllerCore)base.Controller).Comp);
+                BEHojo crHojo = base.Controller.JournalMasters.GetHojo(slipData.CrHojoId);
+                TaxRoundType taxRoundMode2 = JournalCommonTools.GetTaxRoundMode(crKmk, (BEHojoSimple)crHojo, base.Controller.XComp.Comp.TaxRoundMode);
+                decimal crTaxMoney = JournalCommonTools.CalcTaxMoney(slipData.CrMoney, crTaxClass, slipData.CrTaxCalcMode, taxRoundMode2, base.Controller.Comp);
                 if (slipData.CrTaxOrgMoney != crTaxMoney)
                 {
                     slipData.CrTaxOrgMoney = crTaxMoney;
@@ -448,30 +448,30 @@ namespace TORMETO.Acc.Client.Journal.A260
         {
             // In manual numbering with no number yet, the next number for the line's date is
             // fetched. A returned zero is forced to 1 so a saved slip never has number 0.
-            if (((JournalControllerCore)base.Controller).XComp.Comp.JournalNumberMode == JournalNumberMode.Manually
-                    && ((JournalControllerCore)base.Controller).JournalNumber == 0)
+            if (base.Controller.XComp.Comp.JournalNumberMode == JournalNumberMode.Manually
+                    && base.Controller.JournalNumber == 0)
             {
                 IntDate date = (IntDate)((TormetoView)TableInput).GetCellValue(0, "Date");
-                ((JournalControllerCore)base.Controller).JournalNumber = ((JournalControllerCore)base.Controller).GetNextJournalNumber(date);
-                if (((JournalControllerCore)base.Controller).JournalNumber == 0)
+                base.Controller.JournalNumber = base.Controller.GetNextJournalNumber(date);
+                if (base.Controller.JournalNumber == 0)
                 {
-                    ((JournalControllerCore)base.Controller).JournalNumber = 1;
+                    base.Controller.JournalNumber = 1;
                 }
-                ((TormetoView)TableInput).SetCellValue(0, "JournalNum", ((JournalControllerCore)base.Controller).JournalNumber.ToString());
-                m_BEInputSlip.Header.Number = ((JournalControllerCore)base.Controller).JournalNumber;
+                ((TormetoView)TableInput).SetCellValue(0, "JournalNum", base.Controller.JournalNumber.ToString());
+                m_BEInputSlip.Header.Number = base.Controller.JournalNumber;
             }
             // Only the first data line is checked, since this screen edits one line per slip. An
             // empty department on an enabled account is filled from the master before saving.
-            BEKmk beKmkDr = ((JournalControllerCore)base.Controller).JournalMasters.GetKmk(m_BEInputSlip.DataList[0].DrKmkId, false);
-            BEKmk beKmkCr = ((JournalControllerCore)base.Controller).JournalMasters.GetKmk(m_BEInputSlip.DataList[0].CrKmkId, false);
-            if (beKmkDr != null && JournalCommonTools.GetBuEnabled(beKmkDr, ((JournalControllerCore)this.Controller).XComp.Comp))
+            BEKmk beKmkDr = base.Controller.JournalMasters.GetKmk(m_BEInputSlip.DataList[0].DrKmkId, false);
+            BEKmk beKmkCr = base.Controller.JournalMasters.GetKmk(m_BEInputSlip.DataList[0].CrKmkId, false);
+            if (beKmkDr != null && JournalCommonTools.GetBuEnabled(beKmkDr, this.Controller.XComp.Comp))
             {
                 if (m_BEInputSlip.DataList[0].DrBuId == 0)
                 {
                     this.SetMasterBuForSave(0, DrCrMode.Dr, beKmkDr);
                 }
             }
-            if (beKmkCr != null && JournalCommonTools.GetBuEnabled(beKmkCr, ((JournalControllerCore)this.Controller).XComp.Comp))
+            if (beKmkCr != null && JournalCommonTools.GetBuEnabled(beKmkCr, this.Controller.XComp.Comp))
             {
                 if(m_BEInputSlip.DataList[0].CrBuId == 0)
                 {
@@ -479,7 +479,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                 }
             }
             int rowIndex = TableView.SelectedArea.Y;
-            if (((JournalControllerCore)base.Controller).State == JournalClientState.Modify)
+            if (base.Controller.State == JournalClientState.Modify)
             {
                 // The row tag holds the stored line key; this relies on a row being selected while
                 // in Modify state.
@@ -492,7 +492,7 @@ namespace TORMETO.Acc.Client.Journal.A260
             }
             else if(base.Controller != null)
             {
-                bool result = ((JournalControllerCore)base.Controller).Save(false);
+                bool result = base.Controller.Save(false);
                 if (result)
                 {
                     OnNew();
@@ -510,23 +510,23 @@ namespace TORMETO.Acc.Client.Journal.A260
         /// </summary>
         private void OnSearch()
         {
-            ((JournalControllerCore)base.Controller).InitSearchCondition();
-            if (!((JournalControllerCore)base.Controller).IsSearchModeOn)
+            base.Controller.InitSearchCondition();
+            if (!base.Controller.IsSearchModeOn)
             {
-                if (((JournalControllerCore)base.Controller).State == JournalClientState.New || ((JournalControllerCore)base.Controller).State == JournalClientState.Modify)
+                if (base.Controller.State == JournalClientState.New || base.Controller.State == JournalClientState.Modify)
                 {
                     // Focus is saved before leaving input so it can be restored if the search
                     // finds nothing.
                     BackupLastFocus();
                 }
-                if (((JournalControllerCore)base.Controller).State == JournalClientState.New || ((JournalControllerCore)base.Controller).State == JournalClientState.Modify)
+                if (base.Controller.State == JournalClientState.New || base.Controller.State == JournalClientState.Modify)
                 {
-                    if (!((JournalControllerCore)base.Controller).LeaveInput(false, LeaveInputCause.Search))
+                    if (!base.Controller.LeaveInput(false, LeaveInputCause.Search))
                     {
                         return;
                     }
                 }
-                if (((JournalControllerCore)base.Controller).Search())
+                if (base.Controller.Search())
                 {
                     if (TableView.Focus())
                     {
@@ -540,7 +540,7 @@ namespace TORMETO.Acc.Client.Journal.A260
                         }
                     }
                 }
-                else if (((JournalControllerCore)base.Controller).State == JournalClientState.New || ((JournalControllerCore)base.Controller).State == JournalClientState.Modify)
+                else if (base.Controller.State == JournalClientState.New || base.Controller.State == JournalClientState.Modify)
                 {
                     RestoreLastFocus();
                     return;
@@ -548,14 +548,14 @@ namespace TORMETO.Acc.Client.Journal.A260
             }
             else
             {
-                if (((JournalControllerCore)base.Controller).State == JournalClientState.New || ((JournalControllerCore)base.Controller).State == JournalClientState.Modify)
+                if (base.Controller.State == JournalClientState.New || base.Controller.State == JournalClientState.Modify)
                 {
-                    if (!((JournalControllerCore)base.Controller).LeaveInput(false, LeaveInputCause.Cancel))
+                    if (!base.Controller.LeaveInput(false, LeaveInputCause.Cancel))
                     {
                         return;
                     }
                 }
-                ((JournalControllerCore)base.Controller).EndSearch();
+                base.Controller.EndSearch();
                 this.ChangeNewState();
                 FocusFirst();
             }
@@ -749,7 +749,7 @@ namespace TORMETO.Acc.Client.Journal.A260
 
         private void OnLineDelete()
         {
-            if (!TormetoMessageBox.ShowQuestion(this, string.Format("選択されている{0}を削除してもよろしいですか？", ((JournalControllerCore)base.Controller).MasterName), base.ProgramName, false))
+            if (!TormetoMessageBox.ShowQuestion(this, string.Format("選択されている{0}を削除してもよろしいですか？", base.Controller.MasterName), base.ProgramName, false))
             {
                 return;
             }
@@ -763,11 +763,11 @@ namespace TORMETO.Acc.Client.Journal.A260
             }
             // Search mode ends once deleting empties the result list, so the screen falls back to
             // new-entry state below.
-            if (((JournalControllerCore)base.Controller).IsSearchModeOn && this.TableView.DataRowCount == 0)
+            if (base.Controller.IsSearchModeOn && this.TableView.DataRowCount == 0)
             {
-                ((JournalControllerCore)base.Controller).EndSearch();
+                base.Controller.EndSearch();
             }
-            if (((JournalControllerCore)base.Controller).IsSearchModeOn)
+            if (base.Controller.IsSearchModeOn)
             {
                 this.TableView.InputFrame = new Point(0, 0);
                 this.TableView.Focus();

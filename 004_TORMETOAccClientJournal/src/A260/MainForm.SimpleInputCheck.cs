@@ -20,8 +20,8 @@ namespace TORMETO.Acc.Client.Journal.A260
                 auto.BuLockType == MasterLockType.None &&
                 auto.KmkLockType == MasterLockType.None &&
                 auto.DataList.Count == 1 &&
-                (auto.MgrId == 0 || ((JournalControllerCore)Controller).MgrId == 0 ||
-                 auto.MgrId == ((JournalControllerCore)Controller).MgrId));
+                (auto.MgrId == 0 || Controller.MgrId == 0 ||
+                 auto.MgrId == Controller.MgrId));
         }
 
         #endregion
