@@ -822,9 +822,9 @@ namespace TORMETO.Acc.Client.Journal.A260
                         ChangeReferState();
                     }
 
-                    // The counter shows the list count against a literal 300 here, while the input
+                    // The counter shows the list count against the 300-row capacity, while the input
                     // branch below shows the selected position against the row count.
-                    StatusLabelSelectRow.Text = string.Format("{0} / {1}", CashInputSlipList.Count, 300);
+                    StatusLabelSelectRow.Text = string.Format("{0} / {1}", CashInputSlipList.Count, A260Define.RowCount);
 
                     // The slip list is indexed through the row Tag and not through selectRow,
                     // because view rows map to list entries only by that Tag.

@@ -25,7 +25,7 @@ namespace TORMETO.Acc.Client.Journal.A260
 
             // The list holds at most 300 rows. The status text in ChangeNewState shows the same
             // 300 as capacity.
-            this.TableView.BodyRowCount = 300;
+            this.TableView.BodyRowCount = A260Define.RowCount;
             //プロパティ初期化
             CashInputSlipList = new CashInputSlipList();
 
@@ -562,7 +562,7 @@ namespace TORMETO.Acc.Client.Journal.A260
             this.TableView.SelectedArea = new Rectangle(-1, -1, 0,0);
             // The status text shows the slip count against the fixed capacity of 300, which
             // matches BodyRowCount set in the constructor.
-            StatusLabelSelectRow.Text = string.Format("{0} / {1}", CashInputSlipList.Count, 300.ToString()); // 件数          
+            StatusLabelSelectRow.Text = string.Format("{0} / {1}", CashInputSlipList.Count, A260Define.RowCount.ToString()); // 件数          
 
             // A fresh entity is made and handed to the controller before the form values are set.
             // InitializeFormItemValues expects it to be a BEInputSlip.
