@@ -24,11 +24,11 @@ namespace TORMETO.Acc.Client.Journal.A260
         /// </summary>
         private BEInputSlip GetClipboardInputSlipList()
         {
-            BEInputSlip mClipboardInputSlip = null;
+            BEInputSlip clipboardInputSlip = null;
             ClipboardViewer clipboardViewer = CommandManager.ClipboardViewer;
             if (!clipboardViewer.HasText)
             {
-                return mClipboardInputSlip;
+                return clipboardInputSlip;
             }
             string text = clipboardViewer.Text;
             StringBuilder stringBuilder = new StringBuilder();
@@ -53,7 +53,7 @@ namespace TORMETO.Acc.Client.Journal.A260
             string[] lines = text.Split(separator, StringSplitOptions.None);
             if (lines.Length == 0)
             {
-                return mClipboardInputSlip;
+                return clipboardInputSlip;
             }
             int lineIndex = 0;
             // The first line is skipped only when it matches the joined header exactly and a
@@ -68,10 +68,10 @@ namespace TORMETO.Acc.Client.Journal.A260
             // keeps the fixed offsets below from running past the array.
             if (columns.Length != clipboardHeaderItemNameList.Count)
             {
-                return mClipboardInputSlip;
+                return clipboardInputSlip;
             }
-            mClipboardInputSlip = this.Controller.CreateInitialEntity();
-            mClipboardInputSlip.DataList.Clear();
+            clipboardInputSlip = this.Controller.CreateInitialEntity();
+            clipboardInputSlip.DataList.Clear();
             int column = 0;
             BEInputSlipData slipData = new BEInputSlipData();
             decimal money = default(decimal);
@@ -83,7 +83,7 @@ namespace TORMETO.Acc.Client.Journal.A260
             {
                 return null;
             }
-            mClipboardInputSlip.Header.MgrId = mgr.Id;
+            clipboardInputSlip.Header.MgrId = mgr.Id;
             column += 2;
             IntDate intDate = base.Controller.XComp.Comp.StartDate;
             if (int.TryParse(columns[column], out intValue) && BEInputSlipHeader.ValidateDate((IntDate)intValue, false, intValue))
@@ -98,10 +98,10 @@ namespace TORMETO.Acc.Client.Journal.A260
                     intDate = base.Controller.XComp.Comp.StartDate;
                 }
             }
-            mClipboardInputSlip.Header.Date = intDate;
+            clipboardInputSlip.Header.Date = intDate;
             column++;
             // A pasted slip never keeps a slip number; zero is left for the save step to assign.
-            mClipboardInputSlip.Header.Number = 0;
+            clipboardInputSlip.Header.Number = 0;
             column++;
             if (decimal.TryParse(columns[column], out money))
             {
@@ -435,8 +435,8 @@ namespace TORMETO.Acc.Client.Journal.A260
                 slipData.CrTaxMoney = 0m;
                 slipData.CrTaxOrgMoney = 0m;
             }
-            mClipboardInputSlip.DataList.Add(slipData);
-            return mClipboardInputSlip;
+            clipboardInputSlip.DataList.Add(slipData);
+            return clipboardInputSlip;
         }
 
         /// <summary>
