@@ -614,7 +614,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
 			// summary is cleared.
 			if (this.TableDenp.InputName == "RemCode")
 			{
-				//ID_6180:摘要コードで入力を始めた瞬間に摘要コード内容が消える
+				//摘要コードで入力を始めた瞬間に摘要コード内容が消える
 				//入力開始時は継続入力の可能性があるので既存の文字列を引き継ぐ
 				object oText = this.TableDenp.GetCellValue(inputRow, "Summary");
 				// While typing in RemCode, the summary name is appended to the text already in the
@@ -881,7 +881,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
 				return;
 			}
 
-			//ID_6182:預かり消費税等のチェック済みデータが科目の種別変更後に表示されない
+			//預かり消費税等のチェック済みデータが科目の種別変更後に表示されない
 			//科目での部門指定の有無により、表示を消さないと状態と一致しない
 			this.TableDenp.SetCellValue(inputRow, cellcode, string.Empty);
 			this.TableDenp.SetCellValue(inputRow, celltext, string.Empty);
