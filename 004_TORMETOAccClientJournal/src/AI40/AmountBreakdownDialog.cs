@@ -53,17 +53,17 @@ namespace TORMETO.Acc.Client.Journal.AI40
             TormetoCell rateCell, rateMoneyCell, rateTaxMoneyCell;
 
             // The first column is 20.085 wide and the other two are 19.915 each, a total of 60.
-            rateColumn = new TormetoColumn("RateColumn", 20.085f);
+            rateColumn = new TormetoColumn("RateColumn", ColumnWidths.Rate);
             rateCell = this.CreateFixationStringCell( StringAlignment.Near, string.Empty );
             rateColumn.Cells.Add(rateCell);
             this.AmountBreakdownView.HeadColumns.Add(rateColumn);
 
-            rateMoneyColumn = new TormetoColumn("RateMoneyColumn", 19.915f);
+            rateMoneyColumn = new TormetoColumn("RateMoneyColumn", ColumnWidths.RateMoney);
             rateMoneyCell = this.CreateFixationStringCell( StringAlignment.Near, "税率ごとの金額" );
             rateMoneyColumn.Cells.Add(rateMoneyCell);
             this.AmountBreakdownView.HeadColumns.Add(rateMoneyColumn);
 
-            rateTaxMoneyColumn = new TormetoColumn("RateTaxMoneyColumn", 19.915f);
+            rateTaxMoneyColumn = new TormetoColumn("RateTaxMoneyColumn", ColumnWidths.RateTaxMoney);
             rateTaxMoneyCell = this.CreateFixationStringCell(StringAlignment.Near, "消費税額");
             rateTaxMoneyColumn.Cells.Add(rateTaxMoneyCell);
             this.AmountBreakdownView.HeadColumns.Add(rateTaxMoneyColumn);
@@ -73,18 +73,18 @@ namespace TORMETO.Acc.Client.Journal.AI40
 
             // The body columns reuse the head column names and widths so each body cell lines up
             // under its header.
-            rateColumn = new TormetoColumn("RateColumn", 20.085f);
+            rateColumn = new TormetoColumn("RateColumn", ColumnWidths.Rate);
             rateCell = this.CreateCell( "CellRate" );
             rateColumn.Cells.Add(rateCell);
             this.AmountBreakdownView.BodyColumns.Add(rateColumn);
 
-            rateMoneyColumn = new TormetoColumn("RateMoneyColumn", 19.915f);
+            rateMoneyColumn = new TormetoColumn("RateMoneyColumn", ColumnWidths.RateMoney);
             rateMoneyCell = this.CreateCell( "CellRateMoney" );
             rateMoneyCell.CellStyle.Alignment = StringAlignment.Far;
             rateMoneyColumn.Cells.Add(rateMoneyCell);
             this.AmountBreakdownView.BodyColumns.Add(rateMoneyColumn);
 
-            rateTaxMoneyColumn = new TormetoColumn("RateTaxMoneyColumn", 19.915f);
+            rateTaxMoneyColumn = new TormetoColumn("RateTaxMoneyColumn", ColumnWidths.RateTaxMoney);
             rateTaxMoneyCell = this.CreateCell("CellRateTaxMoney");
             rateTaxMoneyCell.CellStyle.Alignment = StringAlignment.Far;
             rateTaxMoneyColumn.Cells.Add(rateTaxMoneyCell);

@@ -27,7 +27,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
 		/// <summary>
 		/// 4行
 		/// </summary>
-		public const float ForeRows = 4f;
+		public const float FourRows = 4f;
 		#endregion
 	}
 }

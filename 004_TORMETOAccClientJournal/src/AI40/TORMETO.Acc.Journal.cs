@@ -130,8 +130,8 @@ namespace TORMETO.Acc.Client.Journal.AI40
 		private void InitializeViewListHeader(List<BEDealItemSetting> beDealItems)
 		{
 			TormetoColumn column = null;
-			float checkBoxWidth = 6f;
-			float certificateWidth = 6f;
+			float checkBoxWidth = CellWidths.CheckBox;
+			float certificateWidth = CellWidths.Vouncher;
 
 			column = new TormetoColumn("ListCheckBox", checkBoxWidth);
 			column.Cells.Add(this.CreateCaptionCell("転送"));
@@ -145,7 +145,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
 			column.Cells.Add(this.CreateCaptionCell("証憑"));
 			this.ViewList.HeadColumns.Add(column);
 
-			float stateWidth = 12f;
+			float stateWidth = CellWidths.State;
 			column = new TormetoColumn("ListColumnState", stateWidth);
 			column.Cells.Add(this.CreateCaptionCell("状態"));
 			this.ViewList.HeadColumns.Add(column);
@@ -173,25 +173,25 @@ namespace TORMETO.Acc.Client.Journal.AI40
 		{
 			TormetoColumn column = null;
 			TormetoCell cell = null;
-			float checkBoxWidth = 6f;
-			float certificateWidth = 6f;
+			float checkBoxWidth = CellWidths.CheckBox;
+			float certificateWidth = CellWidths.Vouncher;
 
 			column = new TormetoColumn("ListCheckBox", checkBoxWidth);
 			column.Cells.Add(this.CreateCheckBoxCell());
 			this.ViewList.BodyColumns.Add(column);
 
 			column = new TormetoColumn("ListColumnRepeat", checkBoxWidth);
-			cell = this.CreateImageCell("CellRepeat", 6f);
+			cell = this.CreateImageCell("CellRepeat", CellWidths.Repeat);
 			cell.CellStyle.Alignment = StringAlignment.Center;
 			column.Cells.Add(cell);
 			this.ViewList.BodyColumns.Add(column);
 
 			column = new TormetoColumn("ListColumnVouncher", certificateWidth);
-			cell = this.CreateImageCell("CellVouncher", 6f);
+			cell = this.CreateImageCell("CellVouncher", CellWidths.Vouncher);
 			column.Cells.Add(cell);
 			this.ViewList.BodyColumns.Add(column);
 
-			float stateWidth = 12f;
+			float stateWidth = CellWidths.State;
 			column = new TormetoColumn("ListColumnState", stateWidth);
 			cell = CreateSimpleTextCell("CellState", stateWidth);
 			cell.CellStyle.Alignment = StringAlignment.Center;

@@ -85,10 +85,10 @@ namespace TORMETO.Acc.Client.Journal.AI40
 
         private float GetRowHeight()
         {
-            float result = 3f;
+            float result = CellHeight.ThreeRows;
             if (IsBuManage)
             {
-                result = 4f;
+                result = CellHeight.FourRows;
             }
 
             return result;
@@ -250,10 +250,10 @@ namespace TORMETO.Acc.Client.Journal.AI40
                 return new TormetoColumnCollection(View)
                 {
                     CreateHeaderColumn("DrMasterColumn", ColumnCreatorTool.GetMasterColumnWidth(Comp), GetMasterCaptionText(isDr: true)),
-                    CreateHeaderColumn("DrMoneyColumn", 17f, "借方金額"),
+                    CreateHeaderColumn("DrMoneyColumn", CellWidths.Dr, "借方金額"),
                     CreateHeaderColumn("CrMasterColumn", ColumnCreatorTool.GetMasterColumnWidth(Comp), GetMasterCaptionText(isDr: false)),
-                    CreateHeaderColumn("CrMoneyColumn", 17f, "貸方金額"),
-                    CreateHeaderColumn("RemColumn", 32f, "摘\u3000\u3000\u3000\u3000\u3000要", canResize: true)
+                    CreateHeaderColumn("CrMoneyColumn", CellWidths.Cr, "貸方金額"),
+                    CreateHeaderColumn("RemColumn", CellWidths.Rem, "摘\u3000\u3000\u3000\u3000\u3000要", canResize: true)
                 };
             }
 
@@ -282,10 +282,10 @@ namespace TORMETO.Acc.Client.Journal.AI40
             /// </summary>
             public virtual float GetRowHeight()
             {
-                float result = 3f;
+                float result = CellHeight.ThreeRows;
                 if (IsBuManage)
                 {
-                    result = 4f;
+                    result = CellHeight.FourRows;
                 }
 
                 return result;
@@ -552,7 +552,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
                 string cellMoney = ((drCr == DrCrMode.Dr) ? "MoneyTextMain" : "MoneyTextMatch");
                 string cellTaxCalcModeMark = ((drCr == DrCrMode.Dr) ? "TaxCalcModeMarkTextMain" : "TaxCalcModeMarkTextMatch");
                 string cellTaxMoney = ((drCr == DrCrMode.Dr) ? "ConsumptionTaxTextMain" : "ConsumptionTaxTextMatch");
-                return new TormetoColumn(columnName, 17f)
+                return new TormetoColumn(columnName, CellWidths.DenpMoney)
                 {
                     Cells = 
                 {
@@ -645,7 +645,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
 
             private TormetoColumn CreateRemBodyColumn()
             {
-                TormetoColumn tormetoColumn = new TormetoColumn("RemColumn", 32f);
+                TormetoColumn tormetoColumn = new TormetoColumn("RemColumn", CellWidths.Rem);
                 // The remark column's bottom row is one less than the row height: row 2 normally,
                 // row 3 when a BU row is added. The label, in-transfer, code and number cells all
                 // sit on that last row.

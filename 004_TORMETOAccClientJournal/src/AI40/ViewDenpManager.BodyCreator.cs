@@ -174,7 +174,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
             /// <returns></returns>
             protected virtual TormetoColumn CreateRemBodyColumn()
             {
-                TormetoColumn column = new TormetoColumn(@"RemColumn",32);
+                TormetoColumn column = new TormetoColumn(@"RemColumn",CellWidths.Rem);
                 // The description takes every line but the last; with 3 lines it has 2 and the
                 // label row sits at y 2, with 4 lines it has 3 and the label row sits at y 3.
                 float rowHeight = this.GetRowHeight()-1;//摘要の行数 : 行幅-1
