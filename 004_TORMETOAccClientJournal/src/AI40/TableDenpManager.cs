@@ -48,19 +48,19 @@ namespace TORMETO.Acc.Client.Journal.AI40
             // The header, body and footer collections each list columns in the same order: Dr
             // master, Dr money, Cr master, Cr money, remark. The footer adds a sixth column for
             // the difference. Matching widths keep the three bands lined up.
-            foreach (TormetoColumn item in CreateHeaderCollection())
+            foreach (TormetoColumn headColumn in CreateHeaderCollection())
             {
-                m_TableDenp.HeadColumns.Add(item);
+                m_TableDenp.HeadColumns.Add(headColumn);
             }
 
-            foreach (TormetoColumn item2 in CreateBodyCollection())
+            foreach (TormetoColumn bodyColumn in CreateBodyCollection())
             {
-                m_TableDenp.BodyColumns.Add(item2);
+                m_TableDenp.BodyColumns.Add(bodyColumn);
             }
 
-            foreach (TormetoColumn item3 in CreateFootCollection())
+            foreach (TormetoColumn footColumn in CreateFootCollection())
             {
-                m_TableDenp.FootColumns.Add(item3);
+                m_TableDenp.FootColumns.Add(footColumn);
             }
 
             // Columns are added before UpdateView so the view is laid out once, using the final
@@ -310,17 +310,17 @@ namespace TORMETO.Acc.Client.Journal.AI40
                 string columnName = ((drCr == DrCrMode.Dr) ? "DrMasterColumn" : "CrMasterColumn");
                 // Each cell is named Main on the debit side and Match on the credit side. Other
                 // code looks cells up by these names.
-                string cellName = ((drCr == DrCrMode.Dr) ? "BuCodeMain" : "BuCodeMatch");
-                string cellName2 = ((drCr == DrCrMode.Dr) ? "BuTextMain" : "BuTextMatch");
-                string cellName3 = ((drCr == DrCrMode.Dr) ? "KmkCodeMain" : "KmkCodeMatch");
-                string cellName4 = ((drCr == DrCrMode.Dr) ? "KmkTextMain" : "KmkTextMatch");
-                string cellName5 = ((drCr == DrCrMode.Dr) ? "TaxClassCodeMain" : "TaxClassCodeMatch");
-                string cellName6 = ((drCr == DrCrMode.Dr) ? "TaxClassTextMain" : "TaxClassTextMatch");
-                string cellName7 = ((drCr == DrCrMode.Dr) ? "HojoCodeMain" : "HojoCodeMatch");
-                string partner = ((drCr == DrCrMode.Dr) ? "CyuCodeMain" : "CyuCodeMatch");
-                string cellName8 = ((drCr == DrCrMode.Dr) ? "HojoTextMain" : "HojoTextMatch");
-                string cellName9 = ((drCr == DrCrMode.Dr) ? "ShoCodeMain" : "ShoCodeMatch");
-                string cellName10 = ((drCr == DrCrMode.Dr) ? "ShoTextMain" : "ShoTextMatch");
+                string buCodeCellName = ((drCr == DrCrMode.Dr) ? "BuCodeMain" : "BuCodeMatch");
+                string buTextCellName = ((drCr == DrCrMode.Dr) ? "BuTextMain" : "BuTextMatch");
+                string kmkCodeCellName = ((drCr == DrCrMode.Dr) ? "KmkCodeMain" : "KmkCodeMatch");
+                string kmkTextCellName = ((drCr == DrCrMode.Dr) ? "KmkTextMain" : "KmkTextMatch");
+                string taxClassCodeCellName = ((drCr == DrCrMode.Dr) ? "TaxClassCodeMain" : "TaxClassCodeMatch");
+                string taxClassTextCellName = ((drCr == DrCrMode.Dr) ? "TaxClassTextMain" : "TaxClassTextMatch");
+                string hojoCodeCellName = ((drCr == DrCrMode.Dr) ? "HojoCodeMain" : "HojoCodeMatch");
+                string cyuCodeCellName = ((drCr == DrCrMode.Dr) ? "CyuCodeMain" : "CyuCodeMatch");
+                string hojoTextCellName = ((drCr == DrCrMode.Dr) ? "HojoTextMain" : "HojoTextMatch");
+                string shoCodeCellName = ((drCr == DrCrMode.Dr) ? "ShoCodeMain" : "ShoCodeMatch");
+                string shoTextCellName = ((drCr == DrCrMode.Dr) ? "ShoTextMain" : "ShoTextMatch");
                 float masterColumnWidth = ColumnCreatorTool.GetMasterColumnWidth(Comp);
                 TormetoColumn tormetoColumn = new TormetoColumn(columnName, masterColumnWidth);
                 float kmkColumnWidth = ColumnCreatorTool.GetKmkColumnWidth(Comp);
@@ -328,22 +328,22 @@ namespace TORMETO.Acc.Client.Journal.AI40
                 // holds the sub-account code and the Cyu code. Both are at X 0, so they overlap,
                 // and the sub-account name follows. Row 2 holds the Sho code and name. Row 3,
                 // present only with BU, holds the BU code and name.
-                tormetoColumn.Cells.Add(CreateBodyCell_KmkCode(cellName3, 0f, 0f, Comp.KmkCodeLength, ColumnCreatorTool.MaxCodeLength(Comp), Comp.KmkCodeFillZero));
-                tormetoColumn.Cells.Add(CreateBodyCell_KmkName(cellName4, ColumnCreatorTool.GetKmkLocationX(Comp), 0f, cellName3));
+                tormetoColumn.Cells.Add(CreateBodyCell_KmkCode(kmkCodeCellName, 0f, 0f, Comp.KmkCodeLength, ColumnCreatorTool.MaxCodeLength(Comp), Comp.KmkCodeFillZero));
+                tormetoColumn.Cells.Add(CreateBodyCell_KmkName(kmkTextCellName, ColumnCreatorTool.GetKmkLocationX(Comp), 0f, kmkCodeCellName));
                 // The tax class code cell is partnered with the BU code cell name, even when there
                 // is no BU row.
-                tormetoColumn.Cells.Add(CreateBodyCell_TaxClassCode(cellName5, kmkColumnWidth, 0f, cellName));
-                tormetoColumn.Cells.Add(CreateBodyCell_TaxClassName(cellName6, ColumnCreatorTool.GetTaxClassNameLocationX(Comp), 0f, cellName5));
-                tormetoColumn.Cells.Add(CreateBodyCell_HojoCode(cellName7, 0f, 1f, Comp.HojoCodeLength, ColumnCreatorTool.MaxCodeLength(Comp), Comp.HojoCodeFillZero, partner));
-                tormetoColumn.Cells.Add(CreateBodyCell_CyuCode(partner, 0f, 1f, Comp.CyuCodeLength, ColumnCreatorTool.MaxCodeLength(Comp), Comp.CyuCodeFillZero, cellName3));
-                tormetoColumn.Cells.Add(CreateBodyCell_HojoName(cellName8, ColumnCreatorTool.GetKmkLocationX(Comp), 1f, cellName7));
+                tormetoColumn.Cells.Add(CreateBodyCell_TaxClassCode(taxClassCodeCellName, kmkColumnWidth, 0f, buCodeCellName));
+                tormetoColumn.Cells.Add(CreateBodyCell_TaxClassName(taxClassTextCellName, ColumnCreatorTool.GetTaxClassNameLocationX(Comp), 0f, taxClassCodeCellName));
+                tormetoColumn.Cells.Add(CreateBodyCell_HojoCode(hojoCodeCellName, 0f, 1f, Comp.HojoCodeLength, ColumnCreatorTool.MaxCodeLength(Comp), Comp.HojoCodeFillZero, cyuCodeCellName));
+                tormetoColumn.Cells.Add(CreateBodyCell_CyuCode(cyuCodeCellName, 0f, 1f, Comp.CyuCodeLength, ColumnCreatorTool.MaxCodeLength(Comp), Comp.CyuCodeFillZero, kmkCodeCellName));
+                tormetoColumn.Cells.Add(CreateBodyCell_HojoName(hojoTextCellName, ColumnCreatorTool.GetKmkLocationX(Comp), 1f, hojoCodeCellName));
                 // The Sho code uses the Cyu fill-zero setting rather than a Sho setting.
-                tormetoColumn.Cells.Add(CreateBodyCell_ShoCode(cellName9, 0f, 2f, Comp.ShoCodeLength, ColumnCreatorTool.MaxCodeLength(Comp), Comp.CyuCodeFillZero, partner));
-                tormetoColumn.Cells.Add(CreateBodyCell_ShoName(cellName10, ColumnCreatorTool.GetKmkLocationX(Comp), 2f, cellName9));
+                tormetoColumn.Cells.Add(CreateBodyCell_ShoCode(shoCodeCellName, 0f, 2f, Comp.ShoCodeLength, ColumnCreatorTool.MaxCodeLength(Comp), Comp.CyuCodeFillZero, cyuCodeCellName));
+                tormetoColumn.Cells.Add(CreateBodyCell_ShoName(shoTextCellName, ColumnCreatorTool.GetKmkLocationX(Comp), 2f, shoCodeCellName));
                 if (IsBuManage)
                 {
-                    tormetoColumn.Cells.Add(CreateBodyCell_BuCode(cellName, 0f, 3f, Comp.BuCodeLength, ColumnCreatorTool.MaxCodeLength(Comp), cellName9));
-                    tormetoColumn.Cells.Add(CreateBodyCell_BuName(cellName2, ColumnCreatorTool.GetKmkLocationX(Comp), 3f, cellName));
+                    tormetoColumn.Cells.Add(CreateBodyCell_BuCode(buCodeCellName, 0f, 3f, Comp.BuCodeLength, ColumnCreatorTool.MaxCodeLength(Comp), shoCodeCellName));
+                    tormetoColumn.Cells.Add(CreateBodyCell_BuName(buTextCellName, ColumnCreatorTool.GetKmkLocationX(Comp), 3f, buCodeCellName));
                 }
 
                 return tormetoColumn;
@@ -649,27 +649,27 @@ namespace TORMETO.Acc.Client.Journal.AI40
                 // The remark column's bottom row is one less than the row height: row 2 normally,
                 // row 3 when a BU row is added. The label, in-transfer, code and number cells all
                 // sit on that last row.
-                float num = GetRowHeight() - 1f;
+                float pointY = GetRowHeight() - 1f;
                 tormetoColumn.CanResize = true;
                 float pointX = 0.3f;
-                tormetoColumn.Cells.Add(CreateBodyCell_Label("Label", pointX, num));
+                tormetoColumn.Cells.Add(CreateBodyCell_Label("Label", pointX, pointY));
                 // X offsets along the bottom row are: label at 0.3 (width 3), in-transfer at 3.2
                 // (width 3), then Number1 at 6.4 (width 8), then Number2 at 14.4 (width 25).
-                float num2 = 3.3f;
-                float num3 = num2 - 0.1f;
-                tormetoColumn.Cells.Add(CreateBodyCell_InTran("InTran", num3, num));
-                num2 += 3.1f;
+                float offsetX = 3.3f;
+                float inTranPointX = offsetX - 0.1f;
+                tormetoColumn.Cells.Add(CreateBodyCell_InTran("InTran", inTranPointX, pointY));
+                offsetX += 3.1f;
                 // RemCode starts at 0 and is as wide as the label and in-transfer cells together
                 // (6.4). It shares their row, so it lies under them.
-                tormetoColumn.Cells.Add(CreateBodyCell_RemCode("RemCode", 0f, GetRowHeight() - 1f, num2));
+                tormetoColumn.Cells.Add(CreateBodyCell_RemCode("RemCode", 0f, GetRowHeight() - 1f, offsetX));
                 // The summary text fills every row above the bottom one. Its height is row height
                 // minus 1: 2 rows normally, 3 with BU.
                 tormetoColumn.Cells.Add(CreateBodyCell_RemText("Summary", 0f, 0f, GetRowHeight() - 1f));
-                float width = num2;
-                tormetoColumn.Cells.Add(CreateBodyCell_Number1("Number1", width, num));
-                num2 += 8f;
-                float width2 = num2;
-                tormetoColumn.Cells.Add(CreateBodyCell_Number2("Number2", width2, num));
+                float number1PointX = offsetX;
+                tormetoColumn.Cells.Add(CreateBodyCell_Number1("Number1", number1PointX, pointY));
+                offsetX += 8f;
+                float number2PointX = offsetX;
+                tormetoColumn.Cells.Add(CreateBodyCell_Number2("Number2", number2PointX, pointY));
                 return tormetoColumn;
             }
 
