@@ -117,7 +117,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
         {
             // BindingEntity must hold a ConditionEx before binding. Nothing here checks for null,
             // so a missing entity throws at DealDataCondition.
-            TORMETO.Acc.BusinessEntity.BEDealDataCondition conditon = ((BEAccCondition)(this.BindingEntity as ConditionEx)).DealDataCondition;
+            TORMETO.Acc.BusinessEntity.BEDealDataCondition conditon = (this.BindingEntity as ConditionEx).DealDataCondition;
             // PropName must be set first, since GetProperty throws on null. An unknown name
             // returns null and leaves the text box as it was.
             PropertyInfo pinfo = conditon.GetType().GetProperty(PropName);
@@ -128,7 +128,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
 
         private void DataBindControlToEntity()
         {
-            TORMETO.Acc.BusinessEntity.BEDealDataCondition conditon = ((BEAccCondition)(this.BindingEntity as ConditionEx)).DealDataCondition;
+            TORMETO.Acc.BusinessEntity.BEDealDataCondition conditon = (this.BindingEntity as ConditionEx).DealDataCondition;
             PropertyInfo pinfo = conditon.GetType().GetProperty(PropName);
             if (pinfo == null) { return; }
             // The property must accept a string and have a setter, otherwise SetValue throws.

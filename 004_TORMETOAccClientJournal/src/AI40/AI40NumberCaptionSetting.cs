@@ -80,7 +80,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
         private void DataBindEntityToControl()
         {
             // 条件
-            TORMETO.Acc.BusinessEntity.BEDealDataCondition conditon = ((BEAccCondition)(this.BindingEntity as ConditionEx)).DealDataCondition;
+            TORMETO.Acc.BusinessEntity.BEDealDataCondition conditon = (this.BindingEntity as ConditionEx).DealDataCondition;
             // The checks run in order. Without NumberFrom nothing is loaded, while a missing
             // NumberTo still leaves NumberFrom loaded.
             PropertyInfo pinfo;
@@ -101,7 +101,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
         private void DataBindControlToEntity()
         {
             //条件
-            TORMETO.Acc.BusinessEntity.BEDealDataCondition conditon = ((BEAccCondition)(this.BindingEntity as ConditionEx)).DealDataCondition;
+            TORMETO.Acc.BusinessEntity.BEDealDataCondition conditon = (this.BindingEntity as ConditionEx).DealDataCondition;
 
             // NumberFrom,NumberToのそれぞれのPropertyInfoを取得する。
             PropertyInfo pinfoFrom = conditon.GetType().GetProperty("NumberFrom");

@@ -600,7 +600,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
 
             var beReceivedJournalList = new System.Collections.Generic.List<BEDealReceivedJournal>();
             var checkResult = this.Controller.CheckBeforeTransfer(
-                this.ViewDocument, this.Controller.DataSource, beReceivedJournalList, ((BEAccCondition)this.Controller.Condition).DealDataCondition.OtherBelongingBase);
+                this.ViewDocument, this.Controller.DataSource, beReceivedJournalList, this.Controller.Condition.DealDataCondition.OtherBelongingBase);
             // -1 means the check passed. Any other non-negative value is the id of the failing
             // deal, and the list jumps to that row. Values below -1 only restore the display.
             if (checkResult != -1)

@@ -296,7 +296,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
                 if (ViewDocument.GetSelectedHeaderOrNull(ViewList.SelectedArea.Y).State != TransferState.Transferring)
                 {
                     Controller.SetLikeHeaderDataList(headerData, ViewDocument,
-                            ((BEAccCondition)Controller.Condition).DealDataCondition.OtherBelongingBase);
+                            Controller.Condition.DealDataCondition.OtherBelongingBase);
 
                     if (Controller.InputSlipDataListDictionary.ContainsKey(headerData.Id))
                     {

@@ -294,7 +294,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
 
                 // The splitter width is stored per program section and scaled for DPI; it defaults
                 // to 212 logical pixels.
-                int splitterDistance = profileSettings.Sections[sectionName].Entries["SplitterDistance"].GetDpiInt((int)(ControlTool.GetPixelByDpi(212)));
+                int splitterDistance = profileSettings.Sections[sectionName].Entries["SplitterDistance"].GetDpiInt(ControlTool.GetPixelByDpi(212));
                 this.MainForm.SetSplitterDistance(splitterDistance);
 
             }
@@ -309,8 +309,8 @@ namespace TORMETO.Acc.Client.Journal.AI40
             {
 
                 // Defaults: no aggregation, slip date from the deal date, created-slip check on.
-                TransferSettingParams.AggregateSlipType = (AggregateSlipType)(object)profileSettings.Sections[sectionName].Entries["AggregateSlipType"].GetEnum(AggregateSlipType.None);
-                TransferSettingParams.CreateSlipDateType = (CreateSlipDateType)(object)profileSettings.Sections[sectionName].Entries["CreateSlipDateType"].GetEnum(CreateSlipDateType.DealDataDate);
+                TransferSettingParams.AggregateSlipType = profileSettings.Sections[sectionName].Entries["AggregateSlipType"].GetEnum(AggregateSlipType.None);
+                TransferSettingParams.CreateSlipDateType = profileSettings.Sections[sectionName].Entries["CreateSlipDateType"].GetEnum(CreateSlipDateType.DealDataDate);
                 TransferSettingParams.IsCheckCreatedSlip = profileSettings.Sections[sectionName].Entries["IsCheckCreatedSlip"].GetBool(true);
             }
         }
