@@ -353,14 +353,14 @@ namespace TORMETO.Acc.Client.Journal.AI40
         {
             // Only sub-accounts of the given account are searched, so the same hojo Id under
             // another account is not returned.
-            BEHojoSimple kmk = FindHojos(kmkId).FirstOrDefault(target => target.Id == hojoId);
+            BEHojoSimple hojo = FindHojos(kmkId).FirstOrDefault(target => target.Id == hojoId);
             
-            if (kmk != null && !isGetLockedItem && kmk.KmkLockType != MasterLockType.None)
+            if (hojo != null && !isGetLockedItem && hojo.KmkLockType != MasterLockType.None)
             {
                 return null;
             }
 
-            return kmk;
+            return hojo;
         }
 
         /// <summary>

@@ -263,11 +263,11 @@ namespace TORMETO.Acc.Client.Journal.AI40
 			TaxCalcMode calcMode = drCr == DrCrMode.Dr ? denpMain.MainElements.TaxCalcMode : denpMain.MatchElements.TaxCalcMode;
 
             // A tax class missing from the masters always returns false.
-            BETaxClass bettc = Controller.JournalMasters.GetTaxClass(taxClassId);
-            if (bettc != null)
+            BETaxClass taxClass = Controller.JournalMasters.GetTaxClass(taxClassId);
+            if (taxClass != null)
             {
                 // 税率が0以外かつ金額が0円以外かつ科目区分が出金・入金で、演算区分が非課税以外の時
-                if (bettc.Rate != 0 && (drCr == DrCrMode.Dr ? denpMain.MainElements.Money : denpMain.MatchElements.Money) != 0 &&
+                if (taxClass.Rate != 0 && (drCr == DrCrMode.Dr ? denpMain.MainElements.Money : denpMain.MatchElements.Money) != 0 &&
                     (kmk.SpecialMode == KmkSpecialMode.Deposit || kmk.SpecialMode == KmkSpecialMode.Withdrawal) &&
                     calcMode != TaxCalcMode.NoTax)
                 {

@@ -281,12 +281,12 @@ namespace TORMETO.Acc.Client.Journal.AI40
                                                   // 借方小科目
                                                   this.AppendCodeAndName(clipboardText, this.Controller.JournalMasters.GetHojoSimple(beDealReceivedJournal.MainElements.ShoId), "\t");
                                                   //借方税区分
-                                                  BETaxClass lenderTaxClass = this.Controller.JournalMasters.GetTaxClass(beDealReceivedJournal.MainElements.TaxClassId);
+                                                  BETaxClass mainTaxClass = this.Controller.JournalMasters.GetTaxClass(beDealReceivedJournal.MainElements.TaxClassId);
                                                   // A tax class id with no matching master still
                                                   // writes empty code and name fields, so every row
                                                   // keeps the same column count.
-                                                  clipboardText.Append((lenderTaxClass?.Code ?? string.Empty) + "\t");
-                                                  clipboardText.Append((lenderTaxClass?.Name ?? string.Empty) + "\t");
+                                                  clipboardText.Append((mainTaxClass?.Code ?? string.Empty) + "\t");
+                                                  clipboardText.Append((mainTaxClass?.Name ?? string.Empty) + "\t");
                                                   //借方部門
                                                   this.AppendCodeAndName(clipboardText, this.Controller.JournalMasters.GetBu(beDealReceivedJournal.MainElements.BuId, true), "\t");
                                                   //借方税計算モード
@@ -433,14 +433,14 @@ namespace TORMETO.Acc.Client.Journal.AI40
             // 999行目を削除する
             this.ViewDocument.InputSlipDataList.RemoveAt(998);
             // 新規作成する
-            BEDealReceivedJournal sb = new BEDealReceivedJournal();
-            sb.DealDataId = this.ViewDocument.CurrentHeaderList[this.ViewList.SelectedArea.Y].Id;
-            sb.BEDealData = this.ViewDocument.CurrentHeaderList[this.ViewList.SelectedArea.Y];
-            sb.MgrId = this.Controller.DataSource.MgrId;
-            sb.MainElements.TaxCalcMode = this.Comp.TaxCalcMode;
-            sb.MatchElements.TaxCalcMode = this.Comp.TaxCalcMode;
+            BEDealReceivedJournal newJournal = new BEDealReceivedJournal();
+            newJournal.DealDataId = this.ViewDocument.CurrentHeaderList[this.ViewList.SelectedArea.Y].Id;
+            newJournal.BEDealData = this.ViewDocument.CurrentHeaderList[this.ViewList.SelectedArea.Y];
+            newJournal.MgrId = this.Controller.DataSource.MgrId;
+            newJournal.MainElements.TaxCalcMode = this.Comp.TaxCalcMode;
+            newJournal.MatchElements.TaxCalcMode = this.Comp.TaxCalcMode;
             //指定行に挿入する１行挿入
-            this.ViewDocument.InputSlipDataList.Insert(row, sb);
+            this.ViewDocument.InputSlipDataList.Insert(row, newJournal);
 
             this.TableDenp.RefreshCellValues();
             this.DisplayTotalMoney();
