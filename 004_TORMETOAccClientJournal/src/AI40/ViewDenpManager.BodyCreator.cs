@@ -34,9 +34,9 @@ namespace TORMETO.Acc.Client.Journal.AI40
                 // with them.
                 if (!this.RequiresBu)
                 {
-                    return 3;
+                    return CellHeight.ThreeRows;
                 }
-                return 4;
+                return CellHeight.FourRows;
             }
             /// <summary>
             /// ボディ列を取得

@@ -114,9 +114,9 @@ namespace TORMETO.Acc.Client.Journal.AI40
             // name; BodyCreator.GetRowHeight applies the same rule and the two must stay in step.
             if (m_Comp.BuManageMode != BuManageMode.NotManage)
             {
-                return 4;
+                return CellHeight.FourRows;
             }
-            return 3;
+            return CellHeight.ThreeRows;
         }
 
         /// <summary>
