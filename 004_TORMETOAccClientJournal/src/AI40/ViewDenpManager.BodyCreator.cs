@@ -34,9 +34,9 @@ namespace TORMETO.Acc.Client.Journal.AI40
                 // with them.
                 if (!this.RequiresBu)
                 {
-                    return 3;
+                    return CellHeight.ThreeRows;
                 }
-                return 4;
+                return CellHeight.FourRows;
             }
             /// <summary>
             /// ボディ列を取得
@@ -174,7 +174,7 @@ namespace TORMETO.Acc.Client.Journal.AI40
             /// <returns></returns>
             protected virtual TormetoColumn CreateRemBodyColumn()
             {
-                TormetoColumn column = new TormetoColumn(@"RemColumn",32);
+                TormetoColumn column = new TormetoColumn(@"RemColumn",CellWidths.Rem);
                 // The description takes every line but the last; with 3 lines it has 2 and the
                 // label row sits at y 2, with 4 lines it has 3 and the label row sits at y 3.
                 float rowHeight = this.GetRowHeight()-1;//摘要の行数 : 行幅-1
