@@ -53,7 +53,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             ClientInfo = clientProcess;
             // BU columns appear only when the company manages BUs and at least one allocation
             // splits by BU. Every Target must be a BEInputSlipAllocation, or the cast throws.
-            UseBu = ((comp.BuManageMode != BuManageMode.NoManage) && inputAllocationResults.Any((BusinessEntityResult<BEInputAllocation> target) => ((BEInputSlipAllocation)target.Target).AllocationSplitMode == AllocationSplitMode.Bu));
+            UseBu = ((comp.BuManageMode != BuManageMode.NoManage) && inputAllocationResults.Any((BusinessEntityResult<BEInputAllocation> target) => target.Target.AllocationSplitMode == AllocationSplitMode.Bu));
         }
 
         /// <summary>
@@ -87,7 +87,7 @@ namespace TORMETO.Acc.Client.Journal.A280
         {
             // When both failures and successes exist, the later focus call below wins, so the
             // checkbox ends up focused.
-            if (AllocationResults.Any((BusinessEntityResult<BEInputAllocation> target) => ((BusinessResult)target).Status == BusinessStatus.Error))
+            if (AllocationResults.Any((BusinessEntityResult<BEInputAllocation> target) => target.Status == BusinessStatus.Error))
             {
                 ErrorLogButton.Enabled = true;
                 ErrorLogButton.Select();
@@ -95,7 +95,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             }
             // With no successes there is nothing to review, so the checkbox is disabled. That also
             // stops OnClosed from saving its state.
-            if (AllocationResults.Any((BusinessEntityResult<BEInputAllocation> target) => ((BusinessResult)target).Status == BusinessStatus.Success))
+            if (AllocationResults.Any((BusinessEntityResult<BEInputAllocation> target) => target.Status == BusinessStatus.Success))
             {
                 CheckBoxConfirmationResult.Select();
                 CheckBoxConfirmationResult.Focus();
@@ -169,7 +169,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             SuccessListView.Items.Add(CreateListViewItem(allocationResult, sucessGroup));
             // The source row's key is added first, so destination lines with the same key are not
             // listed twice.
-            mgrBuHashSet.Add(CreateMgrBuKey(((BEInputSlipAllocation)allocationResult.Target).MgrId, ((BEInputSlipAllocation)allocationResult.Target).BuId));
+            mgrBuHashSet.Add(CreateMgrBuKey(allocationResult.Target.MgrId, allocationResult.Target.BuId));
             allocationResult.Target.DataList.ForEach(delegate (BEInputSlipAllocationData data)
             {
                 // Only the first line for each management class/BU pair is shown, with that line's
@@ -201,12 +201,12 @@ namespace TORMETO.Acc.Client.Journal.A280
             switch (allocationResult.Status)
             {
                 case BusinessStatus.Success:
-                    return CreateListViewItem(((BEInputSlipAllocation)allocationResult.Target).MgrId, ((BEInputSlipAllocation)allocationResult.Target).BuId, allocationResult.Target.JournalNumber, group);
+                    return CreateListViewItem(allocationResult.Target.MgrId, allocationResult.Target.BuId, allocationResult.Target.JournalNumber, group);
                 case BusinessStatus.Error:
                     return new ListViewItem(new string[2]
                     {
                         CreateAllocationSourceText(allocationResult.Target),
-                        ((BusinessResult)allocationResult).ErrorMessage
+                        allocationResult.ErrorMessage
                     });
                 default:
                     throw new InvalidOperationException("想定外のBusinessStatusです。");
@@ -269,43 +269,43 @@ namespace TORMETO.Acc.Client.Journal.A280
         /// </summary>
         private string CreateAllocationSourceText(BEInputAllocation inputAllocation)
         {
-            BEKmk kmk = Masters.GetKmk(((BEInputSlipAllocation)inputAllocation).KmkId, false);
+            BEKmk kmk = Masters.GetKmk(inputAllocation.KmkId, false);
             if (kmk == null)
             {
                 return string.Empty;
             }
-            string taxClassCode = Masters.GetTaxClass(((BEInputSlipAllocation)inputAllocation).TaxClassId)?.Code ?? string.Empty;
+            string taxClassCode = Masters.GetTaxClass(inputAllocation.TaxClassId)?.Code ?? string.Empty;
             string fundText = string.Empty;
             // The fund/non-fund suffix appears only outside the MiniMoney product and for accounts
             // without ShikinFundMode.
             if (Comp.ProductType != NpcProductType.MiniMoney && !kmk.ShikinFundMode)
             {
-                fundText = (((BEInputSlipAllocation)inputAllocation).FundTradeMode ? "/資金" : "/非資金");
+                fundText = (inputAllocation.FundTradeMode ? "/資金" : "/非資金");
             }
             // The ShoId level is checked before HojoId, and both its parent and its own master
             // must resolve.
-            if (((BEInputSlipAllocation)inputAllocation).ShoId != 0)
+            if (inputAllocation.ShoId != 0)
             {
-                BEHojo hojo = Masters.GetHojo(((BEInputSlipAllocation)inputAllocation).HojoId);
+                BEHojo hojo = Masters.GetHojo(inputAllocation.HojoId);
                 if (hojo == null)
                 {
                     return string.Empty;
                 }
-                BEHojo subHojo = Masters.GetHojo(((BEInputSlipAllocation)inputAllocation).ShoId);
+                BEHojo subHojo = Masters.GetHojo(inputAllocation.ShoId);
                 if (subHojo == null)
                 {
                     return string.Empty;
                 }
-                return ((BEHojoSimple)subHojo).Name + "(" + kmk.Code + "-" + ((BEHojoSimple)hojo).Code + "-" + ((BEHojoSimple)subHojo).Code + "/" + taxClassCode + fundText + ")";
+                return subHojo.Name + "(" + kmk.Code + "-" + hojo.Code + "-" + subHojo.Code + "/" + taxClassCode + fundText + ")";
             }
-            if (((BEInputSlipAllocation)inputAllocation).HojoId != 0)
+            if (inputAllocation.HojoId != 0)
             {
-                BEHojo hojo2 = Masters.GetHojo(((BEInputSlipAllocation)inputAllocation).HojoId);
+                BEHojo hojo2 = Masters.GetHojo(inputAllocation.HojoId);
                 if (hojo2 == null)
                 {
                     return string.Empty;
                 }
-                return ((BEHojoSimple)hojo2).Name + "(" + kmk.Code + "-" + ((BEHojoSimple)hojo2).Code + "/" + taxClassCode + fundText + ")";
+                return hojo2.Name + "(" + kmk.Code + "-" + hojo2.Code + "/" + taxClassCode + fundText + ")";
             }
             return kmk.Name + "(" + kmk.Code + "/" + taxClassCode + fundText + ")";
         }
@@ -337,14 +337,14 @@ namespace TORMETO.Acc.Client.Journal.A280
         private string CreateErrorMessage()
         {
             return string.Join(Environment.NewLine, from target in AllocationResults
-                                                    where ((BusinessResult)target).Status == BusinessStatus.Error
+                                                    where target.Status == BusinessStatus.Error
                                                     select CreateErrorMessage(target));
         }
 
         private string CreateErrorMessage(BusinessEntityResult<BEInputAllocation> failureResult)
         {
             // Source text and message are separated by a tab, so each line pastes as two columns.
-            return CreateAllocationSourceText(failureResult.Target) + "\t" + DeleteNewLine(((BusinessResult)failureResult).ErrorMessage);
+            return CreateAllocationSourceText(failureResult.Target) + "\t" + DeleteNewLine(failureResult.ErrorMessage);
         }
 
         private string DeleteNewLine(string message)

@@ -306,7 +306,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             // A result where every line's money is zero counts as empty. Stopping here resets the
             // screen without renumbering the slip.
             if (inputAllocationList.Count == 0 || !inputAllocationList.Exists(
-                target => ((BEInputSlipAllocation)target).Money != 0m))
+                target => target.Money != 0m))
             {
                 // 対象データが存在しませんでした
                 // 空の伝票が表示される時Noも変更しないように

@@ -84,7 +84,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                 // from the calculation condition.
                 if (Comp.BuManageMode == BuManageMode.PLKmk && IsBSKmk(zanCalc.KmkId))
                 {
-                    zanCalc.BuId = ((TORMETO.Acc.ClTools.JournalMasters)JournalMasters).GetCommonBu(zanCalc.MgrId, false).Id;
+                    zanCalc.BuId = JournalMasters.GetCommonBu(zanCalc.MgrId, false).Id;
                 }
                 else
                 {

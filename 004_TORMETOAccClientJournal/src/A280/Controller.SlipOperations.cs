@@ -674,7 +674,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             this.EndChanged();
 
             // 明細A,B,Cで各々もっている面積計算区分に、元の伝票の面積計算区分をセットし直す
-            this.AllocationSplitMode = ((BEInputSlipAllocation)this.SelectedEntity.InputAllocationList[0]).AllocationSplitMode;
+            this.AllocationSplitMode = this.SelectedEntity.InputAllocationList[0].AllocationSplitMode;
             // 行連つなぎ情報の初期化
             this.InitializeJournalNumberDictionary();
 
@@ -684,7 +684,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             this.ModifiedEntity.InputAllocationList.Clear();
             this.ModifiedEntity.InputAllocationList.AddRange(backupEntityForUndo.InputAllocationList);
             // アクティブな明細情報
-            this.MainForm.SetJournalClass(((BEInputSlipAllocation)this.SelectedEntity.InputAllocationList[0]).JournalClass);
+            this.MainForm.SetJournalClass(this.SelectedEntity.InputAllocationList[0].JournalClass);
 
             this.UpdateInputAllocationDictionary(this.SelectedEntity);
 
@@ -693,7 +693,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             {
                 // 計算対象は、金額が０円でない伝票のみ
                 List<AllocationKmkUniqueKey> allocationKmkUniqueKeyList = this.ModifiedEntity.InputAllocationList
-                    .Where(target => ((BEInputSlipAllocation)target).Money != 0)
+                    .Where(target => target.Money != 0)
                     .Select(target => new AllocationKmkUniqueKey(target))
                     .ToList();
                 this.UpdateAllocationTarget(allocationKmkUniqueKeyList, this.ModifiedEntity);

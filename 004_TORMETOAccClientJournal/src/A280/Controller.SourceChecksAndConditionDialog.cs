@@ -29,9 +29,9 @@ namespace TORMETO.Acc.Client.Journal.A280
 			switch (drCr)
 			{
 				case DrCrMode.Debit:
-					return ((BEInputSlipAllocation)m_BEInputAllocation).DrTaxCalcMode;
+					return m_BEInputAllocation.DrTaxCalcMode;
 				case DrCrMode.Credit:
-					return ((BEInputSlipAllocation)m_BEInputAllocation).CrTaxCalcMode;
+					return m_BEInputAllocation.CrTaxCalcMode;
 				default:
 					throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
 			}
@@ -42,7 +42,7 @@ namespace TORMETO.Acc.Client.Journal.A280
 		/// </summary>
 		public decimal GetAllocationSourceMoney()
 		{
-			return ((BEInputSlipAllocation)m_BEInputAllocation).Money;
+			return m_BEInputAllocation.Money;
 		}
 
 		/// <summary>
@@ -54,9 +54,9 @@ namespace TORMETO.Acc.Client.Journal.A280
 			switch (drCr)
 			{
 				case DrCrMode.Debit:
-					return ((BEInputSlipAllocation)m_BEInputAllocation).DrMoney;
+					return m_BEInputAllocation.DrMoney;
 				case DrCrMode.Credit:
-					return ((BEInputSlipAllocation)m_BEInputAllocation).CrMoney;
+					return m_BEInputAllocation.CrMoney;
 				default:
 					throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
 			}
@@ -67,7 +67,7 @@ namespace TORMETO.Acc.Client.Journal.A280
 		/// </summary>
 		public decimal GetAllocationSourceTaxMoney()
 		{
-			return ((BEInputSlipAllocation)m_BEInputAllocation).TaxMoney;
+			return m_BEInputAllocation.TaxMoney;
 		}
 
 		/// <summary>
@@ -78,9 +78,9 @@ namespace TORMETO.Acc.Client.Journal.A280
 			switch (drCr)
 			{
 				case DrCrMode.Debit:
-					return ((BEInputSlipAllocation)m_BEInputAllocation).DrTaxMoney;
+					return m_BEInputAllocation.DrTaxMoney;
 				case DrCrMode.Credit:
-					return ((BEInputSlipAllocation)m_BEInputAllocation).CrTaxMoney;
+					return m_BEInputAllocation.CrTaxMoney;
 				default:
 					throw new TormetoArgumentException("想定していない貸借区分が渡されました。");
 			}
@@ -101,7 +101,7 @@ namespace TORMETO.Acc.Client.Journal.A280
 		/// <returns>摘要</returns>
 		public string GetAllocationSourceSummary()
 		{
-			return ((BEInputSlipAllocation)m_BEInputAllocation).Summary;
+			return m_BEInputAllocation.Summary;
 		}
 
 		/// <summary>
@@ -110,7 +110,7 @@ namespace TORMETO.Acc.Client.Journal.A280
 		/// <param name="summary">摘要</param>
 		public void SetAllocationSourceSummary(string summary)
 		{
-			((BEInputSlipAllocation)m_BEInputAllocation).Summary = summary;
+			m_BEInputAllocation.Summary = summary;
 		}
 
 		/// <summary>
@@ -163,7 +163,7 @@ namespace TORMETO.Acc.Client.Journal.A280
 		/// <returns>貸借区分</returns>
 		public DrCrMode GetAllocationSourceDrCrMode()
 		{
-			return ((BEInputSlipAllocation)m_BEInputAllocation).DrCrMode;
+			return m_BEInputAllocation.DrCrMode;
 		}
 
 		#endregion
@@ -184,13 +184,13 @@ namespace TORMETO.Acc.Client.Journal.A280
 
 			// Tax can be entered only when tax is calculated, the tax class is found and its rate
 			// is non-zero.
-			if (((BEInputSlipAllocation)beInputAllocation).TaxCalcMode == TaxCalcMode.NoTax)
+			if (beInputAllocation.TaxCalcMode == TaxCalcMode.NoTax)
 			{
 				return false;
 			}
 
 			// A tax class that is not found counts as no tax.
-			BETaxClass beTaxClass = JournalMasters.GetTaxClass(((BEInputSlipAllocation)beInputAllocation).TaxClassId);
+			BETaxClass beTaxClass = JournalMasters.GetTaxClass(beInputAllocation.TaxClassId);
 			if ((beTaxClass == null) || (beTaxClass.Rate == 0))
 			{
 				return false;
@@ -289,14 +289,14 @@ namespace TORMETO.Acc.Client.Journal.A280
 				}
 				else if (this.IsBatchAllocation)
 				{
-					if (((BEInputSlipAllocation)inputAllocation).Money == 0)
+					if (inputAllocation.Money == 0)
 					{
 						this.MainForm.SetHeaderLabelInfoMessage(@"発生金額がないため編集することはできません。");
 
 						isEnableControl = false;
 					}
-					else if (((BEInputSlipAllocation)inputAllocation).Money < -99999999999m
-						|| ((BEInputSlipAllocation)inputAllocation).Money > 999999999999m)
+					else if (inputAllocation.Money < -99999999999m
+						|| inputAllocation.Money > 999999999999m)
 					{
 						this.MainForm.SetHeaderLabelInfoMessage(@"発生金額が有効範囲を超えているため編集することはできません。");
 
@@ -342,31 +342,31 @@ namespace TORMETO.Acc.Client.Journal.A280
 
 			if (this.IsBatchAllocation)
 			{
-				BEKmk alloSrcKmk = this.JournalMasters.GetKmk(((BEInputSlipAllocation)inputAllocation).KmkId, true);
-				BEHojo alloSrcSho = this.JournalMasters.GetHojo(((BEInputSlipAllocation)inputAllocation).HojoId);
+				BEKmk alloSrcKmk = this.JournalMasters.GetKmk(inputAllocation.KmkId, true);
+				BEHojo alloSrcSho = this.JournalMasters.GetHojo(inputAllocation.HojoId);
 
 				// An entry needs more detail when its account has sub or middle items but no
 				// HojoId is chosen, or when the chosen Hojo has small items but no ShoId is
 				// chosen.
-				if (alloSrcKmk != null && ((((BEInputSlipAllocation)inputAllocation).HojoId == 0 && (alloSrcKmk.HojoCount > 0 || alloSrcKmk.CyuCount > 0))
-					|| (alloSrcSho != null && ((BEInputSlipAllocation)inputAllocation).ShoId == 0 && alloSrcSho.ShoCount > 0)))
+				if (alloSrcKmk != null && ((inputAllocation.HojoId == 0 && (alloSrcKmk.HojoCount > 0 || alloSrcKmk.CyuCount > 0))
+					|| (alloSrcSho != null && inputAllocation.ShoId == 0 && alloSrcSho.ShoCount > 0)))
 				{
 					return true;
 				}
 			}
 			else
 			{
-				BEKmk allcSrcDrKmk = this.JournalMasters.GetKmk(((BEInputSlipAllocation)inputAllocation).DrKmkId, true);
-				BEHojo allcSrcDrHojo = this.JournalMasters.GetHojo(((BEInputSlipAllocation)inputAllocation).DrHojoId);
-				BEKmk allcSrcCrKmk = this.JournalMasters.GetKmk(((BEInputSlipAllocation)inputAllocation).CrKmkId, true);
-				BEHojo allcSrcCrHojo = this.JournalMasters.GetHojo(((BEInputSlipAllocation)inputAllocation).CrHojoId);
+				BEKmk allcSrcDrKmk = this.JournalMasters.GetKmk(inputAllocation.DrKmkId, true);
+				BEHojo allcSrcDrHojo = this.JournalMasters.GetHojo(inputAllocation.DrHojoId);
+				BEKmk allcSrcCrKmk = this.JournalMasters.GetKmk(inputAllocation.CrKmkId, true);
+				BEHojo allcSrcCrHojo = this.JournalMasters.GetHojo(inputAllocation.CrHojoId);
 
 				// Same rule as the batch branch, checked separately for debit and credit; either
 				// side missing a required sub or small item blocks editing.
-				if ((allcSrcDrKmk != null && (((((BEInputSlipAllocation)inputAllocation).DrHojoId == 0) && (allcSrcDrKmk.HojoCount > 0 || allcSrcDrKmk.CyuCount > 0))
-					|| (allcSrcDrHojo != null && (((((BEInputSlipAllocation)inputAllocation).DrShoId == 0) && (allcSrcDrHojo.ShoCount > 0))))))
-					|| (allcSrcCrKmk != null && (((((BEInputSlipAllocation)inputAllocation).CrHojoId == 0) && (allcSrcCrKmk.HojoCount > 0 || allcSrcCrKmk.CyuCount > 0))
-					|| (allcSrcCrHojo != null && (((((BEInputSlipAllocation)inputAllocation).CrShoId == 0) && (allcSrcCrHojo.ShoCount > 0)))))))
+				if ((allcSrcDrKmk != null && (((inputAllocation.DrHojoId == 0) && (allcSrcDrKmk.HojoCount > 0 || allcSrcDrKmk.CyuCount > 0))
+					|| (allcSrcDrHojo != null && (((inputAllocation.DrShoId == 0) && (allcSrcDrHojo.ShoCount > 0))))))
+					|| (allcSrcCrKmk != null && (((inputAllocation.CrHojoId == 0) && (allcSrcCrKmk.HojoCount > 0 || allcSrcCrKmk.CyuCount > 0))
+					|| (allcSrcCrHojo != null && (((inputAllocation.CrShoId == 0) && (allcSrcCrHojo.ShoCount > 0)))))))
 				{
 					return true;
 				}
@@ -419,7 +419,7 @@ namespace TORMETO.Acc.Client.Journal.A280
 				return true;
 			}
 
-			decimal money = ((BEInputSlipAllocation)inputAllocation).Money;
+			decimal money = inputAllocation.Money;
 			//金額チェック（配賦元金額）
 			if (money == decimal.Zero
 				|| money < -99999999999m
@@ -442,14 +442,14 @@ namespace TORMETO.Acc.Client.Journal.A280
 		{
 			// An id of 0 means no allocation basis is set, so null is returned without searching
 			// the list; Find also gives null when no basis has that id.
-			if (((BEInputSlipAllocation)m_BEInputAllocation).AllocationBasisId == 0)
+			if (m_BEInputAllocation.AllocationBasisId == 0)
 			{
 				return null;
 			}
 
 			return this.AllocationBasisList.Find(delegate(BEAllocationBasis allocationBasis)
 			{
-				return (allocationBasis.Id == ((BEInputSlipAllocation)m_BEInputAllocation).AllocationBasisId);
+				return (allocationBasis.Id == m_BEInputAllocation.AllocationBasisId);
 			});
 		}
 
@@ -465,7 +465,7 @@ namespace TORMETO.Acc.Client.Journal.A280
 
 			if (!this.IsNullOrEmptySelectedKey())
 			{
-				string strTempKmkUseMode = (((BEInputSlipAllocation)m_BEInputAllocation).AllocationTempKmkUseMode == AllocationTempKmkUseMode.NotUse) ? @"使用しない" : @"使用する";
+				string strTempKmkUseMode = (m_BEInputAllocation.AllocationTempKmkUseMode == AllocationTempKmkUseMode.NotUse) ? @"使用しない" : @"使用する";
 
 				// Any other split mode leaves the text empty.
 				switch (this.AllocationSplitMode)
@@ -567,9 +567,9 @@ namespace TORMETO.Acc.Client.Journal.A280
 			// 借方の主科目
 			string drKmkCode = string.Empty;
 			string drKmkName = string.Empty;
-			if (((BEInputSlipAllocation)m_BEInputAllocation).DrKmkId != 0)
+			if (m_BEInputAllocation.DrKmkId != 0)
 			{
-				BEKmk beKmk = this.JournalMasters.GetKmk(((BEInputSlipAllocation)m_BEInputAllocation).DrKmkId, false);
+				BEKmk beKmk = this.JournalMasters.GetKmk(m_BEInputAllocation.DrKmkId, false);
 				if (beKmk != null)
 				{
 					drKmkCode = beKmk.Code;
@@ -580,9 +580,9 @@ namespace TORMETO.Acc.Client.Journal.A280
 			// 貸方の主科目
 			string crKmkCode = string.Empty;
 			string crKmkName = string.Empty;
-			if (((BEInputSlipAllocation)m_BEInputAllocation).CrKmkId != 0)
+			if (m_BEInputAllocation.CrKmkId != 0)
 			{
-				BEKmk beKmk = this.JournalMasters.GetKmk(((BEInputSlipAllocation)m_BEInputAllocation).CrKmkId, false);
+				BEKmk beKmk = this.JournalMasters.GetKmk(m_BEInputAllocation.CrKmkId, false);
 				if (beKmk != null)
 				{
 					crKmkCode = beKmk.Code;
@@ -593,9 +593,9 @@ namespace TORMETO.Acc.Client.Journal.A280
 			// 借方の補助科目
 			string drHojoCode = string.Empty;
 			string drHojoName = string.Empty;
-			if (((BEInputSlipAllocation)m_BEInputAllocation).DrHojoId != 0)
+			if (m_BEInputAllocation.DrHojoId != 0)
 			{
-				BEHojo beHojo = this.JournalMasters.GetHojo(((BEInputSlipAllocation)m_BEInputAllocation).DrHojoId);
+				BEHojo beHojo = this.JournalMasters.GetHojo(m_BEInputAllocation.DrHojoId);
 				if (beHojo != null)
 				{
 					drHojoCode = beHojo.Code;
@@ -606,9 +606,9 @@ namespace TORMETO.Acc.Client.Journal.A280
 			// 貸方の補助科目
 			string crHojoCode = string.Empty;
 			string crHojoName = string.Empty;
-			if (((BEInputSlipAllocation)m_BEInputAllocation).CrHojoId != 0)
+			if (m_BEInputAllocation.CrHojoId != 0)
 			{
-				BEHojo beHojo = this.JournalMasters.GetHojo(((BEInputSlipAllocation)m_BEInputAllocation).CrHojoId);
+				BEHojo beHojo = this.JournalMasters.GetHojo(m_BEInputAllocation.CrHojoId);
 				if (beHojo != null)
 				{
 					crHojoCode = beHojo.Code;
@@ -619,9 +619,9 @@ namespace TORMETO.Acc.Client.Journal.A280
 			// 借方の小科目
 			string drShoCode = string.Empty;
 			string drShoName = string.Empty;
-			if (((BEInputSlipAllocation)m_BEInputAllocation).DrShoId != 0)
+			if (m_BEInputAllocation.DrShoId != 0)
 			{
-				BEHojo beSho = this.JournalMasters.GetHojo(((BEInputSlipAllocation)m_BEInputAllocation).DrShoId);
+				BEHojo beSho = this.JournalMasters.GetHojo(m_BEInputAllocation.DrShoId);
 				if (beSho != null)
 				{
 					drShoCode = beSho.Code;
@@ -632,9 +632,9 @@ namespace TORMETO.Acc.Client.Journal.A280
 			// 貸方の小科目
 			string crShoCode = string.Empty;
 			string crShoName = string.Empty;
-			if (((BEInputSlipAllocation)m_BEInputAllocation).CrShoId != 0)
+			if (m_BEInputAllocation.CrShoId != 0)
 			{
-				BEHojo beSho = this.JournalMasters.GetHojo(((BEInputSlipAllocation)m_BEInputAllocation).CrShoId);
+				BEHojo beSho = this.JournalMasters.GetHojo(m_BEInputAllocation.CrShoId);
 				if (beSho != null)
 				{
 					crShoCode = beSho.Code;
@@ -645,9 +645,9 @@ namespace TORMETO.Acc.Client.Journal.A280
 			// 借方の税区分情報
 			string drTaxClassCode = string.Empty;
 			string drTaxClassName = string.Empty;
-			if (((BEInputSlipAllocation)m_BEInputAllocation).DrTaxClassId != 0)
+			if (m_BEInputAllocation.DrTaxClassId != 0)
 			{
-				BETaxClass beTaxClass = this.JournalMasters.GetTaxClass(((BEInputSlipAllocation)m_BEInputAllocation).DrTaxClassId);
+				BETaxClass beTaxClass = this.JournalMasters.GetTaxClass(m_BEInputAllocation.DrTaxClassId);
 				if (beTaxClass != null)
 				{
 					drTaxClassCode = beTaxClass.Code;
@@ -658,9 +658,9 @@ namespace TORMETO.Acc.Client.Journal.A280
 			// 貸方の税区分情報
 			string crTaxClassCode = string.Empty;
 			string crTaxClassName = string.Empty;
-			if (((BEInputSlipAllocation)m_BEInputAllocation).CrTaxClassId != 0)
+			if (m_BEInputAllocation.CrTaxClassId != 0)
 			{
-				BETaxClass beTaxClass = this.JournalMasters.GetTaxClass(((BEInputSlipAllocation)m_BEInputAllocation).CrTaxClassId);
+				BETaxClass beTaxClass = this.JournalMasters.GetTaxClass(m_BEInputAllocation.CrTaxClassId);
 				if (beTaxClass != null)
 				{
 					crTaxClassCode = beTaxClass.Code;
@@ -694,10 +694,10 @@ namespace TORMETO.Acc.Client.Journal.A280
 			}
 
 			// 借方金額
-			clipboardText.Append(((BEInputSlipAllocation)m_BEInputAllocation).DrMoney.ToString("F0") + '\t');
+			clipboardText.Append(m_BEInputAllocation.DrMoney.ToString("F0") + '\t');
 
 			// 借方消費税額
-			clipboardText.Append(((BEInputSlipAllocation)m_BEInputAllocation).DrTaxMoney.ToString("F0") + '\t');
+			clipboardText.Append(m_BEInputAllocation.DrTaxMoney.ToString("F0") + '\t');
 
 			// 借方消費税額(自動計算の消費税額)
 			clipboardText.Append(m_BEInputAllocation.DrTaxOrgMoney.ToString("F0") + '\t');
@@ -723,13 +723,13 @@ namespace TORMETO.Acc.Client.Journal.A280
 			clipboardText.Append(drBuName + '\t');
 
 			// 借方税計算モード
-			clipboardText.Append(((int)((BEInputSlipAllocation)m_BEInputAllocation).DrTaxCalcMode).ToString() + '\t');
+			clipboardText.Append(((int)m_BEInputAllocation.DrTaxCalcMode).ToString() + '\t');
 
 			// 貸方金額
-			clipboardText.Append(((BEInputSlipAllocation)m_BEInputAllocation).CrMoney.ToString("F0") + '\t');
+			clipboardText.Append(m_BEInputAllocation.CrMoney.ToString("F0") + '\t');
 
 			// 貸方消費税額
-			clipboardText.Append(((BEInputSlipAllocation)m_BEInputAllocation).CrTaxMoney.ToString("F0") + '\t');
+			clipboardText.Append(m_BEInputAllocation.CrTaxMoney.ToString("F0") + '\t');
 
 			// 貸方消費税額(自動計算の消費税額)
 			clipboardText.Append(m_BEInputAllocation.CrTaxOrgMoney.ToString("F0") + '\t');
@@ -755,7 +755,7 @@ namespace TORMETO.Acc.Client.Journal.A280
 			clipboardText.Append(crBuName + '\t');
 
 			// 貸方税計算モード
-			clipboardText.Append(((int)((BEInputSlipAllocation)m_BEInputAllocation).CrTaxCalcMode).ToString() + '\t');
+			clipboardText.Append(((int)m_BEInputAllocation.CrTaxCalcMode).ToString() + '\t');
 
 			// 摘要
 			clipboardText.Append(m_BEInputAllocation.JournalSummary + '\t');
@@ -894,14 +894,14 @@ namespace TORMETO.Acc.Client.Journal.A280
 							SetDataLineNumber(inputAllocation.DataList);
 
 							// 仕訳編集モードの設定
-							this.AllocationSplitMode = ((BEInputSlipAllocation)inputAllocation).AllocationSplitMode;
+							this.AllocationSplitMode = inputAllocation.AllocationSplitMode;
 
 							// 配賦元仮科目の利用モードの設定
-							this.AllocationTempKmkUseMode = ((BEInputSlipAllocation)inputAllocation).AllocationTempKmkUseMode;
+							this.AllocationTempKmkUseMode = inputAllocation.AllocationTempKmkUseMode;
 
 							// 配賦計算期間の設定
-							this.CalcCondition.FromDate = ((BEInputSlipAllocation)inputAllocation).CalcPeriodFrom;
-							this.CalcCondition.ToDate = ((BEInputSlipAllocation)inputAllocation).CalcPeriodTo;
+							this.CalcCondition.FromDate = inputAllocation.CalcPeriodFrom;
+							this.CalcCondition.ToDate = inputAllocation.CalcPeriodTo;
 
 							// 入力モデルエンティティ作成
 							A280InputEntity inputEntity = new A280InputEntity();
@@ -920,7 +920,7 @@ namespace TORMETO.Acc.Client.Journal.A280
 							this.SetReferState(inputEntity);
 
 							// 表示中の仕訳区分を更新
-							this.MainForm.SetJournalClass(((BEInputSlipAllocation)inputAllocation).JournalClass);
+							this.MainForm.SetJournalClass(inputAllocation.JournalClass);
 
 							if (inputAllocation.SlipState != SlipState.NotExist)
 							{
@@ -937,10 +937,10 @@ namespace TORMETO.Acc.Client.Journal.A280
 							this.MainForm.IsFocusFirstByShown = true;
 
 							// 仕訳編集モードの設定
-							this.AllocationSplitMode = ((BEInputSlipAllocation)m_ConditionDialog.InputAllocation).AllocationSplitMode;
+							this.AllocationSplitMode = m_ConditionDialog.InputAllocation.AllocationSplitMode;
 
 							// 配賦元仮科目の利用モードの設定
-							this.AllocationTempKmkUseMode = ((BEInputSlipAllocation)m_ConditionDialog.InputAllocation).AllocationTempKmkUseMode;
+							this.AllocationTempKmkUseMode = m_ConditionDialog.InputAllocation.AllocationTempKmkUseMode;
 
 							// Starting a new condition ends any search in progress first.
 							if (this.IsSearchModeOn)
@@ -969,7 +969,7 @@ namespace TORMETO.Acc.Client.Journal.A280
 								}
 							}
 							// 配賦計算モード変更時は、伝票番号と仕訳番号を再設定
-							else if (((BEInputSlipAllocation)m_BEInputAllocation).AllocationSplitMode != ((BEInputSlipAllocation)bif).AllocationSplitMode)
+							else if (m_BEInputAllocation.AllocationSplitMode != bif.AllocationSplitMode)
 							{
 								// 配賦計算モード変更に伴う、仕訳番号の初期化
 								InitializeJournalNumberByAllocationSplitMode(bif);

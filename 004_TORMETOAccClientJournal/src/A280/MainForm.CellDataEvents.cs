@@ -678,7 +678,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                     {
                         // A LabelId of 0 means no label and maps to -1, so no image is shown.
                         // Other values are shifted to a 0-based index.
-                        args.NewValue = (int)m_DataList[rowIndex].LabelId - 1;
+                        args.NewValue = m_DataList[rowIndex].LabelId - 1;
                     }
                     break;
 

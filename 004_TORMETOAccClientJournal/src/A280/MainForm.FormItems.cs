@@ -74,7 +74,7 @@ namespace TORMETO.Acc.Client.Journal.A280
 				this.TableAllocationDestination.Margin.Bottom +
 				DpiAdjustTool.ScrollBarHeight;
 
-			return new Size(width, (int)height);
+			return new Size(width, height);
 		}
 
 		/// <summary>

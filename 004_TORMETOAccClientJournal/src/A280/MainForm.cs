@@ -524,7 +524,7 @@ namespace TORMETO.Acc.Client.Journal.A280
 							continue;
 
 						data.BuRatio = eneityDict[settingKey].Ratio;
-						((BEInputSlipData)data).Summary = eneityDict[settingKey].Summary;
+						data.Summary = eneityDict[settingKey].Summary;
 						// A zero department ratio forces the account ratio to zero as well, so the
 						// line drops out of the amount split. A nonzero ratio leaves KmkRatio as
 						// it was.
