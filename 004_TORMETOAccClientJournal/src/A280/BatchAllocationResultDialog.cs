@@ -174,11 +174,11 @@ namespace TORMETO.Acc.Client.Journal.A280
             {
                 // Only the first line for each management class/BU pair is shown, with that line's
                 // voucher number.
-                MgrBuUniqueKey item8 = CreateMgrBuKey(data.MgrId, data.BuId);
-                if (!mgrBuHashSet.Contains(item8))
+                MgrBuUniqueKey mgrBuKey = CreateMgrBuKey(data.MgrId, data.BuId);
+                if (!mgrBuHashSet.Contains(mgrBuKey))
                 {
                     SuccessListView.Items.Add(CreateListViewItem(data.MgrId, data.BuId, data.JournalNumber, sucessGroup));
-                    mgrBuHashSet.Add(item8);
+                    mgrBuHashSet.Add(mgrBuKey);
                 }
             });
         }

@@ -115,7 +115,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                     MgrBuUniqueKey mgrKey = new MgrBuUniqueKey(mgrGroup.Key, 0);
                     if (JournalNumberDictionaryMgr.ContainsKey(mgrKey))
                     {
-                        MgrBuUniqueKey muBu = null;
+                        MgrBuUniqueKey firstMgrBuKey = null;
                         string buCode = null;
                         foreach (var mgrBuKey in mgrGroup)
                         {
@@ -126,18 +126,18 @@ namespace TORMETO.Acc.Client.Journal.A280
                                     ClientInfo.Collation) > 0)
                                 {
                                     buCode = bu.Code;
-                                    muBu = mgrBuKey;
+                                    firstMgrBuKey = mgrBuKey;
                                 }
                             }
                         }
                         // 管理＋事業部／管理ごとに管理に対して採番した連番の一番若い事業部を採用して
                         // 計上してください。
-                        if (muBu != null)
+                        if (firstMgrBuKey != null)
                         {
                             // Only the division whose code sorts first inherits the unit's number.
                             // The other divisions of that unit rely on the initial state below or
                             // get numbered later.
-                            JournalNumberDictionaryMgrBu.Add(muBu, JournalNumberDictionaryMgr[mgrKey]);
+                            JournalNumberDictionaryMgrBu.Add(firstMgrBuKey, JournalNumberDictionaryMgr[mgrKey]);
                         }
                     }
                 }

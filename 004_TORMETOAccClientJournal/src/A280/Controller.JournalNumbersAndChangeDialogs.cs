@@ -47,16 +47,16 @@ namespace TORMETO.Acc.Client.Journal.A280 {
                     // account, sub-account and detail from the input allocation. Pairs that occur
                     // more than once only emit their entries with a non-zero account; the
                     // account-less entry of such a pair supplies the department ratio only.
-                    bool dup = countDict[key] == 1;
-                    if(dup || entry.KmkId != 0) {
+                    bool singleFlag = countDict[key] == 1;
+                    if(singleFlag || entry.KmkId != 0) {
                         number++;
                         data = new BEInputSlipAllocationData();
                         data.MgrId = entry.MgrId;
                         data.BuId = entry.BuId;
                         data.MatchBuId = entry.BuId;
-                        data.KmkId = dup ? inputAllocation.KmkId : entry.KmkId;
-                        data.HojoId = dup ? inputAllocation.HojoId : entry.HojoId;
-                        data.ShoId = dup ? inputAllocation.ShoId : entry.ShoId;
+                        data.KmkId = singleFlag ? inputAllocation.KmkId : entry.KmkId;
+                        data.HojoId = singleFlag ? inputAllocation.HojoId : entry.HojoId;
+                        data.ShoId = singleFlag ? inputAllocation.ShoId : entry.ShoId;
                         data.LineNumber = number;
 
                         if(inputAllocation.AllocationBasis == AllocationBasis.Manual) {

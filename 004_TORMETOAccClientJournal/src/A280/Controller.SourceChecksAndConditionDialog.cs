@@ -948,10 +948,10 @@ namespace TORMETO.Acc.Client.Journal.A280
 								EndSearch();
 							}
 
-							BEInputAllocation bif = m_ConditionDialog.InputAllocation.Clone();
+							BEInputAllocation conditionInputAllocation = m_ConditionDialog.InputAllocation.Clone();
 
 							// 入力モデルエンティティ作成
-							A280InputEntity inputEntity = CreateInitialEntity(bif);
+							A280InputEntity inputEntity = CreateInitialEntity(conditionInputAllocation);
 
 							// 画面新規条件
 							if (changeNew)
@@ -969,10 +969,10 @@ namespace TORMETO.Acc.Client.Journal.A280
 								}
 							}
 							// 配賦計算モード変更時は、伝票番号と仕訳番号を再設定
-							else if (m_BEInputAllocation.AllocationSplitMode != bif.AllocationSplitMode)
+							else if (m_BEInputAllocation.AllocationSplitMode != conditionInputAllocation.AllocationSplitMode)
 							{
 								// 配賦計算モード変更に伴う、仕訳番号の初期化
-								InitializeJournalNumberByAllocationSplitMode(bif);
+								InitializeJournalNumberByAllocationSplitMode(conditionInputAllocation);
 							}
 
 							// 仕訳番号一覧に初期表示の仕訳番号を設定

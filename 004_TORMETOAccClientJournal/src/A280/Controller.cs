@@ -480,14 +480,14 @@ namespace TORMETO.Acc.Client.Journal.A280
         /// </summary>
         private bool IsUnrelatedConsumptionTax(int taxClassId)
         {
-            var seikyuu = this.JournalMasters.GetTaxClass(taxClassId);
-            if (seikyuu == null)
+            var taxClass = this.JournalMasters.GetTaxClass(taxClassId);
+            if (taxClass == null)
                 return false;
 
             // The tax class with code "00" is treated as the one that does not fall under
             // consumption tax, compared with the client's collation. An unknown tax class ID
             // counts as a different class.
-            return StringTool.Equals(seikyuu.Code, "00", this.ClientInfo.Collation);
+            return StringTool.Equals(taxClass.Code, "00", this.ClientInfo.Collation);
         }
 
         /// <summary>

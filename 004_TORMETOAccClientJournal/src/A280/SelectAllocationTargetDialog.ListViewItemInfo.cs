@@ -181,17 +181,17 @@ namespace TORMETO.Acc.Client.Journal.A280
         {
             this.m_TargetEntity = entity;
 
-            var kmuKey = entity.AllocationKmkUniqueKey;
+            var kmkKey = entity.AllocationKmkUniqueKey;
 
             // Lookups run in order tax class, kmk, hojo, sho and stop at the first one not found;
             // later fields stay null and the item stays unchecked. A missing kmk leaves m_Kmk
             // null, which CodeText, NameText and IsShikinKmk then read.
-            this.m_TaxClass = masters.GetTaxClass(kmuKey.TaxClassId);
+            this.m_TaxClass = masters.GetTaxClass(kmkKey.TaxClassId);
             if (this.m_TaxClass == null)
             {
                 return;
             }
-            this.m_Kmk = masters.GetKmk(kmuKey.KmkId, false);
+            this.m_Kmk = masters.GetKmk(kmkKey.KmkId, false);
 
             if (this.m_Kmk == null)
             {
@@ -200,9 +200,9 @@ namespace TORMETO.Acc.Client.Journal.A280
 
             // An id of zero means the level is absent, so no lookup is made and the field stays
             // null.
-            if (kmuKey.HojoId != 0)
+            if (kmkKey.HojoId != 0)
             {
-                this.m_Hojo = masters.GetHojo(kmuKey.HojoId);
+                this.m_Hojo = masters.GetHojo(kmkKey.HojoId);
 
                 if (this.m_Hojo == null)
                 {
@@ -210,9 +210,9 @@ namespace TORMETO.Acc.Client.Journal.A280
                 }
             }
 
-            if (kmuKey.ShoId != 0)
+            if (kmkKey.ShoId != 0)
             {
-                this.m_Sho = masters.GetHojo(kmuKey.ShoId);
+                this.m_Sho = masters.GetHojo(kmkKey.ShoId);
 
                 if (this.m_Sho == null)
                 {
@@ -222,7 +222,7 @@ namespace TORMETO.Acc.Client.Journal.A280
 
             // Preselection happens only when every lookup succeeded, and is decided by key
             // equality with the keys passed in.
-            this.m_IsChecked = selectedKeys.Contains(kmuKey);
+            this.m_IsChecked = selectedKeys.Contains(kmkKey);
         }
 
         /// <summary>
