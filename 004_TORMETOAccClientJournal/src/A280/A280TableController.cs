@@ -263,7 +263,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                 cell.MinLimit = 0;
                 // Twelve digits for a positive amount and eleven for a negative one, so the minus
                 // sign takes one digit position.
-                cell.LimitLength = 12;
+                cell.LimitLength = A280TableDefine.LimitLengthMoney;
                 cell.MinusLimitLength = 11;
                 cell.Partner = CellBuCodeName;
                 column.Cells.Add(cell);
@@ -278,7 +278,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                 cell = JournalCommonTools.CreateBodyCell_TaxMoney("TaxMoney", cell.TextWidth, 1f);
                 cell.MaxLimit = 0;
                 cell.MinLimit = 0;
-                cell.LimitLength = 11;
+                cell.LimitLength = A280TableDefine.LimitLengthTaxMoney;
                 cell.MinusLimitLength = 10;
                 cell.Enabled = false;
                 cell.Partner = "Money";
@@ -340,7 +340,7 @@ namespace TORMETO.Acc.Client.Journal.A280
 
                 // 消費税金額
                 cell = JournalCommonTools.CreateFooterCell_TaxMoney("TaxTotalName", cell.TextWidth, 1f);
-                cell.LimitLength = 11;
+                cell.LimitLength = A280TableDefine.LimitLengthTaxMoney;
                 cell.MinusLimitLength = 10;
                 cell.Enabled = false;
                 column.Cells.Add(cell);

@@ -295,8 +295,8 @@ namespace TORMETO.Acc.Client.Journal.A280
 
 						isEnableControl = false;
 					}
-					else if (inputAllocation.Money < -99999999999m
-						|| inputAllocation.Money > 999999999999m)
+					else if (inputAllocation.Money < A280TableDefine.MinLimitMoney
+						|| inputAllocation.Money > A280TableDefine.MaxLimitMoney)
 					{
 						this.MainForm.SetHeaderLabelInfoMessage(@"発生金額が有効範囲を超えているため編集することはできません。");
 
@@ -422,8 +422,8 @@ namespace TORMETO.Acc.Client.Journal.A280
 			decimal money = inputAllocation.Money;
 			//金額チェック（配賦元金額）
 			if (money == decimal.Zero
-				|| money < -99999999999m
-				|| money > 999999999999m)
+				|| money < A280TableDefine.MinLimitMoney
+				|| money > A280TableDefine.MaxLimitMoney)
 			{
 				return false;
 			}

@@ -485,7 +485,7 @@ namespace TORMETO.Acc.Client.Journal.A280
 				// Amounts outside -99,999,999,999 to 999,999,999,999 stop the copy here. Header
 				// fields above are already written, but DataList keeps its old rows, so the
 				// displayed rows are not saved into this allocation.
-				if (beInputAllocation.Money < -99999999999 || 999999999999 < beInputAllocation.Money)
+				if (beInputAllocation.Money < A280TableDefine.MinLimitMoney || A280TableDefine.MaxLimitMoney < beInputAllocation.Money)
 				{
 					return;
 				}

@@ -368,7 +368,7 @@ namespace TORMETO.Acc.Client.Journal.A280
                 }
 
                 // 配賦元の金額が、DB格納可能な有効範囲内にあるか
-                if (inputAllocation.Money < new decimal(-99999999999) || inputAllocation.Money > new decimal(999999999999) ||
+                if (inputAllocation.Money < A280TableDefine.MinLimitMoney || inputAllocation.Money > A280TableDefine.MaxLimitMoney ||
                     inputAllocation.TaxMoney < new decimal(-99999999999) || inputAllocation.TaxMoney > new decimal(999999999999))
                 {
                     ShowExclamationMessage("配賦元の金額が有効範囲を超えています。");

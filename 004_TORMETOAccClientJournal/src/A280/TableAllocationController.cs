@@ -105,7 +105,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             // width.
             cell.MaxLimit = 999999999999L;
             cell.MinLimit = -99999999999L;
-            cell.LimitLength = 12;
+            cell.LimitLength = A280TableDefine.LimitLengthMoney;
             cell.MinusLimitLength = 11;
             // The amount cells are display-only; allocation amounts are not edited in this grid.
             cell.Enabled = false;
@@ -123,7 +123,7 @@ namespace TORMETO.Acc.Client.Journal.A280
             // negative.
             cell.MaxLimit = 99999999999L;
             cell.MinLimit = -9999999999L;
-            cell.LimitLength = 11;
+            cell.LimitLength = A280TableDefine.LimitLengthTaxMoney;
             cell.MinusLimitLength = 10;
             cell.Enabled = false;
             pCol1.Cells.Add(cell);
