@@ -559,7 +559,7 @@ namespace TORMETO.Acc.Client.Journal.A280
         }
 
         /// <summary>
-        /// #6389対応 既存の配賦エンティティーをキャッシュとの整合性を確認し更新する
+        /// 既存の配賦エンティティーをキャッシュとの整合性を確認し更新する
         /// </summary>
         /// <param name="inputEntity">配賦エンティティー</param>
         private void UpdateInputEntityByMasters(A280InputEntity inputEntity)

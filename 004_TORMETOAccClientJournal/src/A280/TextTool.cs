@@ -22,10 +22,7 @@ namespace TORMETO.Acc.Client.Journal.A280
         /// </summary>
         public static string GetLockString(int nameLength)
         {
-            string result =
-                new string('*', nameLength);
-
-            return result;
+            return new string('*', nameLength);
         }
 
         /// <summary>
