@@ -16,12 +16,12 @@ namespace TORMETO.Acc.Client.Journal.AF80
         /// </summary>
         public const int MinusMoney = 10;
         /// <summary>
-        /// 税込金額の最大入力可能桁数
+        /// 消費税額の最大入力可能桁数
         /// </summary>
         public const int TaxMoney = 10;
 
         /// <summary>
-        /// マイナス税込金額の最大入力可能桁数
+        /// マイナス消費税額の最大入力可能桁数
         /// </summary>
         public const int MinusTaxMoney = 9;
 

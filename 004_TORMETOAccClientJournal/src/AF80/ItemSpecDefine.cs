@@ -82,8 +82,8 @@ namespace TORMETO.Acc.Client.Journal.AF80
                 , new ItemSpec { ItemName = "借方小科目コード", ColumnNumber = i++, TextItemType = TextItemType.String, RequiredType = RequiredType.Zantei, RegexPattern = @"^[!-~｡-ﾟ]*$", AllowEmpty = true }
                 , new ItemSpec { ItemName = "借方小科目名", ColumnNumber = i++}
                 , new ItemSpec { ItemName = "借方税区分コード", ColumnNumber = i++, TextItemType = TextItemType.String, RequiredType = RequiredType.Zantei, RegexPattern = @"^[A-Zｦ-ﾟ0-9]*$", MaxLength1 = 2, AllowEmpty = true }
-                , new ItemSpec { ItemName = "借方税込金額", ColumnNumber = i++, TextItemType = TextItemType.Money, RequiredType = RequiredType.Zantei, MaxLength1 = 11, AllowEmpty = true, AllowMinus = true }
-                , new ItemSpec { ItemName = "借方消費税額", ColumnNumber = i++, TextItemType = TextItemType.Money, RequiredType = RequiredType.Zantei, MaxLength1 = 10, AllowEmpty = true, AllowMinus = true }
+                , new ItemSpec { ItemName = "借方税込金額", ColumnNumber = i++, TextItemType = TextItemType.Money, RequiredType = RequiredType.Zantei, MaxLength1 = ItemMaxLengthDefine.Money, AllowEmpty = true, AllowMinus = true }
+                , new ItemSpec { ItemName = "借方消費税額", ColumnNumber = i++, TextItemType = TextItemType.Money, RequiredType = RequiredType.Zantei, MaxLength1 = ItemMaxLengthDefine.TaxMoney, AllowEmpty = true, AllowMinus = true }
 
                 , new ItemSpec { ItemName = "貸方主科目コード", ColumnNumber = i++, TextItemType = TextItemType.String, RequiredType = RequiredType.Zantei, RegexPattern = @"^[a-zA-Z_0-9]*$", AllowEmpty = true }
                 , new ItemSpec { ItemName = "貸方主科目名", ColumnNumber = i++}
@@ -92,8 +92,8 @@ namespace TORMETO.Acc.Client.Journal.AF80
                 , new ItemSpec { ItemName = "貸方小科目コード", ColumnNumber = i++, TextItemType = TextItemType.String, RequiredType = RequiredType.Zantei, RegexPattern = @"^[!-~｡-ﾟ]*$", AllowEmpty = true }
                 , new ItemSpec { ItemName = "貸方小科目名", ColumnNumber = i++}
                 , new ItemSpec { ItemName = "貸方税区分コード", ColumnNumber = i++, TextItemType = TextItemType.String, RequiredType = RequiredType.Zantei, RegexPattern = @"^[A-Zｦ-ﾟ0-9]*$", MaxLength1 = 2, AllowEmpty = true }
-                , new ItemSpec { ItemName = "貸方税込金額", ColumnNumber = i++, TextItemType = TextItemType.Money, RequiredType = RequiredType.Zantei, MaxLength1 = 11, AllowEmpty = true, AllowMinus = true }
-                , new ItemSpec { ItemName = "貸方消費税額", ColumnNumber = i++, TextItemType = TextItemType.Money, RequiredType = RequiredType.Zantei, MaxLength1 = 10, AllowEmpty = true, AllowMinus = true }
+                , new ItemSpec { ItemName = "貸方税込金額", ColumnNumber = i++, TextItemType = TextItemType.Money, RequiredType = RequiredType.Zantei, MaxLength1 = ItemMaxLengthDefine.Money, AllowEmpty = true, AllowMinus = true }
+                , new ItemSpec { ItemName = "貸方消費税額", ColumnNumber = i++, TextItemType = TextItemType.Money, RequiredType = RequiredType.Zantei, MaxLength1 = ItemMaxLengthDefine.TaxMoney, AllowEmpty = true, AllowMinus = true }
                 , new ItemSpec { ItemName = "摘要文", ColumnNumber = i++, TextItemType = TextItemType.String, RequiredType = RequiredType.Zantei, MaxLength1 = 256, AllowEmpty = true }
             };
         }
@@ -186,11 +186,11 @@ namespace TORMETO.Acc.Client.Journal.AF80
                 // 99999999999 passes and -9999999999 is the widest negative value.
                 if (itemName == "借方税込金額" || itemName == "貸方税込金額")
                 {
-                    numericValidator.MinusIntegerDigit = 10;
+                    numericValidator.MinusIntegerDigit = ItemMaxLengthDefine.MinusMoney;
                 }
                 else if (itemName == "借方消費税額" || itemName == "貸方消費税額")
                 {
-                    numericValidator.MinusIntegerDigit = 9;
+                    numericValidator.MinusIntegerDigit = ItemMaxLengthDefine.MinusTaxMoney;
                 }
                 numericValidator.PrepareCustomErrorMessage(TextErrorCodeItem.IntDigit, "({0})'{1}'の桁数が不正です。");
                 numericValidator.PrepareCustomErrorMessage(TextErrorCodeItem.Nnumeric, "({0})'{1}'に不正な文字が入力されています。");
