@@ -542,17 +542,17 @@ namespace TORMETO.Acc.Client.Journal.AF70
                 workerStateList.Add(st);
             }
 
-            using (var param = new UITools.WaitDialog())
+            using (var waitDialog = new UITools.WaitDialog())
             {
-                param.Tag = BaseFramework.OutputMethodType.File;
-                param.ProgressBarVisible = true;
-                param.ProgressBarStyle = ProgressBarStyle.Marquee;
-                param.ExecuteState = workerStateList;
-                param.Callback = this.CreateTextFileAsync;
+                waitDialog.Tag = BaseFramework.OutputMethodType.File;
+                waitDialog.ProgressBarVisible = true;
+                waitDialog.ProgressBarStyle = ProgressBarStyle.Marquee;
+                waitDialog.ExecuteState = workerStateList;
+                waitDialog.Callback = this.CreateTextFileAsync;
 
-                param.ShowDialog(parent);
+                waitDialog.ShowDialog(parent);
 
-                this.AddOutputTask(param);
+                this.AddOutputTask(waitDialog);
             }
         }
 
@@ -670,34 +670,34 @@ namespace TORMETO.Acc.Client.Journal.AF70
             textItemsList.Add(headerItems);
 
             //○ データ部のフォーマット
-            var headerItems01 = new List<TextItem>();
-            headerItems01.Add(new TextItem("LineNumber", 3, TextItemType.Number));
-            headerItems01.Add(new TextItem("MgrCode", 3));
-            headerItems01.Add(new TextItem("BuCode", 6));
-            headerItems01.Add(new TextItem("TaxCalcMode", 1, TextItemType.Number));
-            headerItems01.Add(new TextItem("DrKmkCode", 10));
-            headerItems01.Add(new TextItem("DrKmkName", 14));
-            headerItems01.Add(new TextItem("DrHojoCode", 10));
-            headerItems01.Add(new TextItem("DrHojoName", 14));
-            headerItems01.Add(new TextItem("DrShoCode", 10));
-            headerItems01.Add(new TextItem("DrShoName", 14));
+            var dataItems = new List<TextItem>();
+            dataItems.Add(new TextItem("LineNumber", 3, TextItemType.Number));
+            dataItems.Add(new TextItem("MgrCode", 3));
+            dataItems.Add(new TextItem("BuCode", 6));
+            dataItems.Add(new TextItem("TaxCalcMode", 1, TextItemType.Number));
+            dataItems.Add(new TextItem("DrKmkCode", 10));
+            dataItems.Add(new TextItem("DrKmkName", 14));
+            dataItems.Add(new TextItem("DrHojoCode", 10));
+            dataItems.Add(new TextItem("DrHojoName", 14));
+            dataItems.Add(new TextItem("DrShoCode", 10));
+            dataItems.Add(new TextItem("DrShoName", 14));
 
-            headerItems01.Add(new TextItem("DrTaxClassCode", 2));
+            dataItems.Add(new TextItem("DrTaxClassCode", 2));
             // Amounts are 12 digits wide with 0 decimals, and tax amounts are 11 wide with 0
             // decimals.
-            headerItems01.Add(ClCommon.ClTool.CreateDecimalTextItem("DrMoney", 12, 0));
-            headerItems01.Add(ClCommon.ClTool.CreateDecimalTextItem("DrTaxMoney", 11, 0));
-            headerItems01.Add(new TextItem("CrKmkCode", 10));
-            headerItems01.Add(new TextItem("CrKmkName", 14));
-            headerItems01.Add(new TextItem("CrHojoCode", 10));
-            headerItems01.Add(new TextItem("CrHojoName", 14));
-            headerItems01.Add(new TextItem("CrShoCode", 10));
-            headerItems01.Add(new TextItem("CrShoName", 14));
+            dataItems.Add(ClCommon.ClTool.CreateDecimalTextItem("DrMoney", 12, 0));
+            dataItems.Add(ClCommon.ClTool.CreateDecimalTextItem("DrTaxMoney", 11, 0));
+            dataItems.Add(new TextItem("CrKmkCode", 10));
+            dataItems.Add(new TextItem("CrKmkName", 14));
+            dataItems.Add(new TextItem("CrHojoCode", 10));
+            dataItems.Add(new TextItem("CrHojoName", 14));
+            dataItems.Add(new TextItem("CrShoCode", 10));
+            dataItems.Add(new TextItem("CrShoName", 14));
 
-            headerItems01.Add(new TextItem("CrTaxClassCode", 2));
-            headerItems01.Add(ClCommon.ClTool.CreateDecimalTextItem("CrMoney", 12, 0));
-            headerItems01.Add(ClCommon.ClTool.CreateDecimalTextItem("CrTaxMoney", 11, 0));
-            textItemsList.Add(headerItems01);
+            dataItems.Add(new TextItem("CrTaxClassCode", 2));
+            dataItems.Add(ClCommon.ClTool.CreateDecimalTextItem("CrMoney", 12, 0));
+            dataItems.Add(ClCommon.ClTool.CreateDecimalTextItem("CrTaxMoney", 11, 0));
+            textItemsList.Add(dataItems);
 
             return textItemsList;
         }
@@ -710,12 +710,12 @@ namespace TORMETO.Acc.Client.Journal.AF70
         {
             var textItemsList = new List<List<TextItem>>();
             //○ データ部のフォーマット
-            var headerItems01 = new List<TextItem>();
-            headerItems01.Add(new TextItem("MgrCode", 3));
-            headerItems01.Add(new TextItem("MgrName", 40));
-            headerItems01.Add(new TextItem("BuCode", 6));
-            headerItems01.Add(new TextItem("BuName", 40));
-            textItemsList.Add(headerItems01);
+            var dataItems = new List<TextItem>();
+            dataItems.Add(new TextItem("MgrCode", 3));
+            dataItems.Add(new TextItem("MgrName", 40));
+            dataItems.Add(new TextItem("BuCode", 6));
+            dataItems.Add(new TextItem("BuName", 40));
+            textItemsList.Add(dataItems);
 
             return textItemsList;
         }
@@ -727,15 +727,15 @@ namespace TORMETO.Acc.Client.Journal.AF70
         /// </summary>
         private static UITools.WaitDialog CreateWaitDialog(BaseFramework.OutputMethodType methodType, object workerState, UITools.ExecuteCallback callback)
         {
-            using (var param = new UITools.WaitDialog())
+            using (var waitDialog = new UITools.WaitDialog())
             {
-                param.Tag = methodType;
-                param.ProgressBarVisible = true;
-                param.ProgressBarStyle = ProgressBarStyle.Marquee;
-                param.ExecuteState = workerState;
-                param.Callback = new UITools.ExecuteCallback(callback);
+                waitDialog.Tag = methodType;
+                waitDialog.ProgressBarVisible = true;
+                waitDialog.ProgressBarStyle = ProgressBarStyle.Marquee;
+                waitDialog.ExecuteState = workerState;
+                waitDialog.Callback = new UITools.ExecuteCallback(callback);
 
-                return param;
+                return waitDialog;
             }
         }
     }

@@ -2411,14 +2411,14 @@ namespace TORMETO.Acc.Client.Journal.AF70
                     throw new TormetoException("想定していない EntityType が設定されています。");
             }
 
-            BEJournalPay journalPayList = m_BEJournalPayList[row];
-            int masterId = ((drCrMode == DrCrMode.Dr) ? journalPayList.DrKmkId : journalPayList.CrKmkId);
-            int hojoId = ((drCrMode == DrCrMode.Dr) ? journalPayList.DrHojoId : journalPayList.CrHojoId);
-            int shoId = ((drCrMode == DrCrMode.Dr) ? journalPayList.DrShoId : journalPayList.CrShoId);
+            BEJournalPay journalPay = m_BEJournalPayList[row];
+            int kmkId = ((drCrMode == DrCrMode.Dr) ? journalPay.DrKmkId : journalPay.CrKmkId);
+            int hojoId = ((drCrMode == DrCrMode.Dr) ? journalPay.DrHojoId : journalPay.CrHojoId);
+            int shoId = ((drCrMode == DrCrMode.Dr) ? journalPay.DrShoId : journalPay.CrShoId);
 
             // A null selectedKmk (the picked master no longer resolves) also goes through
             // SetMasterKmk, which clears this side of the row.
-            if (selectedKmk == null || selectedKmk.Id != masterId)
+            if (selectedKmk == null || selectedKmk.Id != kmkId)
             {
                 // setAutoHojo is true, so picking a parent account with exactly one sub-account or
                 // one middle account fills it in automatically.
@@ -2430,7 +2430,7 @@ namespace TORMETO.Acc.Client.Journal.AF70
                 // When the account was just changed and it has only one sub-account or middle
                 // account, the auto-fill above has already set it, so the explicit set is skipped;
                 // it runs when there is a real choice or when the account was already on the row.
-                if (selectedKmk.HojoCount > 1 || selectedKmk.CyuCount > 1 || selectedKmk.Id == masterId)
+                if (selectedKmk.HojoCount > 1 || selectedKmk.CyuCount > 1 || selectedKmk.Id == kmkId)
                 {
                     if (selectedHojo.Id != hojoId)
                     {
@@ -2458,10 +2458,10 @@ namespace TORMETO.Acc.Client.Journal.AF70
 
         private bool IsSameSelectDialogExEntity(BERefEntityEx refEntity, int row, DrCrMode drCrMode)
         {
-            BEJournalPay journalPayList = m_BEJournalPayList[row];
-            int kmkId = ((drCrMode == DrCrMode.Dr) ? journalPayList.DrKmkId : journalPayList.CrKmkId);
-            int hojoId = ((drCrMode == DrCrMode.Dr) ? journalPayList.DrHojoId : journalPayList.CrHojoId);
-            int shoId = ((drCrMode == DrCrMode.Dr) ? journalPayList.DrShoId : journalPayList.CrShoId);
+            BEJournalPay journalPay = m_BEJournalPayList[row];
+            int kmkId = ((drCrMode == DrCrMode.Dr) ? journalPay.DrKmkId : journalPay.CrKmkId);
+            int hojoId = ((drCrMode == DrCrMode.Dr) ? journalPay.DrHojoId : journalPay.CrHojoId);
+            int shoId = ((drCrMode == DrCrMode.Dr) ? journalPay.DrShoId : journalPay.CrShoId);
 
             switch (refEntity.EntityType)
             {
