@@ -425,20 +425,20 @@ namespace TORMETO.Acc.Client.Journal.Common
                 }
                 // Credit is handled before debit here; the order does not matter since each side
                 // reads only its own fields.
-                BEKmk drOldKmk = AllocationMasters.GetKmk(m_BEInputAllocation.CrKmkId, false);
+                BEKmk crOldKmk = AllocationMasters.GetKmk(m_BEInputAllocation.CrKmkId, false);
                 // Consumption tax accounts carry no tax of their own, so both tax amounts are
                 // zeroed.
-                if (JournalCommonTools.IsConsumptionTaxKmk(drOldKmk))
+                if (JournalCommonTools.IsConsumptionTaxKmk(crOldKmk))
                 {
                     m_BEInputAllocation.CrTaxMoney = decimal.Zero;
                     m_BEInputAllocation.CrTaxOrgMoney = decimal.Zero;
                 }
-                else if (drOldKmk != null && m_BEInputAllocation.CrMoney != decimal.Zero && m_BEInputAllocation.CrTaxCalcMode != TaxCalcMode.Nontax)
+                else if (crOldKmk != null && m_BEInputAllocation.CrMoney != decimal.Zero && m_BEInputAllocation.CrTaxCalcMode != TaxCalcMode.Nontax)
                 {
-                    BEHojo drOldHojo = AllocationMasters.GetHojo(m_BEInputAllocation.CrHojoId);
+                    BEHojo crOldHojo = AllocationMasters.GetHojo(m_BEInputAllocation.CrHojoId);
                     // The round mode comes from the account and sub-account, with the company mode
                     // passed as the fallback.
-                    TaxRoundType eOldTaxRoundMode = JournalCommonTools.GetTaxRoundMode(drOldKmk, drOldHojo, m_Controller.XComp.Comp.TaxRoundMode);
+                    TaxRoundType eOldTaxRoundMode = JournalCommonTools.GetTaxRoundMode(crOldKmk, crOldHojo, m_Controller.XComp.Comp.TaxRoundMode);
                     decimal decNewCrTaxMoney = JournalCommonTools.CalcTaxMoney(m_BEInputAllocation.CrMoney, crOldTaxClass,
                         m_BEInputAllocation.CrTaxCalcMode, eOldTaxRoundMode, m_Controller.Comp);
                     // A pasted tax that differs from the computed one is replaced, and the tax
@@ -450,16 +450,16 @@ namespace TORMETO.Acc.Client.Journal.Common
                         m_BEInputAllocation.CrTaxMoney = m_BEInputAllocation.CrTaxOrgMoney;
                     }
                 }
-                BEKmk drOldKmk2 = AllocationMasters.GetKmk(m_BEInputAllocation.DrKmkId, false);
-                if (JournalCommonTools.IsConsumptionTaxKmk(drOldKmk2))
+                BEKmk drOldKmk = AllocationMasters.GetKmk(m_BEInputAllocation.DrKmkId, false);
+                if (JournalCommonTools.IsConsumptionTaxKmk(drOldKmk))
                 {
                     m_BEInputAllocation.DrTaxMoney = decimal.Zero;
                     m_BEInputAllocation.DrTaxOrgMoney = decimal.Zero;
                 }
-                else if (drOldKmk2 != null && m_BEInputAllocation.DrMoney != decimal.Zero && m_BEInputAllocation.DrTaxCalcMode != TaxCalcMode.Nontax)
+                else if (drOldKmk != null && m_BEInputAllocation.DrMoney != decimal.Zero && m_BEInputAllocation.DrTaxCalcMode != TaxCalcMode.Nontax)
                 {
                     BEHojo drOldHojo = AllocationMasters.GetHojo(m_BEInputAllocation.DrHojoId);
-                    TaxRoundType eOldTaxRoundMode = JournalCommonTools.GetTaxRoundMode(drOldKmk2, drOldHojo, m_Controller.XComp.Comp.TaxRoundMode);
+                    TaxRoundType eOldTaxRoundMode = JournalCommonTools.GetTaxRoundMode(drOldKmk, drOldHojo, m_Controller.XComp.Comp.TaxRoundMode);
                     decimal decNewDrTaxMoney = JournalCommonTools.CalcTaxMoney(m_BEInputAllocation.DrMoney, drOldTaxClass,
                         m_BEInputAllocation.DrTaxCalcMode, eOldTaxRoundMode, m_Controller.Comp);
                     if (m_BEInputAllocation.DrTaxOrgMoney != decNewDrTaxMoney)
