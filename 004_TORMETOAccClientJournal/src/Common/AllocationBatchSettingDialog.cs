@@ -887,8 +887,7 @@ namespace TORMETO.Acc.Client.Journal.Common {
 					var vBefRemText = this.Table.GetCellValue(row, "RemText");
 					// When a memo is picked from the code cell, its name is appended to the text
 					// already in the row.
-					var vRemText2 = vBefRemText != null ? vBefRemText.ToString() + rem.Name : rem.Name;
-					vRemText = vRemText2;
+					vRemText = vBefRemText != null ? vBefRemText.ToString() + rem.Name : rem.Name;
 				}
 				else if (Table.InputName == "RemText") {
 					// When the memo is picked from the text cell, it is merged with the text

@@ -210,7 +210,7 @@ namespace TORMETO.Acc.Client.Journal.Common
                         }
                         else if (m_Controller.Comp.TaxCalcMode != TaxCalcMode.HojoSetting)
                         {
-                            eTaxCalcMode = (TaxCalcMode)m_Controller.XComp.Comp.TaxCalcMode;
+                            eTaxCalcMode = m_Controller.XComp.Comp.TaxCalcMode;
                         }
                         else
                         {
@@ -329,7 +329,7 @@ namespace TORMETO.Acc.Client.Journal.Common
                         }
                         else if (m_Controller.Comp.TaxCalcMode != TaxCalcMode.HojoSetting)
                         {
-                            eTaxCalcMode = (TaxCalcMode)m_Controller.XComp.Comp.TaxCalcMode;
+                            eTaxCalcMode = m_Controller.XComp.Comp.TaxCalcMode;
                         }
                         else
                         {

@@ -34,7 +34,7 @@ namespace TORMETO.Acc.Client.Journal.Common
                 auto.BuLockType == BusinessEntity.MasterLockType.None &&
                 auto.KmkLockType == BusinessEntity.MasterLockType.None &&
                 auto.DataList.Count == 1 &&
-                (auto.MgrId == 0 || auto.MgrId == ((BEInputSlipAllocation)m_BEInputAllocation).MgrId);
+                (auto.MgrId == 0 || auto.MgrId == m_BEInputAllocation.MgrId);
         }
         #endregion
         #region ネストクラス

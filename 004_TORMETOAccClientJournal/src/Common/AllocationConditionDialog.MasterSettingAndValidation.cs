@@ -897,7 +897,7 @@ namespace TORMETO.Acc.Client.Journal.Common
             if ((cellName == "DrKmkCode" || cellName == "CrKmkCode" || (selectedKmk != null && selectedKmk.Id != kmkId))
                     && !JournalCommonTools.CheckInputJournal(drKmk, crKmk))
             {
-                TormetoMessageBox.ShowInformation((IWin32Window)this, "仕訳を確認してください。", m_ProgramName);
+                TormetoMessageBox.ShowInformation(this, "仕訳を確認してください。", m_ProgramName);
             }
 
             // セルコントロールを行う
