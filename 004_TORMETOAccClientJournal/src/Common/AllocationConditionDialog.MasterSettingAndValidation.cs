@@ -806,7 +806,7 @@ namespace TORMETO.Acc.Client.Journal.Common
                     selectedHojo = tool.GetHojo(refEntity.Id);
 
                     // 選択された補助情報の科目IDから、親科目を取得する
-                    // Bug30578_科目検索から選択した補助が親科目の中の一番上となり科目が変わらないと法人税の税区分に反映しない事象を修正
+                    // 科目検索から選択した補助が親科目の中の一番上となり科目が変わらないと法人税の税区分に反映しない事象を修正
                     // 渡された科目要素が更新されない不具合修正のため
                     selectedKmk = tool.GetKmk(selectedHojo.KmkId, false);
 
@@ -850,7 +850,7 @@ namespace TORMETO.Acc.Client.Journal.Common
 
             // 科目・補助・小のIDがすでにセットされているIDと異なる場合
             if ((refEntity.EntityType == EntityType.Kmk && kmkId != selectedKmk.Id)
-                  // Bug30578_科目検索から選択した補助が親科目の中の一番上となり科目が変わらないと法人税の税区分に反映しない事象を修正
+                  // 科目検索から選択した補助が親科目の中の一番上となり科目が変わらないと法人税の税区分に反映しない事象を修正
                   || ((refEntity.EntityType == EntityType.Cyu || refEntity.EntityType == EntityType.Hojo)
                         && (kmkId != selectedKmk.Id || hojoId != selectedHojo.Id))
                   || (refEntity.EntityType == EntityType.Sho
@@ -865,7 +865,7 @@ namespace TORMETO.Acc.Client.Journal.Common
                 {
 
                     // 科目に補助が複数ある場合
-                    ///// Bug31206_科目科目補助拡張版より零中小の検索を行った場合、中の補助区分を見る様に修正 /////
+                    ///// 科目科目補助拡張版より零中小の検索を行った場合、中の補助区分を見る様に修正 /////
                     if (selectedKmk.HojoCount > 1 || selectedKmk.CyuCount > 1)
                     {
 
@@ -874,7 +874,7 @@ namespace TORMETO.Acc.Client.Journal.Common
                     }
 
                     // 補助が中の場合
-                    // Bug30578_科目検索から選択した補助が親科目の中の一番上となり科目が変わらないと法人税の税区分に反映しない事象を修正
+                    // 科目検索から選択した補助が親科目の中の一番上となり科目が変わらないと法人税の税区分に反映しない事象を修正
                     if (selectedHojo.HojoType == HojoType.Cyu && selectedSho != null)
                     {
                         // With a ShoCount of 1, SetMasterHojo with setAutoSho true has already
