@@ -61,7 +61,7 @@ namespace TORMETO.Acc.Client.Journal.Common
             if (string.IsNullOrEmpty(nextFocusedCell))
             {
                 ControlCellsEnabled();
-                Table.NextInputCell(focusedCellName); //[B171015001] 2018-前期改善要望対応 202
+                Table.NextInputCell(focusedCellName);
                 return;
             }
             SetCellFocus(nextFocusedCell);
@@ -116,7 +116,7 @@ namespace TORMETO.Acc.Client.Journal.Common
             BEAuto result = m_RefDialogAuto.SelectedItem;
             if (result == null) return;
 
-            // [B520026001] 2013年度改修後録 005 複数行伝票での部門補助チェック条件違反回避対応
+            // 複数行伝票での部門補助チェック条件違反回避対応
             SetDataList(result.DataList, IsAutoRefDialogEnabled);
             // These calls reapply the calc modes now held in the input entity after the template
             // is loaded. The false argument marks them as not coming from the template; the ones
@@ -139,7 +139,7 @@ namespace TORMETO.Acc.Client.Journal.Common
             if (!dataList.Any()) { return; }
             var list = dataList[0];
 
-            //科目が変わった時に、自動で入る消費税区分の行のマニュアルフラグに未設定とする[B520006002] 2013年度改修後録 002
+            //科目が変わった時に、自動で入る消費税区分の行のマニュアルフラグに未設定とする
             m_TaxCalcModeSettingInfo.IsManualSetting_Dr = false;
             m_TaxCalcModeSettingInfo.IsManualSetting_Cr = false;
 
@@ -202,7 +202,6 @@ namespace TORMETO.Acc.Client.Journal.Common
             {
                 OnTax(DrCrMode.Dr, list.DrTaxCalcMode, true);
 
-                //[B520006002] 2013年度改修後録 002
                 m_TaxCalcModeSettingInfo.IsManualSetting_Dr = true;
             }
 
@@ -255,7 +254,6 @@ namespace TORMETO.Acc.Client.Journal.Common
             {
                 OnTax(DrCrMode.Cr, list.CrTaxCalcMode, true);
 
-                //[B520006002] 2013年度改修後録 002
                 m_TaxCalcModeSettingInfo.IsManualSetting_Cr = true;
             }
 
@@ -263,7 +261,7 @@ namespace TORMETO.Acc.Client.Journal.Common
             SetMoney(DrCrMode.Dr, list.DrMoney);
             SetMoney(DrCrMode.Cr, list.CrMoney);
 
-            //[B000982002] 2011年前期計画 080 仕訳定型の消費税合計金額再考対応 (内税額の再計算)
+            //仕訳定型の消費税合計金額再考対応 (内税額の再計算)
             CalcTax(DrCrMode.Dr);
             CalcTax(DrCrMode.Cr);
         }
@@ -330,7 +328,7 @@ namespace TORMETO.Acc.Client.Journal.Common
             var buDrEnabled = GetBuEnabled(kmkDr);
             var buCrEnabled = GetBuEnabled(kmkCr);
 
-            // [B520026001] 2013年度改修後録 005 複数行伝票での部門補助チェック条件違反回避対応
+            // 複数行伝票での部門補助チェック条件違反回避対応
             if (direction)
             {
                 if (focusedCellName == "DrKmkCode" || focusedCellName == "CrKmkCode")//科目にいる時
@@ -733,7 +731,7 @@ namespace TORMETO.Acc.Client.Journal.Common
         /// フォーカスのある次のセルに移動する(他からのコールアップより逐次実行される)。
         /// </summary>
         /// <param name="cellName"></param>	        
-        /// <remarks>[B520012003] 2013年度改修後録 003 次へメソッドエラー回避対応 </remarks>
+        /// <remarks>次へメソッドエラー回避対応 </remarks>
         private void MoveFocusNextCell(string cellName)
         {
             var nextFocusedCell = GetNextFocusCellName(cellName, true);
@@ -750,7 +748,7 @@ namespace TORMETO.Acc.Client.Journal.Common
         /// フォーカスを制御する。
         /// </summary>
         /// <param name="cellName"></param>	        
-        /// <remarks>[B520012003] 2013年度改修後録 003 次へメソッドエラー回避対応 </remarks>
+        /// <remarks>次へメソッドエラー回避対応 </remarks>
         private void SetCellFocus(string cellName)
         {
             // Enabled flags are refreshed first so that the check below sees the state after the
@@ -780,8 +778,8 @@ namespace TORMETO.Acc.Client.Journal.Common
             Table.BodyColumns.GetCell("RemText").Enabled = true;
             Table.BodyColumns.GetCell("CrKmkCode").Enabled = true;
             Table.BodyColumns.GetCell("CrMoney").Enabled = true;
-            Table.BodyColumns.GetCell("DrTaxMoney").Enabled = true; // [B171015001] 2018前期改修で使用しているので変更可能に戻す
-            Table.BodyColumns.GetCell("CrTaxMoney").Enabled = true; // [B171015001] 2018前期改修で使用しているので変更可能に戻す
+            Table.BodyColumns.GetCell("DrTaxMoney").Enabled = true; // 使用しているので変更可能に戻す
+            Table.BodyColumns.GetCell("CrTaxMoney").Enabled = true; // 使用しているので変更可能に戻す
 
             // An id equal to the key type's default means no account is chosen. All dependent
             // debit cells are then locked.
@@ -803,7 +801,7 @@ namespace TORMETO.Acc.Client.Journal.Common
                         Table.BodyColumns.GetCell("DrBuCode").Enabled = GetBuEnabled(drKmk);
                     }
 
-                    //[B000889002] 2011年前期計画 007 貸借科目とも消費税課税科目の場合の消費税合計金額セルの表示制御
+                    //貸借科目とも消費税課税科目の場合の消費税合計金額セルの表示制御
                     var isConsumptionTaxKmk = JournalCommonTools.IsConsumptionTaxKmk(drKmk);
                     // Consumption-tax accounts never get an editable tax amount cell, whatever
                     // their tax class or amount.
@@ -846,7 +844,7 @@ namespace TORMETO.Acc.Client.Journal.Common
                         Table.BodyColumns.GetCell("CrBuCode").Enabled = GetBuEnabled(crKmk);
                     }
 
-                    //[B000889002] 2011年前期計画 007 貸借科目とも消費税課税科目の場合の消費税合計金額セルの表示制御
+                    //貸借科目とも消費税課税科目の場合の消費税合計金額セルの表示制御
                     var isConsumptionTaxKmk = JournalCommonTools.IsConsumptionTaxKmk(crKmk);
                     if (isConsumptionTaxKmk)
                     {
