@@ -432,10 +432,10 @@ namespace TORMETO.Acc.Client.Journal.AF80
 				}
 				// XComp and BETaxClassList come from LoadBootupMaster, which must have succeeded
 				// before an execute.
-				var dr = new PayDataReceive(this.m_MainForm, this.m_MainForm.SpecifyFolderPath,
+				var payDataReceive = new PayDataReceive(this.m_MainForm, this.m_MainForm.SpecifyFolderPath,
 					this.m_MainForm.IsSplitByGroup, this.XComp.Comp, this.BETaxClassList);
 
-				dr.ExecuteReceive();
+				payDataReceive.ExecuteReceive();
 			}
 			finally
 			{
