@@ -1130,9 +1130,9 @@ namespace TORMETO.Acc.Client.Journal.Common
         private void ButtonRemove_Click(object sender, EventArgs e)
         {
             // リストビューからツリービューに移動し、リストビューから削除する。
-            foreach (ListViewItem itemList in this.ListView.SelectedItems)
+            foreach (ListViewItem item in this.ListView.SelectedItems)
             {
-                this.AddTreeViewItemFromListView(itemList);
+                this.AddTreeViewItemFromListView(item);
             }
         }
 
@@ -2076,7 +2076,7 @@ namespace TORMETO.Acc.Client.Journal.Common
                 int compareResult = 0;
 
                 // 税区分の列の場合は、税区分がないものを常に先に持ってくる
-                if (this.ColumnIndex == 3)
+                if (this.ColumnIndex == ColumnIndexTaxClass)
                 {
                     compareResult = this.CompareIsTaxClassNone(x, y);
                     // 税区分なしがどちらかにある場合はそこで結果を返す
