@@ -83,9 +83,9 @@ namespace TORMETO.Acc.Client.Journal.Common
                     continue;
                 }
 
-                int idx = 0; decimal decTemp = 0; Int32 intTemp = 0; BEKmk drKmk = null; BEHojo drHojo = null;
-                BEHojo drSho = null; BETaxClass drTaxClass = null; BEBu drBu = null;
-                bool calcTaxFlgAsDr = false;
+                int idx = 0; decimal decTemp = 0; Int32 intTemp = 0; BEKmk kmk = null; BEHojo hojo = null;
+                BEHojo sho = null; BETaxClass taxClass = null; BEBu bu = null;
+                bool calcTaxFlg = false;
                 // Cells that fail parsing or validation leave the existing field value in place
                 // rather than clearing it.
                 if (decimal.TryParse(valueItemList[idx], out decTemp) &&
@@ -103,7 +103,7 @@ namespace TORMETO.Acc.Client.Journal.Common
                     {
                         // An empty tax cell marks the side for automatic calculation, but only if
                         // the next cell (tax original) is empty too.
-                        calcTaxFlgAsDr = true;
+                        calcTaxFlg = true;
                     }
                     else if (decimal.TryParse(valueItemList[idx], out decTemp) &&
                         BEInputSlipData.ValidateDrTaxMoney(decTemp, false, decTemp) &&
@@ -115,7 +115,7 @@ namespace TORMETO.Acc.Client.Journal.Common
                 ++idx;
                 if (m_BEInputAllocation.DrMoney != decimal.Zero)
                 {
-                    if (calcTaxFlgAsDr && String.IsNullOrEmpty(valueItemList[idx]))
+                    if (calcTaxFlg && String.IsNullOrEmpty(valueItemList[idx]))
                     {
                         calcTaxMoneyInfo.DrCalc = true;
                     }
@@ -127,63 +127,63 @@ namespace TORMETO.Acc.Client.Journal.Common
                     }
                 }
                 ++idx;
-                drKmk = AllocationMasters.GetKmk(valueItemList[idx], true);
-                if (drKmk != null)
+                kmk = AllocationMasters.GetKmk(valueItemList[idx], true);
+                if (kmk != null)
                 {
-                    m_BEInputAllocation.DrKmkId = drKmk.Id;
+                    m_BEInputAllocation.DrKmkId = kmk.Id;
                 }
                 // Steps of two skip the column after each code, which the header pairs with it.
                 idx += 2;
-                drHojo = null;
-                if (drKmk != null)
+                hojo = null;
+                if (kmk != null)
                 {//EBILINGで補助科目を表示しないマスタでも、補助科コードの表示チェックボックスをONにしておけば、パスワードのような文字列が登録できてしまっていたため、補助科目、補助サブがある場合にのみコードの入力を許可する
                     // A sub-account code is accepted only when the account has sub-accounts or
                     // sub-items, so text typed into the code column of an account with none is not
                     // stored.
-                    if (drKmk.HojoCount > 0 || drKmk.CyuCount > 0)
+                    if (kmk.HojoCount > 0 || kmk.CyuCount > 0)
                     {
-                        drHojo = AllocationMasters.GetHojo(valueItemList[idx], drKmk.Id);
-                        if (drHojo != null)
+                        hojo = AllocationMasters.GetHojo(valueItemList[idx], kmk.Id);
+                        if (hojo != null)
                         {
-                            m_BEInputAllocation.DrHojoId = drHojo.Id;
+                            m_BEInputAllocation.DrHojoId = hojo.Id;
                         }
                     }
                 }
                 idx += 2;
-                drSho = null;
+                sho = null;
                 // A sub-item is looked up only under a matched sub-account that has sub-items.
-                if (drHojo != null && drHojo.ShoCount > 0)
+                if (hojo != null && hojo.ShoCount > 0)
                 {
-                    drSho = AllocationMasters.GetSho(valueItemList[idx], drHojo.Id);
-                    if (drSho != null)
+                    sho = AllocationMasters.GetSho(valueItemList[idx], hojo.Id);
+                    if (sho != null)
                     {
-                        m_BEInputAllocation.DrShoId = drSho.Id;
+                        m_BEInputAllocation.DrShoId = sho.Id;
                     }
                 }
                 idx += 2;
-                drTaxClass = null;
-                if (drKmk != null)
+                taxClass = null;
+                if (kmk != null)
                 {
-                    drTaxClass = AllocationMasters.GetTaxClass(valueItemList[idx]);
+                    taxClass = AllocationMasters.GetTaxClass(valueItemList[idx]);
                     // A tax class is kept only when the account allows it under the client's
                     // collation; otherwise the side is cleared further down.
-                    if (drTaxClass != null && JournalCommonTools.ValidateKmkTaxClassCombination(
-                            drKmk, drTaxClass, m_Controller.ClientInfo.Collation))
+                    if (taxClass != null && JournalCommonTools.ValidateKmkTaxClassCombination(
+                            kmk, taxClass, m_Controller.ClientInfo.Collation))
                     {
-                        m_BEInputAllocation.DrTaxClassId = drTaxClass.Id;
+                        m_BEInputAllocation.DrTaxClassId = taxClass.Id;
                     }
                 }
                 idx += 2;
-                drBu = null;
+                bu = null;
                 // Departments are taken only on the Chouseihyo input program and when the account
                 // enables them.
                 if (m_InputProgramClass == InputProgramClass.Chouseihyo &&
-                    JournalCommonTools.GetBuEnabled(drKmk, m_Controller.XComp.Comp))
+                    JournalCommonTools.GetBuEnabled(kmk, m_Controller.XComp.Comp))
                 {
-                    drBu = AllocationMasters.GetBu(valueItemList[idx], true, m_BEInputAllocation.MgrId);
-                    if (drBu != null)
+                    bu = AllocationMasters.GetBu(valueItemList[idx], true, m_BEInputAllocation.MgrId);
+                    if (bu != null)
                     {
-                        m_BEInputAllocation.DrBuId = drBu.Id;
+                        m_BEInputAllocation.DrBuId = bu.Id;
                     }
                 }
                 idx += 2;
@@ -196,17 +196,17 @@ namespace TORMETO.Acc.Client.Journal.Common
                     // HojoSetting.
                     if (eTaxCalcMode == TaxCalcMode.HojoSetting)
                     {
-                        if (drSho != null && drSho.TaxCalcMode != TaxCalcMode.HojoSetting)
+                        if (sho != null && sho.TaxCalcMode != TaxCalcMode.HojoSetting)
                         {
-                            eTaxCalcMode = drSho.TaxCalcMode;
+                            eTaxCalcMode = sho.TaxCalcMode;
                         }
-                        else if (drHojo != null && drHojo.TaxCalcMode != TaxCalcMode.HojoSetting)
+                        else if (hojo != null && hojo.TaxCalcMode != TaxCalcMode.HojoSetting)
                         {
-                            eTaxCalcMode = drHojo.TaxCalcMode;
+                            eTaxCalcMode = hojo.TaxCalcMode;
                         }
-                        else if (drKmk != null && drKmk.TaxCalcMode != TaxCalcMode.HojoSetting)
+                        else if (kmk != null && kmk.TaxCalcMode != TaxCalcMode.HojoSetting)
                         {
-                            eTaxCalcMode = drKmk.TaxCalcMode;
+                            eTaxCalcMode = kmk.TaxCalcMode;
                         }
                         else if (m_Controller.Comp.TaxCalcMode != TaxCalcMode.HojoSetting)
                         {
@@ -229,12 +229,12 @@ namespace TORMETO.Acc.Client.Journal.Common
                 ++idx;
                 // The flag is reused for the credit side, so it is reset before the credit tax
                 // cells are read.
-                calcTaxFlgAsDr = false;
+                calcTaxFlg = false;
                 if (m_BEInputAllocation.CrMoney != decimal.Zero)
                 {
                     if (String.IsNullOrEmpty(valueItemList[idx]))
                     {
-                        calcTaxFlgAsDr = true;
+                        calcTaxFlg = true;
                     }
                     else if (decimal.TryParse(valueItemList[idx], out decTemp) &&
                         BEInputSlipData.ValidateCrTaxMoney(decTemp, false, decTemp) &&
@@ -246,7 +246,7 @@ namespace TORMETO.Acc.Client.Journal.Common
                 ++idx;
                 if (m_BEInputAllocation.CrMoney != decimal.Zero)
                 {
-                    if (calcTaxFlgAsDr && String.IsNullOrEmpty(valueItemList[idx]))
+                    if (calcTaxFlg && String.IsNullOrEmpty(valueItemList[idx]))
                     {
                         calcTaxMoneyInfo.CrCalc = true;
                     }
@@ -258,54 +258,54 @@ namespace TORMETO.Acc.Client.Journal.Common
                     }
                 }
                 ++idx;
-                drKmk = AllocationMasters.GetKmk(valueItemList[idx], true);
-                if (drKmk != null)
+                kmk = AllocationMasters.GetKmk(valueItemList[idx], true);
+                if (kmk != null)
                 {
-                    m_BEInputAllocation.CrKmkId = drKmk.Id;
+                    m_BEInputAllocation.CrKmkId = kmk.Id;
                 }
                 idx += 2;
-                drHojo = null;
-                if (drKmk != null)
+                hojo = null;
+                if (kmk != null)
                 {//EBILINGで補助科目を表示しないマスタでも、補助科コードの表示チェックボックスをONにしておけば、パスワードのような文字列が登録できてしまっていたため、補助科目、補助サブがある場合にのみコードの入力を許可する
-                    if (drKmk.HojoCount > 0 || drKmk.CyuCount > 0)
+                    if (kmk.HojoCount > 0 || kmk.CyuCount > 0)
                     {
-                        drHojo = AllocationMasters.GetHojo(valueItemList[idx], drKmk.Id);
-                        if (drHojo != null)
+                        hojo = AllocationMasters.GetHojo(valueItemList[idx], kmk.Id);
+                        if (hojo != null)
                         {
-                            m_BEInputAllocation.CrHojoId = drHojo.Id;
+                            m_BEInputAllocation.CrHojoId = hojo.Id;
                         }
                     }
                 }
                 idx += 2;
-                drSho = null;
-                if (drHojo != null && drHojo.ShoCount > 0)
+                sho = null;
+                if (hojo != null && hojo.ShoCount > 0)
                 {
-                    drSho = AllocationMasters.GetSho(valueItemList[idx], drHojo.Id);
-                    if (drSho != null)
+                    sho = AllocationMasters.GetSho(valueItemList[idx], hojo.Id);
+                    if (sho != null)
                     {
-                        m_BEInputAllocation.CrShoId = drSho.Id;
+                        m_BEInputAllocation.CrShoId = sho.Id;
                     }
                 }
                 idx += 2;
-                drTaxClass = null;
-                if (drKmk != null)
+                taxClass = null;
+                if (kmk != null)
                 {
-                    drTaxClass = AllocationMasters.GetTaxClass(valueItemList[idx]);
-                    if (drTaxClass != null && JournalCommonTools.ValidateKmkTaxClassCombination(
-                            drKmk, drTaxClass, m_Controller.ClientInfo.Collation))
+                    taxClass = AllocationMasters.GetTaxClass(valueItemList[idx]);
+                    if (taxClass != null && JournalCommonTools.ValidateKmkTaxClassCombination(
+                            kmk, taxClass, m_Controller.ClientInfo.Collation))
                     {
-                        m_BEInputAllocation.CrTaxClassId = drTaxClass.Id;
+                        m_BEInputAllocation.CrTaxClassId = taxClass.Id;
                     }
                 }
                 idx += 2;
-                drBu = null;
+                bu = null;
                 if (m_InputProgramClass == InputProgramClass.Chouseihyo &&
-                    JournalCommonTools.GetBuEnabled(drKmk, m_Controller.XComp.Comp))
+                    JournalCommonTools.GetBuEnabled(kmk, m_Controller.XComp.Comp))
                 {
-                    drBu = AllocationMasters.GetBu(valueItemList[idx], true, m_BEInputAllocation.MgrId);
-                    if (drBu != null)
+                    bu = AllocationMasters.GetBu(valueItemList[idx], true, m_BEInputAllocation.MgrId);
+                    if (bu != null)
                     {
-                        m_BEInputAllocation.CrBuId = drBu.Id;
+                        m_BEInputAllocation.CrBuId = bu.Id;
                     }
                 }
                 idx += 2;
@@ -315,17 +315,17 @@ namespace TORMETO.Acc.Client.Journal.Common
                     TaxCalcMode eTaxCalcMode = (TaxCalcMode)intTemp;
                     if (eTaxCalcMode == TaxCalcMode.HojoSetting)
                     {
-                        if (drSho != null && drSho.TaxCalcMode != TaxCalcMode.HojoSetting)
+                        if (sho != null && sho.TaxCalcMode != TaxCalcMode.HojoSetting)
                         {
-                            eTaxCalcMode = drSho.TaxCalcMode;
+                            eTaxCalcMode = sho.TaxCalcMode;
                         }
-                        else if (drHojo != null && drHojo.TaxCalcMode != TaxCalcMode.HojoSetting)
+                        else if (hojo != null && hojo.TaxCalcMode != TaxCalcMode.HojoSetting)
                         {
-                            eTaxCalcMode = drHojo.TaxCalcMode;
+                            eTaxCalcMode = hojo.TaxCalcMode;
                         }
-                        else if (drKmk != null && drKmk.TaxCalcMode != TaxCalcMode.HojoSetting)
+                        else if (kmk != null && kmk.TaxCalcMode != TaxCalcMode.HojoSetting)
                         {
-                            eTaxCalcMode = drKmk.TaxCalcMode;
+                            eTaxCalcMode = kmk.TaxCalcMode;
                         }
                         else if (m_Controller.Comp.TaxCalcMode != TaxCalcMode.HojoSetting)
                         {
