@@ -244,9 +244,9 @@ namespace TORMETO.Acc.BusinessEntity
         /// 現在のオブジェクトの複製を返します。
         /// </summary>
         /// <returns></returns>
-        public new BEBuZanReport Clone()
+        public new BEBuZanReportZanItem Clone()
         {
-            return (BEBuZanReport)base.Clone();
+            return (BEBuZanReportZanItem)base.Clone();
         }
 
     }
@@ -311,9 +311,9 @@ namespace TORMETO.Acc.BusinessEntity
         /// 現在のオブジェクトの複製を返します。
         /// </summary>
         /// <returns></returns>
-        public new BEBuZanReport Clone()
+        public new BEBuZanReportBudgetItem Clone()
         {
-            return (BEBuZanReport)base.Clone();
+            return (BEBuZanReportBudgetItem)base.Clone();
         }
     }
 
@@ -384,9 +384,9 @@ namespace TORMETO.Acc.BusinessEntity
         /// 現在のオブジェクトの複製を返します。
         /// </summary>
         /// <returns></returns>
-        public new BEBuZanReport Clone()
+        public new BEBuZanReportMonthlyItem Clone()
         {
-            return (BEBuZanReport)base.Clone();
+            return (BEBuZanReportMonthlyItem)base.Clone();
         }
     }
 }
