@@ -859,7 +859,7 @@ namespace TORMETO.Acc.BusinessEntity
                 {
                     EntityValidator.CheckNull(kmk, BEBudgetBalanceCondition.KmkCaption, tag);
                     // 見出し科目以外を対象とします
-                    if (kmk.KmkGroupLevel != KmkGroupLevel.Level2)
+                    if (kmk.KmkGroupLevel == KmkGroupLevel.Level1 || kmk.KmkGroupLevel == KmkGroupLevel.Level2)
                     {
                         throw new TormetoBEException(BEBudgetBalanceCondition.KmkCaption, "見出し科目を設定できません。", tag);
                     }
