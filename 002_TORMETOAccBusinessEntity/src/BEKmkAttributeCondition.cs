@@ -16,10 +16,10 @@ namespace TORMETO.Acc.BusinessEntity
 
         private NpcProductType m_ProductType;
         /// <summary>
-        /// Product type starts as an equality condition even if no setter is ever called, unlike
-        /// the other operators, which start at zero.
+        /// Product type starts with no condition, like the other operators; the first setter called
+        /// picks EqualSingle or Collection.
         /// </summary>
-        private WhereQueryOperator m_ProductTypeOperator = WhereQueryOperator.EqualSingle;
+        private WhereQueryOperator m_ProductTypeOperator = WhereQueryOperator.None;
         private int m_LinkNumber;
         private WhereQueryOperator m_LinkNumberOperator;
         private string m_GroupName;

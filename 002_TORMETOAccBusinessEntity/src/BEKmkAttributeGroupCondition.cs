@@ -36,7 +36,7 @@ namespace TORMETO.Acc.BusinessEntity
         /// <summary>
         /// 製品種別演算子
         /// </summary>
-        private WhereQueryOperator m_ProductTypeOperator = WhereQueryOperator.Equal;
+        private WhereQueryOperator m_ProductTypeOperator = WhereQueryOperator.None;
 
         /// <summary>
         /// 製品種別
@@ -48,8 +48,6 @@ namespace TORMETO.Acc.BusinessEntity
         /// </summary>
         public NpcProductType ProductType
         {
-            // Unlike the other operators in this class, m_ProductTypeOperator starts at Equal
-            // rather than the enum default.
             get { return m_ProductType; }
             set 
             {
