@@ -90,6 +90,9 @@ namespace TORMETO.Acc.BusinessEntity
                     detail.CrHojoTransferTarget = true;
                 }
 
+                // 振替元の場合のみ、下記の処理を行う。
+                if (!detail.DrHojoTransferTarget && !detail.CrHojoTransferTarget) return;
+
                 // 振替相手は振替元の場合、個別設定の科目の名称列名で表示する状態にする。
                 if (detail.DrHojo.HojoUnionId == transfer.HojoUnionId && detail.DrHojo.BankTransferMode == BankTransferMode.BankTransfer)
                 {
@@ -103,7 +106,6 @@ namespace TORMETO.Acc.BusinessEntity
                     }
                 }
 
-                // In this path, details with neither flag set are still kept.
                 resultList.Add(detail);
             });
 
