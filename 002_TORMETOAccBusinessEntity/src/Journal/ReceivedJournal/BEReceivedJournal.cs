@@ -225,8 +225,8 @@ namespace TORMETO.Acc.BusinessEntity.Journal.ReceivedJournal
 
         /// <summary>
         /// Returns the amount to write on the account side. For an inclusive-tax (内税) row on an
-        /// ordinary account, the tax is computed on the gross amount as if it were exclusive (外税)
-        /// and then subtracted. In every other case the amount is returned unchanged.
+        /// ordinary account, the tax included in the gross amount is backed out (内税) and then
+        /// subtracted. In every other case the amount is returned unchanged.
         /// </summary>
         private static decimal CalcMainMoney(decimal money, IInputSlipDataAccessor accessor, IInputSlipRefMasterContainer container)
         {
@@ -238,7 +238,7 @@ namespace TORMETO.Acc.BusinessEntity.Journal.ReceivedJournal
             // on those accounts the amount itself is the tax.
             if ((accessor.TaxCalcMode == TaxCalcMode.内税) && (kmk.SpecialMode != KmkSpecialMode.TaxPaid && kmk.SpecialMode != KmkSpecialMode.TaxReceived))
             {
-                var tax = BEJournalTool.CalcTaxMoney(accessor.TaxClassId, money, TaxCalcMode.外税, accessor.KmkId, accessor.HojoId, accessor.ShoId, container);
+                var tax = BEJournalTool.CalcTaxMoney(accessor.TaxClassId, money, TaxCalcMode.内税, accessor.KmkId, accessor.HojoId, accessor.ShoId, container);
                 return money - tax;
             }
             return money;
