@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.Linq;
 using TORMETO.Acc.BusinessEntity;
+using TORMETO.Acc.BusinessEntity.Journal.ReceivedJournal;
 using TORMETO.BaseFramework;
 using Xunit;
 
@@ -118,6 +120,70 @@ namespace TORMETO.Acc.Journal.Tests
 
             comp.EndDate = new IntDate(20240228);
             Assert.Equal(new IntDate(20250228), NextYearDateTool.CalcNextEndDate(comp));
+        }
+
+        [Fact]
+        public void BuZanReportItems_CloneToTheirOwnType()
+        {
+            Assert.Equal(5m, Assert.IsType<BEBuZanReportZanItem>((object)new BEBuZanReportZanItem { Zan = 5m }.Clone()).Zan);
+            Assert.IsType<BEBuZanReportBudgetItem>((object)new BEBuZanReportBudgetItem().Clone());
+            Assert.IsType<BEBuZanReportMonthlyItem>((object)new BEBuZanReportMonthlyItem().Clone());
+        }
+
+        [Fact]
+        public void BudgetBalanceCondition_RejectsOnlyHeadingSubjects()
+        {
+            var kmk = new BEKmk { KmkGroupLevel = KmkGroupLevel.None, ExpansionParameter = KmkExpansionFlags.当初予算使用可 };
+            Assert.True(BEBudgetBalanceCondition.ValidateKmk(kmk, false, null));
+            kmk.KmkGroupLevel = KmkGroupLevel.Level2;
+            Assert.False(BEBudgetBalanceCondition.ValidateKmk(kmk, false, null));
+        }
+
+        [Fact]
+        public void KmkAttributeConditions_ProductTypeListSearchesByTheList()
+        {
+            var types = new List<NpcProductType> { NpcProductType.Koeki20, NpcProductType.Koeki62 };
+            Assert.Equal(WhereQueryOperator.Collection, new BEKmkAttributeCondition { ProductTypeCollection = types }.ProductTypeOperator);
+            Assert.Equal(WhereQueryOperator.In, new BEKmkAttributeGroupCondition { ProductTypeCollection = types }.ProductTypeOperator);
+            Assert.Equal(WhereQueryOperator.Equal, new BEKmkAttributeGroupCondition { ProductType = NpcProductType.Koeki20 }.ProductTypeOperator);
+        }
+
+        [Fact]
+        public void BankTransferRequestFormJournal_KeepsOnlyTransferSourceLines()
+        {
+            var source = new BEHojo { Id = 7, HojoUnionId = 5, BankTransferMode = BankTransferMode.BankTransfer };
+            var other = new BEHojo { Id = 8, HojoUnionId = 6, BankTransferMode = BankTransferMode.BankTransfer };
+            var lines = new List<BEBankTransferRequestFormDetail>
+            {
+                new BEBankTransferRequestFormDetail { SlipData = new BEInputSlipData { HeaderId = 1, LineNumber = 1, DrHojoId = 7, CrHojoId = 8 }, DrMatchHojoId = 8 },
+                new BEBankTransferRequestFormDetail { SlipData = new BEInputSlipData { HeaderId = 1, LineNumber = 2, DrHojoId = 8, CrHojoId = 8 } },
+            };
+            var result = BIBankTransferRequestFormJournalResult.PostprocessingReadOutput(lines, new List<BEBankTransfer> { new BEBankTransfer { Id = 3, HojoUnionId = 5 }, new BEBankTransfer { Id = 4, HojoUnionId = 6 } }, 3,
+                new List<BEBankTransferRequestFormHeader>(), new List<BEMgr>(), new List<BEKmk>(), new List<BEHojo> { source, other },
+                new List<BETaxClass>(), new List<BELabel>(), new List<BEBu>(), NpcProductType.Koeki20);
+            Assert.Equal(new[] { 1 }, result.Select(line => line.SlipData.LineNumber));
+        }
+
+        [Fact]
+        public void ReceivedJournal_InclusiveTaxDepositBacksOutItsTax()
+        {
+            var container = new ReceivedJournalMasterContainer { Comp = new BEComp() };
+            container.AddKmk(new[] { new BEKmk { Id = 10 }, new BEKmk { Id = 11 } });
+            container.AddTaxClass(new[] { new BETaxClass { Id = 2, Rate = 0.1m } });
+            var key = new BETransactionDetailKey(new TransactionDetailKey(new TransactionDetailKeyKind(default(KeyCreatorType), AccountActivityType.Deposit, default(SourceDetailType)), "1", "", ""));
+            var id = new MLTransactionDetailId(1, new MLAccountId(MLIndustryType.Bank, 1));
+            var journal = new BEReceivedJournal(id, key)
+            {
+                Detail = new BETransactionDetail(id, key) { TradingDate = new IntDate(20240510), Deposits = 1100m },
+                MgrId = 1,
+                MainElements = new BEJournalElements(BEJournalElements.JournalElementType.Main) { KmkId = 10, TaxClassId = 2, TaxCalcMode = TaxCalcMode.内税 },
+                MatchElements = new BEJournalElements(BEJournalElements.JournalElementType.Match) { KmkId = 11 },
+                JournalSummary = new BEJournalSummary(),
+                FeeElements = new BEJournalFeeElements(),
+                FeeJournalSummary = new BEJournalSummary(),
+            };
+            // 1,100 received with 10% tax inside: 100 of it is tax, 1,000 is the amount.
+            Assert.Equal(1000m, journal.CreateJournal(container).Single().DrMoney);
         }
     }
 }
