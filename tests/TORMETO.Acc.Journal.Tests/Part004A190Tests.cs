@@ -241,6 +241,24 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>表示 > 明細形式: V12形式 clicked shows the auto journal in V12; 標準形式 clicked shows it in 標準 again.</summary>
+        [Fact]
+        public void A190SwitchesToTheDisplayStyleClicked()
+        {
+            InNewAutoJournal("自動仕訳明細形式", table =>
+            {
+                var input = (TORMETO.Acc.Client.Journal.A190.InputForm)table.FindForm();
+                var normal = (ToolStripMenuItem)Field(input, "m_DisplayMenuItemStyle_Normal");
+                var v12 = (ToolStripMenuItem)Field(input, "m_DisplayMenuItemStyle_V12");
+                v12.PerformClick();
+                Part004A1D0Tests.Idle();
+                int afterV12 = (int)input.DisplayRowCountType;
+                normal.PerformClick();
+                Part004A1D0Tests.Idle();
+                Assert.Equal("1 / 0", afterV12 + " / " + (int)input.DisplayRowCountType);
+            });
+        }
+
         /// <summary>Line 1 takes 701 and 補助 011; on line 2 the user presses Enter on the empty 借方科目 and on the empty 補助: both take line 1's.</summary>
         [Fact]
         public void A190CarriesTheLineAboveIntoAnEmptyAccount()

@@ -165,7 +165,34 @@ namespace TORMETO.Acc.Journal.Tests
                     new[] { table.GetCellValue(0, "DrMoney"), table.GetCellValue(0, "DrKmkCode"), table.GetCellValue(0, "CrKmkCode"), table.GetCellValue(0, "CrMoney"),
                         table.GetCellValue(1, "DrMoney"), table.GetCellValue(1, "DrKmkCode"), table.GetCellValue(1, "CrKmkCode"), table.GetCellValue(1, "CrMoney"),
                         table.GetFootCellValue("DrTotal"), table.GetFootCellValue("CrTotal") });
+
+                // closed again, the user types 0101 into the list's コード search and presses Enter: the slip opens
+                Part001Tests.AnswerDialogs(() => ((ToolStripMenuItem)Field(input, "FileItemClose")).PerformClick());
+                TormetoSearchBox search = ((TORMETO.UITools.CodeSearchToolItem)Field(list, "ToolItemCodeSearch")).SearchBox;
+                search.Text = "0101";
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(search, new object[] { new KeyEventArgs(Keys.Enter) });
+                Idle();
+                Assert.True(input.Visible && search.Text == "0101", search.Text);
                 Part001Tests.AnswerDialogs(() => list.Close());
+            });
+        }
+
+        /// <summary>表示 > 明細形式: V12形式 clicked shows the slip in V12 (ticked); 標準形式 clicked shows it in 標準 again.</summary>
+        [Fact]
+        public void A1D0SwitchesToTheDisplayStyleClicked()
+        {
+            InNewReservedSlip("予約伝票明細形式", table =>
+            {
+                var input = (TORMETO.Acc.Client.Journal.A1D0.InputForm)table.FindForm();
+                var normal = (ToolStripMenuItem)Field(input, "m_DisplayMenuItemStyle_Normal");
+                var v12 = (ToolStripMenuItem)Field(input, "m_DisplayMenuItemStyle_V12");
+                Func<string> shown = () => (int)input.DisplayRowCountType + " " + normal.Checked + " " + v12.Checked;
+                v12.PerformClick();
+                Idle();
+                string afterV12 = shown();
+                normal.PerformClick();
+                Idle();
+                Assert.Equal("1 False True / 0 True False", afterV12 + " / " + shown());
             });
         }
 

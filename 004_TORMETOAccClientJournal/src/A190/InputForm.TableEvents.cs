@@ -667,9 +667,9 @@ namespace TORMETO.Acc.Client.Journal.A190
 			else if (e.CommandItem == m_CommandItemInitBuSetting) 
 				OnInitBuSetting();
 			else if (e.CommandItem == m_CommandItemDisplayStyleNormal) 
-				OnDisplayStyle(DisplaySlipStyle.DisplayV12);
+				OnDisplayStyle(DisplaySlipStyle.DisplayNormal);
             else if (e.CommandItem == m_CommandItemDisplayStyleV12)
-                OnDisplayStyle(DisplaySlipStyle.DisplayNormal);
+                OnDisplayStyle(DisplaySlipStyle.DisplayV12);
             else if (e.CommandItem == m_CommandItemLineDeleteByConfirming)
                 Controller.IsLineDeleteByConfirming = !Controller.IsLineDeleteByConfirming;
             else if (e.CommandItem == m_CommandItemLabel)

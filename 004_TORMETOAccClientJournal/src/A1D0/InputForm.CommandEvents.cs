@@ -183,11 +183,11 @@ namespace TORMETO.Acc.Client.Journal.A1D0
       }
       else if (e.CommandItem == CommandItemDisplayStyleNormal)
       {
-        this.OnDisplayStyle(DisplaySlipStyle.New);
+        this.OnDisplayStyle(DisplaySlipStyle.Normal);
       }
       else if (e.CommandItem == CommandItemDisplayStyleV12)
       {
-        this.OnDisplayStyle(DisplaySlipStyle.Old);
+        this.OnDisplayStyle(DisplaySlipStyle.V12);
       }
       else if (e.CommandItem == CommandItemLineDeleteByConfirming)
       {

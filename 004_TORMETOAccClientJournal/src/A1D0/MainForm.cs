@@ -103,7 +103,7 @@ namespace TORMETO.Acc.Client.Journal.A1D0
             TormetoSearchBox searchBox = this.ToolItemCodeSearch.SearchBox;
             if (searchBox != null)
             {
-                searchBox.AllowTextFlags = AllowTextFlags.FullWidthKatakana;
+                searchBox.AllowTextFlags = AllowTextFlags.NumLatinPeriod;
                 // Codes are limited to 4 characters and spaces are refused, so a pasted value with
                 // spaces or extra length never reaches the search.
                 searchBox.LimitLength = 4;

@@ -627,7 +627,7 @@ namespace TORMETO.Acc.Client.Journal.A270
             // Managers, departments and department groups marked Reference are left out of the
             // selectable lists.
             miniComp.ConditionData.MgrList.AddRange(m_Controller.MgrList.FindAll(mgr => { return mgr.MgrLockType != MasterLockType.Reference; }));
-            miniComp.ConditionData.BuList.AddRange(m_Controller.BuList.FindAll(bu => { return bu.MgrLockType != MasterLockType.Reference; }));
+            miniComp.ConditionData.BuList.AddRange(m_Controller.BuList.FindAll(bu => { return bu.BuLockType != MasterLockType.Reference; }));
             miniComp.ConditionData.BuGroupList.AddRange(m_Controller.BuGroupList.FindAll(buGroup => { return buGroup.BuLockType != MasterLockType.Reference; }));
             miniComp.ConditionData.Comp = m_Controller.Comp;
             miniComp.ConditionData.AreaUserList.AddRange(m_Controller.AreaUserList);

@@ -794,9 +794,10 @@ namespace TORMETO.Acc.Client.Journal.A280
             if (kmk == null)
                 return string.Empty;
 
-            // This throws a NullReferenceException if the tax class ID is not in the masters; only
+            // A tax class ID not in the masters (0 when the key has none) gives an empty tax code;
             // the account, sub-account and breakdown lookups fall back to an empty string.
-            var tax = this.JournalMasters.GetTaxClass(allocationKmkUniqueKey.TaxClassId).Code;
+            var taxClass = this.JournalMasters.GetTaxClass(allocationKmkUniqueKey.TaxClassId);
+            var tax = taxClass == null ? string.Empty : taxClass.Code;
             var funds = string.Empty;
             // The fund or non-fund suffix is added only outside the Kaikei product type and only
             // for accounts without ShikinFundMode set.

@@ -183,14 +183,11 @@ namespace TORMETO.Acc.Client.Journal.A280
 
             var kmkKey = entity.AllocationKmkUniqueKey;
 
-            // Lookups run in order tax class, kmk, hojo, sho and stop at the first one not found;
-            // later fields stay null and the item stays unchecked. A missing kmk leaves m_Kmk
-            // null, which CodeText, NameText and IsShikinKmk then read.
+            // Lookups run in order tax class, kmk, hojo, sho. A tax class not found (id 0 when the
+            // key has none) leaves m_TaxClass null, shown as an empty cell; the others stop at the
+            // first one not found, later fields stay null and the item stays unchecked. A missing
+            // kmk leaves m_Kmk null, which CodeText, NameText and IsShikinKmk then read.
             this.m_TaxClass = masters.GetTaxClass(kmkKey.TaxClassId);
-            if (this.m_TaxClass == null)
-            {
-                return;
-            }
             this.m_Kmk = masters.GetKmk(kmkKey.KmkId, false);
 
             if (this.m_Kmk == null)
