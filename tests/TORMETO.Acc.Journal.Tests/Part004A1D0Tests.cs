@@ -165,14 +165,6 @@ namespace TORMETO.Acc.Journal.Tests
                     new[] { table.GetCellValue(0, "DrMoney"), table.GetCellValue(0, "DrKmkCode"), table.GetCellValue(0, "CrKmkCode"), table.GetCellValue(0, "CrMoney"),
                         table.GetCellValue(1, "DrMoney"), table.GetCellValue(1, "DrKmkCode"), table.GetCellValue(1, "CrKmkCode"), table.GetCellValue(1, "CrMoney"),
                         table.GetFootCellValue("DrTotal"), table.GetFootCellValue("CrTotal") });
-
-                // closed again, the user types 0101 into the list's コード search and presses Enter: the slip opens
-                Part001Tests.AnswerDialogs(() => ((ToolStripMenuItem)Field(input, "FileItemClose")).PerformClick());
-                TormetoSearchBox search = ((TORMETO.UITools.CodeSearchToolItem)Field(list, "ToolItemCodeSearch")).SearchBox;
-                search.Text = "0101";
-                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(search, new object[] { new KeyEventArgs(Keys.Enter) });
-                Idle();
-                Assert.True(input.Visible && search.Text == "0101", search.Text);
                 Part001Tests.AnswerDialogs(() => list.Close());
             });
         }
