@@ -169,6 +169,25 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>表示 > 明細形式: V12形式 clicked shows the slip in V12 (ticked); 標準形式 clicked shows it in 標準 again.</summary>
+        [Fact]
+        public void A1D0SwitchesToTheDisplayStyleClicked()
+        {
+            InNewReservedSlip("予約伝票明細形式", table =>
+            {
+                var input = (TORMETO.Acc.Client.Journal.A1D0.InputForm)table.FindForm();
+                var normal = (ToolStripMenuItem)Field(input, "m_DisplayMenuItemStyle_Normal");
+                var v12 = (ToolStripMenuItem)Field(input, "m_DisplayMenuItemStyle_V12");
+                Func<string> shown = () => (int)input.DisplayRowCountType + " " + normal.Checked + " " + v12.Checked;
+                v12.PerformClick();
+                Idle();
+                string afterV12 = shown();
+                normal.PerformClick();
+                Idle();
+                Assert.Equal("1 False True / 0 True False", afterV12 + " / " + shown());
+            });
+        }
+
         /// <summary>
         /// The accounting launcher opens with a reserve due: its notice (A1D1) shows; はい opens A210, whose list of reserves
         /// the user answers with OK. A1D0 and the notice are then opened from the menu; いいえ closes the notice alone.
