@@ -856,10 +856,10 @@ namespace TORMETO.Acc.DataAccess
 
 			StringBuilder orderClause = new StringBuilder();
 			orderClause.AppendFormat(" ORDER BY HeaderId");
-			// Descending when there is no HeaderId or the operator is NotEquals, so the search
-			// lands on the highest remaining Id. Otherwise ascending, so it lands on the nearest
-			// Id beyond the bound that the condition sets.
-			orderClause.Append(beCondition == null || beCondition.HeaderId == 0 || beCondition.HeaderIdOperator == WhereQueryOperator.NotEquals ? " DESC" : " ASC");
+			// Descending when there is no HeaderId (the highest Id) or the operator is LessThan
+			// (the nearest lower Id, the previous journal). Otherwise ascending, so it lands on
+			// the nearest Id beyond the bound that the condition sets.
+			orderClause.Append(beCondition == null || beCondition.HeaderId == 0 || beCondition.HeaderIdOperator == WhereQueryOperator.LessThan ? " DESC" : " ASC");
 			queryString.Append(orderClause.ToString());
 
 
