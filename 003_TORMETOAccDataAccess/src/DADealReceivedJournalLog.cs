@@ -136,10 +136,10 @@ namespace TORMETO.Acc.DataAccess
             // ソート
             var orderBy = new List<string>();
             // 明細テーブルデータ取得
-            if (beCondition == null)
+            if (beCondition == null || beCondition.OrderBy == BusinessEntity.BEDealReceivedJournalLogCondition.OrderByType.DealReceivedJournalLog)
                 orderBy.AddRange(new string[] { DealReceivedJournalLogGateway.ColumnName.DealDataId, DealReceivedJournalLogGateway.ColumnName.LineNumber });
-            // orderBy is filled only when the condition is null. With a condition, no ORDER BY is
-            // written and the row order is whatever the database returns.
+            // orderBy is filled when the condition is null or its OrderBy is DealReceivedJournalLog
+            // (the default). With OrderBy None, no ORDER BY is written.
             if (orderBy.Count > 0)
             {
                 // Ascending unless a condition is given and its OrderByDirection is false. A null
