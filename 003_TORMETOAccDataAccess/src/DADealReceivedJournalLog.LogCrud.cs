@@ -267,8 +267,13 @@ namespace TORMETO.Acc.DataAccess
         [BaseFramework.TransactionSupport(BaseFramework.TransactionMode.Required)]
         public virtual int Delete(Acc.BEDealReceivedJournalLog beDelete)
         {
-            // The gateway's Delete is called with no arguments, the same call made by Delete().
-            return new DealReceivedJournalLogGateway().Delete();
+            // Only the row of the entity's DealDataId and LineNumber is removed.
+            DealReceivedJournalLogGateway gateway = new DealReceivedJournalLogGateway();
+            StringBuilder whereBuilder = new StringBuilder("DELETE FROM DealReceivedJournalLog");
+            DB.WhereQueryBuilder whereQuery = new DB.WhereQueryBuilder(whereBuilder);
+            whereQuery.Append<int>(DealReceivedJournalLogGateway.ColumnName.DealDataId, beDelete.DealDataId);
+            whereQuery.Append<int>(DealReceivedJournalLogGateway.ColumnName.LineNumber, beDelete.LineNumber);
+            return gateway.ExecuteCommand(whereBuilder, whereQuery.Parameters);
         }
 
         //テーブルDELETE

@@ -247,11 +247,11 @@ namespace TORMETO.Acc.DataAccess
 			// パラメータ設定
 			List<IDbDataParameter> dbParams = new List<IDbDataParameter>();
 			// Update builds the same parameter set as Insert. With s_Keys empty, the base
-			// UpdateCommand has no key to put in a WHERE clause, so what rows it touches depends
-			// entirely on that base command.
+			// UpdateCommand has no key to put in a WHERE clause, so the row is matched below on
+			// DealDataId and LineNumber.
 			dbParams.Add( TORMETO.BaseFramework.DB.DatabaseFactory.CreateParameter( "@DealDataId", System.Data.DbType.Int32, dealDataId ) );
-			// DealDataId and LineNumber are sent as ordinary values here, not as a key, for the
-			// same reason.
+			// DealDataId and LineNumber are set as ordinary values and also pick the row in the
+			// WHERE clause.
 			dbParams.Add( TORMETO.BaseFramework.DB.DatabaseFactory.CreateParameter( "@LineNumber", System.Data.DbType.Int32, lineNumber ) );
 			dbParams.Add( TORMETO.BaseFramework.DB.DatabaseFactory.CreateParameter( "@MgrId", System.Data.DbType.Int32, mgrId ) );
 			dbParams.Add( TORMETO.BaseFramework.DB.DatabaseFactory.CreateParameter( "@InputUserMgrId", System.Data.DbType.Int32, inputUserMgrId ) );
@@ -301,7 +301,7 @@ namespace TORMETO.Acc.DataAccess
 			dbParams.Add( TORMETO.BaseFramework.DB.DatabaseFactory.CreateParameter( "@UpdateTime", System.Data.DbType.DateTime, updateTime ) );
 
 			// 更新
-			return this.ExecuteCommand( this.UpdateCommand, dbParams );
+			return this.ExecuteCommand( this.UpdateCommand.Append( " WHERE DealDataId = @DealDataId AND LineNumber = @LineNumber" ), dbParams );
 		}
 
 		/// <summary>
