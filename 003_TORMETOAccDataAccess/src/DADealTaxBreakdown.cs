@@ -140,9 +140,12 @@ namespace TORMETO.Acc.DataAccess
 		[TransactionSupport(TransactionMode.Required)]
 		public virtual int Delete(BEDealTaxBreakdown beDelete)
 		{
-			// The beDelete argument is not passed to the gateway, so this behaves exactly like
-			// Delete() with no arguments.
-			return new DealTaxBreakdownGateway().Delete();
+			// Only the row of the entity's DealDataId and LineNumber is removed.
+			StringBuilder sql = new StringBuilder("DELETE FROM DealTaxBreakdown");
+			WhereQueryBuilder whereQuery = new WhereQueryBuilder(sql);
+			whereQuery.Append<int>("DealDataId", beDelete.DealDataId);
+			whereQuery.Append<int>("LineNumber", beDelete.LineNumber);
+			return new DealTaxBreakdownGateway().ExecuteCommand(sql, whereQuery.Parameters);
 		}
 		/// <summary>
 		/// 行を削除します。削除できないときは例外をスローします。

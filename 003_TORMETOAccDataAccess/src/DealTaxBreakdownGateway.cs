@@ -94,7 +94,8 @@ namespace TORMETO.Acc.DataAccess
             _list.Add(DatabaseFactory.CreateParameter("@Money", DbType.Currency, money));
             _list.Add(DatabaseFactory.CreateParameter("@TaxMoney", DbType.Currency, taxMoney));
 
-            int _ret = this.ExecuteCommand(this.UpdateCommand, _list);
+            // No key is declared, so the row is matched here on DealDataId and LineNumber.
+            int _ret = this.ExecuteCommand(this.UpdateCommand.Append(" WHERE DealDataId = @DealDataId AND LineNumber = @LineNumber"), _list);
             return _ret;
         }
 
