@@ -233,6 +233,69 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>A deal's journal lines come in line order (either way) under a condition; Update and Delete of one log row touch that row only.</summary>
+        [Fact]
+        public void DealReceivedJournalLog003KeepsLineOrderAndChangesOneRow()
+        {
+            InDataArea(callerId =>
+            {
+                Func<int, int, BEDealReceivedJournalLog> log = (deal, line) => new BEDealReceivedJournalLog { DealDataId = deal, LineNumber = line, MgrId = 1, DrKmkId = 10, CrKmkId = 20, DrMoney = 1m, CrMoney = 1m, Summary = "元", JournalDate = (IntDate)20240510 };
+                foreach (BEDealReceivedJournalLog row in new[] { log(7, 2), log(7, 1), log(8, 1) })
+                    Part006Tests.Call(callerId, () => new DADealReceivedJournalLog().Insert(row));
+                Func<bool, int[]> lines = asc => Part006Tests.Call(callerId, () => new DADealReceivedJournalLog().SelectDealDataDetail(
+                    new BEDealReceivedJournalLogCondition { DealDataId = 7, OrderByDirection = asc })).Select(j => j.LineNumber).ToArray();
+                Assert.Equal(new[] { 1, 2 }, lines(true));
+                Assert.Equal(new[] { 2, 1 }, lines(false));
+
+                BEDealReceivedJournalLog changed = log(7, 1);
+                changed.Summary = "更新";
+                int updated = 0;
+                Part006Tests.Call(callerId, () => new DADealReceivedJournalLog().Update(changed, out updated));
+                Assert.Equal(1, updated);
+                Assert.Equal(1, Part006Tests.Call(callerId, () => new DADealReceivedJournalLog().Delete(log(7, 2))));
+                List<BEDealReceivedJournalLog> left = Part006Tests.Call(callerId, () => new DADealReceivedJournalLog().Select(null));
+                Assert.Equal(new[] { "7:1:更新", "8:1:元" }, left.Select(l => l.DealDataId + ":" + l.LineNumber + ":" + l.Summary).ToArray());
+            });
+        }
+
+        /// <summary>Update and Delete of one tax breakdown row touch that row only.</summary>
+        [Fact]
+        public void DealTaxBreakdown003ChangesOneRow()
+        {
+            InDataArea(callerId =>
+            {
+                Func<int, decimal, BEDealTaxBreakdown> row = (line, money) => new BEDealTaxBreakdown { DealDataId = 1, LineNumber = line, TaxRate = 10, Money = money, TaxMoney = money / 10 };
+                Part006Tests.Call(callerId, () => new DADealTaxBreakdown().Insert(row(1, 1000m)));
+                Part006Tests.Call(callerId, () => new DADealTaxBreakdown().Insert(row(2, 2000m)));
+                int updated = 0;
+                Part006Tests.Call(callerId, () => new DADealTaxBreakdown().Update(row(1, 3000m), out updated));
+                Assert.Equal(1, updated);
+                Assert.Equal(new[] { 3000m, 2000m }, Part006Tests.Call(callerId, () => new DADealTaxBreakdown().Select()).OrderBy(t => t.LineNumber).Select(t => t.Money).ToArray());
+                Assert.Equal(1, Part006Tests.Call(callerId, () => new DADealTaxBreakdown().Delete(row(2, 2000m))));
+                Assert.Equal(1, Assert.Single(Part006Tests.Call(callerId, () => new DADealTaxBreakdown().Select())).LineNumber);
+            });
+        }
+
+        /// <summary>The previous cash-flow adjusted journal (a smaller-than HeaderId search) is the adjacent one, not the first.</summary>
+        [Fact]
+        public void CashFlowAdjustedJournal003PreviousIsTheAdjacentOne()
+        {
+            InDataArea(callerId =>
+            {
+                var ids = new List<int>();
+                for (int number = 1; number <= 3; number++)
+                {
+                    var journal = new BECashFlowAdjustedJournal();
+                    journal.Header = new BECashFlowAdjustedJournalHeader { MgrId = 1, Date = (IntDate)20240401, Number = number };
+                    journal.DataList.Add(new BECashFlowAdjustedJournalData { MgrId = 1, Number = number, DrCrMode = DrCrMode.Dr, Date = (IntDate)20240401, LineNumber = 1, KmkId = 10, Money = 100m });
+                    ids.Add(Part006Tests.Call(callerId, () => new DACashFlowAdjustedJournal().InsertWrapper(journal)).Header.Id);
+                }
+                var previous = new BECashFlowAdjustedSlipCondition { HeaderId = ids[2] };
+                previous.HeaderIdOperator = WhereQueryOperator.LessThan;
+                Assert.Equal(ids[1], Part006Tests.Call(callerId, () => new DACashFlowAdjustedJournal().SelectNeighbor(previous)));
+            });
+        }
+
         /// <summary>The newest received-journal log of a key is found per account, even when another account's newest time is an older row's time.</summary>
         [Fact]
         public void ReceivedJournalLog003LatestEachKeyIsPerAccount()
