@@ -153,14 +153,15 @@ namespace TORMETO.Acc.DataAccess
             List<BEAuto> beAutoList = this.Select(beCondition, withUpdlock);
 
             BEAutoCondition selectBlockCondition = new BEAutoCondition();           //新しいコンディションを作る（header抽出分）
-            // The new condition carries only the ids plus the order and cache settings. Any code,
-            // name or manager filter has already been applied to the header select.
+            // The new condition carries only the ids plus the order and cache settings, with lines
+            // always in ascending line order. Any code, name or manager filter has already been
+            // applied to the header select.
             selectBlockCondition.IdOperator = WhereQueryOperator.In;
 
             if (beCondition != null)
             {
                 selectBlockCondition.OrderBy = beCondition.OrderBy;
-                selectBlockCondition.OrderByDirection = beCondition.OrderByDirection;
+                selectBlockCondition.OrderByDirection = true;
                 selectBlockCondition.ByCache = beCondition.ByCache;
             }
             // 取得した自動仕訳のIDの数だけ自動仕訳IDのコレクションに登録

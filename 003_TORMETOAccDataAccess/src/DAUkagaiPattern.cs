@@ -145,7 +145,7 @@ namespace TORMETO.Acc.DataAccess
 			if (beCondition != null)
 			{
 				selectBlockCondition.OrderBy = beCondition.OrderBy;
-				selectBlockCondition.OrderByDirection = beCondition.OrderByDirection;
+				selectBlockCondition.OrderByDirection = true;
 				selectBlockCondition.ByCache = beCondition.ByCache;
 			}
 

@@ -426,6 +426,28 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>Approval-form patterns and automatic journals listed in descending order: each one's lines still read back in line order.</summary>
+        [Fact]
+        public void UkagaiPatternAndAuto003LinesKeepTheirOrderInADescendingList()
+        {
+            InDataArea(callerId =>
+            {
+                var pattern = new BEUkagaiPattern { MgrId = 3, Code = "1", Name = "伺003" };
+                pattern.DataList.Add(new BEUkagaiPatternEntry { LineNumber = 1, DrKmkId = 10, CrKmkId = 20 });
+                pattern.DataList.Add(new BEUkagaiPatternEntry { LineNumber = 2, DrKmkId = 30, CrKmkId = 20 });
+                Part006Tests.Call(callerId, () => new DAUkagaiPattern().InsertWrapper(pattern));
+                List<BEUkagaiPattern> patterns = Part006Tests.Call(callerId, () => new DAUkagaiPattern().SelectWrapper(new BEUkagaiPatternCondition { OrderByDirection = false }));
+                Assert.Equal(new[] { 10, 30 }, Assert.Single(patterns).DataList.Select(d => d.DrKmkId).ToArray());
+
+                var auto = new BEAuto { MgrId = 3, Code = "1", Name = "自動003" };
+                auto.DataList.Add(new BEAutoEntry { LineNumber = 1, DrKmkId = 10, CrKmkId = 20 });
+                auto.DataList.Add(new BEAutoEntry { LineNumber = 2, DrKmkId = 30, CrKmkId = 20 });
+                Part006Tests.Call(callerId, () => new DAAuto().InsertWrapper(auto));
+                List<BEAuto> autos = Part006Tests.Call(callerId, () => new DAAuto().SelectWrapper(new BEAutoCondition { OrderByDirection = false }));
+                Assert.Equal(new[] { 10, 30 }, Assert.Single(autos).DataList.Select(d => d.DrKmkId).ToArray());
+            });
+        }
+
         /// <summary>Program configuration: saving one program's row (as the launcher's AI40_Tax notice does) leaves the other programs' rows as they were.</summary>
         [Fact]
         public void ProgramConfiguration003ModifyChangesThatProgramOnly()
