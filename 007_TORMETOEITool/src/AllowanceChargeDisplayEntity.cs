@@ -29,10 +29,9 @@ namespace TORMETO.EITool
 
         public string CopyData
         {
-            // The copied amount is the raw value without the allowance sign flip, so an allowance
-            // of 100 copies as 100 while the cell shows -100.
+            // The copied amount is the shown one, so an allowance of 100 copies as -100.
             get => string.Join("\t",
-                this.Source.Amount == decimal.Zero ? string.Empty : this.Source.Amount.ToString(),
+                this.Amount.ToString(),
                 this.Reason);
         }
 

@@ -348,7 +348,8 @@ namespace TORMETO.EITool
         private static InvoiceXmlElement CreateFinancialCountryIdentificationCode(BEPaymentInstruction target, XmlDocument xmlDocument)
         {
             //条件付き
-            if (target.FinancialInstitutionAddress.Country == CountryType.None
+            if (target?.FinancialInstitutionAddress == null
+                || target.FinancialInstitutionAddress.Country == CountryType.None
                 || target.FinancialInstitutionAddress.Country == CountryType.NotSupported)
             {
                 return CreateXmlCbcEmptyElement(xmlDocument, InvoiceElementNames.PaymentMeansNames.PayeeFinancialAccountNames.FinancialInstitutionBranchNames.PostalAddressNames.CountryNames.IdentificationCode);

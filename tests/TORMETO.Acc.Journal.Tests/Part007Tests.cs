@@ -136,6 +136,46 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         [Fact]
+        public void ConvertToXmlWritesAPayeeBankBranchThatHasNoAddress()
+        {
+            var invoice = ElectronicInvoiceTool.ConvertToEntity(Invoice.Replace(" <cac:TaxTotal>",
+                " <cac:PaymentMeans><cbc:PaymentMeansCode>30</cbc:PaymentMeansCode><cac:PayeeFinancialAccount><cbc:ID>0001:001:9:1234567</cbc:ID><cbc:Name>ウリテ</cbc:Name>" +
+                "<cac:FinancialInstitutionBranch><cbc:ID>0001</cbc:ID></cac:FinancialInstitutionBranch></cac:PayeeFinancialAccount></cac:PaymentMeans>\n <cac:TaxTotal>")).BusinessValue;
+            var receiver = new BEParticipantIdRegistrationDetail(new BEParticipant { ParticipantId = "0188:9234567890123",
+                DocumentTypeIdentifiers = new System.Collections.Generic.List<BEDocumentTypeIdentifier> { new BEDocumentTypeIdentifier { Scheme = "busdox-docid-qns", Identifier = "urn:peppol:pint:billing-1@jp-1" } } });
+
+            var result = ElectronicInvoiceTool.ConvertToXml(invoice, receiver);
+
+            Assert.True(result.Status == BusinessStatus.Success, result.ErrorMessage);
+            Assert.Contains("<cbc:ID>0001</cbc:ID></cac:FinancialInstitutionBranch>", result.BusinessValue.OuterXml);
+        }
+
+        [Fact]
+        public void EnumToolRefusesNotSupportedWithADeclaredCode()
+        {
+            Assert.True(EInvoiceEnumTool.ValidateCurrencyCombination(Currency.NotSupported, "XXX"));
+            Assert.False(EInvoiceEnumTool.ValidateCurrencyCombination(Currency.NotSupported, "JPY"));
+        }
+
+        [Fact]
+        public void AllowanceRowOfALineCopiesTheShownAmount()
+        {
+            var allowance = new AllowanceChargeDisplayEntity(new BELineLevelAllowanceOrCharge { Amount = 100m, Reason = "値引" }, false);
+
+            Assert.Equal(-100m, allowance.Amount);
+            Assert.Equal("-100\t値引", allowance.CopyData);
+        }
+
+        [Fact]
+        public void PenTypeTakesItsColorFromRgb()
+        {
+            var element = new System.Xml.XmlDocument();
+            element.LoadXml("<PenType name=\"Line\" rgb=\"FF0000FF\" />");
+
+            Assert.Equal(System.Drawing.Color.Blue.ToArgb(), TORMETO.OutputTools.PenType.Load(element.DocumentElement).Color.ToArgb());
+        }
+
+        [Fact]
         public void PdfOutputWritesTheInvoice()
         {
             var path = Path.Combine(Path.GetTempPath(), "einvoice-" + Guid.NewGuid().ToString("N") + ".pdf");

@@ -84,10 +84,11 @@ namespace TORMETO.OutputTools
             XmlAttribute dashStyle = penType.Attributes["dashStyle"];
             XmlAttribute width = penType.Attributes["width"];
             XmlAttribute rgb = penType.Attributes["rgb"];
-            // Loading accepts an element that has only rgb and no color, but the next step reads
-            // color alone.
+            // Loading accepts an element that has only rgb and no color; rgb then gives the color.
             if (name == null || ((color == null) && (rgb == null)))
                 throw new Exception("PenType要素に必要な属性が見つかりませんでした。");
+            if (color == null)
+                color = rgb;
 
             PenType p = new PenType(name.Value);
             // Color.FromName does not throw on an unknown name; it yields a color with no ARGB
