@@ -49,6 +49,14 @@ namespace TORMETO.Acc.Journal.Tests
                     // a page a customer, its totals under its slips (the ruled line goes in before a total)
                     Assert.Equal(2, PdfText.Read(pdf).Split('\n').Count(line => line.EndsWith("ページ")));
 
+                    // every kind but その他, with 複種別: slip 1's fee (その他) is 選択外, and the print shows that column
+                    controller.CurrentCondition.IsSonota = false;
+                    controller.CurrentCondition.IsFukusyubetsu = true;
+                    Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                    Assert.Contains("選択外", PdfText.Read(pdf));
+                    controller.CurrentCondition.IsSonota = true;
+                    controller.CurrentCondition.IsFukusyubetsu = false;
+
                     // cash left out of the kinds: slip 2 (cash only) drops, slip 3 (bill and cash) only with 複種別, its cash in 選択外
                     controller.CurrentCondition.IsGenkin = false;
                     Assert.Equal(new[] { 1 }, Details(callerId, controller.CurrentCondition).Select(r => r.DenpyoNo));

@@ -66,6 +66,9 @@ namespace TORMETO.Acc.Journal.Tests
                     Assert.Equal(new[] { "S01", "S02", null, null }, rows.Target.Select(r => r.Key3Code));
                     Assert.Equal(new[] { 3000m, 1200m, 500m, 4700m }, rows.Target.Select(r => r.Shire));
                     Assert.Equal(new[] { 63.8m, 89.4m }, rows.Target.Take(2).Select(r => r.KoseiRitsuShireRuikei));
+                    // 仕入先 (key 3): the printed column takes the supplier's code and name as the controller edits them
+                    var layout = (TORMETO.OutputTools.OutputDesignLayout)controller.GetType().GetMethod("GetOutputDesignLayout", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(controller, null);
+                    Assert.Equal(controller.CurrentCondition.SysInfo.ShireKeta + 3 + controller.CurrentCondition.TorihikisakiWidthDigits, layout.ColumnTypes["ColKey3"].WidthDigits);
 
                     // both accounts, grouped by item: the other account's line comes after the purchases
                     controller.CurrentCondition.KmkFlg = KmkFlg.勘定科目別;

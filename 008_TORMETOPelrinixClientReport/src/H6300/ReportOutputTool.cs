@@ -15,11 +15,11 @@ namespace TORMETO.Pelrinix.Client.Report.H6300
         /// <returns></returns>
         public static bool IsAllSyubetsu(BEH6300Condition condition)
         {
-            // Returns true only when cash, kogite, bill, offset, discount and densai are all
-            // selected and at least one of furikomi or sonota is selected.
+            // Returns true only when cash, kogite, furikomi, sonota, bill, offset, discount and
+            // densai are all selected.
             if (condition.IsGenkin && condition.IsKogite)
             {
-                if (condition.IsFurikomi || condition.IsSonota)
+                if (condition.IsFurikomi && condition.IsSonota)
                 {
                     if (condition.IsTegata && condition.IsSosai && condition.IsNebiki && condition.IsDensai)
                         return true;
