@@ -24,7 +24,7 @@ namespace TORMETO.Pelrinix.Client.Report.S4C00
 
             // Each branch sizes ColKey3 as a code part plus a name part; the code part is the code
             // digits plus 2 plus 1, e.g. 6 code digits give 9 before the name width is added.
-            if (m_Condition.Key3 == KomokuID.UQJTorihikisaki)
+            if (m_Condition.Key3 == KomokuID.Skb_3)
             {
                 columnSetDigits = m_Condition.SysInfo.ShireKeta + 2 + 1;
                 editor.ColumnTypes["ColKey3"].WidthDigits = columnSetDigits + m_Condition.TorihikisakiWidthDigits;

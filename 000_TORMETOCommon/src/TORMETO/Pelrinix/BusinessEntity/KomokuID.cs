@@ -942,7 +942,6 @@ namespace TORMETO.Pelrinix.BusinessEntity
         Skb_23,
         Skb_24,
         Skb_25,
-        Skb_3,
         Skb_31,
         Skb_32,
         Skb_33,
@@ -1523,6 +1522,7 @@ namespace TORMETO.Pelrinix.BusinessEntity
         無 = None,
         商品 = UQJSyohin,
         仕入先 = UQJTorihikisaki,
+        Skb_3 = UQJTorihikisaki, // S4C00 のレイアウトが仕入先キーの列幅に使う名前
         日付 = UQJShirebi,
         資材客先 = Bumon,
         自社担当者 = Tantousya,
