@@ -333,6 +333,57 @@ namespace TORMETO.Acc.Journal.Tests
         }
 
         /// <summary>
+        /// 701 has the 補助 011 and the 中科目 021 with the 小科目 031 and 032: the deal's line taken from 自動仕訳 (Shift+F8) pattern 0001,
+        /// 701 中科目 021 (no 小科目) / 101 1,100, is refused at 実行 (F11) with the message asking for the debit 小科目, as the same line
+        /// on the credit side is.
+        /// </summary>
+        [Fact]
+        public void AI40RefusesADebitCyuWithoutItsSho()
+        {
+            var hojo = new List<Dictionary<string, object>>();
+            foreach (object[] h in new[] { new object[] { 120, 0, 0, "011", "文具店" }, new object[] { 121, 1, 0, "021", "事務用品" }, new object[] { 122, 2, 121, "031", "用紙" }, new object[] { 123, 2, 121, "032", "封筒" } })
+            {
+                hojo.Add(Values("Id", h[0], "HojoType", h[1], "HojoUnionId", h[0], "KmkId", 30, "CyuId", h[2], "DrCrMode", 1, "DrTaxClassId", 1, "CrTaxClassId", 1));
+                hojo.Add(Values("Id", h[0], "HojoType", h[1], "Code", h[3], "ExtendedCode", h[3], "Name", h[4]));
+            }
+            InCompany(new[] { "TaxClass", "KmkAttribute", "Kmk", "Auto", "AutoEntry", "DealData", "Hojo", "HojoUnion", "Hojo", "HojoUnion", "Hojo", "HojoUnion", "Hojo", "HojoUnion" },
+                new[]
+                {
+                    Values("Id", 1, "Code", "00", "Name", "対象外", "Caption", "対象外", "DisplayMode", 1, "InvoiceEligibleId", 1, "InvoiceIneligibleTransitionalApplicableId", 1, "InvoiceIneligibleTransitionalNotApplicableId", 1),
+                    Values("Id", 2, "LinkNumber", 700100, "Name", "消耗品費", "DrCrMode", 1, "ExpansionParameter", 16),
+                    Values("Id", 30, "KmkAttributeLinkNumber", 700100, "Code", "701", "ExtendedCode", "701", "Name", "消耗品費004c", "DrCrMode", 1, "DrTaxClassId", 1, "CrTaxClassId", 1),
+                    Values("Id", 1, "Code", "0001", "Name", "文具004c", "MgrId", 0),
+                    Values("AutoId", 1, "LineNumber", 1, "DrKmkId", 30, "DrHojoId", 121, "DrTaxClassId", 1, "DrMoney", 1100, "CrKmkId", 10, "CrMoney", 1100, "CrTaxClassId", 1),
+                    Values("Id", 1, "Number", "D-001", "IncomeExpenditureType", (int)IncomeExpenditureType.Expenditure, "Date", 20240415, "Money", 1100, "State", (int)TransferState.NotTransfer, "Source", (int)DealDataSource.Text),
+                }.Concat(hojo).ToArray(),
+                (host, callerId) =>
+                {
+                    TORMETO.Acc.Client.Journal.AI40.MainForm form = null;
+                    Func<string, object> field = name => typeof(TORMETO.Acc.Client.Journal.AI40.MainForm).GetField(name, Private).GetValue(form);
+                    Part001Tests.AnswerDialogs(() =>
+                    {
+                        form = Part008Tests.Launch<TORMETO.Acc.Client.Journal.AI40.MainForm>(host, "AI40", callerId + ";ProgramId=AI40");
+                        PumpUntil(() => form.IsDisposed || ((TORMETO.Controls.TormetoView)field("ViewList")).DataRowCount > 0);
+                    });
+                    var document = (TORMETO.Acc.Client.Journal.AI40.ViewDocument)typeof(TORMETO.Acc.Client.Journal.AI40.MainForm).GetProperty("ViewDocument", Private).GetValue(form);
+                    Click((TORMETO.Controls.TormetoView)field("ViewList"), 0, "CellState");
+                    PumpUntil(() => !((System.ComponentModel.BackgroundWorker)field("SelectedViewWorker")).IsBusy && document.InputSlipDataList != null && document.InputSlipDataList.Count > 0);
+                    var table = (TORMETO.Controls.TormetoView)field("TableDenp");
+                    form.ActiveControl = table;
+                    Click(table, 0, "KmkCodeMain");
+                    Part004A1D0Tests.Press(form, Keys.Shift | Keys.F8);
+                    PumpUntil(() => Application.OpenForms.OfType<TORMETO.Acc.UIParts.Dialogs.AccRefDialog<BEAuto>>().Any(open => open.Visible));
+                    Part004A210Tests.PickAndOk(Application.OpenForms.OfType<TORMETO.Acc.UIParts.Dialogs.AccRefDialog<BEAuto>>().Single(open => open.Visible), "0001");
+                    Part004A1D0Tests.Idle();
+                    BEDealJournalElements main = document.InputSlipDataList[0].MainElements;
+                    Assert.Equal(new object[] { 30, 121, 0 }, new object[] { main.KmkId, main.HojoId, main.ShoId });
+                    List<string> dialogs = Transfer(() => Part004A1D0Tests.Press(form, Keys.F11));
+                    Part001Tests.AnswerDialogs(() => form.Close());
+                    Assert.Equal(new[] { "借方小科目を入力してください。" }, dialogs.Select(text => text.Split('\n').Last()));
+                });
+        }
+
+        /// <summary>
         /// A 外税 line 701 1,100 ("> 110") / 101 1,210 copied (行コピー) and pasted (行貼り付け) on the deal's next line keeps 1,100 and
         /// its tax; after the deal is transferred, the 仕訳選択 dialog of the customer's next deal draws both lines "> 110" (not "(").
         /// </summary>

@@ -289,6 +289,25 @@ namespace TORMETO.Acc.Journal.Tests
             });
         }
 
+        /// <summary>
+        /// N210's destination table built a second time on the open form (its InitializeTable called again): the foot row holds
+        /// one column a total, not the first build's columns with the second's added after them.
+        /// </summary>
+        [Fact]
+        public void N210TableBuiltAgainKeepsOneFootColumnATotal()
+        {
+            Part004bTests.InCompany("配賦仕訳004f", areaUserId => Seed(areaUserId) + "UPDATE comp SET bumanagemode = 1;", (host, callerId) =>
+            {
+                TORMETO.Acc.Client.Journal.N210.MainForm form;
+                var table = OpenOnTwoLines(host, callerId, out form);
+                int built = table.FootRow.Columns.Count;
+                form.InitializeTable();
+                string[] names = table.FootRow.Columns.Select(column => column.Name).ToArray();
+                Part004AllocTests.Answer("No", () => form.Close());
+                Assert.Equal(new object[] { built, names.Distinct().Count() }, new object[] { names.Length, names.Length });
+            });
+        }
+
         /// <summary>N210: the user types 999 (no such 部門) into line 1's 部門 and presses Enter: the cursor stays there with 999 selected.</summary>
         [Fact]
         public void N210KeepsAWrongDepartmentCodeSelected()

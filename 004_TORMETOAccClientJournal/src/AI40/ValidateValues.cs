@@ -196,33 +196,29 @@ namespace TORMETO.Acc.Client.Journal.AI40
                 // 補助科目が1件以上の場合。
                 if (drKmk.HojoCount > 0)
                 {
-                    // When an account has sub-accounts, only their presence is checked here, and
-                    // the lookup of sub-sub-accounts below is not reached.
+                    // As on the credit side, the CyuCount check below follows this one directly, so
+                    // both can apply to the same account.
                     if (target.MainElements.HojoId == 0)
                     {
                         return new RequiresItemValidateResult(CellName.ConvertToItemName("HojoCodeMain", referenceMaster.Comp));
                     }
                 }
-                else
-                {
-                    // This branch runs only when the account has no sub-accounts; in that case the
-                    // value in HojoId is checked against CyuCount instead.
-                    if (drKmk.CyuCount > 0)
-                    {
-                        if (target.MainElements.HojoId == 0)
-                        {
-                            return new RequiresItemValidateResult(CellName.ConvertToItemName("CyuCodeMain", referenceMaster.Comp));
-                        }
 
-                        // HojoId is non-zero here because zero returned just above; the lookup is
-                        // called with true, and its result is used without a null check.
-                        BEHojoSimple drHojo = referenceMaster.GetHojo(target.MainElements.KmkId, target.MainElements.HojoId, true);
-                        if (drHojo.ShoCount > 0)
+                if (drKmk.CyuCount > 0)
+                {
+                    if (target.MainElements.HojoId == 0)
+                    {
+                        return new RequiresItemValidateResult(CellName.ConvertToItemName("CyuCodeMain", referenceMaster.Comp));
+                    }
+
+                    // HojoId is non-zero here because zero returned just above; the lookup is
+                    // called with true, and its result is used without a null check.
+                    BEHojoSimple drHojo = referenceMaster.GetHojo(target.MainElements.KmkId, target.MainElements.HojoId, true);
+                    if (drHojo.ShoCount > 0)
+                    {
+                        if (target.MainElements.ShoId == 0)
                         {
-                            if (target.MainElements.ShoId == 0)
-                            {
-                                return new RequiresItemValidateResult(CellName.ConvertToItemName("ShoCodeMain", referenceMaster.Comp));
-                            }
+                            return new RequiresItemValidateResult(CellName.ConvertToItemName("ShoCodeMain", referenceMaster.Comp));
                         }
                     }
                 }

@@ -98,12 +98,13 @@ namespace TORMETO.Acc.Client.Journal.N210
             Table.FootColumns.Clear();
             Table.FootColumns.DefaultStyle.ForeColor = DefaultLabelStyle.TableTitleForeColor;
             Table.FootColumns.DefaultStyle.BackColor = DefaultLabelStyle.TableTitleBackColor;
-            // The footer row is created once and reused; its columns are appended below for each
-            // column group.
+            // The footer row is created once and reused; its columns are cleared and appended
+            // below for each column group.
             if (Table.FootRow == null)
             {
                 Table.FootRow = new TormetoRow();
             }
+            Table.FootRow.Columns.Clear();
 
             //配賦元から配賦先への列追加
             List<JournalTableColumns> collist = new List<JournalTableColumns> { CreateAllocationDestinationColumns(),
