@@ -577,5 +577,35 @@ namespace TORMETO.Acc.Journal.Tests
                 Call(callerId, () => new BCCommonSession().LogOffSystem());
             }
         }
+
+        [Fact]
+        public void SyncLocal006TableIsLookedForAgainAfterAFailedLook()
+        {
+            string callerId = LogOn();
+            try
+            {
+                InDataArea006(callerId, area =>
+                {
+                    // The area's own name was looked up while it was made; a name not looked up yet is taken.
+                    // Outside a business call its first look fails.
+                    string key = "p006sync" + Guid.NewGuid().ToString("N").Substring(0, 8);
+                    Assert.ThrowsAny<Exception>(() => new TORMETO.BaseFramework.DB.DASyncLocal(key).ExistsSyncLocalTable());
+                    using (var connection = new Npgsql.NpgsqlConnection("Host=localhost;Username=tormeto;Password=tormeto;Database=tormeto"))
+                    {
+                        connection.Open();
+                        using (var command = new Npgsql.NpgsqlCommand("CREATE TABLE \"" + area + "\".Common_Unit_SyncLocal (UnitId varchar(10))", connection))
+                        {
+                            command.ExecuteNonQuery();
+                        }
+                    }
+                    // The next look asks the connected area again and finds the table.
+                    Assert.True(Call(callerId, () => new TORMETO.BaseFramework.DB.DASyncLocal(key).ExistsSyncLocalTable()));
+                });
+            }
+            finally
+            {
+                Call(callerId, () => new BCCommonSession().LogOffSystem());
+            }
+        }
     }
 }

@@ -23,7 +23,7 @@ namespace TORMETO.BaseFramework.Aspect
             var returnMsg = (IMethodReturnMessage)msg;
             // サーバプロキシでの終了時処理
             var aftProcessor = (SessionContextAfterProcessor)returnMsg.LogicalCallContext.GetData(SessionSlotNames.SessionContextAfterProcessor);
-            aftProcessor.Execute(returnMsg);
+            msg = aftProcessor.Execute(returnMsg);
             // The slot is freed before forwarding, so the processor does not travel on to outer
             // calls that share the logical call context.
             returnMsg.LogicalCallContext.FreeNamedDataSlot(SessionSlotNames.SessionContextAfterProcessor);

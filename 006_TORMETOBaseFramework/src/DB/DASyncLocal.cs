@@ -90,9 +90,6 @@ namespace TORMETO.BaseFramework.DB
                 if (!DASyncLocal.s_SyncLocals.ContainsKey(this.DataArea))
                 {
                     result = new SyncLocalInfo();
-                    // The entry is stored before the two lookups. If ExistTable throws, a record
-                    // with both flags false stays cached and later calls never retry.
-                    DASyncLocal.s_SyncLocals[this.DataArea] = result;
 
                     var dbManager = DADatabaseManagerFactory.Instance.CreateDADatabaseManager();
                     result.Exist = dbManager.ExistTable(SyncLocalTableName);
@@ -102,6 +99,9 @@ namespace TORMETO.BaseFramework.DB
                     {
                         result.LogExist = dbManager.ExistTable(SyncLocalLogTableName);
                     }
+                    // The entry is stored after the two lookups. If ExistTable throws, nothing is
+                    // cached and the next call asks again.
+                    DASyncLocal.s_SyncLocals[this.DataArea] = result;
                 }
                 else
                 {
