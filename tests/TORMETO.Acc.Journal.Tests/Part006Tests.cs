@@ -607,5 +607,16 @@ namespace TORMETO.Acc.Journal.Tests
                 Call(callerId, () => new BCCommonSession().LogOffSystem());
             }
         }
+
+        [Fact]
+        public void WhereHelper006AddsANotLikeWithoutASize()
+        {
+            var where = new TORMETO.BaseFramework.DB.WhereQueryBuilder();
+#pragma warning disable 618
+            TORMETO.BaseFramework.DB.WhereQueryBuilderHelper.AppendString(where, WhereQueryOperator.NotLikeMatchForward, "Name", "abc");
+#pragma warning restore 618
+            Assert.Equal("WHERE (Name NOT LIKE @Name_NLIKE)", where.ToString().Trim());
+            Assert.Equal("abc%", where.GetParameterArray()[0].Value);
+        }
     }
 }

@@ -687,13 +687,17 @@ namespace TORMETO.BaseFramework.DB
                     range.To = value;
                     whereQuery.AppendStringRange(columnName, range);
                     break;
-                // NotLike and NotLikeMatchForward have no case here, so they silently add no
-                // condition in this obsolete path.
                 case WhereQueryOperator.Like:
                     whereQuery.AppendLike(columnName, value, false);
                     break;
                 case WhereQueryOperator.LikeMatchForward:
                     whereQuery.AppendLike(columnName, value, true);
+                    break;
+                case WhereQueryOperator.NotLike:
+                    whereQuery.AppendNotLike(columnName, value, false, -1);
+                    break;
+                case WhereQueryOperator.NotLikeMatchForward:
+                    whereQuery.AppendNotLike(columnName, value, true, -1);
                     break;
                 case WhereQueryOperator.Between:
                     if (Collection == null || Collection.Count != 2)
