@@ -107,6 +107,14 @@ namespace TORMETO.Acc.Journal.Tests
                 koyomi.BindData(DataBindingDirection.ControlToEntity);
                 Assert.Equal(KoyomiMode.Wareki, written.KoyomiModeSetting);
                 Assert.True(written.DisplayGannen);
+
+                // A mode with no button empties the selection, which leaves 元年 disabled.
+                var gannen = AllControls(koyomi).OfType<TormetoCheckBox>().Single();
+                Assert.True(gannen.Enabled);
+                koyomi.BindingEntity = new Condition { KoyomiModeSetting = KoyomiMode.B1B2 };
+                koyomi.BindData(DataBindingDirection.EntityToControl);
+                Assert.Equal(-1, index);
+                Assert.False(gannen.Enabled);
             }
         }
 
@@ -934,6 +942,56 @@ namespace TORMETO.Acc.Journal.Tests
                 Assert.Equal(new[] { "811", "813" }, lists["ListViewTarget"].Items.Cast<ListViewItem>().Select(i => i.Text));
                 Assert.Equal(new[] { "812" }, lists["ListViewBase"].Items.Cast<ListViewItem>().Select(i => i.Text));
                 Assert.Equal(TORMETO.Controls.LabelStateType.Updateable, dialog.State);
+            }
+        }
+
+        /// <summary>科目グループ条件設定がバインドする条件（科目グループの ID）</summary>
+        public class KmkGroupCondition
+        {
+            public ConditionData ConditionData { get; set; }
+            public int KmkGroup { get; set; }
+        }
+
+        [Fact]
+        public void KmkGroupSettingShowsTheGroupPickedWithOkAndKeepsItOnCancel()
+        {
+            var data = new ConditionData();
+            data.KmkGroupList.Add(new TORMETO.Acc.BusinessEntity.BEKmkGroup { Id = 1, Name = "人件費" });
+            data.KmkGroupList.Add(new TORMETO.Acc.BusinessEntity.BEKmkGroup { Id = 2, Name = "販売費" });
+            var condition = new KmkGroupCondition { ConditionData = data, KmkGroup = 1 };
+            using (var form = new Form())
+            {
+                var setting = new AccKmkGroupSetting();
+                form.Controls.Add(setting);
+                form.Show();
+                setting.BindingEntity = condition;
+                setting.BindData(DataBindingDirection.EntityToControl);
+                var label = AllControls(setting).Single(c => c.Name == "LabelKmk");
+
+                // Clicks the group button, then picks the combo entry in the modal dialog and closes it with the button.
+                System.Action<int, string> pick = (index, close) =>
+                {
+                    using (var timer = new Timer { Interval = 100 })
+                    {
+                        timer.Tick += (s, e) =>
+                        {
+                            var dialog = Application.OpenForms.OfType<AccKmkGroupSettingDialog>().FirstOrDefault(d => d.Visible);
+                            if (dialog == null) return;
+                            timer.Stop();
+                            AllControls(dialog).OfType<TormetoLabeledComboBox>().Single().SelectedIndex = index;
+                            ((Button)AllControls(dialog).First(c => c.Name == close)).PerformClick();
+                        };
+                        timer.Start();
+                        ((Button)AllControls(setting).Single(c => c.Name == "ButtonKmk")).PerformClick();
+                    }
+                };
+
+                pick(1, "ButtonOK");
+                Assert.Equal("販売費", label.Text);
+                pick(0, "ButtonCancel");
+                Assert.Equal("販売費", label.Text);
+                setting.BindData(DataBindingDirection.ControlToEntity);
+                Assert.Equal(2, condition.KmkGroup);
             }
         }
 

@@ -49,9 +49,12 @@ namespace TORMETO.Acc.UIParts.CondSetting
                 return;
             }
 
-            // The dialog is modal and keeps the chosen group ID in KmkGroupId, which the ToEntity
-            // binding reads back.
-            m_SettingDialog.ShowDialog(this);
+            // The dialog is modal and on OK keeps the chosen group ID in KmkGroupId, which the
+            // ToEntity binding reads back. OK with nothing chosen leaves the label as it was.
+            if (m_SettingDialog.ShowDialog(this) == DialogResult.OK && m_SettingDialog.KmkGroup != null)
+            {
+                this.LabelKmk.Text = m_SettingDialog.KmkGroup.Name;
+            }
         }
 
         #endregion

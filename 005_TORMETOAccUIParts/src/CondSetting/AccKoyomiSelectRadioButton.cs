@@ -177,7 +177,7 @@ namespace TORMETO.Acc.UIParts.CondSetting
             }
 
             // 和暦が選択時、「元年」チェックボックスを有効にする
-            this.CheckBoxUseGannen.Enabled = (KoyomiMode)this.MultiRadioButtonKoyomi.SelectedValue == KoyomiMode.Wareki;
+            this.CheckBoxUseGannen.Enabled = KoyomiMode.Wareki.Equals(this.MultiRadioButtonKoyomi.SelectedValue);
         }
         #endregion
 

@@ -188,9 +188,9 @@ namespace TORMETO.Acc.UIParts.Dialogs
         /// <param name="e">イベント引数</param>
         protected override void OnClosed(System.EventArgs e)
         {
-            // This runs on every close, cancel included. With no selection, KmkGroup and
+            // Only an OK close takes the selection. On cancel, or with no selection, KmkGroup and
             // KmkGroupId keep their earlier values.
-            if (this.LabeledComboBoxKmkGroup.SelectedIndex != -1)
+            if (this.DialogResult == System.Windows.Forms.DialogResult.OK && this.LabeledComboBoxKmkGroup.SelectedIndex != -1)
             {
                 this.KmkGroup = this.KmkGroupList[this.LabeledComboBoxKmkGroup.SelectedIndex];
                 this.KmkGroupId = this.KmkGroupList[this.LabeledComboBoxKmkGroup.SelectedIndex].Id;
