@@ -165,6 +165,10 @@ namespace TORMETO.Acc.Journal.Tests
 
                     AssertPdf(controller.OutputToFile(pdf), pdf);
                     Assert.Contains("【期間合計】\n15\n35\n1,400", PdfText.Read(pdf));
+                    // 単価・金額 unchecked in the item dialog, 単位 kept: the unit column is still printed
+                    controller.CurrentCondition.IsTankaKingakuShizai = false;
+                    AssertPdf(controller.OutputToFile(pdf), pdf);
+                    Assert.Contains("個", PdfText.Read(pdf));
 
                     // grouped by warehouse, the screen lists the warehouses in its tree
                     controller.CurrentCondition.Key1 = KomokuID.SokoKomoku;

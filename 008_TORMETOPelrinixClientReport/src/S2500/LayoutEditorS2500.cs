@@ -133,9 +133,7 @@ namespace TORMETO.Pelrinix.Client.Report.S2500
 			            {
 			                retList.Add(KomokuID.ColIrisu.ToString());
 			            }
-			            // The unit column follows the unit-price/amount flag here, not a separate
-			            // unit flag.
-			            if (m_Condition.IsTankaKingakuShizai == false)
+			            if (m_Condition.IsTaniShizai == false)
 			            {
 			                retList.Add(KomokuID.ColTani.ToString());
 			            }

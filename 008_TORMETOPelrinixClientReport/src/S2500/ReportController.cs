@@ -698,7 +698,7 @@ namespace TORMETO.Pelrinix.Client.Report.S2500
                     {
                         result.Add("ColIrisu");     // 入数
                     }
-                    if (!CurrentCondition.IsTankaKingakuShizai)
+                    if (!CurrentCondition.IsTaniShizai)
                     {
                         result.Add("ColTani");      // 単位
                     }
