@@ -71,6 +71,10 @@ namespace TORMETO.Acc.Journal.Tests
                         Assert.Contains("一番商店", text);
                         Assert.Contains("1,350", text);
                         Assert.Contains("【請求期間計】", text);
+                        // 税込 display: the 内消費税等 column carries the tax (50 on the April bill)
+                        condition.UriagedakaType = AmountDisplayType.Included;
+                        Part008aTests.AssertPdf(controller.OutputToFile(pdf), pdf);
+                        Assert.Contains("550\n50\n1,350", PdfText.Read(pdf).Replace("\r", ""));
                     }
                     finally
                     {
